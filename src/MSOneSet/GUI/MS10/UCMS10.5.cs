@@ -1,0 +1,16 @@
+using Com.DrasaRen.Utility;
+using Com.DrasaRen.Comm;
+using Com.DrasaRen.MSOneSet.IO;
+using Com.DrasaRen.MSOneSet.GUI.Common;
+
+namespace Com.DrasaRen.MSOneSet.GUI.MS10
+{
+    public partial class UCMS10 : System.Windows.Forms.UserControl, ICommController
+    {
+        /// <summary>
+        /// Callback signature the control uses to pass status and message events to the
+        /// application.
+        /// </summary>
+        public delegate void MessageHandler(MessageEventArgs e);
+    }
+}

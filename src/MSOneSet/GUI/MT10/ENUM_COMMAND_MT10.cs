@@ -1,0 +1,101 @@
+using System;
+using System.Windows.Forms;
+
+
+namespace Com.DrasaRen.MSOneSet.GUI.MT10
+{
+    //------------------------------------------------------------------------------------------------------------------------//
+    //
+    // MT10 Command Enum
+
+    public enum ENUM_COMMAND_MT10
+    {
+        /// <summary>
+        /// Read codes are even with the write code one above; this table matches MEC10 value for
+        /// value.
+        /// </summary>
+        GET_MEASVALUE = 0x00,
+        SET_MEASVALUE = 0x01,
+
+        GET_MEASVALUE_CALIB = 0x10,
+        SET_MEASVALUE_CALIB = 0x11,
+
+        GET_ENGCALIB = 0x20,
+        SET_ENGCALIB = 0x21,
+
+        GET_SOILTYPE = 0x30,
+        SET_SOILTYPE = 0x31,
+
+        /// <summary>
+        /// Aqua parameter type is 0x32/0x33 here but 0xF3/0xF4 in DigiTHP.
+        /// </summary>
+        GET_AQPARAMTYPE = 0x32,
+        SET_AQPARAMTYPE = 0x33,
+
+        GET_FILTERORDER = 0x40,
+        SET_FILTERORDER = 0x41,
+
+        GET_DEBUGENABLE_PASSWORD = 0xA0,
+        SET_DEBUGENABLE_PASSWORD = 0xA1,
+
+        GET_DEVICE_NAMEVERSION = 0xB0,
+        SET_DEVICE_NAMEVERSION = 0xB1,
+
+        GET_MODINFO = 0xC0,
+        SET_MODINFO = 0xC1,
+
+        GET_USART = 0xD0,
+        SET_USART = 0xD1,
+
+        GET_FACTORYRAWAD = 0xE1,
+        SET_FACTORYRAWAD = 0xE2,
+
+        GET_ENGCALIBAIR = 0xE3,
+        SET_ENGCALIBAIR = 0xE4,
+
+        GET_ENGCALIBWATER = 0xE5,
+        SET_ENGCALIBWATER = 0xE6,
+
+        GET_SENSORTYPE = 0xE7,
+        SET_SENSORTYPE = 0xE8,
+
+        GET_OUTPUTTYPE = 0xE9,
+        SET_OUTPUTTYPE = 0xEA,
+
+        GET_MSUPPERRANGE = 0xEB,
+        SET_MSUPPERRANGE = 0xEC,
+
+        GET_DACCALIB = 0xED,
+        SET_DACCALIB = 0xEE,
+
+        GET_DACMODE = 0xEF,
+        SET_DACMODE = 0xF0,
+
+        // EC Part Begin
+
+        GET_ECCALIB = 0xF5,
+        SET_ECCALIB = 0xF6,
+
+        GET_ECUPPERRANGE = 0xFD,
+        SET_ECUPPERRANGE = 0xFE,
+
+        /// <summary>
+        /// SET_TEMPCALIB is 0x100 = 256, beyond one byte.
+        /// </summary>
+        GET_TEMPCALIB = 0xFF,
+        SET_TEMPCALIB = 0x100,
+
+        GET_EPCALIBSEG = 0x10D,
+        SET_EPCALIBSEG = 0x10E,
+
+        GET_EPCALIBSEGCOFF = 0x10F,
+        SET_EPCALIBSEGCOFF = 0x110,
+
+        GET_VWCECCOMPENSATE = 0x111,
+        SET_VWCECCOMPENSATE = 0x112,
+
+        GET_TEMPSENSORSEL = 0x113,
+        SET_TEMPSENSORSEL = 0x114
+    }
+
+}

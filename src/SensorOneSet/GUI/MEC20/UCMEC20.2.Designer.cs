@@ -1,0 +1,1873 @@
+namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
+{
+    partial class UCMEC20
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UCMEC20));
+            this.buttonStartComm = new System.Windows.Forms.Button();
+            this.buttonStopComm = new System.Windows.Forms.Button();
+            this.textBoxCommParams = new System.Windows.Forms.TextBox();
+            this.textBoxCurrentStatus = new System.Windows.Forms.TextBox();
+            this.label1 = new System.Windows.Forms.Label();
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.buttonGetDeviceInfo = new System.Windows.Forms.Button();
+            this.textBoxDeviceInfo = new System.Windows.Forms.TextBox();
+            this.buttonGetModInfo = new System.Windows.Forms.Button();
+            this.textBoxDeviceManuDate = new System.Windows.Forms.TextBox();
+            this.textBoxDeviceManuTime = new System.Windows.Forms.TextBox();
+            this.textBoxDeviceSerNo = new System.Windows.Forms.TextBox();
+            this.buttonSetModInfo = new System.Windows.Forms.Button();
+            this.buttonFillModInfo = new System.Windows.Forms.Button();
+            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.label71 = new System.Windows.Forms.Label();
+            this.label70 = new System.Windows.Forms.Label();
+            this.label2 = new System.Windows.Forms.Label();
+            this.textBoxUsartAddress = new System.Windows.Forms.TextBox();
+            this.label3 = new System.Windows.Forms.Label();
+            this.comboBoxUsartProtocol = new System.Windows.Forms.ComboBox();
+            this.label4 = new System.Windows.Forms.Label();
+            this.comboBoxUsartBaudrate = new System.Windows.Forms.ComboBox();
+            this.label5 = new System.Windows.Forms.Label();
+            this.comboBoxUsartDataBits = new System.Windows.Forms.ComboBox();
+            this.label6 = new System.Windows.Forms.Label();
+            this.comboBoxUsartParity = new System.Windows.Forms.ComboBox();
+            this.label7 = new System.Windows.Forms.Label();
+            this.comboBoxUsartStopBits = new System.Windows.Forms.ComboBox();
+            this.label8 = new System.Windows.Forms.Label();
+            this.textBoxUsartResponseDelay = new System.Windows.Forms.TextBox();
+            this.label10 = new System.Windows.Forms.Label();
+            this.textBoxUsartActiveOutputInterval = new System.Windows.Forms.TextBox();
+            this.buttonSetUsart = new System.Windows.Forms.Button();
+            this.buttonGetUsart = new System.Windows.Forms.Button();
+            this.label14 = new System.Windows.Forms.Label();
+            this.progressBar = new System.Windows.Forms.ProgressBar();
+            this.buttonRefreshAllParams = new System.Windows.Forms.Button();
+            this.groupBox3 = new System.Windows.Forms.GroupBox();
+            this.label72 = new System.Windows.Forms.Label();
+            this.textBoxRawADC = new System.Windows.Forms.TextBox();
+            this.labelECUnit = new System.Windows.Forms.Label();
+            this.labelTDSUnit = new System.Windows.Forms.Label();
+            this.labelSaltUnit = new System.Windows.Forms.Label();
+            this.labelTempUnit = new System.Windows.Forms.Label();
+            this.label29 = new System.Windows.Forms.Label();
+            this.textBoxTDS = new System.Windows.Forms.TextBox();
+            this.label15 = new System.Windows.Forms.Label();
+            this.textBoxSalt = new System.Windows.Forms.TextBox();
+            this.label28 = new System.Windows.Forms.Label();
+            this.textBoxVWC = new System.Windows.Forms.TextBox();
+            this.label12 = new System.Windows.Forms.Label();
+            this.label11 = new System.Windows.Forms.Label();
+            this.textBoxECTempCalibed = new System.Windows.Forms.TextBox();
+            this.textBoxEpsilon = new System.Windows.Forms.TextBox();
+            this.textBoxMSVTemp = new System.Windows.Forms.TextBox();
+            this.label9 = new System.Windows.Forms.Label();
+            this.groupBox4 = new System.Windows.Forms.GroupBox();
+            this.label46 = new System.Windows.Forms.Label();
+            this.comboBoxECMeasMethod = new System.Windows.Forms.ComboBox();
+            this.label43 = new System.Windows.Forms.Label();
+            this.label42 = new System.Windows.Forms.Label();
+            this.label41 = new System.Windows.Forms.Label();
+            this.label40 = new System.Windows.Forms.Label();
+            this.textBoxTdsCoff = new System.Windows.Forms.TextBox();
+            this.label39 = new System.Windows.Forms.Label();
+            this.textBoxSaltCoff = new System.Windows.Forms.TextBox();
+            this.label38 = new System.Windows.Forms.Label();
+            this.label37 = new System.Windows.Forms.Label();
+            this.label30 = new System.Windows.Forms.Label();
+            this.textBoxECTempCoff = new System.Windows.Forms.TextBox();
+            this.comboBoxTempUnit = new System.Windows.Forms.ComboBox();
+            this.buttonSetSoilType = new System.Windows.Forms.Button();
+            this.comboBoxSoilType = new System.Windows.Forms.ComboBox();
+            this.buttonGetSoilType = new System.Windows.Forms.Button();
+            this.groupBoxFactoryConfig = new System.Windows.Forms.GroupBox();
+            this.buttonSetEC3 = new System.Windows.Forms.Button();
+            this.buttonSetEC0 = new System.Windows.Forms.Button();
+            this.buttonSetWater = new System.Windows.Forms.Button();
+            this.buttonSetAir = new System.Windows.Forms.Button();
+            this.label69 = new System.Windows.Forms.Label();
+            this.label36 = new System.Windows.Forms.Label();
+            this.buttonGetTempCalib = new System.Windows.Forms.Button();
+            this.textBoxTempCalib = new System.Windows.Forms.TextBox();
+            this.buttonSetTempCalib = new System.Windows.Forms.Button();
+            this.label35 = new System.Windows.Forms.Label();
+            this.buttonSetECCalib3 = new System.Windows.Forms.Button();
+            this.buttonGetECCalib = new System.Windows.Forms.Button();
+            this.textBoxECCalib3 = new System.Windows.Forms.TextBox();
+            this.buttonSetECCalib0 = new System.Windows.Forms.Button();
+            this.label64 = new System.Windows.Forms.Label();
+            this.textBoxECFactoryRawAD = new System.Windows.Forms.TextBox();
+            this.label62 = new System.Windows.Forms.Label();
+            this.textBoxECCalib0 = new System.Windows.Forms.TextBox();
+            this.label59 = new System.Windows.Forms.Label();
+            this.label66 = new System.Windows.Forms.Label();
+            this.buttonGetVWCCalib = new System.Windows.Forms.Button();
+            this.label67 = new System.Windows.Forms.Label();
+            this.label65 = new System.Windows.Forms.Label();
+            this.buttonSetCalibWater = new System.Windows.Forms.Button();
+            this.textBoxCalibWater = new System.Windows.Forms.TextBox();
+            this.buttonSetCalibAir = new System.Windows.Forms.Button();
+            this.textBoxCalibAir = new System.Windows.Forms.TextBox();
+            this.label21 = new System.Windows.Forms.Label();
+            this.textBoxFactoryRawAD = new System.Windows.Forms.TextBox();
+            this.comboBoxTempSensorSel = new System.Windows.Forms.ComboBox();
+            this.buttonSetTempSensorSel = new System.Windows.Forms.Button();
+            this.buttonGetTempSensorSel = new System.Windows.Forms.Button();
+            this.comboBoxVwcEcCompensate = new System.Windows.Forms.ComboBox();
+            this.buttonSetVwcEcCompensate = new System.Windows.Forms.Button();
+            this.buttonGetVwcEcCompensate = new System.Windows.Forms.Button();
+            this.label68 = new System.Windows.Forms.Label();
+            this.buttonSetAQParamType = new System.Windows.Forms.Button();
+            this.buttonGetAQParamType = new System.Windows.Forms.Button();
+            this.label27 = new System.Windows.Forms.Label();
+            this.label13 = new System.Windows.Forms.Label();
+            this.comboBoxAQParam1 = new System.Windows.Forms.ComboBox();
+            this.comboBoxAQParam0 = new System.Windows.Forms.ComboBox();
+            this.comboBoxMSUpperRange = new System.Windows.Forms.ComboBox();
+            this.buttonSetMSUpperRange = new System.Windows.Forms.Button();
+            this.buttonGetMSUpperRange = new System.Windows.Forms.Button();
+            this.label31 = new System.Windows.Forms.Label();
+            this.label23 = new System.Windows.Forms.Label();
+            this.label24 = new System.Windows.Forms.Label();
+            this.label32 = new System.Windows.Forms.Label();
+            this.label25 = new System.Windows.Forms.Label();
+            this.label33 = new System.Windows.Forms.Label();
+            this.label26 = new System.Windows.Forms.Label();
+            this.buttonDacModeNormal = new System.Windows.Forms.Button();
+            this.label34 = new System.Windows.Forms.Label();
+            this.buttonSetAll1 = new System.Windows.Forms.Button();
+            this.buttonDacModeMin = new System.Windows.Forms.Button();
+            this.comboBoxECUpperRange = new System.Windows.Forms.ComboBox();
+            this.buttonDacModeMax = new System.Windows.Forms.Button();
+            this.buttonSetECUpperRange = new System.Windows.Forms.Button();
+            this.buttonGetECUpperRange = new System.Windows.Forms.Button();
+            this.buttonUnlock = new System.Windows.Forms.Button();
+            this.label20 = new System.Windows.Forms.Label();
+            this.comboBoxOutputType = new System.Windows.Forms.ComboBox();
+            this.label22 = new System.Windows.Forms.Label();
+            this.label19 = new System.Windows.Forms.Label();
+            this.buttonSetOutputType = new System.Windows.Forms.Button();
+            this.label18 = new System.Windows.Forms.Label();
+            this.nudIHIM = new System.Windows.Forms.NumericUpDown();
+            this.buttonGetOutputType = new System.Windows.Forms.Button();
+            this.nudILOM = new System.Windows.Forms.NumericUpDown();
+            this.nudIHIT = new System.Windows.Forms.NumericUpDown();
+            this.comboBoxSensorType = new System.Windows.Forms.ComboBox();
+            this.nudILOT = new System.Windows.Forms.NumericUpDown();
+            this.label17 = new System.Windows.Forms.Label();
+            this.buttonSetSensorType = new System.Windows.Forms.Button();
+            this.label16 = new System.Windows.Forms.Label();
+            this.nudVHIM = new System.Windows.Forms.NumericUpDown();
+            this.buttonGetSensorType = new System.Windows.Forms.Button();
+            this.nudVLOM = new System.Windows.Forms.NumericUpDown();
+            this.nudVHIT = new System.Windows.Forms.NumericUpDown();
+            this.button1 = new System.Windows.Forms.Button();
+            this.nudVLOT = new System.Windows.Forms.NumericUpDown();
+            this.label57 = new System.Windows.Forms.Label();
+            this.label45 = new System.Windows.Forms.Label();
+            this.groupBoxVWCUDF = new System.Windows.Forms.GroupBox();
+            this.checkBoxKeepCoffs = new System.Windows.Forms.CheckBox();
+            this.label94 = new System.Windows.Forms.Label();
+            this.label93 = new System.Windows.Forms.Label();
+            this.label92 = new System.Windows.Forms.Label();
+            this.label91 = new System.Windows.Forms.Label();
+            this.label90 = new System.Windows.Forms.Label();
+            this.label89 = new System.Windows.Forms.Label();
+            this.label63 = new System.Windows.Forms.Label();
+            this.label61 = new System.Windows.Forms.Label();
+            this.label60 = new System.Windows.Forms.Label();
+            this.label58 = new System.Windows.Forms.Label();
+            this.label56 = new System.Windows.Forms.Label();
+            this.label55 = new System.Windows.Forms.Label();
+            this.label54 = new System.Windows.Forms.Label();
+            this.label53 = new System.Windows.Forms.Label();
+            this.label52 = new System.Windows.Forms.Label();
+            this.label51 = new System.Windows.Forms.Label();
+            this.label47 = new System.Windows.Forms.Label();
+            this.label48 = new System.Windows.Forms.Label();
+            this.label49 = new System.Windows.Forms.Label();
+            this.label50 = new System.Windows.Forms.Label();
+            this.textBoxEpCalibSeg34Coff3 = new System.Windows.Forms.TextBox();
+            this.textBoxEpCalibSeg34Coff2 = new System.Windows.Forms.TextBox();
+            this.textBoxEpCalibSeg34Coff1 = new System.Windows.Forms.TextBox();
+            this.textBoxEpCalibSeg34Coff0 = new System.Windows.Forms.TextBox();
+            this.textBoxEpCalibSeg23Coff3 = new System.Windows.Forms.TextBox();
+            this.textBoxEpCalibSeg23Coff2 = new System.Windows.Forms.TextBox();
+            this.textBoxEpCalibSeg23Coff1 = new System.Windows.Forms.TextBox();
+            this.textBoxEpCalibSeg23Coff0 = new System.Windows.Forms.TextBox();
+            this.textBoxEpCalibSeg12Coff3 = new System.Windows.Forms.TextBox();
+            this.textBoxEpCalibSeg12Coff2 = new System.Windows.Forms.TextBox();
+            this.textBoxEpCalibSeg12Coff1 = new System.Windows.Forms.TextBox();
+            this.textBoxEpCalibSeg12Coff0 = new System.Windows.Forms.TextBox();
+            this.textBoxEpCalibSeg01Coff3 = new System.Windows.Forms.TextBox();
+            this.textBoxEpCalibSeg01Coff2 = new System.Windows.Forms.TextBox();
+            this.textBoxEpCalibSeg01Coff1 = new System.Windows.Forms.TextBox();
+            this.textBoxEpCalibSeg01Coff0 = new System.Windows.Forms.TextBox();
+            this.textBoxEpsilonCalibSeg4 = new System.Windows.Forms.TextBox();
+            this.textBoxEpsilonCalibSeg3 = new System.Windows.Forms.TextBox();
+            this.textBoxEpsilonCalibSeg2 = new System.Windows.Forms.TextBox();
+            this.textBoxEpsilonCalibSeg1 = new System.Windows.Forms.TextBox();
+            this.textBoxEpsilonCalibSeg0 = new System.Windows.Forms.TextBox();
+            this.buttonSetVWCUDF = new System.Windows.Forms.Button();
+            this.buttonGetVWCUDF = new System.Windows.Forms.Button();
+            this.groupBox1.SuspendLayout();
+            this.groupBox2.SuspendLayout();
+            this.groupBox3.SuspendLayout();
+            this.groupBox4.SuspendLayout();
+            this.groupBoxFactoryConfig.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.nudIHIM)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudILOM)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudIHIT)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudILOT)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudVHIM)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudVLOM)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudVHIT)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudVLOT)).BeginInit();
+            this.groupBoxVWCUDF.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // buttonStartComm
+            // 
+            resources.ApplyResources(this.buttonStartComm, "buttonStartComm");
+            this.buttonStartComm.Name = "buttonStartComm";
+            this.buttonStartComm.UseVisualStyleBackColor = true;
+            this.buttonStartComm.Click += new System.EventHandler(this.buttonStartComm_Click);
+            // 
+            // buttonStopComm
+            // 
+            resources.ApplyResources(this.buttonStopComm, "buttonStopComm");
+            this.buttonStopComm.Name = "buttonStopComm";
+            this.buttonStopComm.UseVisualStyleBackColor = true;
+            this.buttonStopComm.Click += new System.EventHandler(this.buttonStopComm_Click);
+            // 
+            // textBoxCommParams
+            // 
+            resources.ApplyResources(this.textBoxCommParams, "textBoxCommParams");
+            this.textBoxCommParams.Name = "textBoxCommParams";
+            this.textBoxCommParams.ReadOnly = true;
+            // 
+            // textBoxCurrentStatus
+            // 
+            resources.ApplyResources(this.textBoxCurrentStatus, "textBoxCurrentStatus");
+            this.textBoxCurrentStatus.Name = "textBoxCurrentStatus";
+            this.textBoxCurrentStatus.ReadOnly = true;
+            // 
+            // label1
+            // 
+            resources.ApplyResources(this.label1, "label1");
+            this.label1.Name = "label1";
+            // 
+            // groupBox1
+            // 
+            this.groupBox1.Controls.Add(this.buttonGetDeviceInfo);
+            this.groupBox1.Controls.Add(this.textBoxDeviceInfo);
+            this.groupBox1.Controls.Add(this.buttonGetModInfo);
+            this.groupBox1.Controls.Add(this.textBoxDeviceManuDate);
+            this.groupBox1.Controls.Add(this.textBoxDeviceManuTime);
+            this.groupBox1.Controls.Add(this.textBoxDeviceSerNo);
+            this.groupBox1.Controls.Add(this.buttonSetModInfo);
+            this.groupBox1.Controls.Add(this.buttonFillModInfo);
+            resources.ApplyResources(this.groupBox1, "groupBox1");
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.TabStop = false;
+            // 
+            // buttonGetDeviceInfo
+            // 
+            resources.ApplyResources(this.buttonGetDeviceInfo, "buttonGetDeviceInfo");
+            this.buttonGetDeviceInfo.Name = "buttonGetDeviceInfo";
+            this.buttonGetDeviceInfo.UseVisualStyleBackColor = true;
+            this.buttonGetDeviceInfo.Click += new System.EventHandler(this.buttonGetDeviceInfo_Click);
+            // 
+            // textBoxDeviceInfo
+            // 
+            resources.ApplyResources(this.textBoxDeviceInfo, "textBoxDeviceInfo");
+            this.textBoxDeviceInfo.Name = "textBoxDeviceInfo";
+            this.textBoxDeviceInfo.ReadOnly = true;
+            // 
+            // buttonGetModInfo
+            // 
+            resources.ApplyResources(this.buttonGetModInfo, "buttonGetModInfo");
+            this.buttonGetModInfo.Name = "buttonGetModInfo";
+            this.buttonGetModInfo.UseVisualStyleBackColor = true;
+            this.buttonGetModInfo.Click += new System.EventHandler(this.buttonGetModInfo_Click);
+            // 
+            // textBoxDeviceManuDate
+            // 
+            resources.ApplyResources(this.textBoxDeviceManuDate, "textBoxDeviceManuDate");
+            this.textBoxDeviceManuDate.Name = "textBoxDeviceManuDate";
+            // 
+            // textBoxDeviceManuTime
+            // 
+            resources.ApplyResources(this.textBoxDeviceManuTime, "textBoxDeviceManuTime");
+            this.textBoxDeviceManuTime.Name = "textBoxDeviceManuTime";
+            // 
+            // textBoxDeviceSerNo
+            // 
+            resources.ApplyResources(this.textBoxDeviceSerNo, "textBoxDeviceSerNo");
+            this.textBoxDeviceSerNo.Name = "textBoxDeviceSerNo";
+            // 
+            // buttonSetModInfo
+            // 
+            resources.ApplyResources(this.buttonSetModInfo, "buttonSetModInfo");
+            this.buttonSetModInfo.Name = "buttonSetModInfo";
+            this.buttonSetModInfo.UseVisualStyleBackColor = true;
+            this.buttonSetModInfo.Click += new System.EventHandler(this.buttonSetModInfo_Click);
+            // 
+            // buttonFillModInfo
+            // 
+            resources.ApplyResources(this.buttonFillModInfo, "buttonFillModInfo");
+            this.buttonFillModInfo.Name = "buttonFillModInfo";
+            this.buttonFillModInfo.UseVisualStyleBackColor = true;
+            this.buttonFillModInfo.Click += new System.EventHandler(this.buttonFillModInfo_Click);
+            // 
+            // groupBox2
+            // 
+            this.groupBox2.Controls.Add(this.label71);
+            this.groupBox2.Controls.Add(this.label70);
+            this.groupBox2.Controls.Add(this.label2);
+            this.groupBox2.Controls.Add(this.textBoxUsartAddress);
+            this.groupBox2.Controls.Add(this.label3);
+            this.groupBox2.Controls.Add(this.comboBoxUsartProtocol);
+            this.groupBox2.Controls.Add(this.label4);
+            this.groupBox2.Controls.Add(this.comboBoxUsartBaudrate);
+            this.groupBox2.Controls.Add(this.label5);
+            this.groupBox2.Controls.Add(this.comboBoxUsartDataBits);
+            this.groupBox2.Controls.Add(this.label6);
+            this.groupBox2.Controls.Add(this.comboBoxUsartParity);
+            this.groupBox2.Controls.Add(this.label7);
+            this.groupBox2.Controls.Add(this.comboBoxUsartStopBits);
+            this.groupBox2.Controls.Add(this.label8);
+            this.groupBox2.Controls.Add(this.textBoxUsartResponseDelay);
+            this.groupBox2.Controls.Add(this.label10);
+            this.groupBox2.Controls.Add(this.textBoxUsartActiveOutputInterval);
+            this.groupBox2.Controls.Add(this.buttonSetUsart);
+            this.groupBox2.Controls.Add(this.buttonGetUsart);
+            resources.ApplyResources(this.groupBox2, "groupBox2");
+            this.groupBox2.Name = "groupBox2";
+            this.groupBox2.TabStop = false;
+            // 
+            // label71
+            // 
+            resources.ApplyResources(this.label71, "label71");
+            this.label71.Name = "label71";
+            // 
+            // label70
+            // 
+            resources.ApplyResources(this.label70, "label70");
+            this.label70.Name = "label70";
+            // 
+            // label2
+            // 
+            resources.ApplyResources(this.label2, "label2");
+            this.label2.Name = "label2";
+            // 
+            // textBoxUsartAddress
+            // 
+            resources.ApplyResources(this.textBoxUsartAddress, "textBoxUsartAddress");
+            this.textBoxUsartAddress.Name = "textBoxUsartAddress";
+            // 
+            // label3
+            // 
+            resources.ApplyResources(this.label3, "label3");
+            this.label3.Name = "label3";
+            // 
+            // comboBoxUsartProtocol
+            // 
+            this.comboBoxUsartProtocol.FormattingEnabled = true;
+            resources.ApplyResources(this.comboBoxUsartProtocol, "comboBoxUsartProtocol");
+            this.comboBoxUsartProtocol.Name = "comboBoxUsartProtocol";
+            // 
+            // label4
+            // 
+            resources.ApplyResources(this.label4, "label4");
+            this.label4.Name = "label4";
+            // 
+            // comboBoxUsartBaudrate
+            // 
+            this.comboBoxUsartBaudrate.FormattingEnabled = true;
+            resources.ApplyResources(this.comboBoxUsartBaudrate, "comboBoxUsartBaudrate");
+            this.comboBoxUsartBaudrate.Name = "comboBoxUsartBaudrate";
+            // 
+            // label5
+            // 
+            resources.ApplyResources(this.label5, "label5");
+            this.label5.Name = "label5";
+            // 
+            // comboBoxUsartDataBits
+            // 
+            this.comboBoxUsartDataBits.FormattingEnabled = true;
+            resources.ApplyResources(this.comboBoxUsartDataBits, "comboBoxUsartDataBits");
+            this.comboBoxUsartDataBits.Name = "comboBoxUsartDataBits";
+            // 
+            // label6
+            // 
+            resources.ApplyResources(this.label6, "label6");
+            this.label6.Name = "label6";
+            // 
+            // comboBoxUsartParity
+            // 
+            this.comboBoxUsartParity.FormattingEnabled = true;
+            resources.ApplyResources(this.comboBoxUsartParity, "comboBoxUsartParity");
+            this.comboBoxUsartParity.Name = "comboBoxUsartParity";
+            // 
+            // label7
+            // 
+            resources.ApplyResources(this.label7, "label7");
+            this.label7.Name = "label7";
+            // 
+            // comboBoxUsartStopBits
+            // 
+            this.comboBoxUsartStopBits.FormattingEnabled = true;
+            resources.ApplyResources(this.comboBoxUsartStopBits, "comboBoxUsartStopBits");
+            this.comboBoxUsartStopBits.Name = "comboBoxUsartStopBits";
+            // 
+            // label8
+            // 
+            resources.ApplyResources(this.label8, "label8");
+            this.label8.Name = "label8";
+            // 
+            // textBoxUsartResponseDelay
+            // 
+            resources.ApplyResources(this.textBoxUsartResponseDelay, "textBoxUsartResponseDelay");
+            this.textBoxUsartResponseDelay.Name = "textBoxUsartResponseDelay";
+            // 
+            // label10
+            // 
+            resources.ApplyResources(this.label10, "label10");
+            this.label10.Name = "label10";
+            // 
+            // textBoxUsartActiveOutputInterval
+            // 
+            resources.ApplyResources(this.textBoxUsartActiveOutputInterval, "textBoxUsartActiveOutputInterval");
+            this.textBoxUsartActiveOutputInterval.Name = "textBoxUsartActiveOutputInterval";
+            // 
+            // buttonSetUsart
+            // 
+            resources.ApplyResources(this.buttonSetUsart, "buttonSetUsart");
+            this.buttonSetUsart.Name = "buttonSetUsart";
+            this.buttonSetUsart.UseVisualStyleBackColor = true;
+            this.buttonSetUsart.Click += new System.EventHandler(this.buttonSetUsart_Click);
+            // 
+            // buttonGetUsart
+            // 
+            resources.ApplyResources(this.buttonGetUsart, "buttonGetUsart");
+            this.buttonGetUsart.Name = "buttonGetUsart";
+            this.buttonGetUsart.UseVisualStyleBackColor = true;
+            this.buttonGetUsart.Click += new System.EventHandler(this.buttonGetUsart_Click);
+            // 
+            // label14
+            // 
+            resources.ApplyResources(this.label14, "label14");
+            this.label14.Name = "label14";
+            // 
+            // progressBar
+            // 
+            resources.ApplyResources(this.progressBar, "progressBar");
+            this.progressBar.Name = "progressBar";
+            this.progressBar.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
+            // 
+            // buttonRefreshAllParams
+            // 
+            resources.ApplyResources(this.buttonRefreshAllParams, "buttonRefreshAllParams");
+            this.buttonRefreshAllParams.Name = "buttonRefreshAllParams";
+            this.buttonRefreshAllParams.UseVisualStyleBackColor = true;
+            this.buttonRefreshAllParams.Click += new System.EventHandler(this.buttonRefreshAllParams_Click);
+            // 
+            // groupBox3
+            // 
+            this.groupBox3.Controls.Add(this.label72);
+            this.groupBox3.Controls.Add(this.textBoxRawADC);
+            this.groupBox3.Controls.Add(this.labelECUnit);
+            this.groupBox3.Controls.Add(this.labelTDSUnit);
+            this.groupBox3.Controls.Add(this.labelSaltUnit);
+            this.groupBox3.Controls.Add(this.labelTempUnit);
+            this.groupBox3.Controls.Add(this.label29);
+            this.groupBox3.Controls.Add(this.textBoxTDS);
+            this.groupBox3.Controls.Add(this.label15);
+            this.groupBox3.Controls.Add(this.textBoxSalt);
+            this.groupBox3.Controls.Add(this.label28);
+            this.groupBox3.Controls.Add(this.textBoxVWC);
+            this.groupBox3.Controls.Add(this.label12);
+            this.groupBox3.Controls.Add(this.label11);
+            this.groupBox3.Controls.Add(this.textBoxECTempCalibed);
+            this.groupBox3.Controls.Add(this.textBoxEpsilon);
+            this.groupBox3.Controls.Add(this.textBoxMSVTemp);
+            this.groupBox3.Controls.Add(this.label9);
+            resources.ApplyResources(this.groupBox3, "groupBox3");
+            this.groupBox3.Name = "groupBox3";
+            this.groupBox3.TabStop = false;
+            // 
+            // label72
+            // 
+            resources.ApplyResources(this.label72, "label72");
+            this.label72.Name = "label72";
+            // 
+            // textBoxRawADC
+            // 
+            resources.ApplyResources(this.textBoxRawADC, "textBoxRawADC");
+            this.textBoxRawADC.Name = "textBoxRawADC";
+            this.textBoxRawADC.ReadOnly = true;
+            // 
+            // labelECUnit
+            // 
+            resources.ApplyResources(this.labelECUnit, "labelECUnit");
+            this.labelECUnit.BackColor = System.Drawing.SystemColors.GradientActiveCaption;
+            this.labelECUnit.Name = "labelECUnit";
+            this.labelECUnit.Click += new System.EventHandler(this.labelECUnit_Click);
+            // 
+            // labelTDSUnit
+            // 
+            resources.ApplyResources(this.labelTDSUnit, "labelTDSUnit");
+            this.labelTDSUnit.BackColor = System.Drawing.SystemColors.GradientActiveCaption;
+            this.labelTDSUnit.Name = "labelTDSUnit";
+            this.labelTDSUnit.Click += new System.EventHandler(this.labelTDSUnit_Click);
+            // 
+            // labelSaltUnit
+            // 
+            resources.ApplyResources(this.labelSaltUnit, "labelSaltUnit");
+            this.labelSaltUnit.BackColor = System.Drawing.SystemColors.GradientActiveCaption;
+            this.labelSaltUnit.Name = "labelSaltUnit";
+            this.labelSaltUnit.Click += new System.EventHandler(this.labelSaltUnit_Click);
+            // 
+            // labelTempUnit
+            // 
+            resources.ApplyResources(this.labelTempUnit, "labelTempUnit");
+            this.labelTempUnit.BackColor = System.Drawing.SystemColors.ActiveBorder;
+            this.labelTempUnit.Name = "labelTempUnit";
+            // 
+            // label29
+            // 
+            resources.ApplyResources(this.label29, "label29");
+            this.label29.Name = "label29";
+            // 
+            // textBoxTDS
+            // 
+            resources.ApplyResources(this.textBoxTDS, "textBoxTDS");
+            this.textBoxTDS.Name = "textBoxTDS";
+            this.textBoxTDS.ReadOnly = true;
+            // 
+            // label15
+            // 
+            resources.ApplyResources(this.label15, "label15");
+            this.label15.Name = "label15";
+            // 
+            // textBoxSalt
+            // 
+            resources.ApplyResources(this.textBoxSalt, "textBoxSalt");
+            this.textBoxSalt.Name = "textBoxSalt";
+            this.textBoxSalt.ReadOnly = true;
+            // 
+            // label28
+            // 
+            resources.ApplyResources(this.label28, "label28");
+            this.label28.Name = "label28";
+            // 
+            // textBoxVWC
+            // 
+            resources.ApplyResources(this.textBoxVWC, "textBoxVWC");
+            this.textBoxVWC.Name = "textBoxVWC";
+            this.textBoxVWC.ReadOnly = true;
+            // 
+            // label12
+            // 
+            resources.ApplyResources(this.label12, "label12");
+            this.label12.Name = "label12";
+            // 
+            // label11
+            // 
+            resources.ApplyResources(this.label11, "label11");
+            this.label11.Name = "label11";
+            // 
+            // textBoxECTempCalibed
+            // 
+            resources.ApplyResources(this.textBoxECTempCalibed, "textBoxECTempCalibed");
+            this.textBoxECTempCalibed.Name = "textBoxECTempCalibed";
+            this.textBoxECTempCalibed.ReadOnly = true;
+            // 
+            // textBoxEpsilon
+            // 
+            resources.ApplyResources(this.textBoxEpsilon, "textBoxEpsilon");
+            this.textBoxEpsilon.Name = "textBoxEpsilon";
+            this.textBoxEpsilon.ReadOnly = true;
+            // 
+            // textBoxMSVTemp
+            // 
+            resources.ApplyResources(this.textBoxMSVTemp, "textBoxMSVTemp");
+            this.textBoxMSVTemp.Name = "textBoxMSVTemp";
+            this.textBoxMSVTemp.ReadOnly = true;
+            // 
+            // label9
+            // 
+            resources.ApplyResources(this.label9, "label9");
+            this.label9.Name = "label9";
+            // 
+            // groupBox4
+            // 
+            this.groupBox4.Controls.Add(this.label46);
+            this.groupBox4.Controls.Add(this.comboBoxECMeasMethod);
+            this.groupBox4.Controls.Add(this.label43);
+            this.groupBox4.Controls.Add(this.label42);
+            this.groupBox4.Controls.Add(this.label41);
+            this.groupBox4.Controls.Add(this.label40);
+            this.groupBox4.Controls.Add(this.textBoxTdsCoff);
+            this.groupBox4.Controls.Add(this.label39);
+            this.groupBox4.Controls.Add(this.textBoxSaltCoff);
+            this.groupBox4.Controls.Add(this.label38);
+            this.groupBox4.Controls.Add(this.label37);
+            this.groupBox4.Controls.Add(this.label30);
+            this.groupBox4.Controls.Add(this.textBoxECTempCoff);
+            this.groupBox4.Controls.Add(this.comboBoxTempUnit);
+            this.groupBox4.Controls.Add(this.buttonSetSoilType);
+            this.groupBox4.Controls.Add(this.comboBoxSoilType);
+            this.groupBox4.Controls.Add(this.buttonGetSoilType);
+            resources.ApplyResources(this.groupBox4, "groupBox4");
+            this.groupBox4.Name = "groupBox4";
+            this.groupBox4.TabStop = false;
+            // 
+            // label46
+            // 
+            resources.ApplyResources(this.label46, "label46");
+            this.label46.Name = "label46";
+            // 
+            // comboBoxECMeasMethod
+            // 
+            this.comboBoxECMeasMethod.FormattingEnabled = true;
+            resources.ApplyResources(this.comboBoxECMeasMethod, "comboBoxECMeasMethod");
+            this.comboBoxECMeasMethod.Name = "comboBoxECMeasMethod";
+            // 
+            // label43
+            // 
+            resources.ApplyResources(this.label43, "label43");
+            this.label43.Name = "label43";
+            // 
+            // label42
+            // 
+            resources.ApplyResources(this.label42, "label42");
+            this.label42.Name = "label42";
+            // 
+            // label41
+            // 
+            resources.ApplyResources(this.label41, "label41");
+            this.label41.Name = "label41";
+            // 
+            // label40
+            // 
+            resources.ApplyResources(this.label40, "label40");
+            this.label40.Name = "label40";
+            // 
+            // textBoxTdsCoff
+            // 
+            resources.ApplyResources(this.textBoxTdsCoff, "textBoxTdsCoff");
+            this.textBoxTdsCoff.Name = "textBoxTdsCoff";
+            // 
+            // label39
+            // 
+            resources.ApplyResources(this.label39, "label39");
+            this.label39.Name = "label39";
+            // 
+            // textBoxSaltCoff
+            // 
+            resources.ApplyResources(this.textBoxSaltCoff, "textBoxSaltCoff");
+            this.textBoxSaltCoff.Name = "textBoxSaltCoff";
+            // 
+            // label38
+            // 
+            resources.ApplyResources(this.label38, "label38");
+            this.label38.Name = "label38";
+            // 
+            // label37
+            // 
+            resources.ApplyResources(this.label37, "label37");
+            this.label37.Name = "label37";
+            // 
+            // label30
+            // 
+            resources.ApplyResources(this.label30, "label30");
+            this.label30.Name = "label30";
+            // 
+            // textBoxECTempCoff
+            // 
+            resources.ApplyResources(this.textBoxECTempCoff, "textBoxECTempCoff");
+            this.textBoxECTempCoff.Name = "textBoxECTempCoff";
+            // 
+            // comboBoxTempUnit
+            // 
+            this.comboBoxTempUnit.FormattingEnabled = true;
+            resources.ApplyResources(this.comboBoxTempUnit, "comboBoxTempUnit");
+            this.comboBoxTempUnit.Name = "comboBoxTempUnit";
+            // 
+            // buttonSetSoilType
+            // 
+            resources.ApplyResources(this.buttonSetSoilType, "buttonSetSoilType");
+            this.buttonSetSoilType.Name = "buttonSetSoilType";
+            this.buttonSetSoilType.UseVisualStyleBackColor = true;
+            this.buttonSetSoilType.Click += new System.EventHandler(this.buttonSetSoilType_Click);
+            // 
+            // comboBoxSoilType
+            // 
+            this.comboBoxSoilType.FormattingEnabled = true;
+            resources.ApplyResources(this.comboBoxSoilType, "comboBoxSoilType");
+            this.comboBoxSoilType.Name = "comboBoxSoilType";
+            this.comboBoxSoilType.SelectedIndexChanged += new System.EventHandler(this.comboBoxSoilType_SelectedIndexChanged);
+            // 
+            // buttonGetSoilType
+            // 
+            resources.ApplyResources(this.buttonGetSoilType, "buttonGetSoilType");
+            this.buttonGetSoilType.Name = "buttonGetSoilType";
+            this.buttonGetSoilType.UseVisualStyleBackColor = true;
+            this.buttonGetSoilType.Click += new System.EventHandler(this.buttonGetSoilType_Click);
+            // 
+            // groupBoxFactoryConfig
+            // 
+            this.groupBoxFactoryConfig.BackColor = System.Drawing.Color.FromArgb(255, 224, 192);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonSetEC3);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonSetEC0);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonSetWater);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonSetAir);
+            this.groupBoxFactoryConfig.Controls.Add(this.label69);
+            this.groupBoxFactoryConfig.Controls.Add(this.label36);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonGetTempCalib);
+            this.groupBoxFactoryConfig.Controls.Add(this.textBoxTempCalib);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonSetTempCalib);
+            this.groupBoxFactoryConfig.Controls.Add(this.label35);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonSetECCalib3);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonGetECCalib);
+            this.groupBoxFactoryConfig.Controls.Add(this.textBoxECCalib3);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonSetECCalib0);
+            this.groupBoxFactoryConfig.Controls.Add(this.label64);
+            this.groupBoxFactoryConfig.Controls.Add(this.textBoxECFactoryRawAD);
+            this.groupBoxFactoryConfig.Controls.Add(this.label62);
+            this.groupBoxFactoryConfig.Controls.Add(this.textBoxECCalib0);
+            this.groupBoxFactoryConfig.Controls.Add(this.label59);
+            this.groupBoxFactoryConfig.Controls.Add(this.label66);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonGetVWCCalib);
+            this.groupBoxFactoryConfig.Controls.Add(this.label67);
+            this.groupBoxFactoryConfig.Controls.Add(this.label65);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonSetCalibWater);
+            this.groupBoxFactoryConfig.Controls.Add(this.textBoxCalibWater);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonSetCalibAir);
+            this.groupBoxFactoryConfig.Controls.Add(this.textBoxCalibAir);
+            this.groupBoxFactoryConfig.Controls.Add(this.label21);
+            this.groupBoxFactoryConfig.Controls.Add(this.textBoxFactoryRawAD);
+            this.groupBoxFactoryConfig.Controls.Add(this.comboBoxTempSensorSel);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonSetTempSensorSel);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonGetTempSensorSel);
+            this.groupBoxFactoryConfig.Controls.Add(this.comboBoxVwcEcCompensate);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonSetVwcEcCompensate);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonGetVwcEcCompensate);
+            this.groupBoxFactoryConfig.Controls.Add(this.label68);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonSetAQParamType);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonGetAQParamType);
+            this.groupBoxFactoryConfig.Controls.Add(this.label27);
+            this.groupBoxFactoryConfig.Controls.Add(this.label13);
+            this.groupBoxFactoryConfig.Controls.Add(this.comboBoxAQParam1);
+            this.groupBoxFactoryConfig.Controls.Add(this.comboBoxAQParam0);
+            this.groupBoxFactoryConfig.Controls.Add(this.comboBoxMSUpperRange);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonSetMSUpperRange);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonGetMSUpperRange);
+            this.groupBoxFactoryConfig.Controls.Add(this.label31);
+            this.groupBoxFactoryConfig.Controls.Add(this.label23);
+            this.groupBoxFactoryConfig.Controls.Add(this.label24);
+            this.groupBoxFactoryConfig.Controls.Add(this.label32);
+            this.groupBoxFactoryConfig.Controls.Add(this.label25);
+            this.groupBoxFactoryConfig.Controls.Add(this.label33);
+            this.groupBoxFactoryConfig.Controls.Add(this.label26);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonDacModeNormal);
+            this.groupBoxFactoryConfig.Controls.Add(this.label34);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonSetAll1);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonDacModeMin);
+            this.groupBoxFactoryConfig.Controls.Add(this.comboBoxECUpperRange);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonDacModeMax);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonSetECUpperRange);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonGetECUpperRange);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonUnlock);
+            this.groupBoxFactoryConfig.Controls.Add(this.label20);
+            this.groupBoxFactoryConfig.Controls.Add(this.comboBoxOutputType);
+            this.groupBoxFactoryConfig.Controls.Add(this.label22);
+            this.groupBoxFactoryConfig.Controls.Add(this.label19);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonSetOutputType);
+            this.groupBoxFactoryConfig.Controls.Add(this.label18);
+            this.groupBoxFactoryConfig.Controls.Add(this.nudIHIM);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonGetOutputType);
+            this.groupBoxFactoryConfig.Controls.Add(this.nudILOM);
+            this.groupBoxFactoryConfig.Controls.Add(this.nudIHIT);
+            this.groupBoxFactoryConfig.Controls.Add(this.comboBoxSensorType);
+            this.groupBoxFactoryConfig.Controls.Add(this.nudILOT);
+            this.groupBoxFactoryConfig.Controls.Add(this.label17);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonSetSensorType);
+            this.groupBoxFactoryConfig.Controls.Add(this.label16);
+            this.groupBoxFactoryConfig.Controls.Add(this.nudVHIM);
+            this.groupBoxFactoryConfig.Controls.Add(this.buttonGetSensorType);
+            this.groupBoxFactoryConfig.Controls.Add(this.nudVLOM);
+            this.groupBoxFactoryConfig.Controls.Add(this.nudVHIT);
+            this.groupBoxFactoryConfig.Controls.Add(this.button1);
+            this.groupBoxFactoryConfig.Controls.Add(this.nudVLOT);
+            resources.ApplyResources(this.groupBoxFactoryConfig, "groupBoxFactoryConfig");
+            this.groupBoxFactoryConfig.Name = "groupBoxFactoryConfig";
+            this.groupBoxFactoryConfig.TabStop = false;
+            // 
+            // buttonSetEC3
+            // 
+            resources.ApplyResources(this.buttonSetEC3, "buttonSetEC3");
+            this.buttonSetEC3.Name = "buttonSetEC3";
+            this.buttonSetEC3.UseVisualStyleBackColor = true;
+            this.buttonSetEC3.Click += new System.EventHandler(this.buttonSetEC3_Click);
+            // 
+            // buttonSetEC0
+            // 
+            resources.ApplyResources(this.buttonSetEC0, "buttonSetEC0");
+            this.buttonSetEC0.Name = "buttonSetEC0";
+            this.buttonSetEC0.UseVisualStyleBackColor = true;
+            this.buttonSetEC0.Click += new System.EventHandler(this.buttonSetEC0_Click);
+            // 
+            // buttonSetWater
+            // 
+            resources.ApplyResources(this.buttonSetWater, "buttonSetWater");
+            this.buttonSetWater.Name = "buttonSetWater";
+            this.buttonSetWater.UseVisualStyleBackColor = true;
+            this.buttonSetWater.Click += new System.EventHandler(this.buttonSetWater_Click);
+            // 
+            // buttonSetAir
+            // 
+            resources.ApplyResources(this.buttonSetAir, "buttonSetAir");
+            this.buttonSetAir.Name = "buttonSetAir";
+            this.buttonSetAir.UseVisualStyleBackColor = true;
+            this.buttonSetAir.Click += new System.EventHandler(this.buttonSetAir_Click);
+            // 
+            // label69
+            // 
+            resources.ApplyResources(this.label69, "label69");
+            this.label69.BackColor = System.Drawing.Color.FromArgb(255, 224, 192);
+            this.label69.ForeColor = System.Drawing.SystemColors.WindowText;
+            this.label69.Name = "label69";
+            // 
+            // label36
+            // 
+            resources.ApplyResources(this.label36, "label36");
+            this.label36.ForeColor = System.Drawing.Color.Blue;
+            this.label36.Name = "label36";
+            // 
+            // buttonGetTempCalib
+            // 
+            resources.ApplyResources(this.buttonGetTempCalib, "buttonGetTempCalib");
+            this.buttonGetTempCalib.Name = "buttonGetTempCalib";
+            this.buttonGetTempCalib.UseVisualStyleBackColor = true;
+            this.buttonGetTempCalib.Click += new System.EventHandler(this.buttonGetTempCalib_Click);
+            // 
+            // textBoxTempCalib
+            // 
+            resources.ApplyResources(this.textBoxTempCalib, "textBoxTempCalib");
+            this.textBoxTempCalib.Name = "textBoxTempCalib";
+            // 
+            // buttonSetTempCalib
+            // 
+            resources.ApplyResources(this.buttonSetTempCalib, "buttonSetTempCalib");
+            this.buttonSetTempCalib.Name = "buttonSetTempCalib";
+            this.buttonSetTempCalib.UseVisualStyleBackColor = true;
+            this.buttonSetTempCalib.Click += new System.EventHandler(this.buttonSetTempCalib_Click);
+            // 
+            // label35
+            // 
+            resources.ApplyResources(this.label35, "label35");
+            this.label35.ForeColor = System.Drawing.Color.Blue;
+            this.label35.Name = "label35";
+            // 
+            // buttonSetECCalib3
+            // 
+            resources.ApplyResources(this.buttonSetECCalib3, "buttonSetECCalib3");
+            this.buttonSetECCalib3.Name = "buttonSetECCalib3";
+            this.buttonSetECCalib3.UseVisualStyleBackColor = true;
+            this.buttonSetECCalib3.Click += new System.EventHandler(this.buttonSetECCalib3_Click);
+            // 
+            // buttonGetECCalib
+            // 
+            resources.ApplyResources(this.buttonGetECCalib, "buttonGetECCalib");
+            this.buttonGetECCalib.Name = "buttonGetECCalib";
+            this.buttonGetECCalib.UseVisualStyleBackColor = true;
+            this.buttonGetECCalib.Click += new System.EventHandler(this.buttonGetECCalib_Click);
+            // 
+            // textBoxECCalib3
+            // 
+            resources.ApplyResources(this.textBoxECCalib3, "textBoxECCalib3");
+            this.textBoxECCalib3.Name = "textBoxECCalib3";
+            // 
+            // buttonSetECCalib0
+            // 
+            resources.ApplyResources(this.buttonSetECCalib0, "buttonSetECCalib0");
+            this.buttonSetECCalib0.Name = "buttonSetECCalib0";
+            this.buttonSetECCalib0.UseVisualStyleBackColor = true;
+            this.buttonSetECCalib0.Click += new System.EventHandler(this.buttonSetECCalib0_Click);
+            // 
+            // label64
+            // 
+            resources.ApplyResources(this.label64, "label64");
+            this.label64.Name = "label64";
+            // 
+            // textBoxECFactoryRawAD
+            // 
+            resources.ApplyResources(this.textBoxECFactoryRawAD, "textBoxECFactoryRawAD");
+            this.textBoxECFactoryRawAD.Name = "textBoxECFactoryRawAD";
+            // 
+            // label62
+            // 
+            resources.ApplyResources(this.label62, "label62");
+            this.label62.Name = "label62";
+            // 
+            // textBoxECCalib0
+            // 
+            resources.ApplyResources(this.textBoxECCalib0, "textBoxECCalib0");
+            this.textBoxECCalib0.Name = "textBoxECCalib0";
+            // 
+            // label59
+            // 
+            resources.ApplyResources(this.label59, "label59");
+            this.label59.Name = "label59";
+            // 
+            // label66
+            // 
+            resources.ApplyResources(this.label66, "label66");
+            this.label66.Name = "label66";
+            // 
+            // buttonGetVWCCalib
+            // 
+            resources.ApplyResources(this.buttonGetVWCCalib, "buttonGetVWCCalib");
+            this.buttonGetVWCCalib.Name = "buttonGetVWCCalib";
+            this.buttonGetVWCCalib.UseVisualStyleBackColor = true;
+            this.buttonGetVWCCalib.Click += new System.EventHandler(this.buttonGetVWCCalib_Click);
+            // 
+            // label67
+            // 
+            resources.ApplyResources(this.label67, "label67");
+            this.label67.Name = "label67";
+            // 
+            // label65
+            // 
+            resources.ApplyResources(this.label65, "label65");
+            this.label65.ForeColor = System.Drawing.Color.Blue;
+            this.label65.Name = "label65";
+            // 
+            // buttonSetCalibWater
+            // 
+            resources.ApplyResources(this.buttonSetCalibWater, "buttonSetCalibWater");
+            this.buttonSetCalibWater.Name = "buttonSetCalibWater";
+            this.buttonSetCalibWater.UseVisualStyleBackColor = true;
+            this.buttonSetCalibWater.Click += new System.EventHandler(this.buttonSetCalibWater_Click);
+            // 
+            // textBoxCalibWater
+            // 
+            resources.ApplyResources(this.textBoxCalibWater, "textBoxCalibWater");
+            this.textBoxCalibWater.Name = "textBoxCalibWater";
+            // 
+            // buttonSetCalibAir
+            // 
+            resources.ApplyResources(this.buttonSetCalibAir, "buttonSetCalibAir");
+            this.buttonSetCalibAir.Name = "buttonSetCalibAir";
+            this.buttonSetCalibAir.UseVisualStyleBackColor = true;
+            this.buttonSetCalibAir.Click += new System.EventHandler(this.buttonSetCalibAir_Click);
+            // 
+            // textBoxCalibAir
+            // 
+            resources.ApplyResources(this.textBoxCalibAir, "textBoxCalibAir");
+            this.textBoxCalibAir.Name = "textBoxCalibAir";
+            // 
+            // label21
+            // 
+            resources.ApplyResources(this.label21, "label21");
+            this.label21.Name = "label21";
+            // 
+            // textBoxFactoryRawAD
+            // 
+            resources.ApplyResources(this.textBoxFactoryRawAD, "textBoxFactoryRawAD");
+            this.textBoxFactoryRawAD.Name = "textBoxFactoryRawAD";
+            // 
+            // comboBoxTempSensorSel
+            // 
+            this.comboBoxTempSensorSel.FormattingEnabled = true;
+            resources.ApplyResources(this.comboBoxTempSensorSel, "comboBoxTempSensorSel");
+            this.comboBoxTempSensorSel.Name = "comboBoxTempSensorSel";
+            // 
+            // buttonSetTempSensorSel
+            // 
+            resources.ApplyResources(this.buttonSetTempSensorSel, "buttonSetTempSensorSel");
+            this.buttonSetTempSensorSel.Name = "buttonSetTempSensorSel";
+            this.buttonSetTempSensorSel.UseVisualStyleBackColor = true;
+            this.buttonSetTempSensorSel.Click += new System.EventHandler(this.buttonSetTempSensorSel_Click);
+            // 
+            // buttonGetTempSensorSel
+            // 
+            resources.ApplyResources(this.buttonGetTempSensorSel, "buttonGetTempSensorSel");
+            this.buttonGetTempSensorSel.Name = "buttonGetTempSensorSel";
+            this.buttonGetTempSensorSel.UseVisualStyleBackColor = true;
+            this.buttonGetTempSensorSel.Click += new System.EventHandler(this.buttonGetTempSensorSel_Click);
+            // 
+            // comboBoxVwcEcCompensate
+            // 
+            this.comboBoxVwcEcCompensate.FormattingEnabled = true;
+            resources.ApplyResources(this.comboBoxVwcEcCompensate, "comboBoxVwcEcCompensate");
+            this.comboBoxVwcEcCompensate.Name = "comboBoxVwcEcCompensate";
+            // 
+            // buttonSetVwcEcCompensate
+            // 
+            resources.ApplyResources(this.buttonSetVwcEcCompensate, "buttonSetVwcEcCompensate");
+            this.buttonSetVwcEcCompensate.Name = "buttonSetVwcEcCompensate";
+            this.buttonSetVwcEcCompensate.UseVisualStyleBackColor = true;
+            this.buttonSetVwcEcCompensate.Click += new System.EventHandler(this.buttonSetVwcEcCompensate_Click);
+            // 
+            // buttonGetVwcEcCompensate
+            // 
+            resources.ApplyResources(this.buttonGetVwcEcCompensate, "buttonGetVwcEcCompensate");
+            this.buttonGetVwcEcCompensate.Name = "buttonGetVwcEcCompensate";
+            this.buttonGetVwcEcCompensate.UseVisualStyleBackColor = true;
+            this.buttonGetVwcEcCompensate.Click += new System.EventHandler(this.buttonGetVwcEcCompensate_Click);
+            // 
+            // label68
+            // 
+            resources.ApplyResources(this.label68, "label68");
+            this.label68.ForeColor = System.Drawing.Color.Blue;
+            this.label68.Name = "label68";
+            // 
+            // buttonSetAQParamType
+            // 
+            resources.ApplyResources(this.buttonSetAQParamType, "buttonSetAQParamType");
+            this.buttonSetAQParamType.Name = "buttonSetAQParamType";
+            this.buttonSetAQParamType.UseVisualStyleBackColor = true;
+            this.buttonSetAQParamType.Click += new System.EventHandler(this.buttonSetAQParamType_Click);
+            // 
+            // buttonGetAQParamType
+            // 
+            resources.ApplyResources(this.buttonGetAQParamType, "buttonGetAQParamType");
+            this.buttonGetAQParamType.Name = "buttonGetAQParamType";
+            this.buttonGetAQParamType.UseVisualStyleBackColor = true;
+            this.buttonGetAQParamType.Click += new System.EventHandler(this.buttonGetAQParamType_Click);
+            // 
+            // label27
+            // 
+            resources.ApplyResources(this.label27, "label27");
+            this.label27.Name = "label27";
+            // 
+            // label13
+            // 
+            resources.ApplyResources(this.label13, "label13");
+            this.label13.Name = "label13";
+            // 
+            // comboBoxAQParam1
+            // 
+            this.comboBoxAQParam1.FormattingEnabled = true;
+            resources.ApplyResources(this.comboBoxAQParam1, "comboBoxAQParam1");
+            this.comboBoxAQParam1.Name = "comboBoxAQParam1";
+            // 
+            // comboBoxAQParam0
+            // 
+            this.comboBoxAQParam0.FormattingEnabled = true;
+            resources.ApplyResources(this.comboBoxAQParam0, "comboBoxAQParam0");
+            this.comboBoxAQParam0.Name = "comboBoxAQParam0";
+            // 
+            // comboBoxMSUpperRange
+            // 
+            this.comboBoxMSUpperRange.FormattingEnabled = true;
+            resources.ApplyResources(this.comboBoxMSUpperRange, "comboBoxMSUpperRange");
+            this.comboBoxMSUpperRange.Name = "comboBoxMSUpperRange";
+            // 
+            // buttonSetMSUpperRange
+            // 
+            resources.ApplyResources(this.buttonSetMSUpperRange, "buttonSetMSUpperRange");
+            this.buttonSetMSUpperRange.Name = "buttonSetMSUpperRange";
+            this.buttonSetMSUpperRange.UseVisualStyleBackColor = true;
+            this.buttonSetMSUpperRange.Click += new System.EventHandler(this.buttonSetMSUpperRange_Click);
+            // 
+            // buttonGetMSUpperRange
+            // 
+            resources.ApplyResources(this.buttonGetMSUpperRange, "buttonGetMSUpperRange");
+            this.buttonGetMSUpperRange.Name = "buttonGetMSUpperRange";
+            this.buttonGetMSUpperRange.UseVisualStyleBackColor = true;
+            this.buttonGetMSUpperRange.Click += new System.EventHandler(this.buttonGetMSUpperRange_Click);
+            // 
+            // label31
+            // 
+            resources.ApplyResources(this.label31, "label31");
+            this.label31.Name = "label31";
+            // 
+            // label23
+            // 
+            resources.ApplyResources(this.label23, "label23");
+            this.label23.Name = "label23";
+            // 
+            // label24
+            // 
+            resources.ApplyResources(this.label24, "label24");
+            this.label24.Name = "label24";
+            // 
+            // label32
+            // 
+            resources.ApplyResources(this.label32, "label32");
+            this.label32.Name = "label32";
+            // 
+            // label25
+            // 
+            resources.ApplyResources(this.label25, "label25");
+            this.label25.Name = "label25";
+            // 
+            // label33
+            // 
+            resources.ApplyResources(this.label33, "label33");
+            this.label33.Name = "label33";
+            // 
+            // label26
+            // 
+            resources.ApplyResources(this.label26, "label26");
+            this.label26.Name = "label26";
+            // 
+            // buttonDacModeNormal
+            // 
+            resources.ApplyResources(this.buttonDacModeNormal, "buttonDacModeNormal");
+            this.buttonDacModeNormal.Name = "buttonDacModeNormal";
+            this.buttonDacModeNormal.UseVisualStyleBackColor = true;
+            this.buttonDacModeNormal.Click += new System.EventHandler(this.buttonDacModeNormal_Click);
+            // 
+            // label34
+            // 
+            resources.ApplyResources(this.label34, "label34");
+            this.label34.Name = "label34";
+            // 
+            // buttonSetAll1
+            // 
+            resources.ApplyResources(this.buttonSetAll1, "buttonSetAll1");
+            this.buttonSetAll1.Name = "buttonSetAll1";
+            this.buttonSetAll1.UseVisualStyleBackColor = true;
+            this.buttonSetAll1.Click += new System.EventHandler(this.buttonSetAll1_Click);
+            // 
+            // buttonDacModeMin
+            // 
+            resources.ApplyResources(this.buttonDacModeMin, "buttonDacModeMin");
+            this.buttonDacModeMin.Name = "buttonDacModeMin";
+            this.buttonDacModeMin.UseVisualStyleBackColor = true;
+            this.buttonDacModeMin.Click += new System.EventHandler(this.buttonDacModeMin_Click);
+            // 
+            // comboBoxECUpperRange
+            // 
+            this.comboBoxECUpperRange.FormattingEnabled = true;
+            resources.ApplyResources(this.comboBoxECUpperRange, "comboBoxECUpperRange");
+            this.comboBoxECUpperRange.Name = "comboBoxECUpperRange";
+            // 
+            // buttonDacModeMax
+            // 
+            resources.ApplyResources(this.buttonDacModeMax, "buttonDacModeMax");
+            this.buttonDacModeMax.Name = "buttonDacModeMax";
+            this.buttonDacModeMax.UseVisualStyleBackColor = true;
+            this.buttonDacModeMax.Click += new System.EventHandler(this.buttonDacModeMax_Click);
+            // 
+            // buttonSetECUpperRange
+            // 
+            resources.ApplyResources(this.buttonSetECUpperRange, "buttonSetECUpperRange");
+            this.buttonSetECUpperRange.Name = "buttonSetECUpperRange";
+            this.buttonSetECUpperRange.UseVisualStyleBackColor = true;
+            this.buttonSetECUpperRange.Click += new System.EventHandler(this.buttonSetECUpperRange_Click);
+            // 
+            // buttonGetECUpperRange
+            // 
+            resources.ApplyResources(this.buttonGetECUpperRange, "buttonGetECUpperRange");
+            this.buttonGetECUpperRange.Name = "buttonGetECUpperRange";
+            this.buttonGetECUpperRange.UseVisualStyleBackColor = true;
+            this.buttonGetECUpperRange.Click += new System.EventHandler(this.buttonGetECUpperRange_Click);
+            // 
+            // buttonUnlock
+            // 
+            resources.ApplyResources(this.buttonUnlock, "buttonUnlock");
+            this.buttonUnlock.Name = "buttonUnlock";
+            this.buttonUnlock.UseVisualStyleBackColor = true;
+            this.buttonUnlock.Click += new System.EventHandler(this.buttonUnlock_Click);
+            // 
+            // label20
+            // 
+            resources.ApplyResources(this.label20, "label20");
+            this.label20.Name = "label20";
+            // 
+            // comboBoxOutputType
+            // 
+            this.comboBoxOutputType.FormattingEnabled = true;
+            resources.ApplyResources(this.comboBoxOutputType, "comboBoxOutputType");
+            this.comboBoxOutputType.Name = "comboBoxOutputType";
+            // 
+            // label22
+            // 
+            resources.ApplyResources(this.label22, "label22");
+            this.label22.Name = "label22";
+            // 
+            // label19
+            // 
+            resources.ApplyResources(this.label19, "label19");
+            this.label19.Name = "label19";
+            // 
+            // buttonSetOutputType
+            // 
+            resources.ApplyResources(this.buttonSetOutputType, "buttonSetOutputType");
+            this.buttonSetOutputType.Name = "buttonSetOutputType";
+            this.buttonSetOutputType.UseVisualStyleBackColor = true;
+            this.buttonSetOutputType.Click += new System.EventHandler(this.buttonSetOutputType_Click);
+            // 
+            // label18
+            // 
+            resources.ApplyResources(this.label18, "label18");
+            this.label18.Name = "label18";
+            // 
+            // nudIHIM
+            // 
+            resources.ApplyResources(this.nudIHIM, "nudIHIM");
+            this.nudIHIM.Maximum = new decimal(new int[] { 1023, 0, 0, 0 });
+            this.nudIHIM.Name = "nudIHIM";
+            this.nudIHIM.ValueChanged += new System.EventHandler(this.nudIHIM_ValueChanged);
+            // 
+            // buttonGetOutputType
+            // 
+            resources.ApplyResources(this.buttonGetOutputType, "buttonGetOutputType");
+            this.buttonGetOutputType.Name = "buttonGetOutputType";
+            this.buttonGetOutputType.UseVisualStyleBackColor = true;
+            this.buttonGetOutputType.Click += new System.EventHandler(this.buttonGetOutputType_Click);
+            // 
+            // nudILOM
+            // 
+            resources.ApplyResources(this.nudILOM, "nudILOM");
+            this.nudILOM.Maximum = new decimal(new int[] { 1023, 0, 0, 0 });
+            this.nudILOM.Name = "nudILOM";
+            this.nudILOM.ValueChanged += new System.EventHandler(this.nudILOM_ValueChanged);
+            // 
+            // nudIHIT
+            // 
+            resources.ApplyResources(this.nudIHIT, "nudIHIT");
+            this.nudIHIT.Maximum = new decimal(new int[] { 1023, 0, 0, 0 });
+            this.nudIHIT.Name = "nudIHIT";
+            this.nudIHIT.ValueChanged += new System.EventHandler(this.nudIHIT_ValueChanged);
+            // 
+            // comboBoxSensorType
+            // 
+            this.comboBoxSensorType.FormattingEnabled = true;
+            resources.ApplyResources(this.comboBoxSensorType, "comboBoxSensorType");
+            this.comboBoxSensorType.Name = "comboBoxSensorType";
+            // 
+            // nudILOT
+            // 
+            resources.ApplyResources(this.nudILOT, "nudILOT");
+            this.nudILOT.Maximum = new decimal(new int[] { 1023, 0, 0, 0 });
+            this.nudILOT.Name = "nudILOT";
+            this.nudILOT.ValueChanged += new System.EventHandler(this.nudILOT_ValueChanged);
+            // 
+            // label17
+            // 
+            resources.ApplyResources(this.label17, "label17");
+            this.label17.Name = "label17";
+            // 
+            // buttonSetSensorType
+            // 
+            resources.ApplyResources(this.buttonSetSensorType, "buttonSetSensorType");
+            this.buttonSetSensorType.Name = "buttonSetSensorType";
+            this.buttonSetSensorType.UseVisualStyleBackColor = true;
+            this.buttonSetSensorType.Click += new System.EventHandler(this.buttonSetSensorType_Click);
+            // 
+            // label16
+            // 
+            resources.ApplyResources(this.label16, "label16");
+            this.label16.Name = "label16";
+            // 
+            // nudVHIM
+            // 
+            resources.ApplyResources(this.nudVHIM, "nudVHIM");
+            this.nudVHIM.Maximum = new decimal(new int[] { 1023, 0, 0, 0 });
+            this.nudVHIM.Name = "nudVHIM";
+            this.nudVHIM.ValueChanged += new System.EventHandler(this.nudVHIM_ValueChanged);
+            // 
+            // buttonGetSensorType
+            // 
+            resources.ApplyResources(this.buttonGetSensorType, "buttonGetSensorType");
+            this.buttonGetSensorType.Name = "buttonGetSensorType";
+            this.buttonGetSensorType.UseVisualStyleBackColor = true;
+            this.buttonGetSensorType.Click += new System.EventHandler(this.buttonGetSensorType_Click);
+            // 
+            // nudVLOM
+            // 
+            resources.ApplyResources(this.nudVLOM, "nudVLOM");
+            this.nudVLOM.Maximum = new decimal(new int[] { 1023, 0, 0, 0 });
+            this.nudVLOM.Name = "nudVLOM";
+            this.nudVLOM.ValueChanged += new System.EventHandler(this.nudVLOM_ValueChanged);
+            // 
+            // nudVHIT
+            // 
+            resources.ApplyResources(this.nudVHIT, "nudVHIT");
+            this.nudVHIT.Maximum = new decimal(new int[] { 1023, 0, 0, 0 });
+            this.nudVHIT.Name = "nudVHIT";
+            this.nudVHIT.ValueChanged += new System.EventHandler(this.nudVHIT_ValueChanged);
+            // 
+            // button1
+            // 
+            resources.ApplyResources(this.button1, "button1");
+            this.button1.Name = "button1";
+            this.button1.UseVisualStyleBackColor = true;
+            this.button1.Click += new System.EventHandler(this.buttonGetDacCalib);
+            // 
+            // nudVLOT
+            // 
+            resources.ApplyResources(this.nudVLOT, "nudVLOT");
+            this.nudVLOT.Maximum = new decimal(new int[] { 1023, 0, 0, 0 });
+            this.nudVLOT.Name = "nudVLOT";
+            this.nudVLOT.ValueChanged += new System.EventHandler(this.nudVLOT_ValueChanged);
+            // 
+            // label57
+            // 
+            resources.ApplyResources(this.label57, "label57");
+            this.label57.ForeColor = System.Drawing.Color.FromArgb(0, 192, 0);
+            this.label57.Name = "label57";
+            // 
+            // label45
+            // 
+            resources.ApplyResources(this.label45, "label45");
+            this.label45.Name = "label45";
+            // 
+            // groupBoxVWCUDF
+            // 
+            this.groupBoxVWCUDF.BackColor = System.Drawing.Color.FromArgb(255, 224, 192);
+            this.groupBoxVWCUDF.Controls.Add(this.checkBoxKeepCoffs);
+            this.groupBoxVWCUDF.Controls.Add(this.label94);
+            this.groupBoxVWCUDF.Controls.Add(this.label93);
+            this.groupBoxVWCUDF.Controls.Add(this.label92);
+            this.groupBoxVWCUDF.Controls.Add(this.label91);
+            this.groupBoxVWCUDF.Controls.Add(this.label90);
+            this.groupBoxVWCUDF.Controls.Add(this.label89);
+            this.groupBoxVWCUDF.Controls.Add(this.label63);
+            this.groupBoxVWCUDF.Controls.Add(this.label61);
+            this.groupBoxVWCUDF.Controls.Add(this.label60);
+            this.groupBoxVWCUDF.Controls.Add(this.label58);
+            this.groupBoxVWCUDF.Controls.Add(this.label56);
+            this.groupBoxVWCUDF.Controls.Add(this.label55);
+            this.groupBoxVWCUDF.Controls.Add(this.label54);
+            this.groupBoxVWCUDF.Controls.Add(this.label53);
+            this.groupBoxVWCUDF.Controls.Add(this.label52);
+            this.groupBoxVWCUDF.Controls.Add(this.label51);
+            this.groupBoxVWCUDF.Controls.Add(this.label47);
+            this.groupBoxVWCUDF.Controls.Add(this.label48);
+            this.groupBoxVWCUDF.Controls.Add(this.label49);
+            this.groupBoxVWCUDF.Controls.Add(this.label50);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpCalibSeg34Coff3);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpCalibSeg34Coff2);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpCalibSeg34Coff1);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpCalibSeg34Coff0);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpCalibSeg23Coff3);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpCalibSeg23Coff2);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpCalibSeg23Coff1);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpCalibSeg23Coff0);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpCalibSeg12Coff3);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpCalibSeg12Coff2);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpCalibSeg12Coff1);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpCalibSeg12Coff0);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpCalibSeg01Coff3);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpCalibSeg01Coff2);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpCalibSeg01Coff1);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpCalibSeg01Coff0);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpsilonCalibSeg4);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpsilonCalibSeg3);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpsilonCalibSeg2);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpsilonCalibSeg1);
+            this.groupBoxVWCUDF.Controls.Add(this.textBoxEpsilonCalibSeg0);
+            this.groupBoxVWCUDF.Controls.Add(this.buttonSetVWCUDF);
+            this.groupBoxVWCUDF.Controls.Add(this.buttonGetVWCUDF);
+            resources.ApplyResources(this.groupBoxVWCUDF, "groupBoxVWCUDF");
+            this.groupBoxVWCUDF.Name = "groupBoxVWCUDF";
+            this.groupBoxVWCUDF.TabStop = false;
+            // 
+            // checkBoxKeepCoffs
+            // 
+            resources.ApplyResources(this.checkBoxKeepCoffs, "checkBoxKeepCoffs");
+            this.checkBoxKeepCoffs.Name = "checkBoxKeepCoffs";
+            this.checkBoxKeepCoffs.UseVisualStyleBackColor = true;
+            // 
+            // label94
+            // 
+            resources.ApplyResources(this.label94, "label94");
+            this.label94.ForeColor = System.Drawing.Color.Blue;
+            this.label94.Name = "label94";
+            // 
+            // label93
+            // 
+            resources.ApplyResources(this.label93, "label93");
+            this.label93.ForeColor = System.Drawing.Color.Blue;
+            this.label93.Name = "label93";
+            // 
+            // label92
+            // 
+            resources.ApplyResources(this.label92, "label92");
+            this.label92.ForeColor = System.Drawing.Color.Blue;
+            this.label92.Name = "label92";
+            // 
+            // label91
+            // 
+            resources.ApplyResources(this.label91, "label91");
+            this.label91.ForeColor = System.Drawing.Color.Blue;
+            this.label91.Name = "label91";
+            // 
+            // label90
+            // 
+            resources.ApplyResources(this.label90, "label90");
+            this.label90.ForeColor = System.Drawing.Color.Blue;
+            this.label90.Name = "label90";
+            // 
+            // label89
+            // 
+            resources.ApplyResources(this.label89, "label89");
+            this.label89.Name = "label89";
+            // 
+            // label63
+            // 
+            resources.ApplyResources(this.label63, "label63");
+            this.label63.Name = "label63";
+            // 
+            // label61
+            // 
+            resources.ApplyResources(this.label61, "label61");
+            this.label61.Name = "label61";
+            // 
+            // label60
+            // 
+            resources.ApplyResources(this.label60, "label60");
+            this.label60.Name = "label60";
+            // 
+            // label58
+            // 
+            resources.ApplyResources(this.label58, "label58");
+            this.label58.Name = "label58";
+            // 
+            // label56
+            // 
+            resources.ApplyResources(this.label56, "label56");
+            this.label56.Name = "label56";
+            // 
+            // label55
+            // 
+            resources.ApplyResources(this.label55, "label55");
+            this.label55.Name = "label55";
+            // 
+            // label54
+            // 
+            resources.ApplyResources(this.label54, "label54");
+            this.label54.Name = "label54";
+            // 
+            // label53
+            // 
+            resources.ApplyResources(this.label53, "label53");
+            this.label53.Name = "label53";
+            // 
+            // label52
+            // 
+            resources.ApplyResources(this.label52, "label52");
+            this.label52.Name = "label52";
+            // 
+            // label51
+            // 
+            resources.ApplyResources(this.label51, "label51");
+            this.label51.Name = "label51";
+            // 
+            // label47
+            // 
+            resources.ApplyResources(this.label47, "label47");
+            this.label47.Name = "label47";
+            // 
+            // label48
+            // 
+            resources.ApplyResources(this.label48, "label48");
+            this.label48.Name = "label48";
+            // 
+            // label49
+            // 
+            resources.ApplyResources(this.label49, "label49");
+            this.label49.Name = "label49";
+            // 
+            // label50
+            // 
+            resources.ApplyResources(this.label50, "label50");
+            this.label50.Name = "label50";
+            // 
+            // textBoxEpCalibSeg34Coff3
+            // 
+            resources.ApplyResources(this.textBoxEpCalibSeg34Coff3, "textBoxEpCalibSeg34Coff3");
+            this.textBoxEpCalibSeg34Coff3.Name = "textBoxEpCalibSeg34Coff3";
+            // 
+            // textBoxEpCalibSeg34Coff2
+            // 
+            resources.ApplyResources(this.textBoxEpCalibSeg34Coff2, "textBoxEpCalibSeg34Coff2");
+            this.textBoxEpCalibSeg34Coff2.Name = "textBoxEpCalibSeg34Coff2";
+            // 
+            // textBoxEpCalibSeg34Coff1
+            // 
+            resources.ApplyResources(this.textBoxEpCalibSeg34Coff1, "textBoxEpCalibSeg34Coff1");
+            this.textBoxEpCalibSeg34Coff1.Name = "textBoxEpCalibSeg34Coff1";
+            // 
+            // textBoxEpCalibSeg34Coff0
+            // 
+            resources.ApplyResources(this.textBoxEpCalibSeg34Coff0, "textBoxEpCalibSeg34Coff0");
+            this.textBoxEpCalibSeg34Coff0.Name = "textBoxEpCalibSeg34Coff0";
+            // 
+            // textBoxEpCalibSeg23Coff3
+            // 
+            resources.ApplyResources(this.textBoxEpCalibSeg23Coff3, "textBoxEpCalibSeg23Coff3");
+            this.textBoxEpCalibSeg23Coff3.Name = "textBoxEpCalibSeg23Coff3";
+            // 
+            // textBoxEpCalibSeg23Coff2
+            // 
+            resources.ApplyResources(this.textBoxEpCalibSeg23Coff2, "textBoxEpCalibSeg23Coff2");
+            this.textBoxEpCalibSeg23Coff2.Name = "textBoxEpCalibSeg23Coff2";
+            // 
+            // textBoxEpCalibSeg23Coff1
+            // 
+            resources.ApplyResources(this.textBoxEpCalibSeg23Coff1, "textBoxEpCalibSeg23Coff1");
+            this.textBoxEpCalibSeg23Coff1.Name = "textBoxEpCalibSeg23Coff1";
+            // 
+            // textBoxEpCalibSeg23Coff0
+            // 
+            resources.ApplyResources(this.textBoxEpCalibSeg23Coff0, "textBoxEpCalibSeg23Coff0");
+            this.textBoxEpCalibSeg23Coff0.Name = "textBoxEpCalibSeg23Coff0";
+            // 
+            // textBoxEpCalibSeg12Coff3
+            // 
+            resources.ApplyResources(this.textBoxEpCalibSeg12Coff3, "textBoxEpCalibSeg12Coff3");
+            this.textBoxEpCalibSeg12Coff3.Name = "textBoxEpCalibSeg12Coff3";
+            // 
+            // textBoxEpCalibSeg12Coff2
+            // 
+            resources.ApplyResources(this.textBoxEpCalibSeg12Coff2, "textBoxEpCalibSeg12Coff2");
+            this.textBoxEpCalibSeg12Coff2.Name = "textBoxEpCalibSeg12Coff2";
+            // 
+            // textBoxEpCalibSeg12Coff1
+            // 
+            resources.ApplyResources(this.textBoxEpCalibSeg12Coff1, "textBoxEpCalibSeg12Coff1");
+            this.textBoxEpCalibSeg12Coff1.Name = "textBoxEpCalibSeg12Coff1";
+            // 
+            // textBoxEpCalibSeg12Coff0
+            // 
+            resources.ApplyResources(this.textBoxEpCalibSeg12Coff0, "textBoxEpCalibSeg12Coff0");
+            this.textBoxEpCalibSeg12Coff0.Name = "textBoxEpCalibSeg12Coff0";
+            // 
+            // textBoxEpCalibSeg01Coff3
+            // 
+            resources.ApplyResources(this.textBoxEpCalibSeg01Coff3, "textBoxEpCalibSeg01Coff3");
+            this.textBoxEpCalibSeg01Coff3.Name = "textBoxEpCalibSeg01Coff3";
+            // 
+            // textBoxEpCalibSeg01Coff2
+            // 
+            resources.ApplyResources(this.textBoxEpCalibSeg01Coff2, "textBoxEpCalibSeg01Coff2");
+            this.textBoxEpCalibSeg01Coff2.Name = "textBoxEpCalibSeg01Coff2";
+            // 
+            // textBoxEpCalibSeg01Coff1
+            // 
+            resources.ApplyResources(this.textBoxEpCalibSeg01Coff1, "textBoxEpCalibSeg01Coff1");
+            this.textBoxEpCalibSeg01Coff1.Name = "textBoxEpCalibSeg01Coff1";
+            // 
+            // textBoxEpCalibSeg01Coff0
+            // 
+            resources.ApplyResources(this.textBoxEpCalibSeg01Coff0, "textBoxEpCalibSeg01Coff0");
+            this.textBoxEpCalibSeg01Coff0.Name = "textBoxEpCalibSeg01Coff0";
+            // 
+            // textBoxEpsilonCalibSeg4
+            // 
+            resources.ApplyResources(this.textBoxEpsilonCalibSeg4, "textBoxEpsilonCalibSeg4");
+            this.textBoxEpsilonCalibSeg4.Name = "textBoxEpsilonCalibSeg4";
+            // 
+            // textBoxEpsilonCalibSeg3
+            // 
+            resources.ApplyResources(this.textBoxEpsilonCalibSeg3, "textBoxEpsilonCalibSeg3");
+            this.textBoxEpsilonCalibSeg3.Name = "textBoxEpsilonCalibSeg3";
+            // 
+            // textBoxEpsilonCalibSeg2
+            // 
+            resources.ApplyResources(this.textBoxEpsilonCalibSeg2, "textBoxEpsilonCalibSeg2");
+            this.textBoxEpsilonCalibSeg2.Name = "textBoxEpsilonCalibSeg2";
+            // 
+            // textBoxEpsilonCalibSeg1
+            // 
+            resources.ApplyResources(this.textBoxEpsilonCalibSeg1, "textBoxEpsilonCalibSeg1");
+            this.textBoxEpsilonCalibSeg1.Name = "textBoxEpsilonCalibSeg1";
+            // 
+            // textBoxEpsilonCalibSeg0
+            // 
+            resources.ApplyResources(this.textBoxEpsilonCalibSeg0, "textBoxEpsilonCalibSeg0");
+            this.textBoxEpsilonCalibSeg0.Name = "textBoxEpsilonCalibSeg0";
+            // 
+            // buttonSetVWCUDF
+            // 
+            resources.ApplyResources(this.buttonSetVWCUDF, "buttonSetVWCUDF");
+            this.buttonSetVWCUDF.Name = "buttonSetVWCUDF";
+            this.buttonSetVWCUDF.UseVisualStyleBackColor = true;
+            this.buttonSetVWCUDF.Click += new System.EventHandler(this.buttonSetVWCUDF_Click);
+            // 
+            // buttonGetVWCUDF
+            // 
+            resources.ApplyResources(this.buttonGetVWCUDF, "buttonGetVWCUDF");
+            this.buttonGetVWCUDF.Name = "buttonGetVWCUDF";
+            this.buttonGetVWCUDF.UseVisualStyleBackColor = true;
+            this.buttonGetVWCUDF.Click += new System.EventHandler(this.buttonGetVWCUDF_Click);
+            // 
+            // UCMEC20
+            // 
+            resources.ApplyResources(this, "$this");
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.groupBoxVWCUDF);
+            this.Controls.Add(this.label45);
+            this.Controls.Add(this.label57);
+            this.Controls.Add(this.groupBoxFactoryConfig);
+            this.Controls.Add(this.groupBox4);
+            this.Controls.Add(this.groupBox3);
+            this.Controls.Add(this.buttonRefreshAllParams);
+            this.Controls.Add(this.progressBar);
+            this.Controls.Add(this.label14);
+            this.Controls.Add(this.groupBox2);
+            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.textBoxCurrentStatus);
+            this.Controls.Add(this.textBoxCommParams);
+            this.Controls.Add(this.buttonStopComm);
+            this.Controls.Add(this.buttonStartComm);
+            this.Name = "UCMEC20";
+            this.Load += new System.EventHandler(this.UCMEC20_Load);
+            this.groupBox1.ResumeLayout(false);
+            this.groupBox1.PerformLayout();
+            this.groupBox2.ResumeLayout(false);
+            this.groupBox2.PerformLayout();
+            this.groupBox3.ResumeLayout(false);
+            this.groupBox3.PerformLayout();
+            this.groupBox4.ResumeLayout(false);
+            this.groupBox4.PerformLayout();
+            this.groupBoxFactoryConfig.ResumeLayout(false);
+            this.groupBoxFactoryConfig.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.nudIHIM)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudILOM)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudIHIT)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudILOT)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudVHIM)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudVLOM)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudVHIT)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudVLOT)).EndInit();
+            this.groupBoxVWCUDF.ResumeLayout(false);
+            this.groupBoxVWCUDF.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+
+        private System.Windows.Forms.Button buttonStartComm;
+        private System.Windows.Forms.Button buttonStopComm;
+        private System.Windows.Forms.TextBox textBoxCommParams;
+        private System.Windows.Forms.TextBox textBoxCurrentStatus;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.GroupBox groupBox2;
+        private System.Windows.Forms.Button buttonGetDeviceInfo;
+        private System.Windows.Forms.Button buttonGetModInfo;
+        private System.Windows.Forms.Button buttonSetModInfo;
+        private System.Windows.Forms.Button buttonFillModInfo;
+        private System.Windows.Forms.TextBox textBoxDeviceInfo;
+        private System.Windows.Forms.TextBox textBoxDeviceManuDate;
+        private System.Windows.Forms.TextBox textBoxDeviceManuTime;
+        private System.Windows.Forms.TextBox textBoxDeviceSerNo;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.Label label5;
+        private System.Windows.Forms.Label label6;
+        private System.Windows.Forms.Label label7;
+        private System.Windows.Forms.Label label8;
+        private System.Windows.Forms.Label label10;
+        private System.Windows.Forms.TextBox textBoxUsartAddress;
+        private System.Windows.Forms.ComboBox comboBoxUsartProtocol;
+        private System.Windows.Forms.ComboBox comboBoxUsartBaudrate;
+        private System.Windows.Forms.ComboBox comboBoxUsartDataBits;
+        private System.Windows.Forms.ComboBox comboBoxUsartStopBits;
+        private System.Windows.Forms.ComboBox comboBoxUsartParity;
+        private System.Windows.Forms.TextBox textBoxUsartResponseDelay;
+        private System.Windows.Forms.TextBox textBoxUsartActiveOutputInterval;
+        private System.Windows.Forms.Button buttonSetUsart;
+        private System.Windows.Forms.Button buttonGetUsart;
+        private System.Windows.Forms.Label label14;
+        private System.Windows.Forms.ProgressBar progressBar;
+        private System.Windows.Forms.Button buttonRefreshAllParams;
+        private System.Windows.Forms.GroupBox groupBox3;
+        private System.Windows.Forms.TextBox textBoxMSVTemp;
+        private System.Windows.Forms.Label label9;
+        private System.Windows.Forms.GroupBox groupBox4;
+        private System.Windows.Forms.GroupBox groupBoxFactoryConfig;
+        private System.Windows.Forms.Button buttonUnlock;
+        private System.Windows.Forms.Button buttonSetSensorType;
+        private System.Windows.Forms.Button buttonGetSensorType;
+        private System.Windows.Forms.ComboBox comboBoxSensorType;
+        private System.Windows.Forms.ComboBox comboBoxOutputType;
+        private System.Windows.Forms.Button buttonSetOutputType;
+        private System.Windows.Forms.Button buttonGetOutputType;
+        private System.Windows.Forms.ComboBox comboBoxECUpperRange;
+        private System.Windows.Forms.Button buttonSetECUpperRange;
+        private System.Windows.Forms.Button buttonGetECUpperRange;
+        private System.Windows.Forms.Button buttonSetAll1;
+        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.NumericUpDown nudVLOT;
+        private System.Windows.Forms.NumericUpDown nudVHIT;
+        private System.Windows.Forms.NumericUpDown nudVLOM;
+        private System.Windows.Forms.NumericUpDown nudVHIM;
+        private System.Windows.Forms.Label label16;
+        private System.Windows.Forms.Label label17;
+        private System.Windows.Forms.NumericUpDown nudIHIM;
+        private System.Windows.Forms.NumericUpDown nudILOM;
+        private System.Windows.Forms.NumericUpDown nudIHIT;
+        private System.Windows.Forms.NumericUpDown nudILOT;
+        private System.Windows.Forms.Label label18;
+        private System.Windows.Forms.Label label19;
+        private System.Windows.Forms.Label label20;
+        private System.Windows.Forms.Label label22;
+        private System.Windows.Forms.Button buttonDacModeMax;
+        private System.Windows.Forms.Button buttonDacModeMin;
+        private System.Windows.Forms.Button buttonDacModeNormal;
+        private System.Windows.Forms.Label label23;
+        private System.Windows.Forms.Label label24;
+        private System.Windows.Forms.Label label25;
+        private System.Windows.Forms.Label label26;
+        private System.Windows.Forms.Label label31;
+        private System.Windows.Forms.Label label32;
+        private System.Windows.Forms.Label label33;
+        private System.Windows.Forms.Label label34;
+        private System.Windows.Forms.Label label57;
+        private System.Windows.Forms.TextBox textBoxEpsilon;
+        private System.Windows.Forms.Label label12;
+        private System.Windows.Forms.Label label11;
+        private System.Windows.Forms.TextBox textBoxECTempCalibed;
+        private System.Windows.Forms.ComboBox comboBoxMSUpperRange;
+        private System.Windows.Forms.Button buttonSetMSUpperRange;
+        private System.Windows.Forms.Button buttonGetMSUpperRange;
+        private System.Windows.Forms.Label label27;
+        private System.Windows.Forms.Label label13;
+        private System.Windows.Forms.ComboBox comboBoxAQParam1;
+        private System.Windows.Forms.ComboBox comboBoxAQParam0;
+        private System.Windows.Forms.Button buttonSetAQParamType;
+        private System.Windows.Forms.Button buttonGetAQParamType;
+        private System.Windows.Forms.Button buttonSetSoilType;
+        private System.Windows.Forms.Button buttonGetSoilType;
+        private System.Windows.Forms.ComboBox comboBoxSoilType;
+        private System.Windows.Forms.Label label28;
+        private System.Windows.Forms.TextBox textBoxVWC;
+        private System.Windows.Forms.ComboBox comboBoxTempUnit;
+        private System.Windows.Forms.Label label29;
+        private System.Windows.Forms.TextBox textBoxTDS;
+        private System.Windows.Forms.Label label15;
+        private System.Windows.Forms.TextBox textBoxSalt;
+        private System.Windows.Forms.TextBox textBoxECTempCoff;
+        private System.Windows.Forms.Label label37;
+        private System.Windows.Forms.Label label30;
+        private System.Windows.Forms.Label label40;
+        private System.Windows.Forms.TextBox textBoxTdsCoff;
+        private System.Windows.Forms.Label label39;
+        private System.Windows.Forms.TextBox textBoxSaltCoff;
+        private System.Windows.Forms.Label label38;
+        private System.Windows.Forms.Label label43;
+        private System.Windows.Forms.Label label42;
+        private System.Windows.Forms.Label label41;
+        private System.Windows.Forms.Label labelECUnit;
+        private System.Windows.Forms.Label labelTDSUnit;
+        private System.Windows.Forms.Label labelSaltUnit;
+        private System.Windows.Forms.Label labelTempUnit;
+        private System.Windows.Forms.Label label45;
+        private System.Windows.Forms.Label label46;
+        private System.Windows.Forms.ComboBox comboBoxECMeasMethod;
+        private System.Windows.Forms.GroupBox groupBoxVWCUDF;
+        private System.Windows.Forms.Label label47;
+        private System.Windows.Forms.Label label48;
+        private System.Windows.Forms.Label label49;
+        private System.Windows.Forms.Label label50;
+        private System.Windows.Forms.TextBox textBoxEpCalibSeg34Coff3;
+        private System.Windows.Forms.TextBox textBoxEpCalibSeg34Coff2;
+        private System.Windows.Forms.TextBox textBoxEpCalibSeg34Coff1;
+        private System.Windows.Forms.TextBox textBoxEpCalibSeg34Coff0;
+        private System.Windows.Forms.TextBox textBoxEpCalibSeg23Coff3;
+        private System.Windows.Forms.TextBox textBoxEpCalibSeg23Coff2;
+        private System.Windows.Forms.TextBox textBoxEpCalibSeg23Coff1;
+        private System.Windows.Forms.TextBox textBoxEpCalibSeg23Coff0;
+        private System.Windows.Forms.TextBox textBoxEpCalibSeg12Coff3;
+        private System.Windows.Forms.TextBox textBoxEpCalibSeg12Coff2;
+        private System.Windows.Forms.TextBox textBoxEpCalibSeg12Coff1;
+        private System.Windows.Forms.TextBox textBoxEpCalibSeg12Coff0;
+        private System.Windows.Forms.TextBox textBoxEpCalibSeg01Coff3;
+        private System.Windows.Forms.TextBox textBoxEpCalibSeg01Coff2;
+        private System.Windows.Forms.TextBox textBoxEpCalibSeg01Coff1;
+        private System.Windows.Forms.TextBox textBoxEpCalibSeg01Coff0;
+        private System.Windows.Forms.TextBox textBoxEpsilonCalibSeg4;
+        private System.Windows.Forms.TextBox textBoxEpsilonCalibSeg3;
+        private System.Windows.Forms.TextBox textBoxEpsilonCalibSeg2;
+        private System.Windows.Forms.TextBox textBoxEpsilonCalibSeg1;
+        private System.Windows.Forms.TextBox textBoxEpsilonCalibSeg0;
+        private System.Windows.Forms.Button buttonSetVWCUDF;
+        private System.Windows.Forms.Button buttonGetVWCUDF;
+        private System.Windows.Forms.Label label51;
+        private System.Windows.Forms.Label label89;
+        private System.Windows.Forms.Label label63;
+        private System.Windows.Forms.Label label61;
+        private System.Windows.Forms.Label label60;
+        private System.Windows.Forms.Label label58;
+        private System.Windows.Forms.Label label56;
+        private System.Windows.Forms.Label label55;
+        private System.Windows.Forms.Label label54;
+        private System.Windows.Forms.Label label53;
+        private System.Windows.Forms.Label label52;
+        private System.Windows.Forms.Label label93;
+        private System.Windows.Forms.Label label92;
+        private System.Windows.Forms.Label label91;
+        private System.Windows.Forms.Label label90;
+        private System.Windows.Forms.Label label94;
+        private System.Windows.Forms.Label label68;
+        private System.Windows.Forms.Label label71;
+        private System.Windows.Forms.Label label70;
+        private System.Windows.Forms.Label label72;
+        private System.Windows.Forms.TextBox textBoxRawADC;
+        private System.Windows.Forms.ComboBox comboBoxVwcEcCompensate;
+        private System.Windows.Forms.Button buttonSetVwcEcCompensate;
+        private System.Windows.Forms.Button buttonGetVwcEcCompensate;
+        private System.Windows.Forms.ComboBox comboBoxTempSensorSel;
+        private System.Windows.Forms.Button buttonSetTempSensorSel;
+        private System.Windows.Forms.Button buttonGetTempSensorSel;
+        private System.Windows.Forms.Label label66;
+        private System.Windows.Forms.Button buttonGetVWCCalib;
+        private System.Windows.Forms.Label label67;
+        private System.Windows.Forms.Label label65;
+        private System.Windows.Forms.Button buttonSetCalibWater;
+        private System.Windows.Forms.TextBox textBoxCalibWater;
+        private System.Windows.Forms.Button buttonSetCalibAir;
+        private System.Windows.Forms.TextBox textBoxCalibAir;
+        private System.Windows.Forms.Label label21;
+        private System.Windows.Forms.TextBox textBoxFactoryRawAD;
+        private System.Windows.Forms.Label label36;
+        private System.Windows.Forms.Button buttonGetTempCalib;
+        private System.Windows.Forms.TextBox textBoxTempCalib;
+        private System.Windows.Forms.Button buttonSetTempCalib;
+        private System.Windows.Forms.Label label35;
+        private System.Windows.Forms.Button buttonSetECCalib3;
+        private System.Windows.Forms.Button buttonGetECCalib;
+        private System.Windows.Forms.TextBox textBoxECCalib3;
+        private System.Windows.Forms.Button buttonSetECCalib0;
+        private System.Windows.Forms.Label label64;
+        private System.Windows.Forms.TextBox textBoxECFactoryRawAD;
+        private System.Windows.Forms.Label label62;
+        private System.Windows.Forms.TextBox textBoxECCalib0;
+        private System.Windows.Forms.Label label59;
+        private System.Windows.Forms.Label label69;
+        private System.Windows.Forms.Button buttonSetEC3;
+        private System.Windows.Forms.Button buttonSetEC0;
+        private System.Windows.Forms.Button buttonSetWater;
+        private System.Windows.Forms.Button buttonSetAir;
+        private System.Windows.Forms.CheckBox checkBoxKeepCoffs;
+    }
+}

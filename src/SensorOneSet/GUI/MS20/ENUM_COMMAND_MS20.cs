@@ -1,0 +1,71 @@
+namespace Com.DrasaRen.SensorOneSet.GUI.MS20
+{
+    /// <summary>
+    /// No EC pairs. Temperature calibration uses 0xFF/0x100 as in MEC10, not 0xf3/0xf4 as in MS10.
+    /// </summary>
+    public enum ENUM_COMMAND_MS20
+    {
+        GET_MEASVALUE = 0x00,
+        SET_MEASVALUE = 0x01,
+
+        GET_MEASVALUE_CALIB = 0x10,
+        SET_MEASVALUE_CALIB = 0x11,
+
+        GET_ENGCALIB = 0x20,
+        SET_ENGCALIB = 0x21,
+
+        GET_SOILTYPE = 0x30,
+        SET_SOILTYPE = 0x31,
+
+        GET_AQPARAMTYPE = 0x32,
+        SET_AQPARAMTYPE = 0x33,
+
+        GET_FILTERORDER = 0x40,
+        SET_FILTERORDER = 0x41,
+
+        GET_DEBUGENABLE_PASSWORD = 0xA0,
+        SET_DEBUGENABLE_PASSWORD = 0xA1,
+
+        GET_DEVICE_NAMEVERSION = 0xB0,
+        SET_DEVICE_NAMEVERSION = 0xB1,
+
+        GET_MODINFO = 0xC0,
+        SET_MODINFO = 0xC1,
+
+        GET_USART = 0xD0,
+        SET_USART = 0xD1,
+
+        GET_FACTORYRAWAD = 0xE1,
+        SET_FACTORYRAWAD = 0xE2,
+
+        GET_ENGCALIBAIR = 0xE3,
+        SET_ENGCALIBAIR = 0xE4,
+
+        GET_ENGCALIBWATER = 0xE5,
+        SET_ENGCALIBWATER = 0xE6,
+
+        GET_SENSORTYPE = 0xE7,
+        SET_SENSORTYPE = 0xE8,
+
+        GET_OUTPUTTYPE = 0xe9,
+        SET_OUTPUTTYPE = 0xea,
+
+        GET_MSUPPERRANGE = 0xeb,
+        SET_MSUPPERRANGE = 0xec,
+
+        GET_DACCALIB = 0xed,
+        SET_DACCALIB = 0xee,
+
+        GET_DACMODE = 0xef,
+        SET_DACMODE = 0xf0,
+
+        GET_TEMPCALIB = 0xFF,
+        SET_TEMPCALIB = 0x100,
+
+        GET_EPCALIBSEG = 0x10D,
+        SET_EPCALIBSEG = 0x10E,
+
+        GET_EPCALIBSEGCOFF = 0x10F,
+        SET_EPCALIBSEGCOFF = 0x110
+    }
+}
