@@ -25,5 +25,10 @@ namespace Com.DrasaRen.SensorOneSet.Common
             /// Starts empty, so a new response never has null data.
             /// </summary>
             public IList<DataUnion> data = new List<DataUnion>();//Modbus response data
+
+            public enum ErrorCode
+            {
+                None = 0
+            }
     }
 }

@@ -1,0 +1,338 @@
+using Com.DrasaRen.SensorOneSet.Common;
+using Com.DrasaRen.SensorOneSet.GUI.ALS10;
+using Com.DrasaRen.SensorOneSet.Properties;
+using Com.DrasaRen.SensorOneSet.Utils;
+using Modbus.Device;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO.Ports;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Com.DrasaRen.SensorOneSet.GUI
+{
+    /// <summary>
+    /// Main window: searches the serial ports for devices, lists them in a tree under their port
+    /// and holds one tab per device panel. Double-clicking a found device selects its panel and
+    /// hands it the device's link settings.
+    /// </summary>
+    public partial class FormMain : Form
+    {
+        /// <summary>
+        /// A model the search can name from the first two module-info registers, and its panel
+        /// (null for a model without a panel).
+        /// </summary>
+        private class DeviceModel
+        {
+            public ushort series;
+            public ushort number;
+            public string deviceName;
+            public UserControl panel;
+        }
+
+        private readonly List<DeviceModel> deviceModels = new List<DeviceModel>();
+        private BackgroundWorker bkWorker = new BackgroundWorker();
+        private DeviceSearchParams deviceSearchParams;
+        private FormProgress notifyForm;
+        private readonly bool zh = Settings.Default.LANGUAGE_IDX == 0;
+
+        public FormMain()
+        {
+            InitializeComponent();
+            this.toolStripButtonSearchDevices.Text = zh ? "搜索设备" : "Search devices";
+            this.toolStripButtonExit.Text = zh ? "退出系统" : "Exit";
+            this.toolStripButtonAboutUs.Text = zh ? "关于系统" : "About";
+            this.bkWorker.WorkerReportsProgress = true;
+            this.bkWorker.WorkerSupportsCancellation = true;
+            this.bkWorker.DoWork += this.DoWork;
+            this.bkWorker.ProgressChanged += this.ProgessChanged;
+            this.bkWorker.RunWorkerCompleted += this.CompleteWork;
+        }
+
+        /// <summary>
+        /// Registers a model; its panel, when it has one, gets a tab of its own once.
+        /// </summary>
+        private void AddDeviceModel(ushort series, ushort number, string deviceName, UserControl panel)
+        {
+            DeviceModel deviceModel = new DeviceModel();
+            deviceModel.series = series;
+            deviceModel.number = number;
+            deviceModel.deviceName = deviceName;
+            deviceModel.panel = panel;
+            deviceModels.Add(deviceModel);
+            if (panel != null && panel.Parent == null)
+            {
+                TabPage tabPage = new TabPage(deviceName);
+                tabPage.AutoScroll = true;
+                tabPage.Controls.Add(panel);
+                this.tabControlDevices.TabPages.Add(tabPage);
+            }
+        }
+
+        private void FormMain_Load(object sender, EventArgs e)
+        {
+            AddDeviceModel(ALS10DataModel.MODULEINFO_PRODUCT_SERIES, ALS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS10, new UCALS10());
+
+            TreeNode root = new TreeNode();
+            root.Text = zh ? "本机串口" : "Local serial ports";
+            this.treeViewDevices.Nodes.Add(root);
+            foreach (string portName in UsartUtils.GetAvaiablePorts())
+            {
+                root.Nodes.Add(portName);
+            }
+            this.treeViewDevices.ExpandAll();
+        }
+
+        #region Search Devices
+        private void toolStripButtonSearchDevices_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show(zh ? "此操作将停止当前所有通信，确认?" : "This stops all communication. Continue?",
+                Resources.DLG_TITLE_CONFIRM, MessageBoxButtons.OKCancel) != DialogResult.OK)
+            {
+                return;
+            }
+            CommPortManager.GetInstance().StopAllCommController();
+            this.RemoveAllDevices();
+            FormDeviceSearchParams formDeviceSearchParams = new FormDeviceSearchParams();
+            if (DialogResult.OK == formDeviceSearchParams.ShowDialog())
+            {
+                this.SearchDevices(formDeviceSearchParams.deviceSearchParams);
+            }
+        }
+
+        /// <summary>
+        /// Runs the search on the worker while the progress dialog shows; closing that dialog
+        /// cancels the search.
+        /// </summary>
+        internal void SearchDevices(DeviceSearchParams searchParams)
+        {
+            this.deviceSearchParams = searchParams;
+            this.notifyForm = new FormProgress();
+            this.notifyForm.StartPosition = FormStartPosition.CenterParent;
+            this.bkWorker.RunWorkerAsync();
+            this.notifyForm.ShowDialog();
+            this.bkWorker.CancelAsync();
+            this.treeViewDevices.ExpandAll();
+        }
+
+        public void DoWork(Object sender, DoWorkEventArgs e)
+        {
+            e.Result = this.ProcessProgress(this.bkWorker, e);
+        }
+
+        public void ProgessChanged(Object sender, ProgressChangedEventArgs e)
+        {
+            this.notifyForm.SetNotifyInfo(e.ProgressPercentage, (zh ? "处理进度:" : "Progress: ") + Convert.ToString(e.ProgressPercentage) + "%");
+        }
+
+        public void CompleteWork(Object sender, RunWorkerCompletedEventArgs e)
+        {
+            this.notifyForm.Close();
+        }
+
+        /// <summary>
+        /// Probes every combination of port, address (both ends included), protocol, baud rate,
+        /// data bits, stop bits and parity by reading the four module-info registers at 0x0210,
+        /// and adds each device that answers to the tree.
+        /// </summary>
+        private int ProcessProgress(Object sender, DoWorkEventArgs e)
+        {
+            DeviceSearchParams p = deviceSearchParams;
+            int totalCount = p.commPort.Count * p.commProtocol.Count * p.commDatabits.Count * p.commStopbits.Count
+                * p.commParity.Count * p.commBaudrate.Count * (p.modbusAddressTo - p.modbusAddressFrom + 1);
+            int curCount = 0;
+            foreach (DataItem portItem in p.commPort)
+            for (int modbusAddress = p.modbusAddressFrom; modbusAddress <= p.modbusAddressTo; modbusAddress++)
+            foreach (DataItem protocolItem in p.commProtocol)
+            foreach (DataItem baudrateItem in p.commBaudrate)
+            foreach (DataItem bitsItem in p.commDatabits)
+            foreach (DataItem stopbitsItem in p.commStopbits)
+            foreach (DataItem parityItem in p.commParity)
+            {
+                SerialPort port1 = new SerialPort();
+                port1.PortName = portItem.Name;
+                port1.BaudRate = baudrateItem.Value;
+                port1.DataBits = bitsItem.Value;
+                port1.Parity = (Parity)parityItem.Value;
+                port1.StopBits = (StopBits)stopbitsItem.Value;
+                // A port that cannot be opened or a device that does not answer drops only this
+                // probe.
+                try
+                {
+                    port1.Open();
+                    IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(port1);
+                    master.Transport.ReadTimeout = p.commTimeout;
+                    master.Transport.Retries = p.commRetryCount;
+                    master.Transport.WaitToRetryMilliseconds = 0;
+                    Thread.Sleep(100);
+                    UInt16[] result = master.ReadHoldingRegisters((byte)modbusAddress, ALS10DataModel.MBR_DEVICE_MODULENAME1, ALS10DataModel.MBR_DEVICE_NAMEVERSION_NUM);
+
+                    // Series and type name the model; two models may share one identity, and
+                    // then both are listed.
+                    List<string> deviceNames = new List<string>();
+                    foreach (DeviceModel deviceModel in deviceModels)
+                    {
+                        if (deviceModel.series == result[0] && deviceModel.number == result[1] && !deviceNames.Contains(deviceModel.deviceName))
+                        {
+                            deviceNames.Add(deviceModel.deviceName);
+                        }
+                    }
+                    if (deviceNames.Count == 0)
+                    {
+                        deviceNames.Add(Constant.CONST_DEVICE_UNKLNOWN);
+                    }
+                    foreach (string deviceName in deviceNames)
+                    {
+                        DeviceCommParams deviceCommParams = new DeviceCommParams();
+                        deviceCommParams.deviceName = deviceName;
+                        deviceCommParams.commBaudrate = baudrateItem.Value;
+                        deviceCommParams.commPort = portItem.Name;
+                        deviceCommParams.commDatabits = bitsItem.Value;
+                        deviceCommParams.commParity = (Parity)parityItem.Value;
+                        deviceCommParams.commProtocol = protocolItem.Value;
+                        deviceCommParams.modbusAddress = modbusAddress;
+                        deviceCommParams.commStopbits = (StopBits)stopbitsItem.Value;
+                        deviceCommParams.commTimeout = p.commTimeout;
+                        deviceCommParams.commRetryCount = p.commRetryCount;
+                        Invoke(new Action<DeviceCommParams>(this.AddDevices), new object[] { deviceCommParams });
+                    }
+                }
+                catch (Exception)
+                {
+                }
+                port1.Close();
+                curCount++;
+                bkWorker.ReportProgress((int)(100.0 * curCount / totalCount));
+                if (bkWorker.CancellationPending)
+                {
+                    return -1;
+                }
+            }
+            return 0;
+        }
+        #endregion
+
+        #region Tree
+        private TreeNode FindTreeNode(string portName, TreeNode tnParent)
+        {
+            if (tnParent.Text == portName)
+            {
+                return tnParent;
+            }
+            foreach (TreeNode tn in tnParent.Nodes)
+            {
+                TreeNode temp = FindTreeNode(portName, tn);
+                if (temp != null)
+                {
+                    return temp;
+                }
+            }
+            return null;
+        }
+
+        private void AddDevices(DeviceCommParams deviceCommParams)
+        {
+            TreeNode root = this.treeViewDevices.Nodes[0];
+            TreeNode targetNode = FindTreeNode(deviceCommParams.commPort, root);
+            if (targetNode == null)
+            {
+                targetNode = root.Nodes.Add(deviceCommParams.commPort);
+            }
+            TreeNode curNode = new TreeNode();
+            curNode.Text = string.Format("{0}--{1}", deviceCommParams.deviceName, GetCommParams(deviceCommParams));
+            curNode.Tag = deviceCommParams;
+            targetNode.Nodes.Add(curNode);
+            this.treeViewDevices.ExpandAll();
+        }
+
+        private static string GetName(IList dataItems, int value)
+        {
+            foreach (DataItem dataItem in dataItems)
+            {
+                if (dataItem.value == value)
+                {
+                    return dataItem.name;
+                }
+            }
+            return Convert.ToString(value);
+        }
+
+        private string GetCommParams(DeviceCommParams deviceCommParams)
+        {
+            return string.Format(Resources.INFO_DEVICE_COMM_INFO,
+                deviceCommParams.modbusAddress,
+                GetName(Constant.commProtocol, deviceCommParams.commProtocol),
+                deviceCommParams.commPort,
+                GetName(Constant.commBaudrate, deviceCommParams.commBaudrate),
+                GetName(Constant.commDatabits, deviceCommParams.commDatabits),
+                GetName(Constant.commParity, (int)deviceCommParams.commParity),
+                GetName(Constant.commStopbits, (int)deviceCommParams.commStopbits));
+        }
+
+        /// <summary>
+        /// Clears the devices found by the last search: every node below a port node.
+        /// </summary>
+        private void RemoveAllDevices()
+        {
+            foreach (TreeNode portNode in this.treeViewDevices.Nodes[0].Nodes)
+            {
+                portNode.Nodes.Clear();
+            }
+        }
+
+        private void treeViewDevices_MouseDoubleClick(object sender, MouseEventArgs e)
+        {
+            TreeNode selectedNode = this.treeViewDevices.SelectedNode;
+            DeviceCommParams deviceCommParams = selectedNode == null ? null : selectedNode.Tag as DeviceCommParams;
+            if (deviceCommParams == null)
+            {
+                return;
+            }
+            DeviceModel deviceModel = deviceModels.Find(m => m.deviceName == deviceCommParams.deviceName);
+            if (deviceModel == null || deviceModel.panel == null)
+            {
+                MessageBox.Show(zh ? "此设备没有配置页面。" : "This device has no panel.");
+                return;
+            }
+            this.tabControlDevices.SelectedTab = (TabPage)deviceModel.panel.Parent;
+            // The panels' Start takes the settings from GlobalData; the property shows them.
+            GlobalData.SelectedDeviceCommParams = deviceCommParams;
+            deviceModel.panel.GetType().GetProperty("DeviceCommParams").SetValue(deviceModel.panel, deviceCommParams);
+        }
+
+        /// <summary>
+        /// Settings handed over by a double-click belong to the panel that was selected then.
+        /// </summary>
+        private void tabControlDevices_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            GlobalData.SelectedDeviceCommParams = null;
+        }
+        #endregion
+
+        #region Closing and Toolbar
+        private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            CommPortManager.GetInstance().StopAllCommController();
+        }
+
+        private void toolStripButtonExit_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show(zh ? "此操作将停止当前所有通信，确认?" : "This stops all communication. Continue?",
+                Resources.DLG_TITLE_CONFIRM, MessageBoxButtons.OKCancel) != DialogResult.OK)
+            {
+                return;
+            }
+            CommPortManager.GetInstance().StopAllCommController();
+            Environment.Exit(0);
+        }
+
+        private void toolStripButtonAboutUs_Click(object sender, EventArgs e)
+        {
+            FormAboutUs formAboutUs = new FormAboutUs();
+            formAboutUs.ShowDialog();
+        }
+        #endregion
+    }
+}
