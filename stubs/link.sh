@@ -3,6 +3,7 @@
 # /dev/ttyUSB<N> for the programs, the other end served by the SensorStandIn Modbus slave.
 #   stubs/link.sh up N [SensorStandIn args...]   e.g. stubs/link.sh up 0 --address 1 --hr 0x0210=0x0301,2100,1,0
 #   stubs/link.sh down N
+#   stubs/link.sh config       (only makes the Mono config and prints the line to export)
 # Mono's SerialPort.Open() fails on a pseudo terminal ("Inappropriate ioctl for device"); a copy of
 # /etc/mono/config with a map that skips that call is made here, and MONO_CONFIG must point at it
 # for every mono program that opens the link (the line to export is printed).
@@ -13,12 +14,20 @@ run="${TMPDIR:-/tmp}/sensoroneset-link"
 exe="$here/SensorStandIn/bin/Debug/net48/SensorStandIn.exe"
 cmd="$1"
 n="$2"
+mkdir -p "$run"
+sed '/<dllmap dll="MonoPosixHelper"/i <dllmap dll="MonoPosixHelper"><dllentry dll="libc.so.6" name="set_signal" target="getpid"/></dllmap>' \
+    /etc/mono/config > "$run/mono-config.$$"
+mv -f "$run/mono-config.$$" "$run/mono-config"
+export MONO_CONFIG="$run/mono-config"
+if [ "$cmd" = config ]; then
+    echo "export MONO_CONFIG=$run/mono-config"
+    exit 0
+fi
 if [ -z "$cmd" ] || [ -z "$n" ]; then
-    echo "usage: $0 up N [stand-in args...] | $0 down N" >&2
+    echo "usage: $0 up N [stand-in args...] | $0 down N | $0 config" >&2
     exit 2
 fi
 shift 2
-mkdir -p "$run"
 
 case "$cmd" in
 up)
@@ -27,12 +36,9 @@ up)
         exit 1
     fi
     [ -f "$exe" ] || dotnet build -nologo -v q "$here/SensorStandIn/SensorStandIn.csproj" >&2
-    sed '/<dllmap dll="MonoPosixHelper"/i <dllmap dll="MonoPosixHelper"><dllentry dll="libc.so.6" name="set_signal" target="getpid"/></dllmap>' \
-        /etc/mono/config > "$run/mono-config"
-    export MONO_CONFIG="$run/mono-config"
 
     rm -f "$run/standin$n"
-    socat -d -d "pty,raw,echo=0,link=/dev/ttyUSB$n" "pty,raw,echo=0,link=$run/standin$n" < /dev/null 2> "$run/socat$n.log" &
+    socat -d -d "pty,raw,echo=0,link=/dev/ttyUSB$n" "pty,raw,echo=0,link=$run/standin$n" < /dev/null > "$run/socat$n.log" 2>&1 &
     echo $! > "$run/pids$n"
     for i in $(seq 100); do
         [ -e "/dev/ttyUSB$n" ] && [ -e "$run/standin$n" ] && break

@@ -175,7 +175,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
                     // poll request never waits on the user queue.
                     lock (((System.Collections.ICollection)listCommonRequest).SyncRoot)
                     {
-                        // If both lists are empty, commRequest stays null here.
                         if (listCommonRequest.Count > 0)
                         {
                             // Round robin over the poll list. With three entries, successive
@@ -193,6 +192,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
                             }
                         }
                     }
+                }
+
+                // With both lists empty, wait before checking again.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
                 }
 
                 //-----------------------------------------------------
