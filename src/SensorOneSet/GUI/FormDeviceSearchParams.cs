@@ -34,7 +34,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
             StartPosition = FormStartPosition.CenterParent;
             MaximizeBox = false;
             MinimizeBox = false;
-            ClientSize = new Size(560, 330);
+            ClientSize = new Size(580, 330);
 
             AddList(12, 12, zh ? "串口" : "Ports", listPorts, Constant.commPorts, 180);
             AddList(200, 12, zh ? "波特率" : "Baud rates", listBaudrates, Constant.commBaudrate, 180);
@@ -61,12 +61,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI
 
             Button buttonOK = new Button();
             buttonOK.Text = zh ? "搜索" : "Search";
-            buttonOK.SetBounds(372, 298, 85, 24);
+            buttonOK.SetBounds(392, 298, 85, 24);
             buttonOK.Click += new EventHandler(buttonOK_Click);
             Button buttonCancel = new Button();
             buttonCancel.Text = zh ? "取消" : "Cancel";
             buttonCancel.DialogResult = DialogResult.Cancel;
-            buttonCancel.SetBounds(463, 298, 85, 24);
+            buttonCancel.SetBounds(483, 298, 85, 24);
             Controls.AddRange(new Control[] { buttonOK, buttonCancel });
             AcceptButton = buttonOK;
             CancelButton = buttonCancel;
