@@ -13,6 +13,28 @@ namespace SensorOneSet.Tests
 {
     public class ShellTests
     {
+        /// <summary>Searches the stand-ins' ports over the address range at 9600 8N1 and returns the device nodes found.</summary>
+        static TreeNode[] Search(FormMain form, int addressFrom, int addressTo, params StandIn[] standIns)
+        {
+            DeviceSearchParams search = new DeviceSearchParams();
+            search.modbusAddressFrom = addressFrom;
+            search.modbusAddressTo = addressTo;
+            search.commTimeout = 200;
+            search.commRetryCount = 0;
+            foreach (StandIn standIn in standIns)
+            {
+                search.commPort.Add(new DataItem { name = standIn.Port });
+            }
+            search.commProtocol.Add(Constant.commProtocol[0]);
+            search.commBaudrate.Add(Constant.commBaudrate[3]);
+            search.commDatabits.Add(Constant.commDatabits[0]);
+            search.commStopbits.Add(Constant.commStopbits[0]);
+            search.commParity.Add(Constant.commParity[0]);
+            form.SearchDevices(search);
+            return form.treeViewDevices.Nodes[0].Nodes.Cast<TreeNode>()
+                .Where(n => standIns.Any(s => s.Port == n.Text)).SelectMany(n => n.Nodes.Cast<TreeNode>()).ToArray();
+        }
+
         [Fact]
         public void LanguageChoiceIsAppliedAndSaved()
         {
@@ -82,21 +104,7 @@ namespace SensorOneSet.Tests
                     FormMain form = new FormMain();
                     form.Show();
                     Application.DoEvents();
-                    DeviceSearchParams search = new DeviceSearchParams();
-                    search.modbusAddressFrom = 2;
-                    search.modbusAddressTo = 3;
-                    search.commTimeout = 200;
-                    search.commRetryCount = 0;
-                    search.commPort.Add(new DataItem { name = standIn.Port });
-                    search.commProtocol.Add(Constant.commProtocol[0]);
-                    search.commBaudrate.Add(Constant.commBaudrate[3]);
-                    search.commDatabits.Add(Constant.commDatabits[0]);
-                    search.commStopbits.Add(Constant.commStopbits[0]);
-                    search.commParity.Add(Constant.commParity[0]);
-                    form.SearchDevices(search);
-
-                    TreeNode[] found = form.treeViewDevices.Nodes[0].Nodes.Cast<TreeNode>()
-                        .Where(n => n.Text == standIn.Port).SelectMany(n => n.Nodes.Cast<TreeNode>()).ToArray();
+                    TreeNode[] found = Search(form, 2, 3, standIn);
                     Assert.Single(found);
                     Assert.StartsWith("ALS10--", found[0].Text);
                     DeviceCommParams p = (DeviceCommParams)found[0].Tag;
@@ -111,6 +119,30 @@ namespace SensorOneSet.Tests
                     Assert.Contains(standIn.Port, Ui.Field<TextBox>(panel, "textBoxCommParams").Text);
                     Ui.Close(form);
                 });
+            }
+        }
+
+        [Fact]
+        public void SearchNamesTheModelsWithoutAPanel()
+        {
+            string[] identities = { "0x0340,10", "0x0303,10", "0x030E,10", "0x0370,10", "0x0300,10", "0x0332,10" };
+            StandIn[] standIns = identities.Select(id => new StandIn(1, "--hr", "0x0210=" + id + ",1,0")).ToArray();
+            try
+            {
+                Ui.Run(() =>
+                {
+                    FormMain form = new FormMain();
+                    form.Show();
+                    Application.DoEvents();
+                    string[] names = Search(form, 1, 1, standIns).Select(n => n.Text.Split(new[] { "--" }, System.StringSplitOptions.None)[0]).OrderBy(n => n).ToArray();
+                    Assert.Equal(new[] { Constant.CONST_DEVICE_CD10, Constant.CONST_DEVICE_DIGITH, Constant.CONST_DEVICE_DIGITS,
+                        Constant.CONST_DEVICE_ECTDS10, Constant.CONST_DEVICE_MS10, Constant.CONST_DEVICE_MT10RB }.OrderBy(n => n), names);
+                    Ui.Close(form);
+                });
+            }
+            finally
+            {
+                foreach (StandIn standIn in standIns) standIn.Dispose();
             }
         }
     }

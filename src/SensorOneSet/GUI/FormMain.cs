@@ -1,5 +1,11 @@
 using Com.DrasaRen.SensorOneSet.Common;
 using Com.DrasaRen.SensorOneSet.GUI.ALS10;
+using Com.DrasaRen.SensorOneSet.GUI.CD10;
+using Com.DrasaRen.SensorOneSet.GUI.DigiTH;
+using Com.DrasaRen.SensorOneSet.GUI.DigiTS;
+using Com.DrasaRen.SensorOneSet.GUI.ECTDS10;
+using Com.DrasaRen.SensorOneSet.GUI.MS10;
+using Com.DrasaRen.SensorOneSet.GUI.MT10RB;
 using Com.DrasaRen.SensorOneSet.Properties;
 using Com.DrasaRen.SensorOneSet.Utils;
 using Modbus.Device;
@@ -74,6 +80,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI
         private void FormMain_Load(object sender, EventArgs e)
         {
             AddDeviceModel(ALS10DataModel.MODULEINFO_PRODUCT_SERIES, ALS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS10, new UCALS10());
+            // Models without a panel: the search names them, a double-click opens nothing.
+            AddDeviceModel(CD10DataModel.MODULEINFO_PRODUCT_SERIES, CD10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_CD10, null);
+            AddDeviceModel(DigiTHDataModel.MODULEINFO_PRODUCT_SERIES, DigiTHDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITH, null);
+            AddDeviceModel(DigiTSDataModel.MODULEINFO_PRODUCT_SERIES, DigiTSDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITS, null);
+            AddDeviceModel(ECTDS10DataModel.MODULEINFO_PRODUCT_SERIES, ECTDS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ECTDS10, null);
+            AddDeviceModel(MS10DataModel.MODULEINFO_PRODUCT_SERIES, MS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MS10, null);
+            AddDeviceModel(MT10RBDataModel.MODULEINFO_PRODUCT_SERIES, MT10RBDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MT10RB, null);
 
             TreeNode root = new TreeNode();
             root.Text = zh ? "本机串口" : "Local serial ports";

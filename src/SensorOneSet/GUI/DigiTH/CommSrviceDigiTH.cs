@@ -185,6 +185,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTH
                     }
                 }
 
+                // With both lists empty, wait before checking again.
+                if (request == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
+                }
+
                 // errorCode starts at -1 and becomes 0 only after the exchange and the packing
                 // succeed, so any exception leaves -1 in the event.
                 CommResponse response = new CommResponse();

@@ -166,6 +166,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ECTDS10
                         }
                     }
                 }
+                // With both lists empty, wait before checking again.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
+                }
+
                 // One response per request, carrying the same command so subscribers can tell
                 // which request it answers.
                 CommResponse commResponse = new CommResponse();

@@ -190,6 +190,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                     }
                 }
 
+                // With both lists empty, wait before checking again.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
+                }
+
                 // A fresh response per pass carries the command back so listeners can tell which
                 // request it answers. errorCode starts at -1 and is set to 0 only after the device
                 // exchange succeeds, so every exception path reports -1. A command value with no

@@ -201,6 +201,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RB
                         }
                     }
                 }
+                // With both lists empty, wait before checking again.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
+                }
+
                 // A fresh response is built on every pass and echoes the request's command, so
                 // handlers can tell which request it answers.
                 CommResponse commResponse = new CommResponse();

@@ -4,7 +4,6 @@
 using System;
 
 using Com.DrasaRen.SensorOneSet.Common;
-using Com.DrasaRen.SensorOneSet.Device;
 namespace Com.DrasaRen.SensorOneSet.GUI.MT10RB{
     public class MessageEventArgs : System.EventArgs {
         public CommResponse commRespose;
