@@ -92,6 +92,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
             this.Controls.Add(this.toolStripMain);
             this.Name = "FormMain";
             this.Text = "SensorOneSet";
+            this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormMain_FormClosing);
             this.Load += new System.EventHandler(this.FormMain_Load);
             this.toolStripMain.ResumeLayout(false);
