@@ -147,9 +147,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                             listUserRequest.RemoveAt(0);
                         }
                     }
-                    // Precondition: when no user request is waiting, listCommonRequest must hold
-                    // at least one request. Otherwise commRequest stays null and the lines after
-                    // this block read commRequest.command outside the try.
                     if (commRequest == null)
                     {
                         lock (listCommonRequest)
@@ -167,6 +164,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                                 }
                             }
                         }
+                    }
+
+                    if (commRequest == null)
+                    {
+                        Thread.Sleep(10);
+                        continue;
                     }
 
                     // A fresh response per pass. Its data list starts empty and receives one

@@ -869,7 +869,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                         // numbers are still appended.
                         if (
                             tmpProductSeries == DigiGasCDFDataModel.MODULEINFO_PRODUCT_SERIES &&
-                            (DigiGasCDFDataModel.MODULEINFO_PRODUCT_MODEL)tmpProductModel == DigiGasCDFDataModel.MODULEINFO_PRODUCT_MODEL_DIGIGASCDF
+                            tmpProductModel == DigiGasCDFDataModel.MODULEINFO_PRODUCT_NUMBER
                            )
                             str = Constant.CONST_DEVICE_DIGIGASCDF;
                         else
@@ -1619,13 +1619,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                 commData.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
                 dataList.Add(commData);
                 commData = new DataUnion();
-                commData.USHORT16_0 = (ushort)sensorValFCO2Offset;
+                commData.USHORT16_0 = (ushort)(short)sensorValFCO2Offset;
                 dataList.Add(commData);
                 commData = new DataUnion();
-                commData.USHORT16_0 = (ushort)sensorValFTempOffset;
+                commData.USHORT16_0 = (ushort)(short)sensorValFTempOffset;
                 dataList.Add(commData);
                 commData = new DataUnion();
-                commData.USHORT16_0 = (ushort)sensorValFHumiOffset;
+                commData.USHORT16_0 = (ushort)(short)sensorValFHumiOffset;
                 dataList.Add(commData);
                 commData = new DataUnion();
                 commData.USHORT16_0 = (ushort)(int)comboBoxFloatByteOrder.SelectedValue;
