@@ -1303,15 +1303,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
             dataList.Add(dataUnion);
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)val;
+            dataUnion.USHORT16_0 = (ushort)(short)val;
             dataList.Add(dataUnion);
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)val2;
+            dataUnion.USHORT16_0 = (ushort)(short)val2;
             dataList.Add(dataUnion);
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)val3;
+            dataUnion.USHORT16_0 = (ushort)(short)val3;
             dataList.Add(dataUnion);
 
             dataUnion = new DataUnion();
@@ -1338,7 +1338,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
         private void GetSN()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (byte)ENUM_COMMAND_DigiGasOX.GET_USERTAG;
+            commRequest.command = (int)ENUM_COMMAND_DigiGasOX.GET_USERTAG;
 
             commService.AddUserRequest(commRequest);
         }
@@ -1379,7 +1379,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
 
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (byte)ENUM_COMMAND_DigiGasOX.SET_USERTAG;
+            commRequest.command = (int)ENUM_COMMAND_DigiGasOX.SET_USERTAG;
             IList<DataUnion> dataList = commRequest.data;
 
             DataUnion dataUnion;
