@@ -1444,12 +1444,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
 
             // [温度补偿]
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)(f1);
+            dataUnion.USHORT16_0 = (ushort)(short)(f1);
             returnList.Add(dataUnion);
 
             // [湿度补偿]
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)(f2);
+            dataUnion.USHORT16_0 = (ushort)(short)(f2);
             returnList.Add(dataUnion);
 
             // [浮点数编码]
