@@ -3,6 +3,7 @@ using Com.DrasaRen.SensorOneSet.GUI.ALS10;
 using Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF;
 using Com.DrasaRen.SensorOneSet.GUI.DigiGasOX;
 using Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI;
+using Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC;
 using Com.DrasaRen.SensorOneSet.Properties;
 using Com.DrasaRen.SensorOneSet.Utils;
 using Modbus.Device;
@@ -80,6 +81,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
             AddDeviceModel(DigiGasCDFDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasCDFDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASCDF, new UCDigiGasCDF());
             AddDeviceModel(DigiGasOXDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasOXDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASOX, new UCDigiGasOX());
             AddDeviceModel(DigiGasVNIDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasVNIDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASVNI, new UCDigiGasVNI());
+            AddDeviceModel(DigiGasVOCDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasVOCDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASVOC, new UCDigiGasVOC());
 
             TreeNode root = new TreeNode();
             root.Text = zh ? "本机串口" : "Local serial ports";

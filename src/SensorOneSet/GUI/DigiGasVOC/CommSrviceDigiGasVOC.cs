@@ -176,6 +176,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
                     }
                 }
 
+                if (commRequest == null)
+                {
+                    Thread.Sleep(10);
+                    continue;
+                }
+
                 // errorCode starts at -1 and is set to 0 only after the Modbus call returns. Every
                 // exception path therefore reports -1 together with the exception text.
                 CommResponse response = new CommResponse();

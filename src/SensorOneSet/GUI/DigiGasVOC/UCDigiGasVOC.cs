@@ -1288,11 +1288,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
             values.Add(dataUnion);
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (UInt16)tempOffset;
+            dataUnion.USHORT16_0 = (UInt16)(short)tempOffset;
             values.Add(dataUnion);
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (UInt16)humiOffset;
+            dataUnion.USHORT16_0 = (UInt16)(short)humiOffset;
             values.Add(dataUnion);
 
             dataUnion = new DataUnion();
@@ -1319,7 +1319,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
         private void GetSN()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND_DigiGasVOC.GET_USERTAG;
+            request.command = (int)ENUM_COMMAND_DigiGasVOC.GET_USERTAG;
             commService.AddUserRequest(request);
         }
 
@@ -1356,7 +1356,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
             vals[3] = (short)((byte)(snArray[6]) * 256 + (byte)(snArray[7]));
 
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND_DigiGasVOC.SET_USERTAG;
+            request.command = (int)ENUM_COMMAND_DigiGasVOC.SET_USERTAG;
 
             IList<DataUnion> values = request.data;
             DataUnion dataUnion;
@@ -1402,7 +1402,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
         private void GetDeviceStatus()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND_DigiGasVOC.GET_DEVICESTATUS;
+            request.command = (int)ENUM_COMMAND_DigiGasVOC.GET_DEVICESTATUS;
             commService.AddCommonRequest(request);
         }
     }
