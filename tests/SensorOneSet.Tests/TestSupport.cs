@@ -52,7 +52,7 @@ namespace SensorOneSet.Tests
 
         static string FindRoot()
         {
-            string dir = Path.GetDirectoryName(typeof(StandIn).Assembly.Location);
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "SensorOneSet.sln")))
             {
                 dir = Path.GetDirectoryName(dir);
