@@ -6,6 +6,10 @@ using Com.DrasaRen.SensorOneSet.GUI.DigiTS;
 using Com.DrasaRen.SensorOneSet.GUI.ECTDS10;
 using Com.DrasaRen.SensorOneSet.GUI.MS10;
 using Com.DrasaRen.SensorOneSet.GUI.MT10RB;
+using Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF;
+using Com.DrasaRen.SensorOneSet.GUI.DigiGasOX;
+using Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI;
+using Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC;
 using Com.DrasaRen.SensorOneSet.Properties;
 using Com.DrasaRen.SensorOneSet.Utils;
 using Modbus.Device;
@@ -87,6 +91,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI
             AddDeviceModel(ECTDS10DataModel.MODULEINFO_PRODUCT_SERIES, ECTDS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ECTDS10, null);
             AddDeviceModel(MS10DataModel.MODULEINFO_PRODUCT_SERIES, MS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MS10, null);
             AddDeviceModel(MT10RBDataModel.MODULEINFO_PRODUCT_SERIES, MT10RBDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MT10RB, null);
+            AddDeviceModel(DigiGasCDFDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasCDFDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASCDF, new UCDigiGasCDF());
+            AddDeviceModel(DigiGasOXDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasOXDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASOX, new UCDigiGasOX());
+            AddDeviceModel(DigiGasVNIDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasVNIDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASVNI, new UCDigiGasVNI());
+            AddDeviceModel(DigiGasVOCDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasVOCDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASVOC, new UCDigiGasVOC());
 
             TreeNode root = new TreeNode();
             root.Text = zh ? "本机串口" : "Local serial ports";
