@@ -10,6 +10,7 @@ using Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF;
 using Com.DrasaRen.SensorOneSet.GUI.DigiGasOX;
 using Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI;
 using Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC;
+using Com.DrasaRen.SensorOneSet.GUI.PYR20;
 using Com.DrasaRen.SensorOneSet.Properties;
 using Com.DrasaRen.SensorOneSet.Utils;
 using Modbus.Device;
@@ -95,6 +96,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
             AddDeviceModel(DigiGasOXDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasOXDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASOX, new UCDigiGasOX());
             AddDeviceModel(DigiGasVNIDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasVNIDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASVNI, new UCDigiGasVNI());
             AddDeviceModel(DigiGasVOCDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasVOCDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASVOC, new UCDigiGasVOC());
+            AddDeviceModel(PYR20DataModel.MODULEINFO_PRODUCT_SERIES, PYR20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_SR10, new UCSR10());
 
             TreeNode root = new TreeNode();
             root.Text = zh ? "本机串口" : "Local serial ports";

@@ -166,6 +166,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
                     }
                 }
 
+                // With both lists empty, wait before checking again.
+                if (commRequest == null)
+                {
+                    System.Threading.Thread.Sleep(100);
+                    continue;
+                }
+
                 // A fresh response per pass; copying the command lets listeners tell which request
                 // the event belongs to. The -1 stays in place when an exception is caught, because
                 // the catch blocks change only errorText, while every success path sets 0.

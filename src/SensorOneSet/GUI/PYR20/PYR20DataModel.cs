@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using Com.DrasaRen.SensorOneSet.GUI.PYR20;
 using Com.DrasaRen.SensorOneSet.Common;
-using Com.DrasaRen.SensorOneSet.GUI.Optmization;
 
 namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
 {

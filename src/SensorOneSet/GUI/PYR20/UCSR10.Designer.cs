@@ -372,14 +372,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
             resources.ApplyResources(this.buttonGetDeviceInfo, "buttonGetDeviceInfo");
             this.buttonGetDeviceInfo.Name = "buttonGetDeviceInfo";
             this.buttonGetDeviceInfo.UseVisualStyleBackColor = true;
-            this.buttonGetDeviceInfo.Click += new System.EventHandler(this.buttonGetModInfo_Click);
+            this.buttonGetDeviceInfo.Click += new System.EventHandler(this.buttonGetDeviceInfo_Click);
             resources.ApplyResources(this.textBoxDeviceInfo, "textBoxDeviceInfo");
             this.textBoxDeviceInfo.Name = "textBoxDeviceInfo";
             this.textBoxDeviceInfo.ReadOnly = true;
             resources.ApplyResources(this.buttonGetModInfo, "buttonGetModInfo");
             this.buttonGetModInfo.Name = "buttonGetModInfo";
             this.buttonGetModInfo.UseVisualStyleBackColor = true;
-            this.buttonGetModInfo.Click += new System.EventHandler(this.buttonGetDeviceInfo_Click);
+            this.buttonGetModInfo.Click += new System.EventHandler(this.buttonGetModInfo_Click);
             resources.ApplyResources(this.textBoxDeviceManuDate, "textBoxDeviceManuDate");
             this.textBoxDeviceManuDate.Name = "textBoxDeviceManuDate";
             resources.ApplyResources(this.textBoxDeviceManuTime, "textBoxDeviceManuTime");
