@@ -157,7 +157,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
             // which is at least Count, so it resets to 0 and A runs next.
             int commonRequestIndex = 0;
             // The flag is checked only between requests, so an exchange in progress (including its
-            // retries) completes or times out before stopping takes effect. There is no delay
+            // retries) completes or times out before stopping takes effect. Only an idle pass waits
             // between passes; the serial exchange itself sets the pace.
             while (!_shouldStop)
             {
@@ -197,6 +197,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
                                 commonRequestIndex = 0;
                         }
                     }
+                }
+
+                // With both lists empty, wait before checking again.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
                 }
 
                 // The error code starts at -1, and only a case that completes its exchange sets it

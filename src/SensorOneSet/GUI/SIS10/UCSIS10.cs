@@ -517,7 +517,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					break;
 				}
 				// Coefficient reply: four unsigned units for N, P, K and salt, shown unscaled.
-				// These are the same boxes whose text SetSoilType parses with a different scaling.
 				case ENUM_COMMAND_SIS10.GET_COFF_NPK:
 				{
 					bool flag18 = commResponse.errorCode != 0;
@@ -2163,6 +2162,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 		private void buttonGetSoilType_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			this.GetSoilType();
 		}
 
@@ -2179,9 +2183,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		}
 
 		/// <summary>
-		/// Sends five units: soil type, temperature unit, then three values parsed from the N, P
-		/// and K coefficient boxes with this method's own ranges and scaling. Any range or parse
-		/// failure returns before the request is built.
+		/// Sends the two user-config registers: soil type and temperature unit.
 		/// </summary>
 		private void SetSoilType()
 		{
@@ -2192,61 +2194,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			}
 			else
 			{
-				float num;
-				try
-				{
-					// The first value must lie in 0..10 and is sent as tenths: 2.5 becomes 25.
-					num = float.Parse(this.textBoxCoffN.Text.Trim());
-					bool flag2 = num < 0f || num > 10f;
-					if (flag2)
-					{
-						MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_ECTCOMP_COFF_RANGE"));
-						return;
-					}
-					num *= 10f;
-				}
-				catch (Exception ex)
-				{
-					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_ECTCOMP_COFF"));
-					return;
-				}
-				float num2;
-				try
-				{
-					// The second value must lie in 0..1 and is sent as hundredths: 0.35 becomes
-					// 35.
-					num2 = float.Parse(this.textBoxCoffP.Text.Trim());
-					bool flag3 = num2 < 0f || num2 > 1f;
-					if (flag3)
-					{
-						MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_SALINITY_COFF_RANGE"));
-						return;
-					}
-					num2 *= 100f;
-				}
-				catch (Exception ex2)
-				{
-					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_SALINITY_COFF"));
-					return;
-				}
-				float num3;
-				try
-				{
-					// The third value uses the same 0..1 range and scaling as the second.
-					num3 = float.Parse(this.textBoxCoffK.Text.Trim());
-					bool flag4 = num3 < 0f || num3 > 1f;
-					if (flag4)
-					{
-						MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_TDS_COFF_RANGE"));
-						return;
-					}
-					num3 *= 100f;
-				}
-				catch (Exception ex3)
-				{
-					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_TDS_COFF"));
-					return;
-				}
 				CommRequest commRequest = new CommRequest();
 				commRequest.command = 49;
 				IList<DataUnion> data = commRequest.data;
@@ -2256,17 +2203,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxTempUnit.SelectedValue;
 				data.Add(dataUnion);
-				dataUnion = default(DataUnion);
-				// The float-to-ushort casts truncate, so 0.357 * 100 = 35.7 is sent as 35.
-				dataUnion.USHORT16_0 = (ushort)num;
-				data.Add(dataUnion);
-				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = (ushort)num2;
-				data.Add(dataUnion);
-				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = (ushort)num3;
-				data.Add(dataUnion);
-
 				this.commService.AddUserRequest(commRequest);
 			}
 		}
@@ -2317,7 +2253,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				commRequest.command = 256;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = (ushort)num;
+				dataUnion.USHORT16_0 = (ushort)(short)num;
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
 			}
@@ -2397,6 +2333,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void buttonGetVWCUDF_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			this.GetEpsilonCalibSeg();
 			this.GetEpsilonCalibSegCoff();
 		}
