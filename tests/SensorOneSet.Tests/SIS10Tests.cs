@@ -48,43 +48,6 @@ namespace SensorOneSet.Tests
             return Ui.Field<Control>(panel, name).Text;
         }
 
-        /// <summary>Runs act and answers every dialog that opens meanwhile; returns their texts.</summary>
-        static string AnswerDialogs(Action act)
-        {
-            var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-            string texts = "";
-            Timer timer = new Timer();
-            timer.Interval = 50;
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if (!seen.Contains(f) && f.Visible)
-                    {
-                        seen.Add(f);
-                        foreach (var field in f.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
-                        {
-                            if (field.FieldType == typeof(string)) texts += field.GetValue(f) + "|";
-                        }
-                        f.DialogResult = DialogResult.OK;
-                        f.Close();
-                    }
-                }
-            };
-            timer.Start();
-            try
-            {
-                act();
-                Ui.Pump(500);
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
-            return texts;
-        }
-
         [Fact]
         public void StartPollsTheMeasuredValues()
         {
@@ -165,7 +128,7 @@ namespace SensorOneSet.Tests
 
                 Ui.Field<TextBox>(panel, "textBoxEpsilonCalibSeg4").Text = "50";
                 Ui.Field<TextBox>(panel, "textBoxEpCalibSeg01Coff0").Text = "2.5";
-                AnswerDialogs(() =>
+                Dialogs.AnswerAll(() =>
                 {
                     Ui.Click(panel, "buttonSetVWCUDF_Click");
                     Assert.True(standIn.WaitHolding(0x64, 5000));
@@ -182,10 +145,51 @@ namespace SensorOneSet.Tests
             {
                 Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxEpsilonCalibSeg1") == "10"));
                 Ui.Field<TextBox>(panel, "textBoxEpsilonCalibSeg0").Text = "15";
-                string shown = AnswerDialogs(() => Ui.Click(panel, "buttonSetVWCUDF_Click"));
+                string shown = Dialogs.AnswerAll(() => Ui.Click(panel, "buttonSetVWCUDF_Click"));
                 Assert.Contains(ResourcesSIS10.ResourceManager.GetString("VALIDATE_SEGMENT_DISORDER"), shown);
                 Assert.Equal(500, standIn.Holding()[0x60]);
             });
+        }
+    }
+
+    /// <summary>For jobs whose one click answers with more than one message box.</summary>
+    internal static class Dialogs
+    {
+        /// <summary>Runs act and answers every dialog that opens meanwhile; returns their texts.</summary>
+        public static string AnswerAll(Action act)
+        {
+            var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            string texts = "";
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!seen.Contains(f) && f.Visible)
+                    {
+                        seen.Add(f);
+                        foreach (var field in f.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+                        {
+                            if (field.FieldType == typeof(string)) texts += field.GetValue(f) + "|";
+                        }
+                        f.DialogResult = DialogResult.OK;
+                        f.Close();
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                act();
+                Ui.Pump(500);
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return texts;
         }
     }
 }

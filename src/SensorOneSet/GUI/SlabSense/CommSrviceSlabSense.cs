@@ -159,7 +159,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             // list is walked in order and wraps back to 0. Entries are never removed, so the index
             // stays below the list count.
             int common_request_count = 0;
-            // There is no delay between passes; the pace is set by the Modbus round trip of each
+            // Only an idle pass waits; otherwise the pace is set by the Modbus round trip of each
             // request.
             while (!_shouldStop)
             {
@@ -206,6 +206,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                             }
                         }
                     }
+                }
+
+                // With both lists empty, wait before checking again.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
                 }
 
                 // A fresh response is built on each pass. errorCode starts at -1 and becomes 0

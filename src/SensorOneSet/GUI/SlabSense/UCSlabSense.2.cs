@@ -302,7 +302,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                         MessageBox.Show(message);
                         this.SetCurrentStatus(message);
                     }
-                    this.GetSoilType();
+                    this.GetEpsilonOffset();
                     break;
 
                 case ENUM_COMMAND_SlabSense.GET_EPSILONOFFSET:

@@ -10,11 +10,7 @@
  * nothing.
  */
 using Com.DrasaRen.SensorOneSet.Common;
-using Com.DrasaRen.SensorOneSet.CommunicationService;
-using Com.DrasaRen.SensorOneSet.GUI.Modbus;
-using Com.DrasaRen.SensorOneSet.GUI.Security;
 using Com.DrasaRen.SensorOneSet.Properties;
-using Com.DrasaRen.SensorOneSet.Util;
 using Modbus.Device;
 using System;
 using System.Collections.Generic;
@@ -403,12 +399,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         }
         /// <summary>
         /// Uses AddCommonRequest instead of AddUserRequest and takes its command code from the
-        /// ModbusCommandCodes enum, cast to byte.
+        /// command enum.
         /// </summary>
         private void GetFactoryRawAD()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ModbusCommandCodes.MSV_FACTORY_RAW_AD;
+            request.command = (int)ENUM_COMMAND_SlabSense.GET_FACTORYRAWAD;
             commService.AddCommonRequest(request);
         }
 
@@ -429,7 +425,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         private void GetMSV()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ModbusCommandCodes.MEASURE_ONCE;
+            request.command = (int)ENUM_COMMAND_SlabSense.GET_MEASVALUE;
             commService.AddCommonRequest(request);
         }
         private void buttonRefreshAllParams_Click(object sender, EventArgs e)
@@ -459,7 +455,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         private void SetDebugEnablePassword()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ModbusCommandCodes.DEBUG_ENABLE_PASSWORD;
+            request.command = (int)ENUM_COMMAND_SlabSense.SET_DEBUGENABLE_PASSWORD;
             IList<DataUnion> values = request.data;
             DataUnion du;
             du = new DataUnion();

@@ -7,8 +7,6 @@
  * started by one button. When input is rejected, a message box is shown and that request is not
  * queued.
  */
-using Com.DrasaRen.SensorOneSet.GUI.LoggerGUI;
-using Com.DrasaRen.SensorOneSet.GUI.LoggerSense;
 using Com.DrasaRen.SensorOneSet.Properties;
 using System;
 using System.Collections.Generic;
@@ -60,7 +58,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             }
 
             Common.CommRequest req = new Common.CommRequest();
-            req.command = Com.DrasaRen.SensorOneSet.Common.Command.ADD_WCMD_EPSILONOFFSET;
+            req.command = (int)ENUM_COMMAND_SlabSense.SET_EPSILONOFFSET;
             req.data.Add(new Common.DataUnion { USHORT16_0 = (ushort)epOffset });
 
             commService.AddUserRequest(req);
@@ -77,7 +75,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         private void GetTempCalib()
         {
             Common.CommRequest req = new Common.CommRequest();
-            req.command = Common.Command.ADD_RCMD_TEMP_CALIB;
+            req.command = (int)ENUM_COMMAND_SlabSense.GET_TEMPCALIB;
             commService.AddUserRequest(req);
         }
 
@@ -102,7 +100,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             try
             {
                 temp = float.Parse(textBoxTempCalib.Text.Trim());
-                // Worked example: 12.5 becomes 1250, which is then cast to ushort for the payload.
+                // Worked example: 12.5 becomes 1250; the payload cast goes through short, so a
+                // negative offset such as -1.5 is sent as -150 in two's complement.
                 temp = temp * 100;
             }
             catch (Exception)
@@ -113,8 +112,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             }
 
             Common.CommRequest req = new Common.CommRequest();
-            req.command = Common.Command.ADD_WCMD_TEMP_CALIB;
-            req.data.Add(new Common.DataUnion { USHORT16_0 = (ushort)temp });
+            req.command = (int)ENUM_COMMAND_SlabSense.SET_TEMPCALIB;
+            req.data.Add(new Common.DataUnion { USHORT16_0 = (ushort)(short)temp });
             commService.AddUserRequest(req);
         }
 
@@ -192,14 +191,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         private void GetVwcUdfCalibDivEpsilon()
         {
             Common.CommRequest req = new Common.CommRequest();
-            req.command = Common.Command.ADD_RCMD_VWCUDF_DIVEPSILON;
+            req.command = (int)ENUM_COMMAND_SlabSense.GET_VWCUDFCALIBDIVEPSILON;
             commService.AddUserRequest(req);
         }
 
         private void GetVwcUdfCalibCoff()
         {
             Common.CommRequest req = new Common.CommRequest();
-            req.command = Common.Command.ADD_RCMD_VWCUDF_COFF;
+            req.command = (int)ENUM_COMMAND_SlabSense.GET_VWCUDFCALIBCOFF;
             commService.AddUserRequest(req);
         }
 
@@ -228,7 +227,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             try
             {
                 Common.CommRequest req = new Common.CommRequest();
-                req.command = Common.Command.ADD_WCMD_VWCUDF_DIVEPSILON;
+                req.command = (int)ENUM_COMMAND_SlabSense.SET_VWCUDFCALIBDIVEPSILON;
                 IList<Common.DataUnion> data = req.data;
                 float val;
                 // The starting value of -1 lets a first entry of 0 pass the ordering check.
@@ -284,7 +283,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             try
             {
                 Common.CommRequest req = new Common.CommRequest();
-                req.command = Common.Command.ADD_WCMD_VWCUDF_COFF;
+                req.command = (int)ENUM_COMMAND_SlabSense.SET_VWCUDFCALIBCOFF;
                 IList<Common.DataUnion> data = req.data;
                 float val;
                 Common.DataUnion valUnion;
@@ -341,7 +340,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             }
 
             Common.CommRequest req = new Common.CommRequest();
-            req.command = Common.Command.ADD_WCMD_VWCEC_STATE;
+            req.command = (int)ENUM_COMMAND_SlabSense.SET_VWCECCOMPENSATE;
             IList<Common.DataUnion> data = req.data;
             data.Add(new Common.DataUnion { USHORT16_0 = (ushort)(int)comboBoxVwcEcCompensate.SelectedValue });
             commService.AddUserRequest(req);
@@ -349,7 +348,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         private void GetVwcEcCompensate()
         {
             Common.CommRequest req = new Common.CommRequest();
-            req.command = Common.Command.ADD_RCMD_VWCEC_STATE;
+            req.command = (int)ENUM_COMMAND_SlabSense.GET_VWCECCOMPENSATE;
             commService.AddUserRequest(req);
         }
 
@@ -364,7 +363,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         private void GetTempSensorSel()
         {
             Common.CommRequest req = new Common.CommRequest();
-            req.command = Common.Command.ADD_RCMD_TEMPSELECT;
+            req.command = (int)ENUM_COMMAND_SlabSense.GET_TEMPSENSORSEL;
             commService.AddUserRequest(req);
         }
 
@@ -381,7 +380,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             }
 
             Common.CommRequest req = new Common.CommRequest();
-            req.command = Common.Command.ADD_WCMD_TEMPSELECT;
+            req.command = (int)ENUM_COMMAND_SlabSense.SET_TEMPSENSORSEL;
             IList<Common.DataUnion> data = req.data;
             data.Add(new Common.DataUnion { USHORT16_0 = (ushort)(int)comboBoxTempSensorSel.SelectedValue });
             commService.AddUserRequest(req);
@@ -408,14 +407,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         private void GetEpUdfCalibDivRawAD()
         {
             Common.CommRequest req = new Common.CommRequest();
-            req.command = Common.Command.ADD_RCMD_EPUDF_DIVRAWAD;
+            req.command = (int)ENUM_COMMAND_SlabSense.GET_EPUDFCALIBDIVRAWAD;
             commService.AddUserRequest(req);
         }
 
         private void GetEpUdfCalibCoff()
         {
             Common.CommRequest req = new Common.CommRequest();
-            req.command = Common.Command.ADD_RCMD_EPUDF_COFF;
+            req.command = (int)ENUM_COMMAND_SlabSense.GET_EPUDFCALIBCOFF;
             commService.AddUserRequest(req);
         }
         /// <summary>
@@ -443,7 +442,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             try
             {
                 Common.CommRequest req = new Common.CommRequest();
-                req.command = Common.Command.ADD_WCMD_EPUDF_DIVRAWAD;
+                req.command = (int)ENUM_COMMAND_SlabSense.SET_EPUDFCALIBDIVRAWAD;
                 IList<Common.DataUnion> data = req.data;
                 float val;
                 float LastValidateVal = -1.0f;
@@ -492,7 +491,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             try
             {
                 Common.CommRequest req = new Common.CommRequest();
-                req.command = Common.Command.ADD_WCMD_EPUDF_COFF;
+                req.command = (int)ENUM_COMMAND_SlabSense.SET_EPUDFCALIBCOFF;
                 IList<Common.DataUnion> data = req.data;
                 float val;
                 Common.DataUnion valUnion;
@@ -529,14 +528,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         private void GetEcVwcCompDivEC()
         {
             Common.CommRequest req = new Common.CommRequest();
-            req.command = Common.Command.ADD_RCMD_ECVWC_DIVEC;
+            req.command = (int)ENUM_COMMAND_SlabSense.GET_ECVWCCOMPDIVEC;
             commService.AddUserRequest(req);
         }
 
         private void GetEcVwcCompCoff()
         {
             Common.CommRequest req = new Common.CommRequest();
-            req.command = Common.Command.ADD_RCMD_ECVWC_COFF;
+            req.command = (int)ENUM_COMMAND_SlabSense.GET_ECVWCCOMPCOFF;
             commService.AddUserRequest(req);
         }
         private void ButtonSetEcVwcComp_Click(object sender, System.EventArgs e)
@@ -560,7 +559,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             try
             {
                 Common.CommRequest req = new Common.CommRequest();
-                req.command = Common.Command.ADD_WCMD_ECVWC_DIVEC;
+                req.command = (int)ENUM_COMMAND_SlabSense.SET_ECVWCCOMPDIVEC;
                 IList<Common.DataUnion> data = req.data;
                 float val;
                 float LastValidateVal = -1.0f;
@@ -607,7 +606,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             try
             {
                 Common.CommRequest req = new Common.CommRequest();
-                req.command = Common.Command.ADD_WCMD_ECVWC_COFF;
+                req.command = (int)ENUM_COMMAND_SlabSense.SET_ECVWCCOMPCOFF;
                 IList<Common.DataUnion> data = req.data;
                 float val;
                 Common.DataUnion valUnion;
@@ -639,7 +638,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         private void GetSN()
         {
             Common.CommRequest req = new Common.CommRequest();
-            req.command = Common.Command.ADD_RCMD_SN;
+            req.command = (int)ENUM_COMMAND_SlabSense.GET_USERTAG;
             commService.AddUserRequest(req);
         }
         private void ButtonSetSN_Click(object sender, System.EventArgs e)
@@ -678,7 +677,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             words[2] = (short)((byte)valBytes[4] * 256 + (byte)valBytes[5]);
             words[3] = (short)((byte)valBytes[6] * 256 + (byte)valBytes[7]);
             Common.CommRequest req = new Common.CommRequest();
-            req.command = Common.Command.ADD_WCMD_SN;
+            req.command = (int)ENUM_COMMAND_SlabSense.SET_USERTAG;
             IList<Common.DataUnion> data = req.data;
             // The words are queued in text order, so the first two characters go in the first
             // entry.
@@ -699,7 +698,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         private void GetEpUdfCalibMethod()
         {
             Common.CommRequest req = new Common.CommRequest();
-            req.command = Common.Command.ADD_RCMD_EPUDF_METHOD;
+            req.command = (int)ENUM_COMMAND_SlabSense.GET_EPUDFCALIBMETHOD;
             commService.AddUserRequest(req);
         }
         private void ButtonSetEpUdfCalibMethod_Click(object sender, EventArgs e)
@@ -720,7 +719,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             }
 
             Common.CommRequest req = new Common.CommRequest();
-            req.command = Common.Command.ADD_WCMD_EPUDF_METHOD;
+            req.command = (int)ENUM_COMMAND_SlabSense.SET_EPUDFCALIBMETHOD;
             IList<Common.DataUnion> data = req.data;
             data.Add(new Common.DataUnion { USHORT16_0 = (ushort)(int)comboBoxEpsilonCalibMethod.SelectedValue });
             commService.AddUserRequest(req);

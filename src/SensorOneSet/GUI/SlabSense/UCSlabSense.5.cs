@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Com.DrasaRen.SensorOneSet.Common;
-using Com.DrasaRen.SensorOneSet.GUI.WPS21;
 namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 {
     public partial class UCSlabSense : UserControl, ICommController
