@@ -13,6 +13,7 @@ using Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC;
 using Com.DrasaRen.SensorOneSet.GUI.PYR20;
 using Com.DrasaRen.SensorOneSet.GUI.SIS10;
 using Com.DrasaRen.SensorOneSet.GUI.SlabSense;
+using Com.DrasaRen.SensorOneSet.GUI.WPS21;
 using Com.DrasaRen.SensorOneSet.Properties;
 using Com.DrasaRen.SensorOneSet.Utils;
 using Modbus.Device;
@@ -101,6 +102,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
             AddDeviceModel(PYR20DataModel.MODULEINFO_PRODUCT_SERIES, PYR20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_SR10, new UCSR10());
             AddDeviceModel(SIS10DataModel.MODULEINFO_PRODUCT_SERIES, SIS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_SIS10, new UCSIS10());
             AddDeviceModel(SlabSenseDataModel.MODULEINFO_PRODUCT_SERIES, SlabSenseDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_SlabSense, new UCSlabSense());
+            AddDeviceModel(WPS21DataModel.MODULEINFO_PRODUCT_SERIES, WPS21DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_WPS21, new UCWPS21());
 
             TreeNode root = new TreeNode();
             root.Text = zh ? "本机串口" : "Local serial ports";

@@ -196,6 +196,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 					}
 				}
 
+				// With both lists empty, wait before checking again.
+				if (commRequest == null)
+				{
+					Thread.Sleep(100);
+					continue;
+				}
+
 				// errorCode starts at -1 and is set to 0 only after the Modbus call returns. If
 				// the call throws, the response still carries -1.
 				CommResponse response = new CommResponse();

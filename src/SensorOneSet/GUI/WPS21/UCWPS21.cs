@@ -411,7 +411,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     int num = (int)(wpHigh << 16 | wpLow);
                     this.textBoxMsvWp.Text = ((float)num / 10.0).ToString();
                     short rawHigh = commRespose.data[3].SHORT16_0;
-                    short rawLow = commRespose.data[4].SHORT16_0;
+                    ushort rawLow = commRespose.data[4].USHORT16_0;
                     // The raw AD pair is also combined high word first; high 0 and low 1234
                     // display 1234.
                     int num2 = (int)(rawHigh << 16 | rawLow);
@@ -2015,12 +2015,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 item.USHORT16_0 = (ushort)(int)this.comboBoxTempUnit.SelectedValue;
                 data.Add(item);
                 item = default(DataUnion);
-                // The scaled float is cast straight to ushort, so any fraction below one register
-                // unit is dropped.
-                item.USHORT16_0 = (ushort)num;
+                // The scaled float is cast through short, so any fraction below one register
+                // unit is dropped and a negative offset is sent in two's complement.
+                item.USHORT16_0 = (ushort)(short)num;
                 data.Add(item);
                 item = default(DataUnion);
-                item.USHORT16_0 = (ushort)num2;
+                item.USHORT16_0 = (ushort)(short)num2;
                 data.Add(item);
                 item = default(DataUnion);
                 item.USHORT16_0 = (ushort)(int)this.comboBoxMeasMethod.SelectedValue;
