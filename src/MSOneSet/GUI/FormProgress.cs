@@ -1,0 +1,41 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Com.DrasaRen.MSOneSet.GUI
+{
+    /// <summary>
+    /// Shows the search's progress. Closing it (Cancel) ends ShowDialog, after which FormMain
+    /// cancels the search.
+    /// </summary>
+    public class FormProgress : Form
+    {
+        private ProgressBar progressBar = new ProgressBar();
+        private Label labelInfo = new Label();
+
+        public FormProgress()
+        {
+            Text = "搜索设备";
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ClientSize = new Size(360, 100);
+
+            labelInfo.SetBounds(12, 10, 336, 20);
+            progressBar.SetBounds(12, 34, 336, 20);
+            Button buttonCancel = new Button();
+            buttonCancel.Text = "取消";
+            buttonCancel.DialogResult = DialogResult.Cancel;
+            buttonCancel.SetBounds(263, 66, 85, 24);
+
+            Controls.AddRange(new Control[] { labelInfo, progressBar, buttonCancel });
+            CancelButton = buttonCancel;
+        }
+
+        public void SetNotifyInfo(int percent, string text)
+        {
+            progressBar.Value = Math.Max(0, Math.Min(100, percent));
+            labelInfo.Text = text;
+        }
+    }
+}
