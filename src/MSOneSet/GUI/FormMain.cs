@@ -4,7 +4,6 @@ using Com.DrasaRen.MSOneSet.GUI.MEC10;
 using Com.DrasaRen.MSOneSet.GUI.MS10;
 using Com.DrasaRen.MSOneSet.GUI.MT10;
 using Com.DrasaRen.MSOneSet.GUI.MT10NOEC;
-using Com.DrasaRen.MSOneSet.GUI.WAUI4;
 using Com.DrasaRen.MSOneSet.GUI.LWS10;
 using Com.DrasaRen.MSOneSet.GUI.CD10;
 using Com.DrasaRen.MSOneSet.GUI.DigiTH;

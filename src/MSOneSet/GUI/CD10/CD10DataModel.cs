@@ -1,11 +1,6 @@
-using Com.DrasaRen.MSOneSet.Base;
-using Com.DrasaRen.MSOneSet.Comm.Modbus;
-using ModbusApp;
 using System.Collections;
 using Com.DrasaRen.MSOneSet.Common;
 using System.Windows.Forms;
-using Com.DrasaRen.MSOneSet.Misc.Utils;
-using CSVReader;
 
 namespace Com.DrasaRen.MSOneSet.GUI.CD10
 {

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 
 using Com.DrasaRen.MSOneSet.Common;
-using Com.DrasaRen.MSOneSet.Protocol;
-using Com.DrasaRen.MSOneSet.Protocol.Modbus;
 
 namespace Com.DrasaRen.MSOneSet.GUI.LWS10
 {

@@ -1,5 +1,4 @@
 using Com.DrasaRen.MSOneSet.Common;
-using Com.DrasaRen.MSOneSet.GUI.Common;
 using Modbus.Device;
 using System;
 using System.Collections.Generic;

@@ -2,14 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Com.DrasaRen.MSOneSet.Parameter.MEC20;
 
 using System.Media;
-using Com.DrasaRen.MSOneSet.Utility.MEC20.Protocol;
-using Com.DrasaRen.MSOneSet.Utility;
-using Com.DrasaRen.MSOneSet.Entity;
 using Com.DrasaRen.MSOneSet.GUI.MEC20;
-using Ep.Seri;
 
 namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 {

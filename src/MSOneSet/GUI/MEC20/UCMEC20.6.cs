@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using Modbus.Device;
-using Com.DrasaRen.MSOneSet.Util;
 using Com.DrasaRen.MSOneSet.Common;
-using Com.DrasaRen.MSOneSet.Communication;
 
 namespace Com.DrasaRen.MSOneSet.GUI.MEC20 {
 	public partial class UCMEC20 : UserControl, ICommController {

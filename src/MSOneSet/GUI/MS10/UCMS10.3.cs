@@ -6,8 +6,6 @@ using System.Threading;
 
 using Com.DrasaRen.MSOneSet.Common;
 using Com.DrasaRen.MSOneSet.GUI;
-using Com.DrasaRen.MSOneSet.GUI.Common;
-using Com.DrasaRen.MSOneSet.Common.MS10.Protocol.Modbus.SerialPort;
 
 namespace Com.DrasaRen.MSOneSet.GUI.MS10
 {

@@ -1,7 +1,3 @@
-using Com.DrasaRen.Utility;
-using Com.DrasaRen.Comm;
-using Com.DrasaRen.MSOneSet.IO;
-using Com.DrasaRen.MSOneSet.GUI.Common;
 
 namespace Com.DrasaRen.MSOneSet.GUI.MS10
 {

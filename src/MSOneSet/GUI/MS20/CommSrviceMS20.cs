@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Com.DrasaRen.MSOneSet.Common;
-using Com.DrasaRen.MSOneSet.Util;
 using System.IO.Ports;
 using Modbus.IO;
 

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Com.DrasaRen.MSOneSet.Comm;
-using Com.DrasaRen.MSOneSet.Util;
 using Modbus.Device;
 
 namespace Com.DrasaRen.MSOneSet.GUI.MT10

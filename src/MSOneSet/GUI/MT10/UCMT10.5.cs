@@ -1,10 +1,4 @@
 using System.Windows.Forms;
-using Com.DrasaRen.MSOneSet.BLL;
-using Com.DrasaRen.MSOneSet.DAL;
-using Com.DrasaRen.MSOneSet.GUI.MT10.Enum;
-using Com.DrasaRen.MSOneSet.Ultility;
-using Com.DrasaRen.MSOneSet.GUI.MT10.Comm;
-using Com.DrasaRen.MSOneSet.GUI.MT10.DataFile;
 
 namespace Com.DrasaRen.MSOneSet.GUI.MT10
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Threading;
 using System.Windows.Forms;
 using Com.DrasaRen.MSOneSet.Common;
-using Com.DrasaRen.Modbus;
 using System.Runtime.InteropServices;
 
 namespace Com.DrasaRen.MSOneSet.GUI.MT10

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Com.DrasaRen.MSOneSet.GUI.Common;
 using Com.DrasaRen.MSOneSet.Common;
 
 namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Com.DrasaRen.MSOneSet.Comm.Modbus;
 using Com.DrasaRen.MSOneSet.Common;
 
 namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC

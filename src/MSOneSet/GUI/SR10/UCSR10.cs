@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Runtime.InteropServices;
 using Com.DrasaRen.MSOneSet.Common;
-using Com.DrasaRen.MSOneSet.GUI.Parser;
-using Com.DrasaRen.MSOneSet.GUI.Common;
 
 using Constant = Com.DrasaRen.MSOneSet.Common.Constant;
 
