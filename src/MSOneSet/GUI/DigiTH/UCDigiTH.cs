@@ -6,7 +6,6 @@ using System.Threading;
 using System.Runtime.InteropServices;
 using System.Collections;
 using Com.DrasaRen.MSOneSet.Common;
-using Com.DrasaRen.MSOneSet.DataPool;
 
 namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
 {
@@ -806,7 +805,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
             int j;
             for (j = 0; j < Constant.commBaudrate.Count; j++)
             {
-                item = Constant.commBaudrate[j];
+                item = (DataItem)Constant.commBaudrate[j];
                 if (item.value == deviceCommParams.commBaudrate)
                 {
                     break;
@@ -816,7 +815,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
 
             for (j = 0; j < Constant.commProtocol.Count; j++)
             {
-                item = Constant.commProtocol[j];
+                item = (DataItem)Constant.commProtocol[j];
                 if (item.value == deviceCommParams.commProtocol)
                 {
                     break;
@@ -826,7 +825,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
 
             for (j = 0; j < Constant.commDatabits.Count; j++)
             {
-                item = Constant.commDatabits[j];
+                item = (DataItem)Constant.commDatabits[j];
                 if (item.value == deviceCommParams.commDatabits)
                 {
                     break;
@@ -836,7 +835,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
 
             for (j = 0; j < Constant.commParity.Count; j++)
             {
-                item = Constant.commParity[j];
+                item = (DataItem)Constant.commParity[j];
                 if (item.value == (int)deviceCommParams.commParity)
                 {
                     break;
@@ -846,7 +845,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
 
             for (j = 0; j < Constant.commStopbits.Count; j++)
             {
-                item = Constant.commStopbits[j];
+                item = (DataItem)Constant.commStopbits[j];
                 if (item.value == (int)deviceCommParams.commStopbits)
                 {
                     break;
@@ -878,7 +877,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
         private void GetDeviceInfo()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.GET_DEVICE_NAMEVERSION;
+            request.command = (byte)ENUM_COMMAND_DigiTH.GET_DEVICE_NAMEVERSION;
             commService.AddUserRequest(request);
         }
 
@@ -895,7 +894,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
         private void GetModInfo()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.GET_MODINFO;
+            request.command = (byte)ENUM_COMMAND_DigiTH.GET_MODINFO;
             commService.AddUserRequest(request);
         }
 
@@ -912,7 +911,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
         private void GetUsart()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.GET_USART;
+            request.command = (byte)ENUM_COMMAND_DigiTH.GET_USART;
             commService.AddUserRequest(request);
         }
 
@@ -922,7 +921,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
         private void GetUsartAddressSwitch()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.GET_USARTADDRESSANDSW;
+            request.command = (byte)ENUM_COMMAND_DigiTH.GET_USARTADDRESSSWITCH;
             commService.AddCommonRequest(request);
         }
 
@@ -938,7 +937,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
                 return;
             }
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.SET_USART;
+            request.command = (byte)ENUM_COMMAND_DigiTH.SET_USART;
             IList<DataUnion> dataArray = request.data;
 
             ushort val;
@@ -1082,7 +1081,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
                 return;
             }
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.SET_MODINFO;
+            request.command = (byte)ENUM_COMMAND_DigiTH.SET_MODINFO;
             IList<DataUnion> dataArray = request.data;
 
             ushort year, month, day;
@@ -1212,7 +1211,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
         private void GetMSV()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.GET_MEASVALUE;
+            request.command = (byte)ENUM_COMMAND_DigiTH.GET_MEASVALUE;
             commService.AddCommonRequest(request);
         }
         #endregion
@@ -1235,7 +1234,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
         private void GetSensorType()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.GET_SENSORTYPE;
+            request.command = (byte)ENUM_COMMAND_DigiTH.GET_SENSORTYPE;
             commService.AddUserRequest(request);
         }
 
@@ -1252,7 +1251,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
                 return;
             }
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.SET_SENSORTYPE;
+            request.command = (byte)ENUM_COMMAND_DigiTH.SET_SENSORTYPE;
             IList<DataUnion> dataArray = request.data;
 
             DataUnion du;
@@ -1273,7 +1272,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
         private void GetOutputType()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.GET_OUTPUTTYPE;
+            request.command = (byte)ENUM_COMMAND_DigiTH.GET_OUTPUTTYPE;
             commService.AddUserRequest(request);
         }
 
@@ -1290,7 +1289,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
                 return;
             }
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.SET_OUTPUTTYPE;
+            request.command = (byte)ENUM_COMMAND_DigiTH.SET_OUTPUTTYPE;
             IList<DataUnion> dataArray = request.data;
 
             DataUnion du;
@@ -1311,7 +1310,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
         private void GetMSUpperRange()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.GET_MSUPPERRANGE;
+            request.command = (byte)ENUM_COMMAND_DigiTH.GET_MSUPPERRANGE;
             commService.AddUserRequest(request);
         }
 
@@ -1328,7 +1327,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
                 return;
             }
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.SET_MSUPPERRANGE;
+            request.command = (byte)ENUM_COMMAND_DigiTH.SET_MSUPPERRANGE;
             IList<DataUnion> dataArray = request.data;
 
             DataUnion du;
@@ -1418,7 +1417,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.SET_DACCALIB;
+            request.command = (byte)ENUM_COMMAND_DigiTH.SET_DACCALIB;
             request.startReference = dacCalibRegister;
             IList<DataUnion> dataArray = request.data;
             DataUnion du;
@@ -1438,7 +1437,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
         private void GetDacCalib()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.GET_DACCALIB;
+            request.command = (byte)ENUM_COMMAND_DigiTH.GET_DACCALIB;
             commService.AddUserRequest(request);
         }
         #endregion
@@ -1466,7 +1465,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
         private void SetDacMode(ushort dacMode)
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.SET_DACMODE;
+            request.command = (byte)ENUM_COMMAND_DigiTH.SET_DACMODE;
             IList<DataUnion> dataArray = request.data;
             DataUnion du;
             du = new DataUnion();
@@ -1479,7 +1478,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
         private void GetDacMode()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.GET_DACMODE;
+            request.command = (byte)ENUM_COMMAND_DigiTH.GET_DACMODE;
             commService.AddUserRequest(request);
         }
         #endregion
@@ -1506,7 +1505,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
         private void GetAQParamType()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.GET_AQPARAMTYPE;
+            request.command = (byte)ENUM_COMMAND_DigiTH.GET_AQPARAMTYPE;
             commService.AddUserRequest(request);
         }
 
@@ -1540,7 +1539,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
                 return;
             }
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND.SET_AQPARAMTYPE;
+            request.command = (byte)ENUM_COMMAND_DigiTH.SET_AQPARAMTYPE;
             request.channel = chnl;
             IList<DataUnion> dataArray = request.data;
             DataUnion du;
