@@ -847,7 +847,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
         private void GetUsartAddressSwitch()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (int)ENUM_COMMAND_DigiTHP.GET_USARTADDRESS_SWITCH;
+            commRequest.command = (int)ENUM_COMMAND_DigiTHP.GET_USARTADDRESSSWITCH;
 
             this.commService.AddCommonRequest(commRequest);
         }
