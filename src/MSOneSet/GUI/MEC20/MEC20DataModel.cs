@@ -38,7 +38,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         public const ushort MODULEINFO_PRODUCT_NUMBER = 20;
 
         // 型号
-        public static readonly ushort MODULEINFO_PRODUCT_SERIES = 800;
+        public const ushort MODULEINFO_PRODUCT_SERIES = 800;
 
         // 硬件版本 16bit（MEC20A/B）
         public static readonly ushort MODULEINFO_VERSION_HARDWARE = 0x0100;

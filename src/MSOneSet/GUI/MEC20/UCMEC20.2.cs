@@ -408,7 +408,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                         string toShow;
                         short needDeviceType = v16s[0];
                         short needDeviceSeries = v16s[1];
-                        switch (needDeviceType)
+                        switch ((ushort)needDeviceType)
                         {
                             case MEC20DataModel.MODULEINFO_PRODUCT_SERIES:
                                 // The series is compared as unsigned. Only series 20 under the
