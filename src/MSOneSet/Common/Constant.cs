@@ -26,6 +26,11 @@ namespace Com.DrasaRen.MSOneSet.Common
         public static string CONST_DEVICE_ORP10 = "ORP10";
         public static string CONST_DEVICE_UNKLNOWN = "未知设备";
 
+        /// <summary>
+        /// CommResponse.errorCode of a successful exchange.
+        /// </summary>
+        public const int ERR_CODE_SUCCESS = 0;
+
         public static System.Collections.ArrayList commTimeouts = new System.Collections.ArrayList();
         public static System.Collections.ArrayList commRetryCounts = new System.Collections.ArrayList();
         /// <summary>

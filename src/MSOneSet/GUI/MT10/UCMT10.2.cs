@@ -71,7 +71,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void GetDeviceInfo()
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.READ_DEVINF;
+            cr.command = (ushort)ENUM_COMMAND_MT10.GET_DEVICE_NAMEVERSION;
             commService.AddUserRequest(cr);
         }
 
@@ -89,7 +89,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void GetModInfo()
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.READ_MODINFO;
+            cr.command = (ushort)ENUM_COMMAND_MT10.GET_MODINFO;
             commService.AddUserRequest(cr);
         }
 
@@ -107,7 +107,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void GetUsart()
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.READ_USART;
+            cr.command = (ushort)ENUM_COMMAND_MT10.GET_USART;
             commService.AddUserRequest(cr);
         }
 
@@ -119,7 +119,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                 return;
             }
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.WRITE_USART;
+            cr.command = (ushort)ENUM_COMMAND_MT10.SET_USART;
             IList<DataUnion> data = cr.data;
 
 
@@ -266,7 +266,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                 return;
             }
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.WRITE_MODINFO;
+            cr.command = (ushort)ENUM_COMMAND_MT10.SET_MODINFO;
             IList<DataUnion> data = cr.data;
 
             UInt16 DeviceManuDateYear,DeviceManuDateMonth,DeviceManuDateDay,DeviceManuTimeHour,DeviceManuTimeMinute,DeviceSerNo;
@@ -364,7 +364,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void GetFactoryRawAD()
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.READ_WORKREGS_4;
+            cr.command = (ushort)ENUM_COMMAND_MT10.GET_FACTORYRAWAD;
             // This uses AddCommonRequest, unlike the user actions, which use AddUserRequest.
             commService.AddCommonRequest(cr);
         }
@@ -382,7 +382,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void GetMSV()
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.READ_WORKREGS;
+            cr.command = (ushort)ENUM_COMMAND_MT10.GET_MEASVALUE;
             commService.AddCommonRequest(cr);
         }
 
@@ -410,7 +410,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void SetDebugEnablePassword()
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.WRITE_DEBUGENABLE;
+            cr.command = (ushort)ENUM_COMMAND_MT10.SET_DEBUGENABLE_PASSWORD;
             IList<DataUnion> data = cr.data;
 
             DataUnion du;
@@ -434,7 +434,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void GetSensorType()
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.READ_SENSORTYPE;
+            cr.command = (ushort)ENUM_COMMAND_MT10.GET_SENSORTYPE;
             commService.AddUserRequest(cr);
         }
 
@@ -452,7 +452,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                 return;
             }
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.WRITE_SENSORTYPE;
+            cr.command = (ushort)ENUM_COMMAND_MT10.SET_SENSORTYPE;
             IList<DataUnion> data = cr.data;
             DataUnion du;
             du = new DataUnion();
@@ -472,7 +472,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void GetOutputType()
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.READ_OUTPUTTYPE;
+            cr.command = (ushort)ENUM_COMMAND_MT10.GET_OUTPUTTYPE;
             commService.AddUserRequest(cr);
         }
 
@@ -490,7 +490,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                 return;
             }
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.WRITE_OUTPUTTYPE;
+            cr.command = (ushort)ENUM_COMMAND_MT10.SET_OUTPUTTYPE;
             IList<DataUnion> data = cr.data;
             DataUnion du;
             du = new DataUnion();
@@ -507,7 +507,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void GetECUpperRange()
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.READ_ECUPPERRANGE;
+            cr.command = (ushort)ENUM_COMMAND_MT10.GET_ECUPPERRANGE;
             commService.AddUserRequest(cr);
         }
 
@@ -519,7 +519,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void GetMSUpperRange()
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.READ_MSUPPERRANGE;
+            cr.command = (ushort)ENUM_COMMAND_MT10.GET_MSUPPERRANGE;
             commService.AddUserRequest(cr);
         }
 
@@ -536,7 +536,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                 return;
             }
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.WRITE_MSUPPERRANGE;
+            cr.command = (ushort)ENUM_COMMAND_MT10.SET_MSUPPERRANGE;
             IList<DataUnion> data = cr.data;
             DataUnion du;
             du = new DataUnion();
@@ -558,7 +558,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                 return;
             }
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.WRITE_ECUPPERRANGE;
+            cr.command = (ushort)ENUM_COMMAND_MT10.SET_ECUPPERRANGE;
             IList<DataUnion> data = cr.data;
             DataUnion du;
             du = new DataUnion();
@@ -671,7 +671,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void SetDacCalib(UInt16 dacCalibRegister, UInt16 value)
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.WRITE_DACCALIB;
+            cr.command = (ushort)ENUM_COMMAND_MT10.SET_DACCALIB;
             // startReference selects which calibration register receives the single value. The
             // index constants come from MT10DataModel.
             cr.startReference = dacCalibRegister;
@@ -692,7 +692,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void GetDacCalib()
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.READ_DACCALIB;
+            cr.command = (ushort)ENUM_COMMAND_MT10.GET_DACCALIB;
             commService.AddUserRequest(cr);
         }
 
@@ -716,7 +716,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void SetDacMode(UInt16 dacMode)
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.WRITE_DACMODE;
+            cr.command = (ushort)ENUM_COMMAND_MT10.SET_DACMODE;
             IList<DataUnion> data = cr.data;
 
             DataUnion du;
@@ -729,7 +729,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void GetDacMode()
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.READ_DACMODE;
+            cr.command = (ushort)ENUM_COMMAND_MT10.GET_DACMODE;
             commService.AddUserRequest(cr);
         }
 
@@ -789,7 +789,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
             }
 
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.WRITE_ECCALIB;
+            cr.command = (ushort)ENUM_COMMAND_MT10.SET_ECCALIB;
             // The channel is 0 or 1 and selects which conductivity point is written. The buttons
             // send either a fixed 65535 or the typed value on the same command.
             cr.channel = ecIdx;
@@ -811,7 +811,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void GetECCalib()
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.READ_ECCALIB;
+            cr.command = (ushort)ENUM_COMMAND_MT10.GET_ECCALIB;
             commService.AddUserRequest(cr);
         }
 
@@ -824,7 +824,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void GetCalibAir()
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.READ_CALIBAIR;
+            cr.command = (ushort)ENUM_COMMAND_MT10.GET_ENGCALIBAIR;
             commService.AddUserRequest(cr);
         }
 
@@ -843,7 +843,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
             }
 
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.WRITE_CALIBAIR;
+            cr.command = (ushort)ENUM_COMMAND_MT10.SET_ENGCALIBAIR;
             IList<DataUnion> data = cr.data;
 
             DataUnion du;
@@ -881,7 +881,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
             }
 
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.WRITE_CALIBAIR;
+            cr.command = (ushort)ENUM_COMMAND_MT10.SET_ENGCALIBAIR;
             IList<DataUnion> data = cr.data;
 
             DataUnion du;
@@ -917,7 +917,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
             }
 
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.WRITE_CALIBWATER;
+            cr.command = (ushort)ENUM_COMMAND_MT10.SET_ENGCALIBWATER;
             IList<DataUnion> data = cr.data;
 
             DataUnion du;
@@ -935,7 +935,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void GetCalibWater()
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.READ_CALIBWATER;
+            cr.command = (ushort)ENUM_COMMAND_MT10.GET_ENGCALIBWATER;
             commService.AddUserRequest(cr);
         }
 
@@ -955,7 +955,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
 
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.WRITE_CALIBWATER;
+            cr.command = (ushort)ENUM_COMMAND_MT10.SET_ENGCALIBWATER;
             IList<DataUnion> data = cr.data;
 
             DataUnion du;
@@ -975,7 +975,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void GetAQParamType()
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.READ_AQPARAMTYPE;
+            cr.command = (ushort)ENUM_COMMAND_MT10.GET_AQPARAMTYPE;
             commService.AddUserRequest(cr);
         }
 
@@ -987,7 +987,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         private void GetSoilType()
         {
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.READ_SOILTYPE;
+            cr.command = (ushort)ENUM_COMMAND_MT10.GET_SOILTYPE;
             commService.AddUserRequest(cr);
         }
 
@@ -1007,7 +1007,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
 
             CommRequest cr = new CommRequest();
-            cr.command = (ushort)MT10CommCommand.WRITE_AQPARAMTYPE;
+            cr.command = (ushort)ENUM_COMMAND_MT10.SET_AQPARAMTYPE;
             IList<DataUnion> data = cr.data;
 
             DataUnion du;
