@@ -83,7 +83,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetDeviceInfo()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_GET_DEVICEINFO;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_DEVICE_NAMEVERSION;
             commService.AddUserRequest(commRequest);
         }
 
@@ -99,7 +99,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetModInfo()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_GET_MODINFO;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_MODINFO;
             commService.AddUserRequest(commRequest);
         }
         private void buttonGetUsart_Click(object sender, EventArgs e)
@@ -115,7 +115,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetUsart()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_GET_USARTPARAM;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_USART;
             commService.AddUserRequest(commRequest);
         }
         private void buttonSetUsart_Click(object sender, EventArgs e)
@@ -127,7 +127,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_SET_USARTPARAM;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_USART;
             IList<DataUnion> pData = commRequest.data;
 
             ushort uValue;
@@ -260,7 +260,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_SET_MODINFO;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_MODINFO;
             IList<DataUnion> pData = commRequest.data;
 
             ushort manuYear, manuMonth, manuDay, manuHour, manuMinute, serialno;
@@ -356,7 +356,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetFactoryRawAD()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_GET_FACTORYRAWAD;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_FACTORYRAWAD;
             // Raw AD and the 0x03 read go through AddCommonRequest. The other commands in this
             // control use AddUserRequest.
             commService.AddCommonRequest(commRequest);
@@ -374,7 +374,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetMSV()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_READ0x03;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_MEASVALUE;
             commService.AddCommonRequest(commRequest);
         }
 
@@ -400,7 +400,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void SetDebugEnablePassword()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_SET_DEBUGENABLEPASSWORD;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_DEBUGENABLE_PASSWORD;
             IList<DataUnion> pData = commRequest.data;
             DataUnion du;
             du = new DataUnion();
@@ -420,7 +420,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetSensorType()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_GET_SENSORTYPE;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_SENSORTYPE;
             commService.AddUserRequest(commRequest);
         }
         private void buttonSetSensorType_Click(object sender, EventArgs e)
@@ -437,7 +437,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_SET_SENSORTYPE;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_SENSORTYPE;
             IList<DataUnion> pData = commRequest.data;
 
             DataUnion du;
@@ -453,7 +453,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetOutputType()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_GET_OUTPUTTYPE;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_OUTPUTTYPE;
             commService.AddUserRequest(commRequest);
         }
         private void buttonSetOutputType_Click(object sender, EventArgs e)
@@ -469,7 +469,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_SET_OUTPUTTYPE;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_OUTPUTTYPE;
             IList<DataUnion> pData = commRequest.data;
 
             DataUnion du;
@@ -485,7 +485,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetECUpperRange()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_GET_ECUPPERRANGE;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_ECUPPERRANGE;
             commService.AddUserRequest(commRequest);
         }
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
@@ -495,7 +495,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetMSUpperRange()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_GET_MSUPPERRANGE;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_MSUPPERRANGE;
             commService.AddUserRequest(commRequest);
         }
 
@@ -512,7 +512,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_SET_MSUPPERRANGE;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_MSUPPERRANGE;
             IList<DataUnion> pData = commRequest.data;
 
             DataUnion du;
@@ -536,7 +536,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_SET_ECUPPERRANGE;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_ECUPPERRANGE;
             IList<DataUnion> pData = commRequest.data;
 
             DataUnion du;
@@ -647,7 +647,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void SetDacCalib(ushort dacCalibRegister,ushort value)
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_SET_DACCALIB;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_DACCALIB;
             commRequest.startReference = dacCalibRegister;
             IList<DataUnion> pData = commRequest.data;
 
@@ -664,7 +664,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetDacCalib()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_GET_DACCALIB;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_DACCALIB;
 
             commService.AddUserRequest(commRequest);
         }
@@ -686,7 +686,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void SetDacMode(ushort dacMode)
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_SET_DACMODE;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_DACMODE;
             IList<DataUnion> pData = commRequest.data;
             DataUnion du;
             du = new DataUnion();
@@ -697,7 +697,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetDacMode()
         {
            CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_GET_DACMODE;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_DACMODE;
            commService.AddUserRequest(commRequest);
         }
 
@@ -756,7 +756,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_SET_ECCALIB;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_ECCALIB;
             // The EC point index travels in the request's channel field, not in the data.
             commRequest.channel = ecIdx;
             IList<DataUnion> pData = commRequest.data;
@@ -773,7 +773,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetECCalib()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_GET_ECCALIB;//应该一下读完
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_ECCALIB;//应该一下读完
             commService.AddUserRequest(commRequest);
         }
 
@@ -784,7 +784,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetCalibAir()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_GET_CALIBAIR;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_ENGCALIBAIR;
             commService.AddUserRequest(commRequest);
         }
         private void buttonSetCalibAir_Click(object sender, EventArgs e)
@@ -799,7 +799,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_SET_CALIBAIR;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_ENGCALIBAIR;
             IList<DataUnion> pData = commRequest.data;
             DataUnion du;
             du = new DataUnion();
@@ -834,7 +834,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_SET_CALIBAIR;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_ENGCALIBAIR;
             IList<DataUnion> pData = commRequest.data;
 
             DataUnion du;
@@ -866,7 +866,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_SET_CALIBWATER;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_ENGCALIBWATER;
             IList<DataUnion> pData = commRequest.data;
 
             DataUnion du;
@@ -883,7 +883,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetCalibWater()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_GET_CALIBWATER;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_ENGCALIBWATER;
             commService.AddUserRequest(commRequest);
         }
         private void buttonSetCalibWater_Click(object sender, EventArgs e)
@@ -898,7 +898,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_SET_CALIBWATER;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_ENGCALIBWATER;
             IList<DataUnion> pData = commRequest.data;
             DataUnion du;
             du = new DataUnion();
@@ -917,7 +917,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetAQParamType()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_GET_AQPARAMTYPE;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_AQPARAMTYPE;
             commService.AddUserRequest(commRequest);
         }
         private void buttonGetSoilType_Click(object sender, EventArgs e)
@@ -927,7 +927,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetSoilType()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_GET_SOILTYPE;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_SOILTYPE;
             commService.AddUserRequest(commRequest);
         }
         private void buttonSetAQParamType_Click(object sender, EventArgs e)
@@ -943,7 +943,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_SET_AQPARAMTYPE;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_AQPARAMTYPE;
             IList<DataUnion> pData = commRequest.data;
 
             DataUnion du;
@@ -969,7 +969,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_SET_SOILTYPE;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_SOILTYPE;
             IList<DataUnion> pData = commRequest.data;
 
             DataUnion du;
@@ -986,7 +986,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetTempCalib()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (ushort)FunctionCodeEnum.FUNCODE_GET_TEMPCALIBUNFORMAT;
+            commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_TEMPCALIB;
             commService.AddUserRequest(commRequest);
         }
         private void buttonSetTempCalib_Click(object sender, EventArgs e)
