@@ -554,16 +554,18 @@ namespace Com.DrasaRen.MSOneSet.GUI
         private DeviceSearchParams deviceSearchParams;
         private FormProgress notifyForm;
         /// <summary>
-        /// Removes the device nodes under every node whose text starts with "COM", and keeps those
-        /// port nodes themselves.
+        /// Removes the device nodes under every port node (the children of the root), and keeps
+        /// those port nodes themselves, whatever the port names look like.
         /// </summary>
         private void RemoveAllDevices()
         {
-            string parentNodeName = "COM";
             TreeNodeCollection tc = this.treeViewDevices.Nodes;
             foreach (TreeNode tn in tc)
             {
-                TreeNode temp = FindCom(parentNodeName, tn);
+                foreach (TreeNode portNode in tn.Nodes)
+                {
+                    portNode.Nodes.Clear();
+                }
             }
             this.treeViewDevices.ExpandAll();
         }
