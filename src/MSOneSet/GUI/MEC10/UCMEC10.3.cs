@@ -85,6 +85,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 				MessageBox.Show("尚未启动通信");
 				return;
 			}
+			this.GetDeviceInfo();
 		}
 
 		private void GetDeviceInfo()

@@ -1069,11 +1069,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
 
         private void buttonGetDeviceInfo_Click(object sender, EventArgs e)
         {
-            // This only warns when communication has not been started and sends nothing itself.
             if (!IsRunning())
             {
                 System.Windows.Forms.MessageBox.Show("尚未启动通信");
+                return;
             }
+            GetDeviceInfo();
         }
     }
 }
