@@ -150,6 +150,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
                         }
                     }
                 }
+                // Nothing queued yet: wait and look again.
+                if (request == null)
+                {
+                    Thread.Sleep(50);
+                    continue;
+                }
                 // A fresh response per request echoes the command, so listeners can tell which
                 // request a result belongs to.
                 var commRespose = new CommResponse();

@@ -166,6 +166,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.DAISY10
                     }
                 }
 
+                // Nothing queued yet: wait and look again.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(50);
+                    continue;
+                }
                 // errorCode starts at -1 and is set to 0 only after the Modbus call returns, so a
                 // failure reaches the handler as -1.
                 CommResponse commRespose = new CommResponse();

@@ -145,9 +145,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
                         }
                     }
                 }
-                // When both lists are empty commRequest stays null and the dereference below
-                // throws outside the try block, ending the thread; callers must queue at least one
-                // polled request before starting the worker.
+                // Nothing queued yet: wait and look again.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(50);
+                    continue;
+                }
                 byte slaveAddress = (byte)deviceCommParams.modbusAddress;
                 CommResponse commResponse = new CommResponse();
                 commResponse.command = commRequest.command;

@@ -150,6 +150,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
                     }
                 }
 
+                // Nothing queued yet: wait and look again.
+                if (req == null)
+                {
+                    Thread.Sleep(50);
+                    continue;
+                }
                 /* 响应结构 */
                 rsp = new CommResponse();
                 // The command is echoed so listeners can tell which request this result belongs

@@ -143,6 +143,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                     }
                 }
 
+                // Nothing queued yet: wait and look again.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(50);
+                    continue;
+                }
                 CommResponse commResponse = new CommResponse();
                 commResponse.command = commRequest.command;
                 // Stays -1 unless a case finishes its transaction. Every failure reported from the

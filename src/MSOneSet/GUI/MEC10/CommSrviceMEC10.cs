@@ -189,6 +189,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
                     }
                 }
 
+                // Nothing queued yet: wait and look again.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(50);
+                    continue;
+                }
                 commResponse = new CommResponse();
                 commResponse.command = commRequest.command;
                 // -1 is left in place when an exception is caught or the command matches no case.

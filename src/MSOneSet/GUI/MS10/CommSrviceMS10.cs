@@ -122,6 +122,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
                         }
                     }
                 }
+                // Nothing queued yet: wait and look again.
+                if (reqRequest == null)
+                {
+                    Thread.Sleep(50);
+                    continue;
+                }
                 // A new response is made on every pass, so no data from an earlier request is
                 // carried over.
                 CommResponse commResp = new CommResponse();

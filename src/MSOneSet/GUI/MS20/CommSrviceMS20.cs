@@ -133,6 +133,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
                         }
                     }
                 }
+                // Nothing queued yet: wait and look again.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(50);
+                    continue;
+                }
                 // Each pass builds a new response carrying the command, so a receiver can match
                 // the result to what was requested.
                 CommResponse commResponse = new CommResponse();

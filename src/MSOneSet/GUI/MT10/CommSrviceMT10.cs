@@ -149,6 +149,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                     }
                 }
 
+                // Nothing queued yet: wait and look again.
+                if (request == null)
+                {
+                    Thread.Sleep(50);
+                    continue;
+                }
                 // The error code starts at -1 and changes to 0 only after the device transaction
                 // returns. An exception therefore leaves the event reporting -1 with the exception
                 // text.

@@ -163,6 +163,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                     }
                 }
 
+                // Nothing queued yet: wait and look again.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(50);
+                    continue;
+                }
                 // The response carries the request's command so subscribers can tell which
                 // operation it answers.
                 CommResponse commResponse = new CommResponse();

@@ -149,6 +149,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
                         }
                     }
                 }
+                // Nothing queued yet: wait and look again.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(50);
+                    continue;
+                }
                 //下面开始发送并获取答复
                 CommResponse commResponse = new CommResponse();
                 commResponse.command = commRequest.command;

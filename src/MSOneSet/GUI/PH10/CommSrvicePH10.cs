@@ -146,6 +146,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
                     }
                 }
 
+                // Nothing queued yet: wait and look again.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(50);
+                    continue;
+                }
                 CommResponse response = new CommResponse();
                 response.command = commRequest.command;
                 // The response starts as a failure with code -1. Each case sets 0 only after its

@@ -163,6 +163,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
                     }
                 }
+                // Nothing queued yet: wait and look again.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(50);
+                    continue;
+                }
                 // The response carries the request's command, so listeners can match results.
                 // Until a case succeeds, errorCode stays -1. Only the catch blocks report it with
                 // -1.
