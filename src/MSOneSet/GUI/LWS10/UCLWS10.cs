@@ -1298,7 +1298,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 				DataUnion item = new DataUnion ();
 				// The scaled float goes into the register as a 16-bit word. The read path at the
 				// SOILTYPE reply turns the word back into a signed short before dividing by 100.
-				item.USHORT16_0 = (ushort)v;
+				item.USHORT16_0 = (ushort)(short)v;
 				data_items.Add (item);
 			}
 			commService.AddUserRequest (request);

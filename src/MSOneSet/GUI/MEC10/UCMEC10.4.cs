@@ -164,7 +164,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
             IList<DataUnion> temp = request.data;
             DataUnion du;
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)(ecGain);
+            du.USHORT16_0 = (ushort)(short)(ecGain);
             temp.Add(du);
 
             commService.AddUserRequest(request);

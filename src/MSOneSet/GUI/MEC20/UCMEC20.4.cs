@@ -117,9 +117,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             try
             {
                 tempCalib = float.Parse(textBoxTempCalib.Text.Trim());
-                // There is no range check. The value is sent in hundredths, and a negative or
-                // large offset does not fit the ushort cast, so for example -0.5 becomes -50
-                // before the cast.
+                // There is no range check. The value is sent in hundredths as a signed word, so
+                // for example -0.5 becomes -50.
                 tempCalib = tempCalib * 100;
             }
             catch (Exception ex)
@@ -133,7 +132,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             IList<DataUnion> data = request.data;
             // A float-to-ushort cast truncates toward zero; for example, 1.239 becomes 123.9 and
             // is sent as 123.
-            data.Add(new DataUnion() { USHORT16_0 = (ushort)tempCalib });
+            data.Add(new DataUnion() { USHORT16_0 = (ushort)(short)tempCalib });
             commService.AddUserRequest(request);
         }
 

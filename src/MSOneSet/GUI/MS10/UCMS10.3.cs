@@ -1136,7 +1136,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
 
             DataUnion dfu = new DataUnion();
             // The cast to ushort drops the fractional part of the scaled value. It does not round.
-            dfu.USHORT16_0 = (ushort)val;
+            dfu.USHORT16_0 = (ushort)(short)val;
             data.Add(dfu);
 
 

@@ -1980,7 +1980,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
             DataUnion du = new DataUnion();
             // The fraction is truncated when the value is cast. For example, 1.256 becomes 125.6
             // and is sent as 125.
-            du.USHORT16_0 = (ushort)f1;
+            du.USHORT16_0 = (ushort)(short)f1;
             listu.Add(du);
 
             commService.AddUserRequest(commRequest);

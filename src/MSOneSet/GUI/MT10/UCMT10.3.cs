@@ -126,8 +126,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 			try
 			{
 				tempCalibData = float.Parse(textBoxTempCalib.Text.Trim());
-				// The offset is sent in hundredths, so 1.25 becomes 125. No range is checked, and
-				// a negative value does not survive the ushort cast as a signed number.
+				// The offset is sent in hundredths as a signed word, so 1.25 becomes 125. No range
+				// is checked.
 				tempCalibData *= 100; // -- 注意比例
 			}
 			catch (Exception ee)
@@ -140,7 +140,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 			CommRequest request = new CommRequest();
 			// This command is write-only, so there is no matching read for the calibration offset.
 			request.command = 0x100; // 0x100 温度校准 只写
-			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)tempCalibData});
+			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)(short)tempCalibData});
 			commService.AddUserRequest(request);
 		}
 		

@@ -31,9 +31,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
             CommRequest cmdSetCalib = new CommRequest();
             cmdSetCalib.command = 256;
-            // A negative value cast to ushort does not keep its sign as a plain number; -0.5
-            // becomes -50 and is stored as 65486.
-            cmdSetCalib.data.Add(new DataUnion() { USHORT16_0 = (ushort)calib });
+            // The offset travels as a signed word: -0.5 becomes -50 and is stored as 65486.
+            cmdSetCalib.data.Add(new DataUnion() { USHORT16_0 = (ushort)(short)calib });
             commService.AddUserRequest(cmdSetCalib);
         }
 
