@@ -10,8 +10,6 @@
  */
 using Com.DrasaRen.SensorOneSet.Common;
 using Com.DrasaRen.SensorOneSet.GUI.LWS10;
-using Com.DrasaRen.SensorOneSet.Protocol;
-using Com.DrasaRen.SensorOneSet.Protocol.Modbus;
 using System;
 using System.Collections;
 using System.Collections.Generic;
