@@ -173,9 +173,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC10
                         this.listUserRequest.RemoveAt(0);
                     }
                 }
-                // Polling continues only when no user request is waiting. With both lists empty,
-                // commRequest stays null and the following steps need a request, so a common
-                // request is expected to be queued before this loop runs.
+                // Polling continues only when no user request is waiting.
                 if (commRequest == null)
                 {
                     // The common list has its own lock, and the user lock is already released
@@ -196,6 +194,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC10
                             }
                         }
                     }
+                }
+                // With both lists empty there is nothing to do yet: wait briefly and look again.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(10);
+                    continue;
                 }
                 // A fresh response for each pass, tagged with the request's command so subscribers
                 // can tell replies apart.

@@ -648,7 +648,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC10
                 case ENUM_COMMAND_MEC10.GET_AQPARAMTYPE:
                     if (commResponse.errorCode != 0)
                     {
-                        SetCurrentStatus("读取土壤类型失败" + "\t" + commResponse.errorText);
+                        SetCurrentStatus("读取输出配置失败" + "\t" + commResponse.errorText);
                     }
                     else
                     {
@@ -1207,7 +1207,7 @@ nudIHIC.Enabled = false;
                         ecRaw = commResponse.data[1].SHORT16_0;
                         textBoxECCalib3.Text = ecRaw.ToString();
 
-                        SetCurrentStatus("读取测量值成功" + "\t" + commResponse.errorText);
+                        SetCurrentStatus("读取EC校准值成功" + "\t" + commResponse.errorText);
                     }
                     break;
 
@@ -2826,7 +2826,7 @@ nudIHIC.Enabled = false;
             commRequest.command = 256;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)fvalue;
+            dataUnion.USHORT16_0 = (ushort)(short)fvalue;
             dataList.Add(dataUnion);
             commService.AddUserRequest(commRequest);
 
