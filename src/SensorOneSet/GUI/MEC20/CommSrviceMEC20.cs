@@ -187,6 +187,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                     }
                 }
 
+                if (commRequest == null)
+                {
+                    Thread.Sleep(10);
+                    continue;
+                }
+
                 // Each response starts with the request's command and errorCode -1. A case sets 0
                 // only after its Modbus call has returned, so a response raised from a catch still
                 // names the failed command and keeps -1.

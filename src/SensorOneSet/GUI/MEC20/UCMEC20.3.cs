@@ -17,9 +17,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 using Com.DrasaRen.SensorOneSet.Common;
-using Com.DrasaRen.SensorOneSet.Communication;
 using Com.DrasaRen.SensorOneSet.Properties;
-using Com.DrasaRen.SensorOneSet.Utility;
 
 namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 {

@@ -230,7 +230,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             DataUnion du;
 
             du = new DataUnion();
-            du.USHORT16_0 = ((UInt16)fValue);
+            du.USHORT16_0 = ((UInt16)(short)fValue);
             dataBytes.Add(du);
 
             commService.AddUserRequest(cmd);

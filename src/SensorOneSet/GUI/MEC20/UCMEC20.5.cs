@@ -5,7 +5,6 @@
 using System.Windows.Forms;
 
 using Com.DrasaRen.SensorOneSet.Common;
-using Com.DrasaRen.SensorOneSet.Device;
 
 namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 {

@@ -15,7 +15,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 using Com.DrasaRen.SensorOneSet.Common;
-using Com.DrasaRen.SensorOneSet.Lang;
 using Com.DrasaRen.SensorOneSet.Properties;
 
 namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
