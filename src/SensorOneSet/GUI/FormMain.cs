@@ -3,6 +3,7 @@ using Com.DrasaRen.SensorOneSet.GUI.ALS10;
 using Com.DrasaRen.SensorOneSet.GUI.LWS10;
 using Com.DrasaRen.SensorOneSet.GUI.MEC10;
 using Com.DrasaRen.SensorOneSet.GUI.MEC20;
+using Com.DrasaRen.SensorOneSet.GUI.MS20;
 using Com.DrasaRen.SensorOneSet.Properties;
 using Com.DrasaRen.SensorOneSet.Utils;
 using Modbus.Device;
@@ -80,6 +81,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
             AddDeviceModel(LWS10DataModel.MODULEINFO_PRODUCT_SERIES, LWS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_LWS10, new UCLWS10());
             AddDeviceModel(MEC10DataModel.MODULEINFO_PRODUCT_SERIES, MEC10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MEC10, new UCMEC10());
             AddDeviceModel(MEC20DataModel.MODULEINFO_PRODUCT_SERIES, MEC20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MEC20, new UCMEC20());
+            AddDeviceModel(MS20DataModel.MODULEINFO_PRODUCT_SERIES, MS20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MS20, new UCMS20());
 
             TreeNode root = new TreeNode();
             root.Text = zh ? "本机串口" : "Local serial ports";

@@ -179,6 +179,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                     }
                 }
 
+                if (request == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
+                }
+
                 //send request and get response
                 CommResponse response = new CommResponse();
                 // The response starts with errorCode -1, and only a case that completes its

@@ -1,6 +1,5 @@
 using System.Collections;
 using Com.DrasaRen.SensorOneSet.Common;
-using Com.DrasaRen.SensorOneSet.Protocols;
 using Modbus.Device;
 
 namespace Com.DrasaRen.SensorOneSet.GUI.MS20

@@ -2247,12 +2247,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             }
 
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND_MS20.SET_TEMPCALIB;
+            request.command = (int)ENUM_COMMAND_MS20.SET_TEMPCALIB;
             IList<DataUnion> dataList = request.data;
 
             DataUnion element = new DataUnion();
             // The cast to ushort drops any fraction left after scaling.
-            element.USHORT16_0 = (ushort)fValue;
+            element.USHORT16_0 = (ushort)(short)fValue;
             dataList.Add(element);
 
             commService.AddUserRequest(request);
@@ -2322,7 +2322,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
         private void GetEpsilonCalibSeg()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND_MS20.GET_EPCALIBSEG;
+            request.command = (int)ENUM_COMMAND_MS20.GET_EPCALIBSEG;
             commService.AddUserRequest(request);
         }
 
@@ -2332,7 +2332,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
         private void GetEpsilonCalibSegCoff()
         {
             CommRequest request = new CommRequest();
-            request.command = (byte)ENUM_COMMAND_MS20.GET_EPCALIBSEGCOFF;
+            request.command = (int)ENUM_COMMAND_MS20.GET_EPCALIBSEGCOFF;
             commService.AddUserRequest(request);
         }
 
@@ -2368,7 +2368,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             try
             {
                 CommRequest request = new CommRequest();
-                request.command = (byte)ENUM_COMMAND_MS20.SET_EPCALIBSEG;
+                request.command = (int)ENUM_COMMAND_MS20.SET_EPCALIBSEG;
                 IList<DataUnion> dataList = request.data;
 
                 // The running maximum starts at -1, below the lowest allowed value, so a first
@@ -2422,7 +2422,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             try
             {
                 CommRequest request = new CommRequest();
-                request.command = (byte)ENUM_COMMAND_MS20.SET_EPCALIBSEGCOFF;
+                request.command = (int)ENUM_COMMAND_MS20.SET_EPCALIBSEGCOFF;
                 IList<DataUnion> dataList = request.data;
 
                 for (int i = 0; i < 4; i++)
