@@ -52,13 +52,16 @@ namespace SensorOneSet.Tests
         }
 
         [Fact]
-        public void StartShowsPolledMeasuredValues()
+        public void StartShowsPolledMeasuredValuesAndStopEnds()
         {
             WithPanel((panel, standIn) =>
             {
                 Assert.Equal("25.34", Text(panel, "textBoxMSVTemp"));
                 Assert.Equal("45.67", Text(panel, "textBoxMSVSM"));
                 Assert.Equal("1234", Text(panel, "textBoxMSVRawAD"));
+
+                Ui.Click(panel, "buttonStopComm_Click");
+                Assert.True(Ui.PumpUntil(() => !panel.IsRunning() && Ui.Field<Button>(panel, "buttonStartComm").Enabled));
             });
         }
 

@@ -55,7 +55,7 @@ namespace SensorOneSet.Tests
         }
 
         [Fact]
-        public void StartShowsPolledMeasuredValues()
+        public void StartShowsPolledMeasuredValuesAndStopEnds()
         {
             WithPanel((panel, standIn) =>
             {
@@ -66,6 +66,9 @@ namespace SensorOneSet.Tests
                 Assert.Equal("700", Text(panel, "textBoxTDS"));
                 Assert.Equal("15.5", Text(panel, "textBoxEpsilon"));
                 Assert.Equal("2345", Text(panel, "textBoxRawADC"));
+
+                Ui.Click(panel, "buttonStopComm_Click");
+                Assert.True(Ui.PumpUntil(() => !panel.IsRunning() && Ui.Field<Button>(panel, "buttonStartComm").Enabled));
             });
         }
 

@@ -53,7 +53,7 @@ namespace SensorOneSet.Tests
         }
 
         [Fact]
-        public void StartShowsPolledMeasuredValues()
+        public void StartShowsPolledMeasuredValuesAndStopEnds()
         {
             WithPanel((panel, standIn) =>
             {
@@ -61,6 +61,9 @@ namespace SensorOneSet.Tests
                 Assert.Equal("34.56", Text(panel, "textBoxMSVSM"));
                 Assert.Equal("15.5", Text(panel, "textBoxEpsilon"));
                 Assert.Equal("2345", Text(panel, "textBoxMSVRawAD"));
+
+                Ui.Click(panel, "buttonStopComm_Click");
+                Assert.True(Ui.PumpUntil(() => !panel.IsRunning() && Ui.Field<Button>(panel, "buttonStartComm").Enabled));
             });
         }
 
