@@ -1,5 +1,9 @@
 using Com.DrasaRen.SensorOneSet.Common;
 using Com.DrasaRen.SensorOneSet.GUI.ALS10;
+using Com.DrasaRen.SensorOneSet.GUI.LWS10;
+using Com.DrasaRen.SensorOneSet.GUI.MEC10;
+using Com.DrasaRen.SensorOneSet.GUI.MEC20;
+using Com.DrasaRen.SensorOneSet.GUI.MS20;
 using Com.DrasaRen.SensorOneSet.GUI.CD10;
 using Com.DrasaRen.SensorOneSet.GUI.DigiTH;
 using Com.DrasaRen.SensorOneSet.GUI.DigiTS;
@@ -84,6 +88,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI
         private void FormMain_Load(object sender, EventArgs e)
         {
             AddDeviceModel(ALS10DataModel.MODULEINFO_PRODUCT_SERIES, ALS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS10, new UCALS10());
+            AddDeviceModel(LWS10DataModel.MODULEINFO_PRODUCT_SERIES, LWS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_LWS10, new UCLWS10());
+            AddDeviceModel(MEC10DataModel.MODULEINFO_PRODUCT_SERIES, MEC10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MEC10, new UCMEC10());
+            AddDeviceModel(MEC20DataModel.MODULEINFO_PRODUCT_SERIES, MEC20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MEC20, new UCMEC20());
+            AddDeviceModel(MS20DataModel.MODULEINFO_PRODUCT_SERIES, MS20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MS20, new UCMS20());
             // Models without a panel: the search names them, a double-click opens nothing.
             AddDeviceModel(CD10DataModel.MODULEINFO_PRODUCT_SERIES, CD10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_CD10, null);
             AddDeviceModel(DigiTHDataModel.MODULEINFO_PRODUCT_SERIES, DigiTHDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITH, null);
