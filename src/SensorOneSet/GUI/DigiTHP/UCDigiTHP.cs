@@ -1007,7 +1007,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
         private void GetUsartAddressSwitch()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (int)ENUM_COMMAND_DigiTHP.GET_USART_ADDRSWITCH;
+            commRequest.command = (int)ENUM_COMMAND_DigiTHP.GET_USARTADDRESSSWITCH;
 
             this.commService.AddCommonRequest(commRequest);
         }
@@ -1304,13 +1304,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
 
 
         /// <summary>
-        /// Requests the measured values with the shared command code through AddCommonRequest; the
+        /// Requests the measured values (GET_MEASVALUE) through AddCommonRequest; the
         /// reply is shown in the GET_MEASVALUE case.
         /// </summary>
         private void GetMSV()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (int)ENUM_COMMAND_COMMON.ENUM_COMMAND_GET_MEASVALUE;
+            commRequest.command = (int)ENUM_COMMAND_DigiTHP.GET_MEASVALUE;
 
             this.commService.AddCommonRequest(commRequest);
         }
