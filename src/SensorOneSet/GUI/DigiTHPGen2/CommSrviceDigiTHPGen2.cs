@@ -145,6 +145,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                         }
                     }
                 }
+                if (request == null)
+                {
+                    Thread.Sleep(10);
+                    continue;
+                }
 
                 CommResponse commResponse = new CommResponse();
                 commResponse.command = request.command;

@@ -1203,7 +1203,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                 d.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
                 param.Add(d);
                 d = new DataUnion();
-                d.USHORT16_0 = (ushort)tempcorrection;
+                d.USHORT16_0 = (ushort)(short)tempcorrection;
                 param.Add(d);
                 commService.AddUserRequest(request);
             }
