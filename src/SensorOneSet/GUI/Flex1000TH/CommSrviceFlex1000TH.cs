@@ -160,6 +160,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
                         }
                     }
                 }
+                if (commRequest == null)
+                {
+                    Thread.Sleep(10);
+                    continue;
+                }
 
                 CommResponse commResponse = new CommResponse();
                 commResponse.command = commRequest.command;

@@ -840,7 +840,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 		private void GetUsartAddressSwitch()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = (UInt16)ENUM_COMMAND_Flex1000TH.GET_USART_ADDR_SWITCH;
+			commRequest.command = (UInt16)ENUM_COMMAND_Flex1000TH.GET_USARTADDRESSSWITCH;
 			commService.AddCommonRequest(commRequest);
 		}
 
@@ -1203,11 +1203,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 			du = new DataUnion();
 			// The cast drops anything past two decimals: 1.237 becomes about 123.7 and is
 			// truncated to 123.
-			du.USHORT16_0 = (ushort)val;
+			du.USHORT16_0 = (ushort)(short)val;
 			datas.Add(du);
 
 			du = new DataUnion();
-			du.USHORT16_0 = (ushort)val1;
+			du.USHORT16_0 = (ushort)(short)val1;
 			datas.Add(du);
 
 			commService.AddUserRequest(commRequest);
@@ -1341,19 +1341,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 			DataUnion du;
 
 			du = new DataUnion();
-			du.USHORT16_0 = (ushort)val;
+			du.USHORT16_0 = (ushort)(short)val;
 			datas.Add(du);
 			
 			du = new DataUnion();
-			du.USHORT16_0 = (ushort)val1;
+			du.USHORT16_0 = (ushort)(short)val1;
 			datas.Add(du);
 			
 			du = new DataUnion();
-			du.USHORT16_0 = (ushort)val2;
+			du.USHORT16_0 = (ushort)(short)val2;
 			datas.Add(du);
 			
 			du = new DataUnion();
-			du.USHORT16_0 = (ushort)val3;
+			du.USHORT16_0 = (ushort)(short)val3;
 			datas.Add(du);
 
 			commService.AddUserRequest(commRequest);
@@ -1809,7 +1809,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 			resources.ApplyResources(this.buttonGetDeviceInfo, "buttonGetDeviceInfo");
 			this.buttonGetDeviceInfo.Name = "buttonGetDeviceInfo";
 			this.buttonGetDeviceInfo.UseVisualStyleBackColor = true;
-			this.buttonGetDeviceInfo.Click += new System.EventHandler(this.buttonGetModInfo_Click);
+			this.buttonGetDeviceInfo.Click += new System.EventHandler(this.buttonGetDeviceInfo_Click);
 			// 
 			// textBoxDeviceInfo
 			// 
@@ -1822,7 +1822,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 			resources.ApplyResources(this.buttonGetModInfo, "buttonGetModInfo");
 			this.buttonGetModInfo.Name = "buttonGetModInfo";
 			this.buttonGetModInfo.UseVisualStyleBackColor = true;
-			this.buttonGetModInfo.Click += new System.EventHandler(this.buttonGetDeviceInfo_Click);
+			this.buttonGetModInfo.Click += new System.EventHandler(this.buttonGetModInfo_Click);
 			// 
 			// textBoxDeviceManuDate
 			// 
