@@ -181,6 +181,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
                         }
                     }
                 }
+                if (commRequest == null)
+                {
+                    Thread.Sleep(10);
+                    continue;
+                }
 
                 // errorCode starts at -1 and is set to 0 only after a case completes its register
                 // calls, so any exception leaves it at -1.

@@ -19,7 +19,6 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using Com.DrasaRen.SensorOneSet.Util;
 
 namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
 {
@@ -711,7 +710,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
         private void GetUsartAddressSwitch()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (byte)ENUM_COMMAND_Flex1000THP.GET_USART_ADDRESS_SWITCH;
+            commRequest.command = (byte)ENUM_COMMAND_Flex1000THP.GET_USARTADDRESSSWITCH;
 
             commService.AddCommonRequest(commRequest);
         }
@@ -1001,7 +1000,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
         {
             // Queues the one-point offset read, whose reply fills the two offset boxes.
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (byte)ENUM_COMMAND_Flex1000THP.GET_CALIB1P;
+            commRequest.command = (int)ENUM_COMMAND_Flex1000THP.GET_CALIB1P;
             commService.AddUserRequest(commRequest);
         }
 
@@ -1065,18 +1064,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (byte)ENUM_COMMAND_Flex1000THP.SET_CALIB1P;
+            commRequest.command = (int)ENUM_COMMAND_Flex1000THP.SET_CALIB1P;
 
             IList<DataUnion> data = commRequest.data;
 
             DataUnion du;
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)tempValueT;
+            du.USHORT16_0 = (ushort)(short)tempValueT;
             data.Add(du);
 
             DataUnion du1;
             du1 = new DataUnion();
-            du1.USHORT16_0 = (ushort)tempValueH;
+            du1.USHORT16_0 = (ushort)(short)tempValueH;
             data.Add(du1);
 
             commService.AddUserRequest(commRequest);
@@ -1098,7 +1097,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
             CommRequest commRequest = new CommRequest();
             // Sends the GET_CALIB2P_TEMP1 read; the reply fills the four two-point temperature
             // boxes.
-            commRequest.command = (byte)ENUM_COMMAND_Flex1000THP.GET_CALIB2P_TEMP1;
+            commRequest.command = (int)ENUM_COMMAND_Flex1000THP.GET_CALIB2P_TEMP1;
             commService.AddUserRequest(commRequest);
         }
 
@@ -1188,25 +1187,25 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (byte)ENUM_COMMAND_Flex1000THP.SET_CALIB2P_TEMP1;
+            commRequest.command = (int)ENUM_COMMAND_Flex1000THP.SET_CALIB2P_TEMP1;
 
             IList<DataUnion> data = commRequest.data;
 
             DataUnion du;
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)tempValueIdeal0;
+            du.USHORT16_0 = (ushort)(short)tempValueIdeal0;
             data.Add(du);
 
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)tempValueActual0;
+            du.USHORT16_0 = (ushort)(short)tempValueActual0;
             data.Add(du);
 
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)tempValueIdeal1;
+            du.USHORT16_0 = (ushort)(short)tempValueIdeal1;
             data.Add(du);
 
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)tempValueActual1;
+            du.USHORT16_0 = (ushort)(short)tempValueActual1;
             data.Add(du);
 
             commService.AddUserRequest(commRequest);
@@ -1227,7 +1226,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
         {
             CommRequest commRequest = new CommRequest();
             // Sends the GET_CALIB2P_HUMI1 read; the reply fills the four two-point humidity boxes.
-            commRequest.command = (byte)ENUM_COMMAND_Flex1000THP.GET_CALIB2P_HUMI1;
+            commRequest.command = (int)ENUM_COMMAND_Flex1000THP.GET_CALIB2P_HUMI1;
             commService.AddUserRequest(commRequest);
         }
 
@@ -1317,7 +1316,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = (byte)ENUM_COMMAND_Flex1000THP.SET_CALIB2P_HUMI1;
+            commRequest.command = (int)ENUM_COMMAND_Flex1000THP.SET_CALIB2P_HUMI1;
 
             IList<DataUnion> data = commRequest.data;
 
