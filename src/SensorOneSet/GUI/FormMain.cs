@@ -1,6 +1,7 @@
 using Com.DrasaRen.SensorOneSet.Common;
 using Com.DrasaRen.SensorOneSet.GUI.ALS10;
 using Com.DrasaRen.SensorOneSet.GUI.DigiTHP;
+using Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2;
 using Com.DrasaRen.SensorOneSet.Properties;
 using Com.DrasaRen.SensorOneSet.Utils;
 using Modbus.Device;
@@ -76,6 +77,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
         {
             AddDeviceModel(ALS10DataModel.MODULEINFO_PRODUCT_SERIES, ALS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS10, new UCALS10());
             AddDeviceModel(DigiTHPDataModel.MODULEINFO_PRODUCT_SERIES, DigiTHPDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITHP, new UCDigiTHP());
+            AddDeviceModel(DigiTHPGen2DataModel.MODULEINFO_PRODUCT_SERIES, DigiTHPGen2DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITHPGen2, new UCDigiTHPGen2());
 
             TreeNode root = new TreeNode();
             root.Text = zh ? "本机串口" : "Local serial ports";
