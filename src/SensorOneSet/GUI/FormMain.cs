@@ -2,6 +2,8 @@ using Com.DrasaRen.SensorOneSet.Common;
 using Com.DrasaRen.SensorOneSet.GUI.ALS10;
 using Com.DrasaRen.SensorOneSet.GUI.DigiTHP;
 using Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2;
+using Com.DrasaRen.SensorOneSet.GUI.Flex1000TH;
+using Com.DrasaRen.SensorOneSet.GUI.Flex1000THP;
 using Com.DrasaRen.SensorOneSet.Properties;
 using Com.DrasaRen.SensorOneSet.Utils;
 using Modbus.Device;
@@ -78,6 +80,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI
             AddDeviceModel(ALS10DataModel.MODULEINFO_PRODUCT_SERIES, ALS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS10, new UCALS10());
             AddDeviceModel(DigiTHPDataModel.MODULEINFO_PRODUCT_SERIES, DigiTHPDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITHP, new UCDigiTHP());
             AddDeviceModel(DigiTHPGen2DataModel.MODULEINFO_PRODUCT_SERIES, DigiTHPGen2DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITHPGen2, new UCDigiTHPGen2());
+            AddDeviceModel(Flex1000THDataModel.MODULEINFO_PRODUCT_SERIES, Flex1000THDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_FLEX1000TH, new UCFlex1000TH());
+            AddDeviceModel(Flex1000THPDataModel.MODULEINFO_PRODUCT_SERIES, Flex1000THPDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_FLEX1000THP, new UCFlex1000THP());
 
             TreeNode root = new TreeNode();
             root.Text = zh ? "本机串口" : "Local serial ports";
