@@ -1,5 +1,9 @@
 using Com.DrasaRen.SensorOneSet.Common;
 using Com.DrasaRen.SensorOneSet.GUI.ALS10;
+using Com.DrasaRen.SensorOneSet.GUI.DigiTHP;
+using Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2;
+using Com.DrasaRen.SensorOneSet.GUI.Flex1000TH;
+using Com.DrasaRen.SensorOneSet.GUI.Flex1000THP;
 using Com.DrasaRen.SensorOneSet.GUI.LWS10;
 using Com.DrasaRen.SensorOneSet.GUI.MEC10;
 using Com.DrasaRen.SensorOneSet.GUI.MEC20;
@@ -88,6 +92,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI
         private void FormMain_Load(object sender, EventArgs e)
         {
             AddDeviceModel(ALS10DataModel.MODULEINFO_PRODUCT_SERIES, ALS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS10, new UCALS10());
+            AddDeviceModel(DigiTHPDataModel.MODULEINFO_PRODUCT_SERIES, DigiTHPDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITHP, new UCDigiTHP());
+            AddDeviceModel(DigiTHPGen2DataModel.MODULEINFO_PRODUCT_SERIES, DigiTHPGen2DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITHPGen2, new UCDigiTHPGen2());
+            AddDeviceModel(Flex1000THDataModel.MODULEINFO_PRODUCT_SERIES, Flex1000THDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_FLEX1000TH, new UCFlex1000TH());
+            AddDeviceModel(Flex1000THPDataModel.MODULEINFO_PRODUCT_SERIES, Flex1000THPDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_FLEX1000THP, new UCFlex1000THP());
             AddDeviceModel(LWS10DataModel.MODULEINFO_PRODUCT_SERIES, LWS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_LWS10, new UCLWS10());
             AddDeviceModel(MEC10DataModel.MODULEINFO_PRODUCT_SERIES, MEC10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MEC10, new UCMEC10());
             AddDeviceModel(MEC20DataModel.MODULEINFO_PRODUCT_SERIES, MEC20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MEC20, new UCMEC20());
