@@ -1,5 +1,23 @@
 using Com.DrasaRen.SensorOneSet.Common;
 using Com.DrasaRen.SensorOneSet.GUI.ALS10;
+using Com.DrasaRen.SensorOneSet.GUI.DigiTHP;
+using Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2;
+using Com.DrasaRen.SensorOneSet.GUI.Flex1000TH;
+using Com.DrasaRen.SensorOneSet.GUI.Flex1000THP;
+using Com.DrasaRen.SensorOneSet.GUI.LWS10;
+using Com.DrasaRen.SensorOneSet.GUI.MEC10;
+using Com.DrasaRen.SensorOneSet.GUI.MEC20;
+using Com.DrasaRen.SensorOneSet.GUI.MS20;
+using Com.DrasaRen.SensorOneSet.GUI.CD10;
+using Com.DrasaRen.SensorOneSet.GUI.DigiTH;
+using Com.DrasaRen.SensorOneSet.GUI.DigiTS;
+using Com.DrasaRen.SensorOneSet.GUI.ECTDS10;
+using Com.DrasaRen.SensorOneSet.GUI.MS10;
+using Com.DrasaRen.SensorOneSet.GUI.MT10RB;
+using Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF;
+using Com.DrasaRen.SensorOneSet.GUI.DigiGasOX;
+using Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI;
+using Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC;
 using Com.DrasaRen.SensorOneSet.Properties;
 using Com.DrasaRen.SensorOneSet.Utils;
 using Modbus.Device;
@@ -74,6 +92,25 @@ namespace Com.DrasaRen.SensorOneSet.GUI
         private void FormMain_Load(object sender, EventArgs e)
         {
             AddDeviceModel(ALS10DataModel.MODULEINFO_PRODUCT_SERIES, ALS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS10, new UCALS10());
+            AddDeviceModel(DigiTHPDataModel.MODULEINFO_PRODUCT_SERIES, DigiTHPDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITHP, new UCDigiTHP());
+            AddDeviceModel(DigiTHPGen2DataModel.MODULEINFO_PRODUCT_SERIES, DigiTHPGen2DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITHPGen2, new UCDigiTHPGen2());
+            AddDeviceModel(Flex1000THDataModel.MODULEINFO_PRODUCT_SERIES, Flex1000THDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_FLEX1000TH, new UCFlex1000TH());
+            AddDeviceModel(Flex1000THPDataModel.MODULEINFO_PRODUCT_SERIES, Flex1000THPDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_FLEX1000THP, new UCFlex1000THP());
+            AddDeviceModel(LWS10DataModel.MODULEINFO_PRODUCT_SERIES, LWS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_LWS10, new UCLWS10());
+            AddDeviceModel(MEC10DataModel.MODULEINFO_PRODUCT_SERIES, MEC10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MEC10, new UCMEC10());
+            AddDeviceModel(MEC20DataModel.MODULEINFO_PRODUCT_SERIES, MEC20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MEC20, new UCMEC20());
+            AddDeviceModel(MS20DataModel.MODULEINFO_PRODUCT_SERIES, MS20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MS20, new UCMS20());
+            // Models without a panel: the search names them, a double-click opens nothing.
+            AddDeviceModel(CD10DataModel.MODULEINFO_PRODUCT_SERIES, CD10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_CD10, null);
+            AddDeviceModel(DigiTHDataModel.MODULEINFO_PRODUCT_SERIES, DigiTHDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITH, null);
+            AddDeviceModel(DigiTSDataModel.MODULEINFO_PRODUCT_SERIES, DigiTSDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITS, null);
+            AddDeviceModel(ECTDS10DataModel.MODULEINFO_PRODUCT_SERIES, ECTDS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ECTDS10, null);
+            AddDeviceModel(MS10DataModel.MODULEINFO_PRODUCT_SERIES, MS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MS10, null);
+            AddDeviceModel(MT10RBDataModel.MODULEINFO_PRODUCT_SERIES, MT10RBDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MT10RB, null);
+            AddDeviceModel(DigiGasCDFDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasCDFDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASCDF, new UCDigiGasCDF());
+            AddDeviceModel(DigiGasOXDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasOXDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASOX, new UCDigiGasOX());
+            AddDeviceModel(DigiGasVNIDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasVNIDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASVNI, new UCDigiGasVNI());
+            AddDeviceModel(DigiGasVOCDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasVOCDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASVOC, new UCDigiGasVOC());
 
             TreeNode root = new TreeNode();
             root.Text = zh ? "本机串口" : "Local serial ports";
