@@ -1038,7 +1038,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
                     return;
                 }
                 // Scaled to hundredths to match the register format. For example 1.25 becomes 125,
-                // and the ushort cast truncates, so 0.125 (12.5) is sent as 12.
+                // rounded to the nearest hundredth when sent, so 0.126 (12.6) is sent as 13.
                 tempValueT = tempValueT * 100;
             }
             catch (Exception)
@@ -1070,12 +1070,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
 
             DataUnion du;
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)(short)tempValueT;
+            du.USHORT16_0 = (ushort)(short)Math.Round(tempValueT);
             data.Add(du);
 
             DataUnion du1;
             du1 = new DataUnion();
-            du1.USHORT16_0 = (ushort)(short)tempValueH;
+            du1.USHORT16_0 = (ushort)(short)Math.Round(tempValueH);
             data.Add(du1);
 
             commService.AddUserRequest(commRequest);
@@ -1193,19 +1193,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
 
             DataUnion du;
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)(short)tempValueIdeal0;
+            du.USHORT16_0 = (ushort)(short)Math.Round(tempValueIdeal0);
             data.Add(du);
 
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)(short)tempValueActual0;
+            du.USHORT16_0 = (ushort)(short)Math.Round(tempValueActual0);
             data.Add(du);
 
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)(short)tempValueIdeal1;
+            du.USHORT16_0 = (ushort)(short)Math.Round(tempValueIdeal1);
             data.Add(du);
 
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)(short)tempValueActual1;
+            du.USHORT16_0 = (ushort)(short)Math.Round(tempValueActual1);
             data.Add(du);
 
             commService.AddUserRequest(commRequest);
@@ -1322,19 +1322,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
 
             DataUnion du;
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)tempValueIdeal0;
+            du.USHORT16_0 = (ushort)Math.Round(tempValueIdeal0);
             data.Add(du);
 
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)tempValueActual0;
+            du.USHORT16_0 = (ushort)Math.Round(tempValueActual0);
             data.Add(du);
 
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)tempValueIdeal1;
+            du.USHORT16_0 = (ushort)Math.Round(tempValueIdeal1);
             data.Add(du);
 
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)tempValueActual1;
+            du.USHORT16_0 = (ushort)Math.Round(tempValueActual1);
             data.Add(du);
 
             commService.AddUserRequest(commRequest);
