@@ -168,6 +168,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
                     }
                 }
 
+                if (request == null)
+                {
+                    Thread.Sleep(10);
+                    continue;
+                }
+
                 // A fresh response per pass starts at errorCode -1. Only a case that finishes its
                 // exchange sets it to 0, so an exception leaves -1 for the error event.
                 CommResponse commResponse = new CommResponse();
