@@ -148,6 +148,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
                     }
                 }
 
+                if (commRequest == null)
+                {
+                    Thread.Sleep(10);
+                    continue;
+                }
+
                 // A fresh response each pass carries the command back so listeners can tell which
                 // request it answers.
                 CommResponse commResponse = new CommResponse();

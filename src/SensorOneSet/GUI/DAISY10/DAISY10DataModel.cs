@@ -13,14 +13,8 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Net.Sockets;
 using Com.DrasaRen.SensorOneSet.Common;
-using Com.DrasaRen.SensorOneSet.DeviceIo;
-using Com.DrasaRen.SensorOneSet.GUI.MainForm;
 using Com.DrasaRen.SensorOneSet.Properties;
 using Modbus.Device;
-using Com.DrasaRen.SensorOneSet.GUI.MainForm.ScanDialog;
-using Vocaluxe.Backends.USBIRQ;
-using Com.DrasaRen.SensorOneSet.Common.Logger;
-using Com.DrasaRen.SensorOneSet.Common.TaskProgress;
 
 namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
 {
