@@ -144,6 +144,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                         }
                     }
                 }
+                if (currentRequest == null)
+                {
+                    Thread.Sleep(10);
+                    continue;
+                }
                 CommResponse commResponse = new CommResponse();
                 commResponse.command = currentRequest.command;
                 // Starts at -1 and becomes 0 only after the Modbus transfer returns, so any

@@ -13,8 +13,6 @@ using System.Windows.Forms;
 using System.IO.Ports;
 
 using Com.DrasaRen.SensorOneSet.Common;
-using ModbusApi;
-using Com.DrasaRen.SensorOneSet.GUI.Daisy12;
 
 namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
 {

@@ -511,11 +511,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             // 根据调用指令类型处理消息
             switch (command)
             {
-                // On failure this branch leaves the grid and the status text as they were.
+                // On failure this branch leaves the grid as it was and shows the error in the status text.
                 case ENUM_COMMAND_DAISY20.GET_MEASVALUE:
                     if (response.errorCode != 0)
                     {
                         String message = Properties.Resources.ResourceManager.GetString("INFO_GET_MEASVALUE_FAIL");
+                        SetCurrentStatus(message + "\t" + response.errorText);
                     }
                     else
                 {
@@ -1529,6 +1530,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         /// </summary>
         private void buttonGetMeasParamCfg_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
+
             // 读取用户配置
             GetMeasParamCfg();
         }
@@ -1587,6 +1594,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         /// </summary>
         private void buttonGetParamTypes_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
+
             // 读取用户配置
             GetParamTypes();
         }
@@ -1641,6 +1654,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         /// </summary>
         private void buttonGetRadioCfg_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
+
             // 读取用户配置
             GetRadioCfg();
         }
@@ -1713,6 +1732,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         /// </summary>
         private void buttonGetCO2Config_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
+
             // 读取用户配置
             GetCO2Cfg();
         }
