@@ -1463,17 +1463,17 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
 
                 // CO2 offset
                 userconfig = new DataUnion();
-                userconfig.USHORT16_0 = (ushort)co2offset;
+                userconfig.USHORT16_0 = (ushort)(short)co2offset;
                 data.Add(userconfig);
 
                 // Temp offset
                 userconfig = new DataUnion();
-                userconfig.USHORT16_0 = (ushort)tempoffset;
+                userconfig.USHORT16_0 = (ushort)(short)tempoffset;
                 data.Add(userconfig);
 
                 // Humi offset
                 userconfig = new DataUnion();
-                userconfig.USHORT16_0 = (ushort)humioffset;
+                userconfig.USHORT16_0 = (ushort)(short)humioffset;
                 data.Add(userconfig);
 
                 // Float Byte Order
