@@ -666,7 +666,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 					}
 					else
 					{
-						SetCurrentStatus(Properties.Resources.ResourceManager.GetString("INFO_GET_MODINFO_FAIL") + "\t" + commResponse.errorText);
+						SetCurrentStatus(Properties.Resources.ResourceManager.GetString("INFO_GET_MODINFO_OK") + "\t" + commResponse.errorText);
 						short[] temp = new short[ALS20DataModel.MBR_D_MODINFO_NUM + 1];
 						IList<DataUnion> list = commResponse.data;
 						int i = 0;
@@ -2290,7 +2290,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 			resources.ApplyResources(this.buttonGetDeviceInfo, "buttonGetDeviceInfo");
 			this.buttonGetDeviceInfo.Name = "buttonGetDeviceInfo";
 			this.buttonGetDeviceInfo.UseVisualStyleBackColor = true;
-			this.buttonGetDeviceInfo.Click += new System.EventHandler(this.buttonGetModInfo_Click);
+			this.buttonGetDeviceInfo.Click += new System.EventHandler(this.buttonGetDeviceInfo_Click);
 			// 
 			// textBoxDeviceInfo
 			// 
@@ -2303,7 +2303,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 			resources.ApplyResources(this.buttonGetModInfo, "buttonGetModInfo");
 			this.buttonGetModInfo.Name = "buttonGetModInfo";
 			this.buttonGetModInfo.UseVisualStyleBackColor = true;
-			this.buttonGetModInfo.Click += new System.EventHandler(this.buttonGetDeviceInfo_Click);
+			this.buttonGetModInfo.Click += new System.EventHandler(this.buttonGetModInfo_Click);
 			// 
 			// textBoxDeviceManuDate
 			// 
