@@ -1,6 +1,7 @@
 using Com.DrasaRen.SensorOneSet.Common;
 using Com.DrasaRen.SensorOneSet.GUI.ALS10;
 using Com.DrasaRen.SensorOneSet.GUI.ALS20;
+using Com.DrasaRen.SensorOneSet.GUI.DAISY10;
 using Com.DrasaRen.SensorOneSet.Properties;
 using Com.DrasaRen.SensorOneSet.Utils;
 using Modbus.Device;
@@ -76,6 +77,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
         {
             AddDeviceModel(ALS10DataModel.MODULEINFO_PRODUCT_SERIES, ALS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS10, new UCALS10());
             AddDeviceModel(ALS20DataModel.MODULEINFO_PRODUCT_SERIES, ALS20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS20, new UCALS20());
+            AddDeviceModel(DAISY10DataModel.MODULEINFO_PRODUCT_SERIES, DAISY10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DAISY10, new UCDAISY10());
 
             TreeNode root = new TreeNode();
             root.Text = zh ? "本机串口" : "Local serial ports";
