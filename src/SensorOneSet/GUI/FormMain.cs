@@ -3,6 +3,7 @@ using Com.DrasaRen.SensorOneSet.GUI.ALS10;
 using Com.DrasaRen.SensorOneSet.GUI.ALS20;
 using Com.DrasaRen.SensorOneSet.GUI.DAISY10;
 using Com.DrasaRen.SensorOneSet.GUI.DAISY20;
+using Com.DrasaRen.SensorOneSet.GUI.DigiGasCD;
 using Com.DrasaRen.SensorOneSet.GUI.CD10;
 using Com.DrasaRen.SensorOneSet.GUI.DigiTH;
 using Com.DrasaRen.SensorOneSet.GUI.DigiTS;
@@ -86,6 +87,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
             AddDeviceModel(ALS20DataModel.MODULEINFO_PRODUCT_SERIES, ALS20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS20, new UCALS20());
             AddDeviceModel(DAISY10DataModel.MODULEINFO_PRODUCT_SERIES, DAISY10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DAISY10, new UCDAISY10());
             AddDeviceModel(DAISY20DataModel.MODULEINFO_PRODUCT_SERIES, DAISY20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DAISY20, new UCDAISY20());
+            AddDeviceModel(DigiGasCDDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasCDDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASCD, new UCDigiGasCD());
             // Models without a panel: the search names them, a double-click opens nothing.
             AddDeviceModel(CD10DataModel.MODULEINFO_PRODUCT_SERIES, CD10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_CD10, null);
             AddDeviceModel(DigiTHDataModel.MODULEINFO_PRODUCT_SERIES, DigiTHDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITH, null);
