@@ -31,9 +31,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
             CommRequest cmdSetCalib = new CommRequest();
             cmdSetCalib.command = 256;
-            // A negative value cast to ushort does not keep its sign as a plain number; -0.5
-            // becomes -50 and is stored as 65486.
-            cmdSetCalib.data.Add(new DataUnion() { USHORT16_0 = (ushort)calib });
+            // The offset travels as a signed word: -0.5 becomes -50 and is stored as 65486.
+            cmdSetCalib.data.Add(new DataUnion() { USHORT16_0 = (ushort)(short)calib });
             commService.AddUserRequest(cmdSetCalib);
         }
 
@@ -289,19 +288,6 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void buttonSetTempSensorSel_Click(object sender, EventArgs e)
         {
             SetTempSensorSel();
-        }
-
-        /// <summary>
-        /// 清理所有正在使用的资源。
-        /// </summary>
-        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
     }
 }
