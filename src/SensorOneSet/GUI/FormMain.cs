@@ -1,5 +1,9 @@
 using Com.DrasaRen.SensorOneSet.Common;
 using Com.DrasaRen.SensorOneSet.GUI.ALS10;
+using Com.DrasaRen.SensorOneSet.GUI.ALS20;
+using Com.DrasaRen.SensorOneSet.GUI.DAISY10;
+using Com.DrasaRen.SensorOneSet.GUI.DAISY20;
+using Com.DrasaRen.SensorOneSet.GUI.DigiGasCD;
 using Com.DrasaRen.SensorOneSet.GUI.DigiTHP;
 using Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2;
 using Com.DrasaRen.SensorOneSet.GUI.Flex1000TH;
@@ -92,6 +96,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI
         private void FormMain_Load(object sender, EventArgs e)
         {
             AddDeviceModel(ALS10DataModel.MODULEINFO_PRODUCT_SERIES, ALS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS10, new UCALS10());
+            AddDeviceModel(ALS20DataModel.MODULEINFO_PRODUCT_SERIES, ALS20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS20, new UCALS20());
+            AddDeviceModel(DAISY10DataModel.MODULEINFO_PRODUCT_SERIES, DAISY10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DAISY10, new UCDAISY10());
+            AddDeviceModel(DAISY20DataModel.MODULEINFO_PRODUCT_SERIES, DAISY20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DAISY20, new UCDAISY20());
+            AddDeviceModel(DigiGasCDDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasCDDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASCD, new UCDigiGasCD());
             AddDeviceModel(DigiTHPDataModel.MODULEINFO_PRODUCT_SERIES, DigiTHPDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITHP, new UCDigiTHP());
             AddDeviceModel(DigiTHPGen2DataModel.MODULEINFO_PRODUCT_SERIES, DigiTHPGen2DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITHPGen2, new UCDigiTHPGen2());
             AddDeviceModel(Flex1000THDataModel.MODULEINFO_PRODUCT_SERIES, Flex1000THDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_FLEX1000TH, new UCFlex1000TH());
