@@ -93,15 +93,19 @@ namespace SensorOneSet.Tests
         }
 
         [Fact]
-        public void DeviceAndModuleInformationAreShown()
+        public void DeviceAndModuleInformationButtonsReadTheirOwnValues()
         {
             WithPanel((panel, standIn) =>
             {
                 Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxDeviceInfo") != "" && Text(panel, "textBoxDeviceSerNo") != ""));
-                Assert.Equal("ALS10 Ver1.2 2.1", Text(panel, "textBoxDeviceInfo"));
+                Ui.Field<TextBox>(panel, "textBoxDeviceInfo").Text = "";
+                Ui.Field<Button>(panel, "buttonGetDeviceInfo").PerformClick();
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxDeviceInfo") == "ALS10 Ver1.2 2.1"));
+                Ui.Field<TextBox>(panel, "textBoxDeviceSerNo").Text = "";
+                Ui.Field<Button>(panel, "buttonGetModInfo").PerformClick();
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxDeviceSerNo") == "1234"));
                 Assert.Equal("2024-12-31", Text(panel, "textBoxDeviceManuDate"));
                 Assert.Equal("14:30", Text(panel, "textBoxDeviceManuTime"));
-                Assert.Equal("1234", Text(panel, "textBoxDeviceSerNo"));
             });
         }
 
