@@ -187,6 +187,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                     }
                 }
 
+                if (commRequest == null)
+                {
+                    Thread.Sleep(10);
+                    continue;
+                }
+
                 // Each pass gets a fresh response that echoes the request's command, so listeners
                 // can tell which request the result belongs to.
                 CommResponse commResponse = new CommResponse();

@@ -2908,7 +2908,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 du = new DataUnion();
                 // The device reads this register as signed, as the GET_TEMPCALIB handler shows by
                 // decoding it with SHORT16_0.
-                du.USHORT16_0 = (ushort)cff;
+                du.USHORT16_0 = (ushort)(short)cff;
                 list.Add(du);
 
                 commService.AddUserRequest(commRequest);
