@@ -1,5 +1,6 @@
 using Com.DrasaRen.SensorOneSet.Common;
 using Com.DrasaRen.SensorOneSet.GUI.ALS10;
+using Com.DrasaRen.SensorOneSet.GUI.MT10RA;
 using Com.DrasaRen.SensorOneSet.Properties;
 using Com.DrasaRen.SensorOneSet.Utils;
 using Modbus.Device;
@@ -74,6 +75,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
         private void FormMain_Load(object sender, EventArgs e)
         {
             AddDeviceModel(ALS10DataModel.MODULEINFO_PRODUCT_SERIES, ALS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS10, new UCALS10());
+            AddDeviceModel(MT10RADataModel.MODULEINFO_PRODUCT_SERIES, MT10RADataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MT10RA, new UCMT10RA());
 
             TreeNode root = new TreeNode();
             root.Text = zh ? "本机串口" : "Local serial ports";
