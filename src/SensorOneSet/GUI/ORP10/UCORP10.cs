@@ -569,7 +569,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
                     }
                     else
                     {
-                        String strSucceed = Properties.Resources.ResourceManager.GetString("WRITE_CALIB_POS1V_OK") + "\t" + commResponse.errorText;
+                        String strSucceed = Properties.ResourcesORP10.ResourceManager.GetString("WRITE_CALIB_POS1V_OK") + "\t" + commResponse.errorText;
                         MessageBox.Show(strSucceed);
                         SetCurrentStatus(strSucceed);
                     }
@@ -579,7 +579,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
                 case ENUM_COMMAND_ORP10.GET_DEVICE_NAMEVERSION:
                     if (commResponse.errorCode != ErrorCode.OK)
                     {
-                        String strFailed = Properties.ResourcesORP10.ResourceManager.GetString("INFO_GET_DEVICE_NAMEVERSION_FAIL");
+                        String strFailed = Properties.Resources.ResourceManager.GetString("INFO_GET_DEVICE_NAMEVERSION_FAIL");
                         SetCurrentStatus(strFailed + "\t" + commResponse.errorText);
                     }
                     else
@@ -617,7 +617,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
                             switch ((ushort)deviceSeries)
                             {
                                 case 10:
-                                    strDeviceInfo = Common.Constant.CONST_DEVICE_SR10;
+                                    strDeviceInfo = Common.Constant.CONST_DEVICE_ORP10;
                                     break;
                                 default:
                                     strDeviceInfo = Properties.Resources.ResourceManager.GetString("INFO_UNKNOWN_DEVICE");
