@@ -188,6 +188,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
                         }
                     }
                 }
+                if (commRequest == null)
+                {
+                    Thread.Sleep(10);
+                    continue;
+                }
                 //fill the response
                 CommResponse commResponse = new CommResponse();
                 // The response is created before the command runs, so the success path and the

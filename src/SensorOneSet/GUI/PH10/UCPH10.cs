@@ -1394,6 +1394,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
 
         private void buttonGetCalibPH4_Click(object sender, EventArgs e)
         {
+            if (this.IsRunning() == false)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibPH4();
         }
 
@@ -1442,6 +1447,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
                 
         private void buttonGetCalibPH7_Click(object sender, EventArgs e)
         {
+            if (this.IsRunning() == false)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibPH7();
         }
 
@@ -1500,6 +1510,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
 
         private void buttonGetCalibPH10_Click(object sender, EventArgs e)
         {
+            if (this.IsRunning() == false)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibPH10();
         }
                 
@@ -1828,6 +1843,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
 
         private void buttonGetTempCompensateEnable_Click(object sender, EventArgs e)
         {
+            if (this.IsRunning() == false)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetTempCompensateEnable();
         }
 
