@@ -140,6 +140,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
         public static ushort REG_MEAS_EX0 = 0x0003;// modbus_table = `analog_input_register` default=`0` describe=`INT_TEMP`
         public static ushort REG_MEAS_EX1 = 0x0004;// modbus_table = `analog_input_register` default=`0` describe=`premV`
         public static ushort REG_MEAS_EX2 = 0x0005;// modbus_table = `analog_input_register` default=`0` describe=`rsv1`
+        public static ushort MBR_MSV_TEMP_IDX = 0;
+        public static ushort MBR_MSV_PH_IDX = 1;
+        public static ushort MBR_MSV_ORP_IDX = 2;
         /////////////////////////////////////////////////////////////////////////////
         #endregion 模拟量测量值寄存器定义describe=`measurements_end`
 
@@ -214,6 +217,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
         public static ushort MBR_USART_STOPBITS = 0x0205;                 // modbus_table = `holding_register` default=`0` describe=`StopBits`
         public static ushort MBR_USART_RESPONSEDELAY = 0x0206;            // modbus_table = `holding_register` default=`0` describe=`ResponseDelay`
         public static ushort MBR_USART_ACTIVEOUTPUTINTERVAL = 0x0207;     // modbus_table = `holding_register` default=`0` describe=`ActiveOutputInterval`
+        public static ushort MBR_USART_ADDRESS_IDX = 0;
+        public static ushort MBR_USART_BAUDRATE_IDX = 1;
+        public static ushort MBR_USART_PROTOCOL_IDX = 2;
+        public static ushort MBR_USART_PARITY_IDX = 3;
+        public static ushort MBR_USART_DATABITS_IDX = 4;
+        public static ushort MBR_USART_STOPBITS_IDX = 5;
+        public static ushort MBR_USART_RESPONSEDELAY_IDX = 6;
+        public static ushort MBR_USART_ACTIVEOUTPUTINTERVAL_IDX = 7;
 
         /// <summary>
         /// Four registers, 0x0210 to 0x0213: two for the module name and two for the version.
@@ -223,6 +234,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
         public static ushort MBR_DEVICE_MODULENAME2 = 0x0211;              // modbus_table = `holding_register` default=`0` describe=`ModuleName2`
         public static ushort MBR_DEVICE_VERSION1 = 0x0212;                 // modbus_table = `holding_register` default=`0` describe=`ModuleVersion`
         public static ushort MBR_DEVICE_VERSION2 = 0x0213;                 // modbus_table = `holding_register` default=`0` describe=`ModuleVersion`
+        public static ushort MBR_DEVICE_PRODUCTSERIES_IDX = 0;
+        public static ushort MBR_DEVICE_PRODUCTMODEL_IDX = 1;
+        public static ushort MBR_DEVICE_VERSION_IDX = 2;
+        public static ushort MBR_DEVICE_SOFTWAREVERSION_IDX = 3;
 
         public static ushort MBR_ADDTCFG_NUM = 0x0001;
         /// <summary>
@@ -240,6 +255,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
         public static ushort MBR_D_MODINFO_MMDD = 0xF001; // modbus_table = `input_register` default=`0` describe=`MMDD`
         public static ushort MBR_D_MODINFO_HHMM = 0xF002; // modbus_table = `input_register` default=`0` describe=`HHMM`
         public static ushort MBR_D_MODINFO_PRODUCTID = 0xF003; // modbus_table = `input_register` default=`0` describe=`PRODUCTID`
+        public static ushort MBR_MODINFO_DATE_YEAR_IDX = 0;
+        public static ushort MBR_MODINFO_DATE_MONTH_DAY_IDX = 1;
+        public static ushort MBR_MODINFO_TIME_HOUR_MINUTE_IDX = 2;
+        public static ushort MBR_MODINFO_SERIAL_NUMBER_IDX = 3;
 
         /// <summary>
         /// These three share addresses 0xF010 to 0xF012 with the MBR_SENSORDEF registers below. A

@@ -3601,7 +3601,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
             IList<DataUnion> unionList = request.data;
             DataUnion union;
             union = new DataUnion();
-            union.USHORT16_0 = (ushort)value;
+            union.USHORT16_0 = (ushort)(short)value;
             unionList.Add(union);
             commService.AddUserRequest(request);
         }
