@@ -3,6 +3,7 @@ using Com.DrasaRen.SensorOneSet.GUI.ALS10;
 using Com.DrasaRen.SensorOneSet.GUI.MT10RA;
 using Com.DrasaRen.SensorOneSet.GUI.ORP10;
 using Com.DrasaRen.SensorOneSet.GUI.PH10;
+using Com.DrasaRen.SensorOneSet.GUI.PHORP10;
 using Com.DrasaRen.SensorOneSet.Properties;
 using Com.DrasaRen.SensorOneSet.Utils;
 using Modbus.Device;
@@ -80,6 +81,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
             AddDeviceModel(MT10RADataModel.MODULEINFO_PRODUCT_SERIES, MT10RADataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MT10RA, new UCMT10RA());
             AddDeviceModel(ORP10DataModel.MODULEINFO_PRODUCT_SERIES, ORP10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ORP10, new UCORP10());
             AddDeviceModel(PH10DataModel.MODULEINFO_PRODUCT_SERIES, PH10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_PH10, new UCPH10());
+            AddDeviceModel(PHORP10DataModel.MODULEINFO_PRODUCT_SERIES, PHORP10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_PHORP10, new UCPHORP10());
 
             TreeNode root = new TreeNode();
             root.Text = zh ? "本机串口" : "Local serial ports";
