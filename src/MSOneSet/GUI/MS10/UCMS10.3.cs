@@ -6,8 +6,6 @@ using System.Threading;
 
 using Com.DrasaRen.MSOneSet.Common;
 using Com.DrasaRen.MSOneSet.GUI;
-using Com.DrasaRen.MSOneSet.GUI.Common;
-using Com.DrasaRen.MSOneSet.Common.MS10.Protocol.Modbus.SerialPort;
 
 namespace Com.DrasaRen.MSOneSet.GUI.MS10
 {
@@ -1138,7 +1136,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
 
             DataUnion dfu = new DataUnion();
             // The cast to ushort drops the fractional part of the scaled value. It does not round.
-            dfu.USHORT16_0 = (ushort)val;
+            dfu.USHORT16_0 = (ushort)(short)val;
             data.Add(dfu);
 
 
