@@ -1,5 +1,9 @@
 using Com.DrasaRen.SensorOneSet.Common;
 using Com.DrasaRen.SensorOneSet.GUI.ALS10;
+using Com.DrasaRen.SensorOneSet.GUI.MT10RA;
+using Com.DrasaRen.SensorOneSet.GUI.ORP10;
+using Com.DrasaRen.SensorOneSet.GUI.PH10;
+using Com.DrasaRen.SensorOneSet.GUI.PHORP10;
 using Com.DrasaRen.SensorOneSet.GUI.ALS20;
 using Com.DrasaRen.SensorOneSet.GUI.DAISY10;
 using Com.DrasaRen.SensorOneSet.GUI.DAISY20;
@@ -96,6 +100,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI
         private void FormMain_Load(object sender, EventArgs e)
         {
             AddDeviceModel(ALS10DataModel.MODULEINFO_PRODUCT_SERIES, ALS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS10, new UCALS10());
+            AddDeviceModel(MT10RADataModel.MODULEINFO_PRODUCT_SERIES, MT10RADataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MT10RA, new UCMT10RA());
+            AddDeviceModel(ORP10DataModel.MODULEINFO_PRODUCT_SERIES, ORP10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ORP10, new UCORP10());
+            AddDeviceModel(PH10DataModel.MODULEINFO_PRODUCT_SERIES, PH10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_PH10, new UCPH10());
+            AddDeviceModel(PHORP10DataModel.MODULEINFO_PRODUCT_SERIES, PHORP10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_PHORP10, new UCPHORP10());
             AddDeviceModel(ALS20DataModel.MODULEINFO_PRODUCT_SERIES, ALS20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS20, new UCALS20());
             AddDeviceModel(DAISY10DataModel.MODULEINFO_PRODUCT_SERIES, DAISY10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DAISY10, new UCDAISY10());
             AddDeviceModel(DAISY20DataModel.MODULEINFO_PRODUCT_SERIES, DAISY20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DAISY20, new UCDAISY20());
