@@ -1,5 +1,21 @@
 using Com.DrasaRen.SensorOneSet.Common;
 using Com.DrasaRen.SensorOneSet.GUI.ALS10;
+using Com.DrasaRen.SensorOneSet.GUI.MT10RA;
+using Com.DrasaRen.SensorOneSet.GUI.ORP10;
+using Com.DrasaRen.SensorOneSet.GUI.PH10;
+using Com.DrasaRen.SensorOneSet.GUI.PHORP10;
+using Com.DrasaRen.SensorOneSet.GUI.ALS20;
+using Com.DrasaRen.SensorOneSet.GUI.DAISY10;
+using Com.DrasaRen.SensorOneSet.GUI.DAISY20;
+using Com.DrasaRen.SensorOneSet.GUI.DigiGasCD;
+using Com.DrasaRen.SensorOneSet.GUI.DigiTHP;
+using Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2;
+using Com.DrasaRen.SensorOneSet.GUI.Flex1000TH;
+using Com.DrasaRen.SensorOneSet.GUI.Flex1000THP;
+using Com.DrasaRen.SensorOneSet.GUI.LWS10;
+using Com.DrasaRen.SensorOneSet.GUI.MEC10;
+using Com.DrasaRen.SensorOneSet.GUI.MEC20;
+using Com.DrasaRen.SensorOneSet.GUI.MS20;
 using Com.DrasaRen.SensorOneSet.GUI.CD10;
 using Com.DrasaRen.SensorOneSet.GUI.DigiTH;
 using Com.DrasaRen.SensorOneSet.GUI.DigiTS;
@@ -88,6 +104,22 @@ namespace Com.DrasaRen.SensorOneSet.GUI
         private void FormMain_Load(object sender, EventArgs e)
         {
             AddDeviceModel(ALS10DataModel.MODULEINFO_PRODUCT_SERIES, ALS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS10, new UCALS10());
+            AddDeviceModel(MT10RADataModel.MODULEINFO_PRODUCT_SERIES, MT10RADataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MT10RA, new UCMT10RA());
+            AddDeviceModel(ORP10DataModel.MODULEINFO_PRODUCT_SERIES, ORP10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ORP10, new UCORP10());
+            AddDeviceModel(PH10DataModel.MODULEINFO_PRODUCT_SERIES, PH10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_PH10, new UCPH10());
+            AddDeviceModel(PHORP10DataModel.MODULEINFO_PRODUCT_SERIES, PHORP10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_PHORP10, new UCPHORP10());
+            AddDeviceModel(ALS20DataModel.MODULEINFO_PRODUCT_SERIES, ALS20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS20, new UCALS20());
+            AddDeviceModel(DAISY10DataModel.MODULEINFO_PRODUCT_SERIES, DAISY10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DAISY10, new UCDAISY10());
+            AddDeviceModel(DAISY20DataModel.MODULEINFO_PRODUCT_SERIES, DAISY20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DAISY20, new UCDAISY20());
+            AddDeviceModel(DigiGasCDDataModel.MODULEINFO_PRODUCT_SERIES, DigiGasCDDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIGASCD, new UCDigiGasCD());
+            AddDeviceModel(DigiTHPDataModel.MODULEINFO_PRODUCT_SERIES, DigiTHPDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITHP, new UCDigiTHP());
+            AddDeviceModel(DigiTHPGen2DataModel.MODULEINFO_PRODUCT_SERIES, DigiTHPGen2DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITHPGen2, new UCDigiTHPGen2());
+            AddDeviceModel(Flex1000THDataModel.MODULEINFO_PRODUCT_SERIES, Flex1000THDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_FLEX1000TH, new UCFlex1000TH());
+            AddDeviceModel(Flex1000THPDataModel.MODULEINFO_PRODUCT_SERIES, Flex1000THPDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_FLEX1000THP, new UCFlex1000THP());
+            AddDeviceModel(LWS10DataModel.MODULEINFO_PRODUCT_SERIES, LWS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_LWS10, new UCLWS10());
+            AddDeviceModel(MEC10DataModel.MODULEINFO_PRODUCT_SERIES, MEC10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MEC10, new UCMEC10());
+            AddDeviceModel(MEC20DataModel.MODULEINFO_PRODUCT_SERIES, MEC20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MEC20, new UCMEC20());
+            AddDeviceModel(MS20DataModel.MODULEINFO_PRODUCT_SERIES, MS20DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MS20, new UCMS20());
             // Models without a panel: the search names them, a double-click opens nothing.
             AddDeviceModel(CD10DataModel.MODULEINFO_PRODUCT_SERIES, CD10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_CD10, null);
             AddDeviceModel(DigiTHDataModel.MODULEINFO_PRODUCT_SERIES, DigiTHDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITH, null);
