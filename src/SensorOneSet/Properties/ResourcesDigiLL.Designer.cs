@@ -138,6 +138,24 @@ namespace Com.DrasaRen.SensorOneSet.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Get zero auto-cut range fail!.
+        /// </summary>
+        internal static string INFO_GET_ZAC_ERROR {
+            get {
+                return ResourceManager.GetString("INFO_GET_ZAC_ERROR", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Get zero auto-cut range success!.
+        /// </summary>
+        internal static string INFO_GET_ZAC_SUCCESS {
+            get {
+                return ResourceManager.GetString("INFO_GET_ZAC_SUCCESS", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Reset user configurations to factory defaults fail!.
         /// </summary>
         internal static string INFO_RESETFACTORY_FAIL {

@@ -8,7 +8,6 @@ using Modbus;
 using Modbus.Device;
 using Modbus.Utility;
 using Com.DrasaRen.SensorOneSet.Common;
-using Com.DrasaRen.SensorOneSet.Library.GUI.UI;
 using Com.DrasaRen.SensorOneSet.Utils;
 using Com.DrasaRen.SensorOneSet.Properties;
 using System.Threading;
