@@ -2,6 +2,7 @@ using Com.DrasaRen.SensorOneSet.Common;
 using Com.DrasaRen.SensorOneSet.GUI.ALS10;
 using Com.DrasaRen.SensorOneSet.GUI.DigiLL;
 using Com.DrasaRen.SensorOneSet.GUI.DigiLTN;
+using Com.DrasaRen.SensorOneSet.GUI.DigiPH;
 using Com.DrasaRen.SensorOneSet.Properties;
 using Com.DrasaRen.SensorOneSet.Utils;
 using Modbus.Device;
@@ -78,6 +79,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI
             AddDeviceModel(ALS10DataModel.MODULEINFO_PRODUCT_SERIES, ALS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS10, new UCALS10());
             AddDeviceModel(DigiLLDataModel.MODULEINFO_PRODUCT_SERIES, DigiLLDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIWL, new UCDigiLL());
             AddDeviceModel(DigiLTNDataModel.MODULEINFO_PRODUCT_SERIES, DigiLTNDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGILTN, new UCDigiLTN());
+            UCDigiPH ucDigiPH = new UCDigiPH();
+            AddDeviceModel(DigiPHDataModel.MODULEINFO_PRODUCT_SERIES_PH, DigiPHDataModel.MODULEINFO_PRODUCT_NUMBER_PH, Constant.CONST_DEVICE_DIGIPH, ucDigiPH);
+            AddDeviceModel(DigiPHDataModel.MODULEINFO_PRODUCT_SERIES_ORP, DigiPHDataModel.MODULEINFO_PRODUCT_NUMBER_ORP, Constant.CONST_DEVICE_DIGIORP, ucDigiPH);
 
             TreeNode root = new TreeNode();
             root.Text = zh ? "本机串口" : "Local serial ports";

@@ -178,6 +178,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
                         }
                     }
                 }
+                if (commRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
+                }
                 // A fresh response is built on every pass. errorCode starts at -1, and only a
                 // success path sets it to 0, so every failure reaches the UI with -1.
                 CommResponse commResponse = new CommResponse();

@@ -37,12 +37,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 		/// This is the byte order used to decode the debug floats. It keeps this default until a
 		/// user-config read succeeds and then follows the device.
 		/// </summary>
-		private ushort floatByteOrder = DigiPHDataModel.CONST_FLOATBYTEORDER_IEEE754_LITTLEENDIANWORDSWAP;
+		private ushort floatByteOrder = (ushort)DigiPHDataModel.CONST_FLOATBYTEORDER_IEEE754_LITTLEENDIANWORDSWAP;
 		/// <summary>
 		/// This is the last calibration group read from the device. It decides which buffer pH
 		/// values the three calibration buttons show.
 		/// </summary>
-		private ushort phCalibGroup = DigiPHDataModel.CONST_PHCALIBGROUP0;
+		private ushort phCalibGroup = (ushort)DigiPHDataModel.CONST_PHCALIBGROUP0;
 
 		public UCDigiPH()
 		{
@@ -1637,7 +1637,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
 			data.Add(dataUnion);
 			dataUnion = new DataUnion();
-			dataUnion.USHORT16_0 = (ushort)tOffset;
+			dataUnion.USHORT16_0 = (ushort)(short)tOffset;
 			data.Add(dataUnion);
 			dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxTempCompensateEn.SelectedValue;
@@ -2233,7 +2233,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 			IList<DataUnion> data = commRequest.data;
 			DataUnion dataUnion;
 			dataUnion = new DataUnion();
-			dataUnion.USHORT16_0 = (ushort)tmpFloatValue;
+			dataUnion.USHORT16_0 = (ushort)(short)tmpFloatValue;
 			data.Add(dataUnion);
 			commService.AddUserRequest(commRequest);
 		}
