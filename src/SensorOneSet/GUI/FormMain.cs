@@ -3,6 +3,7 @@ using Com.DrasaRen.SensorOneSet.GUI.ALS10;
 using Com.DrasaRen.SensorOneSet.GUI.DigiLL;
 using Com.DrasaRen.SensorOneSet.GUI.DigiLTN;
 using Com.DrasaRen.SensorOneSet.GUI.DigiPH;
+using Com.DrasaRen.SensorOneSet.GUI.DigiTEMP;
 using Com.DrasaRen.SensorOneSet.Properties;
 using Com.DrasaRen.SensorOneSet.Utils;
 using Modbus.Device;
@@ -82,6 +83,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
             UCDigiPH ucDigiPH = new UCDigiPH();
             AddDeviceModel(DigiPHDataModel.MODULEINFO_PRODUCT_SERIES_PH, DigiPHDataModel.MODULEINFO_PRODUCT_NUMBER_PH, Constant.CONST_DEVICE_DIGIPH, ucDigiPH);
             AddDeviceModel(DigiPHDataModel.MODULEINFO_PRODUCT_SERIES_ORP, DigiPHDataModel.MODULEINFO_PRODUCT_NUMBER_ORP, Constant.CONST_DEVICE_DIGIORP, ucDigiPH);
+            AddDeviceModel(DigiTEMPDataModel.MODULEINFO_PRODUCT_SERIES, DigiTEMPDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITEMP, new UCDigiTEMP());
 
             TreeNode root = new TreeNode();
             root.Text = zh ? "本机串口" : "Local serial ports";

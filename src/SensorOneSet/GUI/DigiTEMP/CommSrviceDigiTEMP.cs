@@ -177,6 +177,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
                 }
 
 
+                if (commRequest == null)
+                {
+                    Thread.Sleep(10);
+                    continue;
+                }
                 // A fresh response per pass. It echoes the request's command so subscribers can
                 // tell which request the result belongs to.
                 CommResponse commRespose = new CommResponse();

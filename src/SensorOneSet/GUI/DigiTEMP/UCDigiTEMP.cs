@@ -463,7 +463,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
                         {// PLL产品系列
                             switch ((UInt16)model)
                             {
-                                case (UInt16)DigiTEMPDataModel.PRODUCT_MODEL.DIGITEMP:
+                                case DigiTEMPDataModel.MODULEINFO_PRODUCT_NUMBER:
                                     displayString += Constant.CONST_DEVICE_DIGITEMP;
                                     break;
                                 default:
@@ -1119,6 +1119,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
 
         private void buttonGetUserConfig_Click(object sender, EventArgs e)
         {
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             this.GetUserConfig();
         }
 
@@ -1189,6 +1194,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             this.GetSensorType();
         }
 
@@ -1230,6 +1240,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
 
         private void ButtonGetTempSensor_Click(object sender, EventArgs e)
         {
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             this.GetTempSensor();
         }
 
@@ -1270,6 +1285,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
 
         private void ButtonGetSN_Click(object sender, EventArgs e)
         {
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             this.GetSN();
         }
 
