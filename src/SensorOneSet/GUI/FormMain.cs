@@ -4,6 +4,12 @@ using Com.DrasaRen.SensorOneSet.GUI.DigiLL;
 using Com.DrasaRen.SensorOneSet.GUI.DigiLTN;
 using Com.DrasaRen.SensorOneSet.GUI.DigiPH;
 using Com.DrasaRen.SensorOneSet.GUI.DigiTEMP;
+using Com.DrasaRen.SensorOneSet.GUI.CD10;
+using Com.DrasaRen.SensorOneSet.GUI.DigiTH;
+using Com.DrasaRen.SensorOneSet.GUI.DigiTS;
+using Com.DrasaRen.SensorOneSet.GUI.ECTDS10;
+using Com.DrasaRen.SensorOneSet.GUI.MS10;
+using Com.DrasaRen.SensorOneSet.GUI.MT10RB;
 using Com.DrasaRen.SensorOneSet.Properties;
 using Com.DrasaRen.SensorOneSet.Utils;
 using Modbus.Device;
@@ -84,6 +90,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI
             AddDeviceModel(DigiPHDataModel.MODULEINFO_PRODUCT_SERIES_PH, DigiPHDataModel.MODULEINFO_PRODUCT_NUMBER_PH, Constant.CONST_DEVICE_DIGIPH, ucDigiPH);
             AddDeviceModel(DigiPHDataModel.MODULEINFO_PRODUCT_SERIES_ORP, DigiPHDataModel.MODULEINFO_PRODUCT_NUMBER_ORP, Constant.CONST_DEVICE_DIGIORP, ucDigiPH);
             AddDeviceModel(DigiTEMPDataModel.MODULEINFO_PRODUCT_SERIES, DigiTEMPDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITEMP, new UCDigiTEMP());
+            // Models without a panel: the search names them, a double-click opens nothing.
+            AddDeviceModel(CD10DataModel.MODULEINFO_PRODUCT_SERIES, CD10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_CD10, null);
+            AddDeviceModel(DigiTHDataModel.MODULEINFO_PRODUCT_SERIES, DigiTHDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITH, null);
+            AddDeviceModel(DigiTSDataModel.MODULEINFO_PRODUCT_SERIES, DigiTSDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITS, null);
+            AddDeviceModel(ECTDS10DataModel.MODULEINFO_PRODUCT_SERIES, ECTDS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ECTDS10, null);
+            AddDeviceModel(MS10DataModel.MODULEINFO_PRODUCT_SERIES, MS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MS10, null);
+            AddDeviceModel(MT10RBDataModel.MODULEINFO_PRODUCT_SERIES, MT10RBDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MT10RB, null);
 
             TreeNode root = new TreeNode();
             root.Text = zh ? "本机串口" : "Local serial ports";
