@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Com.DrasaRen.MSOneSet.Common;
-using Com.DrasaRen.MSOneSet.Util;
 using System.IO.Ports;
 using Modbus.IO;
 
@@ -133,6 +132,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
                             }
                         }
                     }
+                }
+                // Nothing queued yet: wait and look again.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(50);
+                    continue;
                 }
                 // Each pass builds a new response carrying the command, so a receiver can match
                 // the result to what was requested.
