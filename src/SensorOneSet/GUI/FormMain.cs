@@ -1,5 +1,9 @@
 using Com.DrasaRen.SensorOneSet.Common;
 using Com.DrasaRen.SensorOneSet.GUI.ALS10;
+using Com.DrasaRen.SensorOneSet.GUI.DigiLL;
+using Com.DrasaRen.SensorOneSet.GUI.DigiLTN;
+using Com.DrasaRen.SensorOneSet.GUI.DigiPH;
+using Com.DrasaRen.SensorOneSet.GUI.DigiTEMP;
 using Com.DrasaRen.SensorOneSet.GUI.MT10RA;
 using Com.DrasaRen.SensorOneSet.GUI.ORP10;
 using Com.DrasaRen.SensorOneSet.GUI.PH10;
@@ -104,6 +108,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI
         private void FormMain_Load(object sender, EventArgs e)
         {
             AddDeviceModel(ALS10DataModel.MODULEINFO_PRODUCT_SERIES, ALS10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ALS10, new UCALS10());
+            AddDeviceModel(DigiLLDataModel.MODULEINFO_PRODUCT_SERIES, DigiLLDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGIWL, new UCDigiLL());
+            AddDeviceModel(DigiLTNDataModel.MODULEINFO_PRODUCT_SERIES, DigiLTNDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGILTN, new UCDigiLTN());
+            UCDigiPH ucDigiPH = new UCDigiPH();
+            AddDeviceModel(DigiPHDataModel.MODULEINFO_PRODUCT_SERIES_PH, DigiPHDataModel.MODULEINFO_PRODUCT_NUMBER_PH, Constant.CONST_DEVICE_DIGIPH, ucDigiPH);
+            AddDeviceModel(DigiPHDataModel.MODULEINFO_PRODUCT_SERIES_ORP, DigiPHDataModel.MODULEINFO_PRODUCT_NUMBER_ORP, Constant.CONST_DEVICE_DIGIORP, ucDigiPH);
+            AddDeviceModel(DigiTEMPDataModel.MODULEINFO_PRODUCT_SERIES, DigiTEMPDataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_DIGITEMP, new UCDigiTEMP());
             AddDeviceModel(MT10RADataModel.MODULEINFO_PRODUCT_SERIES, MT10RADataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_MT10RA, new UCMT10RA());
             AddDeviceModel(ORP10DataModel.MODULEINFO_PRODUCT_SERIES, ORP10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_ORP10, new UCORP10());
             AddDeviceModel(PH10DataModel.MODULEINFO_PRODUCT_SERIES, PH10DataModel.MODULEINFO_PRODUCT_NUMBER, Constant.CONST_DEVICE_PH10, new UCPH10());
