@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using Com.DrasaRen.MSOneSet.GUI.MEC10;
+using SensorOneSet.Tests;
 using Xunit;
 
 namespace MSOneSet.Tests

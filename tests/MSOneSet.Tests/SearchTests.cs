@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Com.DrasaRen.MSOneSet.Common;
 using Com.DrasaRen.MSOneSet.GUI;
+using SensorOneSet.Tests;
 using Xunit;
 
 namespace MSOneSet.Tests

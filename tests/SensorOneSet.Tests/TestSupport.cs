@@ -7,10 +7,9 @@ using System.IO.Ports;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using Com.DrasaRen.SensorOneSet.Common;
 using Xunit;
 
-// The panels share process-wide state (CommPortManager, GlobalData) and one UI thread.
+// The panels share process-wide state and one UI thread.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace SensorOneSet.Tests
@@ -20,7 +19,7 @@ namespace SensorOneSet.Tests
     /// stand-in Modbus slave seeded with the given arguments; Dispose brings it down. The test
     /// host must run with MONO_CONFIG from `stubs/link.sh config` (see README).
     /// </summary>
-    public sealed class StandIn : IDisposable
+    public sealed partial class StandIn : IDisposable
     {
         static readonly string Root = FindRoot();
         static readonly string RunDir = Path.Combine(Environment.GetEnvironmentVariable("TMPDIR") ?? "/tmp", "sensoroneset-link");
@@ -76,23 +75,6 @@ namespace SensorOneSet.Tests
             }
         }
 
-        /// <summary>Link settings the panels and the search use for this stand-in (9600 8N1, RTU).</summary>
-        public DeviceCommParams Params(string deviceName = null)
-        {
-            DeviceCommParams p = new DeviceCommParams();
-            p.deviceName = deviceName;
-            p.modbusAddress = Address;
-            p.commPort = Port;
-            p.commBaudrate = 9600;
-            p.commDatabits = 8;
-            p.commParity = Parity.None;
-            p.commStopbits = StopBits.One;
-            p.commProtocol = 0;
-            p.commTimeout = 500;
-            p.commRetryCount = 1;
-            return p;
-        }
-
         /// <summary>The holding registers the stand-in holds after the last write (nonzero ones).</summary>
         public Dictionary<int, int> Holding()
         {
@@ -126,7 +108,7 @@ namespace SensorOneSet.Tests
     /// Runs all WinForms work of the tests on one thread, and helps to drive panels: show them in
     /// a form, call their handlers, pump messages until a reply shows, and answer modal dialogs.
     /// </summary>
-    public static class Ui
+    public static partial class Ui
     {
         static readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
 
@@ -260,21 +242,6 @@ namespace SensorOneSet.Tests
                 s += (child is Label ? child.Text + "|" : "") + Texts(child);
             }
             return s;
-        }
-
-        /// <summary>Starts a panel's communication with the stand-in's settings.</summary>
-        public static void Start(Control panel, StandIn standIn)
-        {
-            GlobalData.SelectedDeviceCommParams = standIn.Params();
-            Click(panel, "buttonStartComm_Click");
-        }
-
-        /// <summary>Stops every panel and closes the form.</summary>
-        public static void Close(Form form)
-        {
-            CommPortManager.GetInstance().StopAllCommController();
-            Pump(300);
-            form.Dispose();
         }
     }
 }
