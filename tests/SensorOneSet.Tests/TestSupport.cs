@@ -37,6 +37,8 @@ namespace SensorOneSet.Tests
             for (n = 100; ; n++)
             {
                 lockFile = Path.Combine(RunDir, "test" + n + ".lock");
+                // A link left up by another run keeps its number.
+                if (File.Exists(Path.Combine(RunDir, "pids" + n)) || File.Exists("/dev/ttyUSB" + n)) continue;
                 try { File.Open(lockFile, FileMode.CreateNew).Dispose(); break; }
                 catch (IOException) { }
             }
