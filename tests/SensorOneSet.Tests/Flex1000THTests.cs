@@ -103,11 +103,12 @@ namespace SensorOneSet.Tests
             {
                 Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxCalibHumi1P") == "-0.5"));
                 Assert.Equal("1.5", Text(panel, "textBoxCalibTemp1P"));
-                Set(panel, "textBoxCalibTemp1P", "-2.5");
+                // -2.35 x 100 is just above -235 in float: it must be sent as -235, not cut to -234.
+                Set(panel, "textBoxCalibTemp1P", "-2.35");
                 Ui.AnswerDialog(() =>
                 {
                     Ui.Click(panel, "buttonSetCalib1P_Click");
-                    Assert.True(standIn.WaitHolding(0x0100, 65536 - 250));
+                    Assert.True(standIn.WaitHolding(0x0100, 65536 - 235));
                 });
                 Assert.Equal(65536 - 50, standIn.Holding()[0x0101]);
             });

@@ -1201,13 +1201,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 			DataUnion du;
 
 			du = new DataUnion();
-			// The cast drops anything past two decimals: 1.237 becomes about 123.7 and is
-			// truncated to 123.
-			du.USHORT16_0 = (ushort)(short)val;
+			// Rounded to hundredths: 1.237 becomes about 123.7 and is sent as 124.
+			du.USHORT16_0 = (ushort)(short)Math.Round(val);
 			datas.Add(du);
 
 			du = new DataUnion();
-			du.USHORT16_0 = (ushort)(short)val1;
+			du.USHORT16_0 = (ushort)(short)Math.Round(val1);
 			datas.Add(du);
 
 			commService.AddUserRequest(commRequest);
@@ -1341,19 +1340,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 			DataUnion du;
 
 			du = new DataUnion();
-			du.USHORT16_0 = (ushort)(short)val;
+			du.USHORT16_0 = (ushort)(short)Math.Round(val);
 			datas.Add(du);
 			
 			du = new DataUnion();
-			du.USHORT16_0 = (ushort)(short)val1;
+			du.USHORT16_0 = (ushort)(short)Math.Round(val1);
 			datas.Add(du);
 			
 			du = new DataUnion();
-			du.USHORT16_0 = (ushort)(short)val2;
+			du.USHORT16_0 = (ushort)(short)Math.Round(val2);
 			datas.Add(du);
 			
 			du = new DataUnion();
-			du.USHORT16_0 = (ushort)(short)val3;
+			du.USHORT16_0 = (ushort)(short)Math.Round(val3);
 			datas.Add(du);
 
 			commService.AddUserRequest(commRequest);
@@ -1479,19 +1478,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 			DataUnion du;
 
 			du = new DataUnion();
-			du.USHORT16_0 = (ushort)val;
+			du.USHORT16_0 = (ushort)Math.Round(val);
 			datas.Add(du);
 			
 			du = new DataUnion();
-			du.USHORT16_0 = (ushort)val1;
+			du.USHORT16_0 = (ushort)Math.Round(val1);
 			datas.Add(du);
 			
 			du = new DataUnion();
-			du.USHORT16_0 = (ushort)val2;
+			du.USHORT16_0 = (ushort)Math.Round(val2);
 			datas.Add(du);
 			
 			du = new DataUnion();
-			du.USHORT16_0 = (ushort)val3;
+			du.USHORT16_0 = (ushort)Math.Round(val3);
 			datas.Add(du);
 
 			commService.AddUserRequest(commRequest);
