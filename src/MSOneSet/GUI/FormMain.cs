@@ -570,32 +570,6 @@ namespace Com.DrasaRen.MSOneSet.GUI
             this.treeViewDevices.ExpandAll();
         }
         /// <summary>
-        /// Clears the children of the first matching node on each branch and does not search below
-        /// it. It returns null in every case, so the loop in the caller walks the whole tree.
-        /// </summary>
-        private TreeNode FindCom(string portName, TreeNode tnParent)
-        {
-            if (tnParent == null)
-            {
-                return null;
-            }
-            if (tnParent.Text.StartsWith(portName))
-            {
-                tnParent.Nodes.Clear();
-                return null;
-            }
-            TreeNode temp = null;
-            foreach (TreeNode tn in tnParent.Nodes)
-            {
-                temp = FindCom(portName, tn);
-                if (temp != null)
-                {
-                    break;
-                }
-            }
-            return temp;
-        }
-        /// <summary>
         /// Asks every panel that implements ICommController to stop, so no panel keeps a serial
         /// port busy.
         /// </summary>
