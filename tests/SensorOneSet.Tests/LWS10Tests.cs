@@ -115,9 +115,10 @@ namespace SensorOneSet.Tests
                 Assert.Equal(0, Ui.Field<ComboBox>(panel, "comboBoxTempUnit").SelectedValue);
 
                 Ui.Field<ComboBox>(panel, "comboBoxTempUnit").SelectedIndex = 1;
-                Ui.Field<TextBox>(panel, "textBoxTempUserCalib").Text = "-2.5";
-                Ui.AnswerDialog(() => { Ui.Click(panel, "buttonSetSoilType_Click"); standIn.WaitHolding(33, 0xFF06); });
+                Ui.Field<TextBox>(panel, "textBoxTempUserCalib").Text = "-2.35";
+                Ui.AnswerDialog(() => { Ui.Click(panel, "buttonSetSoilType_Click"); standIn.WaitHolding(33, 0xFF15); });
                 Assert.Equal(1, standIn.Holding()[32]);
+                Assert.Equal(0xFF15, standIn.Holding()[33]);
                 Assert.True(Ui.PumpUntil(() => Text(panel, "labelTempUnit") == "℉"));
             });
         }

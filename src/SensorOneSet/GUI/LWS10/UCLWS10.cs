@@ -1687,7 +1687,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			data.Add(dataUnion);
 			
 			dataUnion = new DataUnion();
-			dataUnion.USHORT16_0 = (ushort)(short)floatValue;
+			dataUnion.USHORT16_0 = (ushort)(short)Math.Round(floatValue);
 			data.Add(dataUnion);
 			
 			
