@@ -2707,8 +2707,7 @@ nudIHIC.Enabled = false;
             try
             {
                 ftemp = Single.Parse(textBoxECTempCoff.Text.Trim());
-                // Range 0 to 10, sent as tenths: 2.5 becomes 25. The cast to ushort truncates, so
-                // 2.57 also sends 25.
+                // Range 0 to 10, sent as tenths: 2.5 becomes 25, and 2.57 is rounded to 26.
                 if (ftemp < 0 || ftemp > 10)
                 {
                     MessageBox.Show(ResourcesMEC10.ResourceManager.GetString("VALIDATE_ECTCOMP_COFF_RANGE"));
@@ -2724,8 +2723,7 @@ nudIHIC.Enabled = false;
             try
             {
                 fsalt = Single.Parse(textBoxSaltCoff.Text.Trim());
-                // Range 0 to 1, sent as hundredths: 0.55 becomes 55, and 0.557 also sends 55 after
-                // truncation.
+                // Range 0 to 1, sent as hundredths: 0.55 becomes 55, and 0.557 is rounded to 56.
                 if (fsalt < 0 || fsalt > 1)
                 {
                     MessageBox.Show(ResourcesMEC10.ResourceManager.GetString("VALIDATE_SALINITY_COFF_RANGE"));
@@ -2765,13 +2763,13 @@ nudIHIC.Enabled = false;
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
             dataList.Add(dataUnion);
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)ftemp;
+            dataUnion.USHORT16_0 = (ushort)Math.Round(ftemp);
             dataList.Add(dataUnion);
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)fsalt;
+            dataUnion.USHORT16_0 = (ushort)Math.Round(fsalt);
             dataList.Add(dataUnion);
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)ftds;
+            dataUnion.USHORT16_0 = (ushort)Math.Round(ftds);
             dataList.Add(dataUnion);
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxECMeasMethod.SelectedValue;
@@ -2799,7 +2797,7 @@ nudIHIC.Enabled = false;
         }
 
         /// <summary>
-        /// Sent as hundredths through a truncating cast: 0.35 becomes 35. The GET_TEMPCALIB branch
+        /// Sent as hundredths, rounded: 0.35 becomes 35. The GET_TEMPCALIB branch
         /// divides by 100 again.
         /// </summary>
         private void SetTempCalib()
@@ -2826,7 +2824,7 @@ nudIHIC.Enabled = false;
             commRequest.command = 256;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)(short)fvalue;
+            dataUnion.USHORT16_0 = (ushort)(short)Math.Round(fvalue);
             dataList.Add(dataUnion);
             commService.AddUserRequest(commRequest);
 
@@ -2952,8 +2950,8 @@ nudIHIC.Enabled = false;
                     {
                         throw new Exception(ResourcesMEC10.ResourceManager.GetString("VALIDATE_SEGMENT_DISORDER"));
                     }
-                    // Hundredths through a truncating cast: 12.34 becomes 1234.
-                    ushort value = (ushort)(fvalue * 100.0);
+                    // Hundredths, rounded: 12.34 becomes 1234.
+                    ushort value = (ushort)Math.Round(fvalue * 100.0);
                     DataUnion dataUnion = new DataUnion();
                     dataUnion.USHORT16_0 = value;
                     dataList.Add(dataUnion);
