@@ -123,12 +123,14 @@ namespace SensorOneSet.Tests
                 Assert.Equal(1, Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedValue);
 
                 Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedIndex = 2;
-                Ui.Field<TextBox>(panel, "textBoxECTempCoff").Text = "2.5";
-                Ui.Field<TextBox>(panel, "textBoxSaltCoff").Text = "0.3";
-                Ui.AnswerDialog(() => { Ui.Click(panel, "buttonSetSoilType_Click"); standIn.WaitHolding(34, 25); });
+                Ui.Field<TextBox>(panel, "textBoxECTempCoff").Text = "2.37";
+                Ui.Field<TextBox>(panel, "textBoxSaltCoff").Text = "0.59";
+                Ui.Field<TextBox>(panel, "textBoxTdsCoff").Text = "0.53";
+                Ui.AnswerDialog(() => { Ui.Click(panel, "buttonSetSoilType_Click"); standIn.WaitHolding(34, 24); });
                 Assert.Equal(2, standIn.Holding()[32]);
-                Assert.Equal(30, standIn.Holding()[35]);
-                Assert.Equal(70, standIn.Holding()[36]);
+                Assert.Equal(24, standIn.Holding()[34]);
+                Assert.Equal(59, standIn.Holding()[35]);
+                Assert.Equal(53, standIn.Holding()[36]);
             });
         }
 
@@ -144,10 +146,10 @@ namespace SensorOneSet.Tests
                 Assert.Equal("40", Text(panel, "textBoxEpsilonCalibSeg4"));
                 Assert.Equal("1.5", Text(panel, "textBoxEpCalibSeg01Coff0"));
 
-                Ui.Field<TextBox>(panel, "textBoxEpsilonCalibSeg0").Text = "6";
+                Ui.Field<TextBox>(panel, "textBoxEpsilonCalibSeg0").Text = "2.35";
                 Ui.Field<TextBox>(panel, "textBoxEpCalibSeg01Coff1").Text = "2";
                 Ui.AnswerDialog(() => Ui.AnswerDialog(() => { Ui.Click(panel, "buttonSetVWCUDF_Click"); standIn.WaitHolding(0x73, 0x4000); }));
-                Assert.Equal(600, standIn.Holding()[0x60]);
+                Assert.Equal(235, standIn.Holding()[0x60]);
                 Assert.Equal(0x3FC0, standIn.Holding()[0x71]);
             });
         }

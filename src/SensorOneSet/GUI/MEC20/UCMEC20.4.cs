@@ -103,7 +103,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                     return;
                 }
                 // Scaling by 10 lets one decimal survive in the integer word: 2.5 becomes 25,
-                // while 2.57 becomes 25.7 and then 25 at the packing cast.
+                // while 2.57 becomes 25.7 and then 26, rounded before the packing cast.
                 fValue *= 10;
             }
             catch (Exception ex)
@@ -163,16 +163,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             dataBytes.Add(du);
 
             du = new DataUnion();
-            // The float to UInt16 cast drops the fraction rather than rounding it.
-            du.USHORT16_0 = ((UInt16)fValue);
+            du.USHORT16_0 = ((UInt16)Math.Round(fValue));
             dataBytes.Add(du);
 
             du = new DataUnion();
-            du.USHORT16_0 = ((UInt16)fSaltValue);
+            du.USHORT16_0 = ((UInt16)Math.Round(fSaltValue));
             dataBytes.Add(du);
 
             du = new DataUnion();
-            du.USHORT16_0 = ((UInt16)fTdsValue);
+            du.USHORT16_0 = ((UInt16)Math.Round(fTdsValue));
             dataBytes.Add(du);
 
             du = new DataUnion();
@@ -201,7 +200,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         /// <summary>
         /// Takes the temperature offset with no range check and sends it ×100 as one word, so 1.25
-        /// becomes 125 and digits past the second decimal are truncated.
+        /// becomes 125 and digits past the second decimal are rounded.
         /// </summary>
         private void SetTempCalib()
         {
@@ -230,7 +229,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             DataUnion du;
 
             du = new DataUnion();
-            du.USHORT16_0 = ((UInt16)(short)fValue);
+            du.USHORT16_0 = ((UInt16)(short)Math.Round(fValue));
             dataBytes.Add(du);
 
             commService.AddUserRequest(cmd);
@@ -346,7 +345,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                     else
                         throw new Exception(Properties.ResourcesMEC20.VALIDATE_SEGMENT_DISORDER);
 
-                    UInt16 usValue = (UInt16)(fValue * 100.0);
+                    UInt16 usValue = (UInt16)Math.Round(fValue * 100.0);
                     DataUnion du = new DataUnion();
                     du.USHORT16_0 = usValue;
                     dataBytes.Add(du);
