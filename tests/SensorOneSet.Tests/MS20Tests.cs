@@ -133,10 +133,10 @@ namespace SensorOneSet.Tests
                 Assert.Equal("40", Text(panel, "textBoxEpsilonCalibSeg4"));
                 Assert.Equal("1.5", Text(panel, "textBoxEpCalibSeg01Coff0"));
 
-                Ui.Field<TextBox>(panel, "textBoxEpsilonCalibSeg0").Text = "6";
+                Ui.Field<TextBox>(panel, "textBoxEpsilonCalibSeg0").Text = "2.35";
                 Ui.Field<TextBox>(panel, "textBoxEpCalibSeg01Coff1").Text = "2";
                 Ui.AnswerDialog(() => Ui.AnswerDialog(() => { Ui.Click(panel, "buttonSetVWCUDF_Click"); standIn.WaitHolding(0x73, 0x4000); }));
-                Assert.Equal(600, standIn.Holding()[0x60]);
+                Assert.Equal(235, standIn.Holding()[0x60]);
                 Assert.Equal(0x3FC0, standIn.Holding()[0x71]);
             });
         }

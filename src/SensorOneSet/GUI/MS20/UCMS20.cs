@@ -2251,8 +2251,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             IList<DataUnion> dataList = request.data;
 
             DataUnion element = new DataUnion();
-            // The cast to ushort drops any fraction left after scaling.
-            element.USHORT16_0 = (ushort)(short)fValue;
+            element.USHORT16_0 = (ushort)(short)Math.Round(fValue);
             dataList.Add(element);
 
             commService.AddUserRequest(request);
@@ -2390,9 +2389,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                     }
 
                     // Points go out as unsigned hundredths, the inverse of the read: 12.5 becomes
-                    // 1250 and 81.88 the largest value sent. The cast to ushort drops any fraction
-                    // left after scaling.
-                    ushort data = (ushort)(f * 100.0);
+                    // 1250 and 81.88 the largest value sent. Any fraction left after scaling is
+                    // rounded.
+                    ushort data = (ushort)Math.Round(f * 100.0);
                     DataUnion element = new DataUnion();
                     element.USHORT16_0 = data;
                     dataList.Add(element);
