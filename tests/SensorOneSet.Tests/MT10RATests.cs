@@ -107,13 +107,16 @@ namespace SensorOneSet.Tests
                 Assert.Equal("2", Text(panel, "textBoxECTempCoff"));
                 Assert.Equal(1, Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedValue);
 
-                Ui.Field<TextBox>(panel, "textBoxTdsCoff").Text = "0.5";
+                Ui.Field<TextBox>(panel, "textBoxECTempCoff").Text = "2.37";
+                Ui.Field<TextBox>(panel, "textBoxSaltCoff").Text = "0.53";
+                Ui.Field<TextBox>(panel, "textBoxTdsCoff").Text = "0.59";
                 Ui.AnswerDialog(() =>
                 {
                     Ui.Click(panel, "buttonSetSoilType_Click");
-                    Assert.True(standIn.WaitHolding(0x0024, 50));
+                    Assert.True(standIn.WaitHolding(0x0024, 59));
                 });
-                Assert.Equal(55, standIn.Holding()[0x0023]);
+                Assert.Equal(24, standIn.Holding()[0x0022]);
+                Assert.Equal(53, standIn.Holding()[0x0023]);
             });
         }
 
@@ -129,14 +132,14 @@ namespace SensorOneSet.Tests
                 Assert.Equal("5", Text(panel, "textBoxEpsilonCalibSeg0"));
 
                 // 2.5f is 0x40200000: low word first.
-                Ui.Field<TextBox>(panel, "textBoxEpsilonCalibSeg4").Text = "81";
+                Ui.Field<TextBox>(panel, "textBoxEpsilonCalibSeg4").Text = "80.2";
                 Ui.Field<TextBox>(panel, "textBoxEpCalibSeg01Coff0").Text = "2.5";
                 Ui.AnswerDialog(() => Ui.AnswerDialog(() =>
                 {
                     Ui.Click(panel, "buttonSetVWCUDF_Click");
                     Assert.True(standIn.WaitHolding(0x0071, 0x4020));
                 }));
-                Assert.Equal(8100, standIn.Holding()[0x0064]);
+                Assert.Equal(8020, standIn.Holding()[0x0064]);
             });
         }
 

@@ -146,8 +146,8 @@ namespace SensorOneSet.Tests
                 Assert.Equal("0.5", Text(panel, "textBoxOrpTCompCoef"));
                 Assert.Equal("220", Text(panel, "textBoxOrpStandardMv"));
 
-                Ui.Field<TextBox>(panel, "textBoxOrpTCompCoef").Text = "0.25";
-                Ui.AnswerDialog(() => { Ui.Click(panel, "ButtonSetORPTCompCoef_Click"); Assert.True(standIn.WaitHolding(0x0040, 25)); });
+                Ui.Field<TextBox>(panel, "textBoxOrpTCompCoef").Text = "0.59";
+                Ui.AnswerDialog(() => { Ui.Click(panel, "ButtonSetORPTCompCoef_Click"); Assert.True(standIn.WaitHolding(0x0040, 59)); });
                 // A negative standard goes out as its 16-bit two's complement.
                 Ui.Field<TextBox>(panel, "textBoxOrpStandardMv").Text = "-150";
                 Ui.AnswerDialog(() => { Ui.Click(panel, "ButtonSetORPCalib_Click"); Assert.True(standIn.WaitHolding(0x0041, 65536 - 150)); });

@@ -126,12 +126,12 @@ namespace SensorOneSet.Tests
                 Assert.Equal("5", Text(panel, "textBoxEpsilonCalibSeg0"));
                 Assert.Equal("0", Text(panel, "textBoxEpCalibSeg34Coff3"));
 
-                Ui.Field<TextBox>(panel, "textBoxEpsilonCalibSeg4").Text = "50";
+                Ui.Field<TextBox>(panel, "textBoxEpsilonCalibSeg4").Text = "50.3";
                 Ui.Field<TextBox>(panel, "textBoxEpCalibSeg01Coff0").Text = "2.5";
                 Dialogs.AnswerAll(() =>
                 {
                     Ui.Click(panel, "buttonSetVWCUDF_Click");
-                    Assert.True(standIn.WaitHolding(0x64, 5000));
+                    Assert.True(standIn.WaitHolding(0x64, 5030));
                     Assert.True(standIn.WaitHolding(0x71, 0x4020));
                 });
                 Assert.Equal(500, standIn.Holding()[0x60]);

@@ -129,15 +129,17 @@ namespace SensorOneSet.Tests
                 Assert.Equal(new[] { "2.5", "0.5" }, Texts(panel, "textBoxECTempCoff", "textBoxSaltCoff"));
 
                 Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedValue = 2;
-                Ui.Field<TextBox>(panel, "textBoxSaltCoff").Text = "0.75";
-                Ui.Field<TextBox>(panel, "textBoxEpsilonOffset").Text = "2.5";
+                Ui.Field<TextBox>(panel, "textBoxECTempCoff").Text = "2.37";
+                Ui.Field<TextBox>(panel, "textBoxSaltCoff").Text = "0.59";
+                Ui.Field<TextBox>(panel, "textBoxTdsCoff").Text = "0.53";
+                Ui.Field<TextBox>(panel, "textBoxEpsilonOffset").Text = "2.57";
                 Dialogs.AnswerAll(() =>
                 {
                     Ui.Click(panel, "buttonSetSoilType_Click");
                     Assert.True(standIn.WaitHolding(0x20, 2));
-                    Assert.True(standIn.WaitHolding(0x26, 25));
+                    Assert.True(standIn.WaitHolding(0x26, 26));
                 });
-                Assert.Equal(75, standIn.Holding()[0x23]);
+                Assert.Equal(new[] { 24, 59, 53 }, new[] { standIn.Holding()[0x22], standIn.Holding()[0x23], standIn.Holding()[0x24] });
             });
         }
 
@@ -149,12 +151,12 @@ namespace SensorOneSet.Tests
                 Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxVwcUdfCalibDivEpsilon4") == "40" && Text(panel, "textBoxVwcUdfCalibCoff00") == "1.5"));
                 Assert.Equal("5", Text(panel, "textBoxVwcUdfCalibDivEpsilon0"));
 
-                Ui.Field<TextBox>(panel, "textBoxVwcUdfCalibDivEpsilon4").Text = "50";
+                Ui.Field<TextBox>(panel, "textBoxVwcUdfCalibDivEpsilon4").Text = "50.3";
                 Ui.Field<TextBox>(panel, "textBoxVwcUdfCalibCoff00").Text = "2.5";
                 Dialogs.AnswerAll(() =>
                 {
                     Ui.Click(panel, "buttonSetVwcUdfCalib_Click");
-                    Assert.True(standIn.WaitHolding(0x64, 5000));
+                    Assert.True(standIn.WaitHolding(0x64, 5030));
                     Assert.True(standIn.WaitHolding(0x71, 0x4020));
                 });
             });

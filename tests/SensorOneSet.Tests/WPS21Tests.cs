@@ -118,14 +118,14 @@ namespace SensorOneSet.Tests
                 Assert.Equal(0, Ui.Field<ComboBox>(panel, "comboBoxTempUnit").SelectedValue);
                 Assert.Equal(1, Ui.Field<ComboBox>(panel, "comboBoxMeasMethod").SelectedValue);
 
-                Ui.Field<TextBox>(panel, "textBoxTOffset").Text = "-1.5";
-                Ui.Field<TextBox>(panel, "textBoxWpOffset").Text = "30";
+                Ui.Field<TextBox>(panel, "textBoxTOffset").Text = "-2.35";
+                Ui.Field<TextBox>(panel, "textBoxWpOffset").Text = "30.27";
                 Ui.AnswerDialog(() =>
                 {
                     Ui.Click(panel, "buttonSetUserConfig_Click");
-                    Assert.True(standIn.WaitHolding(0x22, 300));
+                    Assert.True(standIn.WaitHolding(0x22, 303));
                 });
-                Assert.Equal(0x10000 - 150, standIn.Holding()[0x21]);
+                Assert.Equal(0x10000 - 235, standIn.Holding()[0x21]);
                 Assert.Equal(1, standIn.Holding()[0x23]);
             });
         }

@@ -2771,8 +2771,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                             ResourcesMT10RA.ResourceManager.GetString("VALIDATE_ECTCOMP_COFF_RANGE"));
                         return;
                     }
-                    // The later cast to ushort truncates, so only one decimal place reaches the
-                    // device.
+                    // Rounded to a whole unit before the cast below, so one decimal place reaches
+                    // the device.
                     value1 *= 10.0f;
                 }
                 catch (Exception)
@@ -2785,8 +2785,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 try
                 {
                     value2 = float.Parse(textBoxSaltCoff.Text.Trim());
-                    // The salinity coefficient must be 0 to 1 and is sent ×100; the cast
-                    // truncates, so 0.555 becomes 55.
+                    // The salinity coefficient must be 0 to 1 and is sent ×100, rounded, so 0.59
+                    // becomes 59.
                     if (value2 < 0 || value2 > 1.0)
                     {
                         MessageBox.Show(
@@ -2838,16 +2838,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 list.Add(du);
 
                 du = new DataUnion();
-                // The scaled floats are truncated, not rounded, by these casts.
-                du.USHORT16_0 = (ushort)value1;
+                // The scaled floats are rounded before these casts.
+                du.USHORT16_0 = (ushort)Math.Round(value1);
                 list.Add(du);
 
                 du = new DataUnion();
-                du.USHORT16_0 = (ushort)value2;
+                du.USHORT16_0 = (ushort)Math.Round(value2);
                 list.Add(du);
 
                 du = new DataUnion();
-                du.USHORT16_0 = (ushort)value3;
+                du.USHORT16_0 = (ushort)Math.Round(value3);
                 list.Add(du);
 
                 du = new DataUnion();
@@ -2891,7 +2891,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                     // divides by 100 and shows two decimals.
                     cff = float.Parse(textBoxTempCalib.Text.Trim());
                     // Multiplying before the cast keeps two decimal places; further digits are
-                    // dropped by the truncating cast below.
+                    // rounded off below.
                     cff *= 100.0f;
                 }
                 catch (Exception)
@@ -2908,7 +2908,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 du = new DataUnion();
                 // The device reads this register as signed, as the GET_TEMPCALIB handler shows by
                 // decoding it with SHORT16_0.
-                du.USHORT16_0 = (ushort)(short)cff;
+                du.USHORT16_0 = (ushort)(short)Math.Round(cff);
                 list.Add(du);
 
                 commService.AddUserRequest(commRequest);
@@ -3044,8 +3044,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                                 ResourcesMT10RA.ResourceManager.GetString("VALIDATE_SEGMENT_DISORDER"));
                         }
 
-                        // Stored ×100 and truncated: 12.345 becomes 1234.
-                        ushort num = (ushort)(seg * 100.0);
+                        // Stored ×100 and rounded: 10.2 becomes 1020.
+                        ushort num = (ushort)Math.Round(seg * 100.0);
 
                         DataUnion du;
                         du = new DataUnion();

@@ -3535,8 +3535,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
                 valueString = this.textBoxOrpTCompCoef.Text.Trim();
                 value = float.Parse(valueString);
                 // Entered as a fraction and sent in hundredths. 0.35 becomes 35, and only 0.00 to
-                // 1.00 (0 to 100 after scaling) is accepted. The cast to ushort below drops the
-                // fraction, so 0.355 becomes 35.
+                // 1.00 (0 to 100 after scaling) is accepted. It is rounded before the cast to
+                // ushort below, so 0.59 becomes 59.
                 value = (float)(value * 100.0);
                 if (value < 0 || value > 100)
                 {
@@ -3554,7 +3554,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
             IList<DataUnion> unionList = request.data;
             DataUnion union;
             union = new DataUnion();
-            union.USHORT16_0 = (ushort)value;
+            union.USHORT16_0 = (ushort)Math.Round(value);
             unionList.Add(union);
             commService.AddUserRequest(request);
 

@@ -2253,7 +2253,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				commRequest.command = 256;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = (ushort)(short)num;
+				dataUnion.USHORT16_0 = (ushort)(short)Math.Round(num);
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
 			}
@@ -2413,8 +2413,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 						{
 							throw new Exception(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_SEGMENT_DISORDER"));
 						}
-						// Sent as hundredths and truncated, so 12.5 becomes 1250.
-						ushort segValue = (ushort)(num2 * 100d);
+						// Sent as hundredths and rounded, so 12.5 becomes 1250.
+						ushort segValue = (ushort)Math.Round(num2 * 100d);
 						DataUnion dataUnion = default(DataUnion);
 						dataUnion.USHORT16_0 = segValue;
 						data.Add(dataUnion);

@@ -907,9 +907,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                 // float.Parse uses the current culture's decimal separator, so the text must match
                 // the machine's regional format.
                 tempcoff = float.Parse(this.textBoxECTempCoff.Text.Trim());
-                // Allowed range is 0 to 10, and the value is scaled by 10 and then truncated by
+                // Allowed range is 0 to 10, and the value is scaled by 10 and then rounded before
                 // the cast below. For example, 2.5 becomes 25, and 2.57 becomes about 25.7 and
-                // then 25, so only one decimal place reaches the device.
+                // then 26, so only one decimal place reaches the device.
                 if (tempcoff < 0 || tempcoff > 10)
                 {
                     MessageBox.Show(ResourcesSlabSense.ResourceManager.GetString("VALIDATE_ECTCOMP_RANGE"));
@@ -968,14 +968,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             du.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
             values.Add(du);
             du = new DataUnion();
-            // The cast to ushort drops the fraction instead of rounding it.
-            du.USHORT16_0 = (ushort)tempcoff;
+            du.USHORT16_0 = (ushort)Math.Round(tempcoff);
             values.Add(du);
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)salinity;
+            du.USHORT16_0 = (ushort)Math.Round(salinity);
             values.Add(du);
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)tds;
+            du.USHORT16_0 = (ushort)Math.Round(tds);
             values.Add(du);
             du = new DataUnion();
             du.USHORT16_0 = (ushort)(int)comboBoxECMeasMethod.SelectedValue;

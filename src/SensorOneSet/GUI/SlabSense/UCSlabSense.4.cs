@@ -47,8 +47,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                     return;
                 }
 
-                // Worked example: an input of 2.5 becomes 25, and 12.5 becomes 125. The ushort
-                // cast below drops any fraction left after scaling.
+                // Worked example: an input of 2.5 becomes 25, and 12.5 becomes 125. Any fraction
+                // left after scaling is rounded before the ushort cast below.
                 epOffset = epOffset * 10;
             }
             catch (Exception)
@@ -59,7 +59,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
             Common.CommRequest req = new Common.CommRequest();
             req.command = (int)ENUM_COMMAND_SlabSense.SET_EPSILONOFFSET;
-            req.data.Add(new Common.DataUnion { USHORT16_0 = (ushort)epOffset });
+            req.data.Add(new Common.DataUnion { USHORT16_0 = (ushort)Math.Round(epOffset) });
 
             commService.AddUserRequest(req);
         }
@@ -113,7 +113,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
             Common.CommRequest req = new Common.CommRequest();
             req.command = (int)ENUM_COMMAND_SlabSense.SET_TEMPCALIB;
-            req.data.Add(new Common.DataUnion { USHORT16_0 = (ushort)(short)temp });
+            req.data.Add(new Common.DataUnion { USHORT16_0 = (ushort)(short)Math.Round(temp) });
             commService.AddUserRequest(req);
         }
 
@@ -261,7 +261,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
                     // Worked example: 25.37 becomes 2537. The largest allowed value, 300, becomes
                     // 30000, which fits in a ushort.
-                    ushort valInt = (ushort)(val * 100.0);
+                    ushort valInt = (ushort)Math.Round(val * 100.0);
                     data.Add(new Common.DataUnion { USHORT16_0 = valInt });
                 }
 

@@ -2015,12 +2015,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 item.USHORT16_0 = (ushort)(int)this.comboBoxTempUnit.SelectedValue;
                 data.Add(item);
                 item = default(DataUnion);
-                // The scaled float is cast through short, so any fraction below one register
-                // unit is dropped and a negative offset is sent in two's complement.
-                item.USHORT16_0 = (ushort)(short)num;
+                // The scaled float is rounded and cast through short, so a negative offset is
+                // sent in two's complement.
+                item.USHORT16_0 = (ushort)(short)Math.Round(num);
                 data.Add(item);
                 item = default(DataUnion);
-                item.USHORT16_0 = (ushort)(short)num2;
+                item.USHORT16_0 = (ushort)(short)Math.Round(num2);
                 data.Add(item);
                 item = default(DataUnion);
                 item.USHORT16_0 = (ushort)(int)this.comboBoxMeasMethod.SelectedValue;
@@ -2100,7 +2100,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                         {
                             throw new Exception(Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("VALIDATE_VWCUDFCALIBDIVEPSILON_DISORDER"));
                         }
-                        ushort num3 = (ushort)((double)num2 * 100.0);
+                        ushort num3 = (ushort)Math.Round((double)num2 * 100.0);
                         DataUnion item;
                         item = default(DataUnion);
                         item.USHORT16_0 = num3;
