@@ -112,9 +112,9 @@ namespace MSOneSet.Tests
                 Assert.Equal("0.55", Text(panel, "textBoxSaltCoff"));
                 Assert.Equal(1, Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedValue);
                 Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedValue = 2;
-                Ui.Field<TextBox>(panel, "textBoxECTempCoff").Text = "2.5";
-                Ui.Field<TextBox>(panel, "textBoxSaltCoff").Text = "0.5";
-                Ui.Field<TextBox>(panel, "textBoxTdsCoff").Text = "0.25";
+                Ui.Field<TextBox>(panel, "textBoxECTempCoff").Text = "2.37";
+                Ui.Field<TextBox>(panel, "textBoxSaltCoff").Text = "0.59";
+                Ui.Field<TextBox>(panel, "textBoxTdsCoff").Text = "0.53";
                 using (Ui.Dialogs dialogs = new Ui.Dialogs())
                 {
                     Ui.Click(panel, "buttonSetSoilType_Click");
@@ -122,9 +122,9 @@ namespace MSOneSet.Tests
                     Assert.Contains("设置土壤类型成功", dialogs.Last);
                 }
                 Assert.Equal(2, standIn.Holding()[0x0020]);
-                Assert.Equal(25, standIn.Holding()[0x0022]);
-                Assert.Equal(50, standIn.Holding()[0x0023]);
-                Assert.Equal(25, standIn.Holding()[0x0024]);
+                Assert.Equal(24, standIn.Holding()[0x0022]);
+                Assert.Equal(59, standIn.Holding()[0x0023]);
+                Assert.Equal(53, standIn.Holding()[0x0024]);
             });
         }
     }

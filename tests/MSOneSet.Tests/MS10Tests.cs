@@ -129,5 +129,21 @@ namespace MSOneSet.Tests
                 Assert.Equal(1, standIn.Holding()[0x0020]);
             });
         }
+
+        [Fact]
+        public void TemperatureCalibrationIsWrittenInHundredths()
+        {
+            WithPanel((panel, standIn) =>
+            {
+                Ui.Field<TextBox>(panel, "textBoxTempCalib").Text = "-2.35";
+                using (Ui.Dialogs dialogs = new Ui.Dialogs())
+                {
+                    Ui.Click(panel, "buttonSetTempCalib_Click");
+                    Assert.True(Ui.PumpUntil(() => dialogs.Last != null));
+                    Assert.Contains("设置温度校准成功", dialogs.Last);
+                }
+                Assert.Equal(0x10000 - 235, standIn.Holding()[0xF120]);
+            });
+        }
     }
 }

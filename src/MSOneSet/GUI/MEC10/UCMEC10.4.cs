@@ -59,8 +59,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
                 }
                 else
                 {
-                    // Coefficient to hundredths. For example, 0.55 becomes 55. The later ushort
-                    // cast truncates, so 0.555 is sent as 55.
+                    // Coefficient to hundredths. For example, 0.55 becomes 55. It is rounded
+                    // before the later ushort cast, so 0.59 is sent as 59.
                     saltCoff *= 100;
                 }
             }
@@ -106,13 +106,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
             du.USHORT16_0 = (ushort)((int)comboBoxTempUnit.SelectedValue);
             temp.Add(du);
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)(ecTempCoff);
+            du.USHORT16_0 = (ushort)Math.Round(ecTempCoff);
             temp.Add(du);
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)(saltCoff);
+            du.USHORT16_0 = (ushort)Math.Round(saltCoff);
             temp.Add(du);
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)(tDSCoff);
+            du.USHORT16_0 = (ushort)Math.Round(tDSCoff);
             temp.Add(du);
             du = new DataUnion();
             du.USHORT16_0 = (ushort)((int)comboBoxECMeasMethod.SelectedValue);
@@ -164,7 +164,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
             IList<DataUnion> temp = request.data;
             DataUnion du;
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)(short)(ecGain);
+            du.USHORT16_0 = (ushort)(short)Math.Round(ecGain);
             temp.Add(du);
 
             commService.AddUserRequest(request);
@@ -255,7 +255,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
                     DataUnion du = new DataUnion();
                     // Hundredths as a 16-bit word. For example, 12.34 becomes 1234, and the 81.88
                     // maximum becomes 8188.
-                    du.USHORT16_0 = (ushort)(epI * 100d);
+                    du.USHORT16_0 = (ushort)Math.Round(epI * 100d);
                     temp.Add(du);
                 }
 

@@ -1118,8 +1118,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
             {
                 val = float.Parse(textBoxTempCalib.Text.Trim());
                 // The coefficient travels as hundredths in one 16-bit register. For example, 1.25
-                // becomes 125. The fraction beyond two decimal places is cut off when val is cast
-                // to ushort below.
+                // becomes 125. The fraction beyond two decimal places is rounded off before val
+                // is cast to ushort below.
                 val *= 100;
             }
             catch (Exception)
@@ -1135,8 +1135,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
             IList<DataUnion> data = userCommand.data;
 
             DataUnion dfu = new DataUnion();
-            // The cast to ushort drops the fractional part of the scaled value. It does not round.
-            dfu.USHORT16_0 = (ushort)(short)val;
+            dfu.USHORT16_0 = (ushort)(short)Math.Round(val);
             data.Add(dfu);
 
 

@@ -100,9 +100,9 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
                         else
                             throw new Exception("分段点数据应按照从小到大顺序排列");
                     }
-                    // Sent as hundredths, truncated by the cast: 12.345 becomes 1234. The 81.88
+                    // Sent as hundredths, rounded before the cast: 10.2 becomes 1020. The 81.88
                     // ceiling gives at most 8188, which fits a UInt16.
-                    UInt16 uint16 = (UInt16)(floatValue * 100d);
+                    UInt16 uint16 = (UInt16)Math.Round(floatValue * 100d);
                     request.data.Add(new DataUnion() { USHORT16_0 = uint16 });
                 }
                 commService.AddUserRequest(request);
