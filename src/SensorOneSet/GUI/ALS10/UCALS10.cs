@@ -1520,6 +1520,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
         private void buttonGetActualLo_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetActualLo();
         }
 
@@ -1571,6 +1576,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
         private void buttonGetExpectedLo_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetExpectedLo();
         }
 
@@ -1614,6 +1624,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
         }
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorType();
         }
 
@@ -1656,6 +1671,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetOutputType();
         }
 
@@ -1694,6 +1714,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -1814,6 +1839,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetDacCalib();
         }
 
@@ -1829,16 +1859,31 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
         private void buttonDacModeMax_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(ALS10DataModel.CONST_DACMODE_MAX);
         }
 
         private void buttonDacModeMin_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(ALS10DataModel.CONST_DACMODE_MIN);
         }
 
         private void buttonDacModeNormal_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(ALS10DataModel.CONST_DACMODE_NORMAL);
         }
 
@@ -1868,10 +1913,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             commService.AddUserRequest(commRequest);
         }
 
-        /// <summary>
-        /// The read is guarded by IsRunning here, whereas the read buttons in the factory group
-        /// call their helpers without that check.
-        /// </summary>
         private void buttonGetLuxAmp_Click(object sender, EventArgs e)
         {
             if (!IsRunning())
@@ -1918,6 +1959,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
         private void buttonGetActualHi_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetActualHi();
         }
 
@@ -1966,6 +2012,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
         private void buttonGetExpectedHi_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetExpectedHi();
         }
 

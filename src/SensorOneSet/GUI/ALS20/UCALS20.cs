@@ -1365,6 +1365,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 
 		private void buttonGetSensorType_Click(object sender, System.EventArgs e)
 		{
+			if (! IsRunning())
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			GetSensorType();
 		}
 
@@ -1406,6 +1411,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 
 		private void buttonGetOutputType_Click(object sender, System.EventArgs e)
 		{
+			if (! IsRunning())
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			GetOutputType();
 		}
 
@@ -1442,6 +1452,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 
 		private void buttonGetMSUpperRange_Click(object sender, System.EventArgs e)
 		{
+			if (! IsRunning())
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			GetMSUpperRange();
 		}
 
@@ -1544,6 +1559,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 
 		private void buttonGetDacCalib(object sender, System.EventArgs e)
 		{
+			if (! IsRunning())
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			GetDacCalib();
 		}
 
@@ -1559,16 +1579,31 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 
 		private void buttonDacModeMax_Click(object sender, System.EventArgs e)
 		{
+			if (! IsRunning())
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			SetDacMode(ALS20DataModel.CONST_DACMODE_MAX);
 		}
 
 		private void buttonDacModeMin_Click(object sender, System.EventArgs e)
 		{
+			if (! IsRunning())
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			SetDacMode(ALS20DataModel.CONST_DACMODE_MIN);
 		}
 
 		private void buttonDacModeNormal_Click(object sender, System.EventArgs e)
 		{
+			if (! IsRunning())
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			SetDacMode(ALS20DataModel.CONST_DACMODE_NORMAL);
 		}
 

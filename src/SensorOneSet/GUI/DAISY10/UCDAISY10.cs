@@ -1331,6 +1331,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
         //读取测量参数配置
         private void buttonGetMeasParamCfg_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetMeasParamCfg();
         }
 
@@ -1383,6 +1388,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
 
         private void buttonGetParamTypes_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetParamTypes();
         }
 
@@ -1431,6 +1441,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
         // radio相关
         private void buttonGetRadioCfg_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetRadioCfg();
         }
         /// <summary>

@@ -1337,6 +1337,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
 
         private void buttonGetSensorFactoryConfig_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorFactoryConfig();
         }
 
@@ -1463,6 +1468,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
 
         private void ButtonGetSN_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSN();
         }
 
@@ -1523,6 +1533,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
 
         private void buttonGetSensorUserConfig_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorUserConfig();
         }
 
@@ -1535,6 +1550,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
 
         private void ButtonGetAsyncOpSelfTest_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetAsyncOpSelfTest();
         }
 

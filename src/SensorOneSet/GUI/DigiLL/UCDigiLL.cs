@@ -1889,6 +1889,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
 
         private void ButtonGetSN_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetSN();
         }
 
@@ -1953,6 +1958,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
 
         private void buttonGetUserConfig_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetUserConfig();
         }
 
@@ -1969,6 +1979,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
 
         private void ButtonGetSensorConfig_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetSensorConfig();
         }
 
@@ -2238,6 +2253,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
 
         private void ButtonGetSensorCalibConfig_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetSensorCalibConfig();
         }
 
@@ -2608,6 +2628,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
 
         private void ButtonGetSensorCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetSensorCalib();
         }
 
@@ -2758,6 +2783,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
 
         private void ButtonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetSensorType();
         }
 
@@ -2806,6 +2836,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
 
         private void ButtonGetTempSensor_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetTempSensor();
         }
 
@@ -2854,6 +2889,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
 
         private void ButtonGetZeroAutoCut_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetZeroAutoCut();
         }
 
@@ -2902,6 +2942,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
 
         private void ButtonZeroTrim_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             CommRequest request = new CommRequest();
 
             request.command = (ushort)ENUM_COMMAND_DigiLL.SET_ZTRIM;
@@ -2917,8 +2962,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
 
             data = new DataUnion();
             // Zero trim sends CONST_ZEROTRIMRAWADOFFSET_SET, while ButtonZeroTrimReset_Click sends
-            // CONST_ZEROTRIMRAWADOFFSET_UNSET. A started link is needed, because commService is
-            // used directly.
+            // CONST_ZEROTRIMRAWADOFFSET_UNSET.
             data.USHORT16_0 = DigiLLDataModel.CONST_ZEROTRIMRAWADOFFSET_SET;
             commData.Add(data);
 
@@ -2928,6 +2972,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
 
         private void ButtonZeroTrimReset_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             CommRequest request = new CommRequest();
 
             request.command = (ushort)ENUM_COMMAND_DigiLL.SET_ZTRIMRESET;

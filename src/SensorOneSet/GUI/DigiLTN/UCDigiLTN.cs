@@ -1170,6 +1170,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLTN
 
         private void buttonGetSensorFactoryConfig_Click(object sender, EventArgs e)
         {
+            if (IsRunning() == false)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorFactoryConfig();
         }
 

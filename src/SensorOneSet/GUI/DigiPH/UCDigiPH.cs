@@ -2286,6 +2286,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 		/// </summary>
 		private void ButtonGetORPTCompCoef_Click(object sender, EventArgs e)
 		{
+			if (!IsRunning())
+			{
+				MessageBox.Show(global::Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_COMM_NOT_STARTED);
+				return;
+			}
 			GetOrpCalib();
 		}
 

@@ -1364,6 +1364,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorType();
         }
 
@@ -1409,6 +1414,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetOutputType();
         }
 
@@ -1450,6 +1460,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -1585,6 +1600,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             this.GetDacCalib();
         }
 
@@ -1602,16 +1622,31 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
 
         private void buttonDacModeMax_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             this.SetDacMode(DigiTHPDataModel.CONST_DACMODE_MAX);
         }
 
         private void buttonDacModeMin_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             this.SetDacMode(DigiTHPDataModel.CONST_DACMODE_MIN);
         }
 
         private void buttonDacModeNormal_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             this.SetDacMode(DigiTHPDataModel.CONST_DACMODE_NORMAL);
         }
 
@@ -1659,6 +1694,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
 
         private void buttonGetAqParamType0_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetAQParamType();
         }
 
@@ -1681,6 +1721,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
 
         private void buttonGetAqParamType1_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetAQParamType();
         }
 

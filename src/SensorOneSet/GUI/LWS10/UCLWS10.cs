@@ -1294,6 +1294,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 
 		void buttonGetCalibAir_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning()){
+				MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+				return;
+			}
 			this.GetCalibAir();
 		}
 
@@ -1337,6 +1341,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 
 		void buttonGetCalibWater_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning()){
+				MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+				return;
+			}
 			this.GetCalibWater();
 		}
 
@@ -1374,6 +1382,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 
 		void buttonGetSensorType_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning()){
+				MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+				return;
+			}
 			this.GetSensorType();
 		}
 		void GetSensorType()
@@ -1412,6 +1424,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 
 		void buttonGetOutputType_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning()){
+				MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+				return;
+			}
 			this.GetOutputType();
 		}
 		void GetOutputType()
@@ -1449,6 +1465,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 
 		void buttonGetMSUpperRange_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning()){
+				MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+				return;
+			}
 			this.GetMSUpperRange();
 		}
 		void GetMSUpperRange()
@@ -1579,6 +1599,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		}
 		void buttonGetDacCalib(object sender, EventArgs e)
 		{
+			if(!IsRunning()){
+				MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+				return;
+			}
 			this.GetDacCalib();
 		}
 		/// <summary>
@@ -1593,14 +1617,26 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 
 		void buttonDacModeMax_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning()){
+				MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+				return;
+			}
 			this.SetDacMode(LWS10DataModel.CONST_DACMODE_MAX);
 		}
 		void buttonDacModeMin_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning()){
+				MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+				return;
+			}
 			this.SetDacMode(LWS10DataModel.CONST_DACMODE_MIN);
 		}
 		void buttonDacModeNormal_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning()){
+				MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+				return;
+			}
 			this.SetDacMode(LWS10DataModel.CONST_DACMODE_NORMAL);
 		}
 		/// <summary>

@@ -2031,6 +2031,11 @@ nudIHIC.Enabled = false;
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorType();
         }
 
@@ -2070,6 +2075,11 @@ nudIHIC.Enabled = false;
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetOutputType();
         }
 
@@ -2109,6 +2119,11 @@ nudIHIC.Enabled = false;
 
         private void buttonGetECUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetECUpperRange();
         }
 
@@ -2121,6 +2136,11 @@ nudIHIC.Enabled = false;
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+           if (!IsRunning())
+           {
+               System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+               return;
+           }
            GetMSUpperRange();
         }
 
@@ -2313,6 +2333,11 @@ nudIHIC.Enabled = false;
         /// </summary>
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetDacCalib();
             GetDacCalib2();
         }
@@ -2333,16 +2358,31 @@ nudIHIC.Enabled = false;
 
         private void buttonDacModeMax_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(MEC10DataModel.CONST_DACMODE_MAX);
         }
 
         private void buttonDacModeMin_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(MEC10DataModel.CONST_DACMODE_MIN);
         }
 
         private void buttonDacModeNormal_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(MEC10DataModel.CONST_DACMODE_NORMAL);
         }
 
@@ -2448,6 +2488,11 @@ nudIHIC.Enabled = false;
         }
         private void buttonGetECCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetECCalib();
         }
 
@@ -2609,6 +2654,11 @@ nudIHIC.Enabled = false;
         /// </summary>
         private void buttonGetAQParamType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetAQParamType();
             GetAQParamType2();
         }
@@ -2629,6 +2679,11 @@ nudIHIC.Enabled = false;
 
         private void buttonGetSoilType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSoilType();
         }
 
@@ -2783,6 +2838,11 @@ nudIHIC.Enabled = false;
 
         private void buttonGetTempCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetTempCalib();
         }
 
@@ -2890,6 +2950,11 @@ nudIHIC.Enabled = false;
 
         private void buttonGetVWCUDF_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetEpsilonCalibSeg();
             GetEpsilonCalibSegCoff();
         }
@@ -2911,6 +2976,7 @@ nudIHIC.Enabled = false;
         private void buttonSetVWCUDF_Click(object sender, EventArgs e)
         {
             SetEpsilonCalibSeg();
+            if (!IsRunning()) return;
             SetEpsilonCalibSegCoff();
         }
 
@@ -3025,11 +3091,21 @@ nudIHIC.Enabled = false;
         /// </summary>
         private void buttonGetVWCCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibAir();
             GetCalibWater();
         }
         private void buttonGetVwcEcCompensate_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetVwcEcCompensate();
         }
 
@@ -3068,6 +3144,11 @@ nudIHIC.Enabled = false;
 
         private void buttonGetTempSensorSel_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetTempSensorSel();
         }
 

@@ -510,6 +510,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorType();
         }
 
@@ -553,6 +558,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetOutputType();
         }
 
@@ -589,6 +599,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         private void buttonGetECUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetECUpperRange();
         }
 
@@ -601,6 +616,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -783,6 +803,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetDacCalib();
         }
 
@@ -795,15 +820,30 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         private void buttonDacModeMax_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(MEC20DataModel.CONST_DACMODE_MAX);
         }
 
         private void buttonDacModeMin_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(MEC20DataModel.CONST_DACMODE_MIN);
         }
         private void buttonDacModeNormal_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(MEC20DataModel.CONST_DACMODE_NORMAL);
         }
 
@@ -908,6 +948,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         private void buttonGetECCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetECCalib();
         }
 
@@ -1067,11 +1112,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             commService.AddUserRequest(request);
         }
 
-        /// <summary>
-        /// Forwards directly to GetAQParamType without checking IsRunning first.
-        /// </summary>
         private void buttonGetAQParamType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetAQParamType();
         }
     }

@@ -27,6 +27,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         private void buttonGetSoilType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetSoilType();
         }
 
@@ -184,6 +189,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         private void buttonGetTempCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetTempCalib();
         }
 
@@ -283,6 +293,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         /// </summary>
         private void buttonGetVWCUDF_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetEpsilonCalibSeg();
             GetEpsilonCalibSegCoff();
         }
@@ -308,6 +323,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void buttonSetVWCUDF_Click(object sender, EventArgs e)
         {
             SetEpsilonCalibSeg();
+            if (!IsRunning()) return;
             SetEpsilonCalibSegCoff();
         }
 
@@ -420,12 +436,22 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         private void buttonGetVWCCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetCalibAir();
             GetCalibWater();
         }
 
         private void buttonGetVwcEcCompensate_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetVwcEcCompensate();
         }
 
@@ -467,6 +493,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         private void buttonGetTempSensorSel_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetTempSensorSel();
         }
 
@@ -511,6 +542,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         /// </summary>
         private void ButtonGetEcVwcComp_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetEcVwcCompDivEC();
             GetEcVwcCompCoff();
         }
@@ -535,6 +571,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void ButtonSetEcVwcComp_Click(object sender, EventArgs e)
         {
             SetEcVwcCompDivEC();
+            if (!IsRunning()) return;
             SetEcVwcCompCoff();
         }
 
@@ -631,6 +668,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         private void ButtonGetSensorName_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetSensorName();
         }
 

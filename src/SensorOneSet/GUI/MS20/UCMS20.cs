@@ -1719,11 +1719,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
         }
 
         /// <summary>
-        /// From here on, most factory Get and Set buttons call straight into their helpers. The Get
-        /// helpers and SetDacMode have no IsRunning guard, so they need a running session.
+        /// The Get helpers and SetDacMode have no IsRunning guard, so their buttons check first.
         /// </summary>
         private void buttonGetSoilType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSoilType();
         }
 
@@ -1801,6 +1805,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
 
         private void buttonGetCalibAir_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibAir();
         }
 
@@ -1842,6 +1851,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
 
         private void buttonGetCalibWater_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibWater();
         }
 
@@ -1882,6 +1896,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorType();
         }
 
@@ -1922,6 +1941,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetOutputType();
         }
 
@@ -1963,6 +1987,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -2142,6 +2171,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
         /// </summary>
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetDacCalib();
         }
 
@@ -2158,16 +2192,31 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
 
         private void buttonDacModeMax_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(MS20DataModel.CONST_DACMODE_MAX);
         }
 
         private void buttonDacModeMin_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(MS20DataModel.CONST_DACMODE_MIN);
         }
 
         private void buttonDacModeNormal_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(MS20DataModel.CONST_DACMODE_NORMAL);
         }
 
@@ -2201,6 +2250,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
 
         private void buttonGetTempCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetTempCalib();
         }
 
@@ -2260,6 +2314,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
 
         private void buttonGetAQParamType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetAQParamType();
         }
 
@@ -2309,6 +2368,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
         /// </summary>
         private void buttonGetVWCUDF_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             // 读分段点
             GetEpsilonCalibSeg();
 
@@ -2345,6 +2409,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
         {
             // 写分段点
             SetEpsilonCalibSeg();
+            if (!IsRunning()) return;
 
             // 写分段点系数
             SetEpsilonCalibSegCoff();

@@ -2092,6 +2092,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorType();
         }
 
@@ -2138,6 +2143,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetOutputType();
         }
 
@@ -2179,6 +2189,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void buttonGetECUpperRange_Click(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetECUpperRange();
         }
 
@@ -2191,6 +2206,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -2382,6 +2402,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
         //获取输出校准数据
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetDacCalib();
         }
 
@@ -2396,6 +2421,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void buttonDacModeMax_Click(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             // Each mode button sends its constant; the GET_DACMODE read queued by the response
             // handler then highlights the button that matches the device.
             SetDacMode(MT10RADataModel.CONST_DACMODE_MAX);
@@ -2403,11 +2433,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void buttonDacModeMin_Click(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(MT10RADataModel.CONST_DACMODE_MIN);
         }
 
         private void buttonDacModeNormal_Click(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(MT10RADataModel.CONST_DACMODE_NORMAL);
         }
 
@@ -2513,6 +2553,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void buttonGetECCalib_Click(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetECCalib();
         }
 
@@ -2687,6 +2732,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void buttonGetAQParamType_Click(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetAQParamType();
         }
 
@@ -2699,6 +2749,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void buttonGetSoilType_Click(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSoilType();
         }
 
@@ -2860,6 +2915,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void buttonGetTempCalib_Click(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetTempCalib();
         }
 
@@ -2969,6 +3029,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void buttonGetVWCUDF_Click(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             // Two requests are queued; each response fills its half of the table unless the keep
             // box is checked.
             GetEpsilonCalibSeg();
@@ -2995,6 +3060,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
             // validation errors, so the coefficient request is still built and queued when the
             // boundaries were rejected.
             SetEpsilonCalibSeg();
+            if (false == this.IsRunning()) return;
             SetEpsilonCalibSegCoff();
         }
 
@@ -3131,6 +3197,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void buttonGetVWCCalib_Click(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             // Queues the air and water calibration reads one after the other; each response fills
             // its own box and range colour.
             GetCalibAir();
@@ -3139,6 +3210,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void buttonGetVwcEcCompensate_Click(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetVwcEcCompensate();
         }
 
@@ -3180,6 +3256,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void buttonGetTempSensorSel_Click(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetTempSensorSel();
         }
 

@@ -1296,6 +1296,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
 
         private void buttonGetCalibPH4_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibPH4();
         }
         private void GetCalibPH4()
@@ -1336,6 +1341,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
 
         private void buttonGetCalibPH7_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibPH7();
         }
         private void GetCalibPH7()
@@ -1376,6 +1386,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
         }
         private void buttonGetCalibPH10_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibPH10();
         }
         private void buttonSetCalibPH10_Click(object sender, EventArgs e)
@@ -1405,6 +1420,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorType();
         }
         private void GetSensorType()
@@ -1442,6 +1462,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetOutputType();
         }
         private void GetOutputType()
@@ -1479,6 +1504,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetMSUpperRange();
         }
         private void GetMSUpperRange()
@@ -1593,6 +1623,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetDacCalib();
         }
         private void GetDacCalib()
@@ -1605,16 +1640,31 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
 
         private void buttonDacModeMax_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(ORP10DataModel.CONST_DACMODE_MAX);
         }
 
         private void buttonDacModeMin_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(ORP10DataModel.CONST_DACMODE_MIN);
         }
 
         private void buttonDacModeNormal_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(ORP10DataModel.CONST_DACMODE_NORMAL);
         }
         private void SetDacMode(ushort dacMode)

@@ -1549,6 +1549,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (this.IsRunning() == false)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorType();
         }
 
@@ -1596,6 +1601,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (this.IsRunning() == false)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetOutputType();
         }
 
@@ -1644,6 +1654,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (this.IsRunning() == false)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -1781,6 +1796,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (this.IsRunning() == false)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetDacCalib();
         }
 
@@ -1799,16 +1819,31 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
 
         private void buttonDacModeMax_Click(object sender, EventArgs e)
         {
+            if (this.IsRunning() == false)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(PH10DataModel.CONST_DACMODE_MAX);
         }
 
         private void buttonDacModeMin_Click(object sender, EventArgs e)
         {
+            if (this.IsRunning() == false)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(PH10DataModel.CONST_DACMODE_MIN);
         }
 
         private void buttonDacModeNormal_Click(object sender, EventArgs e)
         {
+            if (this.IsRunning() == false)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(PH10DataModel.CONST_DACMODE_NORMAL);
         }
 

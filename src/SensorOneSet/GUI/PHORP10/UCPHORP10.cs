@@ -2782,6 +2782,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
 		private void buttonGetCalibPH4_Click(object sender, EventArgs e)
 		{
+			if (!IsRunning())
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			GetCalibPH4();
 		}
 
@@ -2818,6 +2823,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
 		private void buttonGetCalibPH7_Click(object sender, EventArgs e)
 		{
+			if (!IsRunning())
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			GetCalibPH7();
 		}
 
@@ -2859,6 +2869,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
 		private void buttonGetCalibPH10_Click(object sender, EventArgs e)
 		{
+			if (!IsRunning())
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			GetCalibPH10();
         }
 
@@ -2886,6 +2901,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
 		private void buttonGetSensorType_Click(object sender, EventArgs e)
 		{
+			if (!IsRunning())
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			GetSensorType();
 		}
 
@@ -2920,6 +2940,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
 		private void buttonGetOutputType_Click(object sender, EventArgs e)
 		{
+			if (!IsRunning())
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			GetOutputType();
 		}
 
@@ -2953,6 +2978,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
 		private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
 		{
+			if (!IsRunning())
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			GetMSUpperRange();
 		}
 
@@ -3058,6 +3088,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetDacCalib();
         }
 
@@ -3070,16 +3105,31 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
         private void buttonDacModeMax_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(PHORP10DataModel.CONST_DACMODE_MAX);
         }
 
         private void buttonDacModeMin_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(PHORP10DataModel.CONST_DACMODE_MIN);
         }
 
         private void buttonDacModeNormal_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             SetDacMode(PHORP10DataModel.CONST_DACMODE_NORMAL);
         }
 
@@ -3103,6 +3153,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
         private void buttonGetTempCompensateEnable_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetTempCompensateEnable();
         }
 
@@ -3241,6 +3296,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
         }
         private void ButtonGetAnalogOutputSel_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetAnalogOutputSel();
         }
 
@@ -3268,6 +3328,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
         private void ButtonGetCalibRawNeg1000mV_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibRawNeg1000mV();
         }
 
@@ -3280,6 +3345,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
         private void ButtonGetCalibRaw0mV_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibRaw0mV();
         }
 
@@ -3292,6 +3362,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
         private void ButtonGetCalibRawPos1000mV_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibRawPos1000mV();
         }
 
@@ -3608,6 +3683,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
         private void ButtonGetFloatByteOrder_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetFloatByteOrder();
         }
 

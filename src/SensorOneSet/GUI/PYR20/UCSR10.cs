@@ -1213,6 +1213,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
 
         private void buttonGetSensorType_Click(object sender, EventArgs e) //20170310 add
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetSensorType();
         }
 
@@ -1255,6 +1260,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetOutputType();
         }
 
@@ -1296,6 +1306,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -1419,6 +1434,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetDacCalib();
         }
 
@@ -1435,6 +1455,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
         //20170415 add 设置DAC最大最小值
         private void buttonDacModeMax_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             // The MAX, MIN and NORMAL constants are sent unchanged as the single mode register;
             // the read-back then colours the active button.
             SetDacMode(PYR20DataModel.CONST_DACMODE_MAX);
@@ -1442,11 +1467,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
         //20170415 add 设置DAC最大最小值
         private void buttonDacModeMin_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             SetDacMode(PYR20DataModel.CONST_DACMODE_MIN);
         }
         //20170415 add 设置DAC最大最小值
         private void buttonDacModeNormal_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             SetDacMode(PYR20DataModel.CONST_DACMODE_NORMAL);
         }
 

@@ -1732,12 +1732,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			this.commService.AddUserRequest(commRequest);
 		}
 
-		/// <summary>
-		/// This handler calls the helper without the IsRunning guard, so it needs an active
-		/// session; the same holds for the other Get buttons below that call their helper directly.
-		/// </summary>
 		private void buttonGetSensorType_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			this.GetSensorType();
 		}
 
@@ -1778,6 +1779,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 		private void buttonGetOutputType_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			this.GetOutputType();
 		}
 
@@ -1817,6 +1823,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 		private void buttonGetECUpperRange_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			this.GetECUpperRange();
 		}
 
@@ -1829,6 +1840,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 		private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			this.GetMSUpperRange();
 		}
 
@@ -1992,6 +2008,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 		private void buttonGetECCalib_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			this.GetECCalib();
 		}
 
@@ -2210,6 +2231,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 		private void buttonGetTempCalib_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			this.GetTempCalib();
 		}
 
@@ -2363,6 +2389,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void buttonSetVWCUDF_Click(object sender, EventArgs e)
 		{
 			this.SetEpsilonCalibSeg();
+			if (!this.IsRunning()) return;
 			this.SetEpsilonCalibSegCoff();
 		}
 
@@ -2430,8 +2457,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 		/// <summary>
 		/// Sends all sixteen coefficients row by row, four per segment interval, as 32 units. It
-		/// does not check IsRunning; with no session the null commService raises an exception that
-		/// the catch shows as a message box.
+		/// does not check IsRunning.
 		/// </summary>
 		private void SetEpsilonCalibSegCoff()
 		{
@@ -2480,12 +2506,22 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 		private void buttonGetVWCCalib_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			this.GetCalibAir();
 			this.GetCalibWater();
 		}
 
 		private void buttonGetVwcEcCompensate_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			this.GetVwcEcCompensate();
 		}
 
@@ -2525,6 +2561,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 		private void buttonGetTempSensorSel_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			this.GetTempSensorSel();
 		}
 
@@ -2669,6 +2710,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 		private void ButtonGetCoffNPK_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			this.GetCoffNPK();
 		}
 

@@ -470,6 +470,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         }
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorType();
         }
 
@@ -508,6 +513,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetOutputType();
         }
 
@@ -546,6 +556,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
         private void buttonGetECUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetECUpperRange();
         }
 
@@ -558,6 +573,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -705,6 +725,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
         private void buttonGetECCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetECCalib();
         }
 
@@ -861,6 +886,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         /// </summary>
         private void buttonGetSoilType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSoilType();
             GetEpsilonOffset();
         }

@@ -66,6 +66,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
         private void buttonGetTempCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetTempCalib();
         }
 
@@ -184,6 +189,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         /// </summary>
         private void buttonGetVwcUdfCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetVwcUdfCalibDivEpsilon();
             GetVwcUdfCalibCoff();
         }
@@ -203,12 +213,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         }
 
         /// <summary>
-        /// Both writes are always attempted. A rejected breakpoint list shows its message, but the
-        /// coefficient write still runs afterwards.
+        /// A rejected breakpoint list shows its message, but the coefficient write still runs
+        /// afterwards.
         /// </summary>
         private void buttonSetVwcUdfCalib_Click(object sender, EventArgs e)
         {
             SetVwcUdfCalibDivEpsilon();
+            if (!IsRunning()) return;
             SetVwcUdfCalibCoff();
         }
 
@@ -314,11 +325,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
         private void buttonGetVWCCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetCalibAir();
             GetCalibWater();
         }
         private void buttonGetVwcEcCompensate_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetVwcEcCompensate();
         }
 
@@ -354,6 +375,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
         private void buttonGetTempSensorSel_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetTempSensorSel();
         }
 
@@ -400,6 +426,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         /// </summary>
         private void ButtonGetEpUdfCalib_Click(object sender, System.EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetEpUdfCalibDivRawAD();
             GetEpUdfCalibCoff();
         }
@@ -424,6 +455,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         private void ButtonSetEpUdfCalib_Click(object sender, System.EventArgs e)
         {
             SetEpUdfCalibDivRawAD();
+            if (!IsRunning()) return;
             SetEpUdfCalibCoff();
         }
 
@@ -521,6 +553,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         /// </summary>
         private void ButtonGetEcVwcComp_Click(object sender, System.EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetEcVwcCompDivEC();
             GetEcVwcCompCoff();
         }
@@ -541,6 +578,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         private void ButtonSetEcVwcComp_Click(object sender, System.EventArgs e)
         {
             SetEcVwcCompDivEC();
+            if (!IsRunning()) return;
             SetEcVwcCompCoff();
         }
 
@@ -629,6 +667,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         }
         private void ButtonGetSN_Click(object sender, System.EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetSN();
         }
 
@@ -689,6 +732,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         }
         private void ButtonGetEpUdfCalibMethod_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetEpUdfCalibMethod();
         }
 

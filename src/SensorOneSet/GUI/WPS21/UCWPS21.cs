@@ -1617,7 +1617,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
-            this.GetSensorType();
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+            }
+            else
+                this.GetSensorType();
         }
 
         private void GetSensorType()
@@ -1657,7 +1662,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
-            this.GetOutputType();
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+            }
+            else
+                this.GetOutputType();
         }
 
         private void GetOutputType()
@@ -1694,7 +1704,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 
         private void buttonGetECUpperRange_Click(object sender, EventArgs e)
         {
-            this.GetECUpperRange();
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+            }
+            else
+                this.GetECUpperRange();
         }
 
         private void GetECUpperRange()
@@ -1706,7 +1721,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
-            this.GetMSUpperRange();
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+            }
+            else
+                this.GetMSUpperRange();
         }
 
         private void GetMSUpperRange()
@@ -1941,7 +1961,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 
         private void buttonGetUserConfig_Click(object sender, EventArgs e)
         {
-            this.GetUserConfig();
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+            }
+            else
+                this.GetUserConfig();
         }
 
         private void GetUserConfig()
@@ -2035,8 +2060,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         /// </summary>
         private void buttonGetVwcUdfCalib_Click(object sender, EventArgs e)
         {
-            GetVwcUdfCalibDivEpsilon();
-            GetVwcUdfCalibCoff();
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+            }
+            else
+            {
+                GetVwcUdfCalibDivEpsilon();
+                GetVwcUdfCalibCoff();
+            }
         }
 
         private void GetVwcUdfCalibDivEpsilon()
@@ -2056,6 +2088,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void buttonSetVwcUdfCalib_Click(object sender, EventArgs e)
         {
             SetVwcUdfCalibDivEpsilon();
+            if (!IsRunning()) return;
             SetVwcUdfCalibCoff();
         }
 
@@ -2167,13 +2200,25 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         /// </summary>
         private void buttonGetVWCCalib_Click(object sender, EventArgs e)
         {
-            this.GetCalibAir();
-            this.GetCalibWater();
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+            }
+            else
+            {
+                this.GetCalibAir();
+                this.GetCalibWater();
+            }
         }
 
         private void buttonGetVwcEcCompensate_Click(object sender, EventArgs e)
         {
-            this.GetVwcEcCompensate();
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+            }
+            else
+                this.GetVwcEcCompensate();
         }
 
         private void buttonSetVwcEcCompensate_Click(object sender, EventArgs e)
@@ -2212,7 +2257,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 
         private void buttonGetTempSensorSel_Click(object sender, EventArgs e)
         {
-            this.GetTempSensorSel();
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+            }
+            else
+                this.GetTempSensorSel();
         }
 
         private void GetTempSensorSel()
@@ -2252,8 +2302,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 
         private void ButtonGetEpUdfCalib_Click(object sender, EventArgs e)
         {
-            GetEpUdfCalibDivRawAD();
-            GetEpUdfCalibCoff();
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+            }
+            else
+            {
+                GetEpUdfCalibDivRawAD();
+                GetEpUdfCalibCoff();
+            }
         }
 
         private void GetEpUdfCalibDivRawAD()
@@ -2273,6 +2330,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void ButtonSetEpUdfCalib_Click(object sender, EventArgs e)
         {
             SetEpUdfCalibDivRawAD();
+            if (!IsRunning()) return;
             SetEpUdfCalibCoff();
         }
 
@@ -2371,7 +2429,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 
         private void ButtonGetSN_Click(object sender, EventArgs e)
         {
-            GetSN();
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+            }
+            else
+                GetSN();
         }
 
         private void GetSN()
@@ -2431,7 +2494,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 
         private void ButtonGetEpUdfCalibMethod_Click(object sender, EventArgs e)
         {
-            this.GetEpUdfCalibMethod();
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+            }
+            else
+                this.GetEpUdfCalibMethod();
         }
 
         private void GetEpUdfCalibMethod()
