@@ -27,6 +27,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         private void buttonGetSoilType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetSoilType();
         }
 
@@ -183,6 +188,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         private void buttonGetTempCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetTempCalib();
         }
 
@@ -282,6 +292,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         /// </summary>
         private void buttonGetVWCUDF_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetEpsilonCalibSeg();
             GetEpsilonCalibSegCoff();
         }
@@ -307,6 +322,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void buttonSetVWCUDF_Click(object sender, EventArgs e)
         {
             SetEpsilonCalibSeg();
+            if (!IsRunning()) return;
             SetEpsilonCalibSegCoff();
         }
 
@@ -419,12 +435,22 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         private void buttonGetVWCCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetCalibAir();
             GetCalibWater();
         }
 
         private void buttonGetVwcEcCompensate_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetVwcEcCompensate();
         }
 
@@ -466,6 +492,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         private void buttonGetTempSensorSel_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetTempSensorSel();
         }
 
@@ -510,6 +541,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         /// </summary>
         private void ButtonGetEcVwcComp_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetEcVwcCompDivEC();
             GetEcVwcCompCoff();
         }
@@ -534,6 +570,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void ButtonSetEcVwcComp_Click(object sender, EventArgs e)
         {
             SetEcVwcCompDivEC();
+            if (!IsRunning()) return;
             SetEcVwcCompCoff();
         }
 
@@ -630,6 +667,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
         private void ButtonGetSensorName_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetSensorName();
         }
 
