@@ -138,9 +138,12 @@ namespace SensorOneSet.Tests
                 Assert.Equal("1", T(panel, "textBoxHumiOffset"));
                 Assert.Equal(1, V(panel, "comboBoxFloatByteOrder"));
 
-                Set(panel, "textBoxTempOffset", "-1.5");
-                Write(panel, "buttonSetSensorUserConfig_Click", standIn, 34, 0xFF6A);
-                Assert.Equal(50, standIn.Holding()[33]);
+                Set(panel, "textBoxCO2Offset", "2.35");
+                Set(panel, "textBoxTempOffset", "-2.35");
+                Set(panel, "textBoxHumiOffset", "0.59");
+                Write(panel, "buttonSetSensorUserConfig_Click", standIn, 34, 0xFF15);
+                Assert.Equal(235, standIn.Holding()[33]);
+                Assert.Equal(59, standIn.Holding()[35]);
             });
         }
 
@@ -157,8 +160,8 @@ namespace SensorOneSet.Tests
 
                 Ui.Field<ComboBox>(panel, "comboBoxAutoCalib").SelectedValue = 1;
                 Write(panel, "ButtonSetAutoCalib_Click", standIn, 48, 1);
-                Set(panel, "textBoxForceCalib", "55.5");
-                Write(panel, "ButtonSetForceCalib_Click", standIn, 49, 5550);
+                Set(panel, "textBoxForceCalib", "2.35");
+                Write(panel, "ButtonSetForceCalib_Click", standIn, 49, 235);
                 Ui.Field<ComboBox>(panel, "comboBoxGasType").SelectedValue = 1;
                 Write(panel, "ButtonSetGasType_Click", standIn, 50, 1);
                 Ui.Field<ComboBox>(panel, "comboBoxFilterType").SelectedValue = 1;

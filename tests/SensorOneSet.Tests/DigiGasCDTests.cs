@@ -120,14 +120,15 @@ namespace SensorOneSet.Tests
                 Assert.Equal("1", Text(panel, "textBoxHumiOffset"));
 
                 Ui.Field<TextBox>(panel, "textBoxCO2Offset").Text = "-20";
-                Ui.Field<TextBox>(panel, "textBoxHumiOffset").Text = "-2.5";
+                Ui.Field<TextBox>(panel, "textBoxTempOffset").Text = "2.35";
+                Ui.Field<TextBox>(panel, "textBoxHumiOffset").Text = "-2.35";
                 Ui.AnswerDialog(() =>
                 {
                     Ui.Click(panel, "buttonSetSensorUserConfig_Click");
                     Assert.True(standIn.WaitHolding(0x0021, 0x10000 - 20));
                 });
-                Assert.Equal(0x10000 - 50, standIn.Holding()[0x0022]);
-                Assert.Equal(0x10000 - 250, standIn.Holding()[0x0023]);
+                Assert.Equal(235, standIn.Holding()[0x0022]);
+                Assert.Equal(0x10000 - 235, standIn.Holding()[0x0023]);
             });
         }
 

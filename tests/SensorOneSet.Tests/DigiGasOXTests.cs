@@ -131,9 +131,12 @@ namespace SensorOneSet.Tests
                 Assert.Equal("1", T(panel, "textBoxBaroOffset"));
                 Assert.Equal(1, Ui.Field<ComboBox>(panel, "comboBoxFloatByteOrder").SelectedValue);
 
-                Set(panel, "textBoxO2Offset", "-1.5");
-                Write(panel, "buttonSetSensorUserConfig_Click", standIn, 34, 0xFF6A);
-                Assert.Equal(50, standIn.Holding()[33]);
+                Set(panel, "textBoxTempOffset", "2.35");
+                Set(panel, "textBoxO2Offset", "-2.35");
+                Set(panel, "textBoxBaroOffset", "0.59");
+                Write(panel, "buttonSetSensorUserConfig_Click", standIn, 34, 0xFF15);
+                Assert.Equal(235, standIn.Holding()[33]);
+                Assert.Equal(59, standIn.Holding()[35]);
             });
         }
 

@@ -136,9 +136,10 @@ namespace SensorOneSet.Tests
                 Assert.Equal(1, Ui.Field<ComboBox>(panel, "comboBoxOperateMode").SelectedValue);
                 Assert.Equal(1, Ui.Field<ComboBox>(panel, "comboBoxFloatByteOrder").SelectedValue);
 
-                Set(panel, "textBoxTempOffset", "-1.5");
-                Write(panel, "buttonSetSensorUserConfig_Click", standIn, 33, 0xFF6A);
-                Assert.Equal(0xFFEC, standIn.Holding()[34]);
+                Set(panel, "textBoxTempOffset", "-2.35");
+                Set(panel, "textBoxHumiOffset", "0.59");
+                Write(panel, "buttonSetSensorUserConfig_Click", standIn, 33, 0xFF15);
+                Assert.Equal(59, standIn.Holding()[34]);
                 Assert.Equal(1, standIn.Holding()[35]);
             });
         }

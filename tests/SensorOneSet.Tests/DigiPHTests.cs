@@ -102,11 +102,11 @@ namespace SensorOneSet.Tests
                 Assert.Equal("1.5", Text(panel, "textBoxTOffset"));
                 Assert.Equal(1, Ui.Field<ComboBox>(panel, "comboBoxTempCompensateEn").SelectedValue);
 
-                Ui.Field<TextBox>(panel, "textBoxTOffset").Text = "-2.5";
+                Ui.Field<TextBox>(panel, "textBoxTOffset").Text = "-2.35";
                 Ui.AnswerDialog(() =>
                 {
                     Ui.Click(panel, "buttonSetUserConfig_Click");
-                    Assert.True(standIn.WaitHolding(33, 0xFF06));
+                    Assert.True(standIn.WaitHolding(33, 0xFF15));
                 });
                 Assert.Equal(60, standIn.Holding()[36]);
             });
@@ -167,11 +167,11 @@ namespace SensorOneSet.Tests
                     Ui.Click(panel, "ButtonSetORPCalib_Click");
                     Assert.True(standIn.WaitHolding(65, 0xFF6A));
                 });
-                Ui.Field<TextBox>(panel, "textBoxOrpTCompCoef").Text = "0.5";
+                Ui.Field<TextBox>(panel, "textBoxOrpTCompCoef").Text = "0.59";
                 Ui.AnswerDialog(() =>
                 {
                     Ui.Click(panel, "ButtonSetORPTCompCoef_Click");
-                    Assert.True(standIn.WaitHolding(64, 50));
+                    Assert.True(standIn.WaitHolding(64, 59));
                 });
             });
         }

@@ -116,11 +116,11 @@ namespace SensorOneSet.Tests
                 Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxTempUserCalib") == "1.5"));
                 Assert.Equal(0, Ui.Field<ComboBox>(panel, "comboBoxTempUnit").SelectedValue);
 
-                Ui.Field<TextBox>(panel, "textBoxTempUserCalib").Text = "-1.25";
+                Ui.Field<TextBox>(panel, "textBoxTempUserCalib").Text = "-2.35";
                 Ui.AnswerDialog(() =>
                 {
                     Ui.Click(panel, "buttonSetUserConfig_Click");
-                    Assert.True(standIn.WaitHolding(33, 0xFF83));
+                    Assert.True(standIn.WaitHolding(33, 0xFF15));
                 });
             });
         }

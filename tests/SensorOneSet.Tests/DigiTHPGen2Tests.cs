@@ -121,11 +121,11 @@ namespace SensorOneSet.Tests
                 Assert.Equal("℉", Text(panel, "labelTempUnitTemp"));
 
                 Ui.Field<ComboBox>(panel, "comboBoxTempUnit").SelectedValue = 0;
-                Ui.Field<TextBox>(panel, "textBoxTempUserCalib").Text = "-1.25";
+                Ui.Field<TextBox>(panel, "textBoxTempUserCalib").Text = "-2.35";
                 Ui.AnswerDialog(() =>
                 {
                     Ui.Click(panel, "ButtonSetUserConfig_Click");
-                    Assert.True(standIn.WaitHolding(0x21, 65536 - 125));
+                    Assert.True(standIn.WaitHolding(0x21, 65536 - 235));
                 });
                 Assert.False(standIn.Holding().ContainsKey(0x20));
             });

@@ -1417,8 +1417,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
                         return;
                     }
                     // Temperature and humidity limits are held in hundredths, so the typed value
-                    // is checked in display units and then scaled, turning 1.5 into 150. The cast
-                    // to ushort below truncates toward zero, so 1.239 is sent as 123.
+                    // is checked in display units and then scaled, turning 1.5 into 150. It is
+                    // rounded before the cast below, so 1.239 is sent as 124.
                     tempoffset = (float)(tempoffset * 100.0);
                 }
                 catch (Exception)
@@ -1468,12 +1468,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
 
                 // Temp offset
                 userconfig = new DataUnion();
-                userconfig.USHORT16_0 = (ushort)(short)tempoffset;
+                userconfig.USHORT16_0 = (ushort)(short)Math.Round(tempoffset);
                 data.Add(userconfig);
 
                 // Humi offset
                 userconfig = new DataUnion();
-                userconfig.USHORT16_0 = (ushort)(short)humioffset;
+                userconfig.USHORT16_0 = (ushort)(short)Math.Round(humioffset);
                 data.Add(userconfig);
 
                 // Float Byte Order

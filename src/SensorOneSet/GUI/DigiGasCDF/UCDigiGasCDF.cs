@@ -1619,13 +1619,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                 commData.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
                 dataList.Add(commData);
                 commData = new DataUnion();
-                commData.USHORT16_0 = (ushort)(short)sensorValFCO2Offset;
+                commData.USHORT16_0 = (ushort)(short)Math.Round(sensorValFCO2Offset);
                 dataList.Add(commData);
                 commData = new DataUnion();
-                commData.USHORT16_0 = (ushort)(short)sensorValFTempOffset;
+                commData.USHORT16_0 = (ushort)(short)Math.Round(sensorValFTempOffset);
                 dataList.Add(commData);
                 commData = new DataUnion();
-                commData.USHORT16_0 = (ushort)(short)sensorValFHumiOffset;
+                commData.USHORT16_0 = (ushort)(short)Math.Round(sensorValFHumiOffset);
                 dataList.Add(commData);
                 commData = new DataUnion();
                 commData.USHORT16_0 = (ushort)(int)comboBoxFloatByteOrder.SelectedValue;
@@ -1831,7 +1831,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                     return;
                 }
                 fValue = (float)(fValue * 100);
-                SetForceCalibDirectValue((ushort)fValue);
+                SetForceCalibDirectValue((ushort)Math.Round(fValue));
             }
         }
 

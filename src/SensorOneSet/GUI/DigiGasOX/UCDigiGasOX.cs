@@ -1303,15 +1303,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
             dataList.Add(dataUnion);
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)(short)val;
+            dataUnion.USHORT16_0 = (ushort)(short)Math.Round(val);
             dataList.Add(dataUnion);
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)(short)val2;
+            dataUnion.USHORT16_0 = (ushort)(short)Math.Round(val2);
             dataList.Add(dataUnion);
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)(short)val3;
+            dataUnion.USHORT16_0 = (ushort)(short)Math.Round(val3);
             dataList.Add(dataUnion);
 
             dataUnion = new DataUnion();

@@ -1402,8 +1402,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
                     MessageBox.Show(ResourcesDigiGasVNI.ResourceManager.GetString("VALIDATE_TEMPOFFSET_RANGE"));
                     return;
                 }
-                // Scaling and the later ushort cast drop anything finer than a hundredth. For
-                // example, 1.239 becomes 123.
+                // The later cast rounds to the nearest hundredth. For example, 1.239 becomes
+                // 124.
                 f1 = (float)(f1 * 100.0);
             }
             catch (Exception)
@@ -1444,12 +1444,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
 
             // [温度补偿]
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)(short)(f1);
+            dataUnion.USHORT16_0 = (ushort)(short)Math.Round(f1);
             returnList.Add(dataUnion);
 
             // [湿度补偿]
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)(short)(f2);
+            dataUnion.USHORT16_0 = (ushort)(short)Math.Round(f2);
             returnList.Add(dataUnion);
 
             // [浮点数编码]

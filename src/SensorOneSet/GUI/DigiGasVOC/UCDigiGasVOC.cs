@@ -1288,11 +1288,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
             values.Add(dataUnion);
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (UInt16)(short)tempOffset;
+            dataUnion.USHORT16_0 = (UInt16)(short)Math.Round(tempOffset);
             values.Add(dataUnion);
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (UInt16)(short)humiOffset;
+            dataUnion.USHORT16_0 = (UInt16)(short)Math.Round(humiOffset);
             values.Add(dataUnion);
 
             dataUnion = new DataUnion();

@@ -1637,7 +1637,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
 			data.Add(dataUnion);
 			dataUnion = new DataUnion();
-			dataUnion.USHORT16_0 = (ushort)(short)tOffset;
+			dataUnion.USHORT16_0 = (ushort)(short)Math.Round(tOffset);
 			data.Add(dataUnion);
 			dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxTempCompensateEn.SelectedValue;
@@ -2326,7 +2326,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 			IList<DataUnion> data = commRequest.data;
 			DataUnion dataUnion;
 			dataUnion = new DataUnion();
-			dataUnion.USHORT16_0 = (ushort)tmpFloatValue;
+			dataUnion.USHORT16_0 = (ushort)Math.Round(tmpFloatValue);
 			data.Add(dataUnion);
 			commService.AddUserRequest(commRequest);
 		}

@@ -1184,9 +1184,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
             wsTCPData.Add(tempDataunion);
 
             tempDataunion = new DataUnion();
-            // The cast truncates toward zero, so 0.125 becomes 12.5 after scaling and is sent as
-            // 12.
-            tempDataunion.USHORT16_0 = (UInt16)(Int16)udTemp;
+            // The scaled value is rounded before the cast, so -2.35 becomes -235, not -234.
+            tempDataunion.USHORT16_0 = (UInt16)(Int16)Math.Round(udTemp);
             wsTCPData.Add(tempDataunion);
 
             commService.AddUserRequest(commRequest);

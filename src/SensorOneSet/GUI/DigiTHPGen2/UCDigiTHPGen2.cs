@@ -1183,8 +1183,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                         MessageBox.Show(Properties.ResourcesDigiTHPGen2.VALIDATE_TEMPCORRECTION_RANGE);
                         return;
                     }
-                    // Scaling example: 1.25 becomes 125. The later integer cast truncates any
-                    // remaining fraction, so 1.257 becomes 125.7 and then 125.
+                    // Scaling example: 1.25 becomes 125. The later integer cast rounds any
+                    // remaining fraction, so 1.257 becomes 125.7 and then 126.
                     tempcorrection = tempcorrection * 100;
                 }
                 catch (Exception ex)
@@ -1203,7 +1203,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                 d.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
                 param.Add(d);
                 d = new DataUnion();
-                d.USHORT16_0 = (ushort)(short)tempcorrection;
+                d.USHORT16_0 = (ushort)(short)Math.Round(tempcorrection);
                 param.Add(d);
                 commService.AddUserRequest(request);
             }
