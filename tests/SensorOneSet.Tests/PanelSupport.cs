@@ -29,6 +29,9 @@ namespace SensorOneSet.Tests
         /// <summary>Starts a panel's communication with the stand-in's settings.</summary>
         public static void Start(Control panel, StandIn standIn)
         {
+            // The tests read the English texts; under Mono a panel's Start sets the calling
+            // thread's UI culture from this setting too.
+            Com.DrasaRen.SensorOneSet.Properties.Settings.Default.LANGUAGE_IDX = 1;
             GlobalData.SelectedDeviceCommParams = standIn.Params();
             Click(panel, "buttonStartComm_Click");
         }
