@@ -83,7 +83,16 @@ namespace SensorOneSet.Tests
             WithPanel((panel, standIn) =>
             {
                 Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxDeviceInfo") != "" && Text(panel, "textBoxDeviceSerNo") != ""));
+                Ui.Field<TextBox>(panel, "textBoxDeviceInfo").Text = "";
+                Ui.Field<TextBox>(panel, "textBoxDeviceSerNo").Text = "";
+                Ui.Field<Button>(panel, "buttonGetDeviceInfo").PerformClick();
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxDeviceInfo") != ""));
+                Assert.Equal("", Text(panel, "textBoxDeviceSerNo"));
                 Assert.Equal("DigiTHP Ver1.2 2.1", Text(panel, "textBoxDeviceInfo"));
+                Ui.Field<TextBox>(panel, "textBoxDeviceInfo").Text = "";
+                Ui.Field<Button>(panel, "buttonGetModInfo").PerformClick();
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxDeviceSerNo") != ""));
+                Assert.Equal("", Text(panel, "textBoxDeviceInfo"));
                 Assert.Equal("2024-12-31", Text(panel, "textBoxDeviceManuDate"));
                 Assert.Equal("14:30", Text(panel, "textBoxDeviceManuTime"));
                 Assert.Equal("1234", Text(panel, "textBoxDeviceSerNo"));
