@@ -132,13 +132,23 @@ namespace SensorOneSet.Tests
             WithPanel((panel, standIn) =>
             {
                 Assert.True(Ui.PumpUntil(() => Equals(Cell(panel, 16, 1), 16)));
-                Ui.Field<DataGridView>(panel, "dataGridView").Rows[0].Cells[1].Value = 9;
+                // As a user does: the type cell is entered, left as it is or changed, and still being
+                // edited when Write is pressed.
+                DataGridView grid = Ui.Field<DataGridView>(panel, "dataGridView");
+                grid.CurrentCell = grid.Rows[16].Cells[1];
+                grid.BeginEdit(true);
                 Ui.AnswerDialog(() =>
                 {
-                    Ui.Click(panel, "buttonSetParamTypes_Click");
-                    Assert.True(standIn.WaitHolding(0x0100, 9));
+                    Ui.Field<Button>(panel, "buttonSetParamTypes").PerformClick();
+                    Assert.True(standIn.WaitHolding(0x0110, 16));
                 });
-                Assert.Equal(16, standIn.Holding()[0x0110]);
+                ((ComboBox)grid.EditingControl).SelectedValue = 9;
+                Ui.AnswerDialog(() =>
+                {
+                    Ui.Field<Button>(panel, "buttonSetParamTypes").PerformClick();
+                    Assert.True(standIn.WaitHolding(0x0110, 9));
+                });
+                Assert.Equal(15, standIn.Holding()[0x010F]);
             });
         }
 

@@ -128,13 +128,23 @@ namespace SensorOneSet.Tests
             WithPanel((panel, standIn) =>
             {
                 Assert.True(Ui.PumpUntil(() => Equals(Cell(panel, 6, 1), 6)));
-                Ui.Field<DataGridView>(panel, "dataGridView").Rows[0].Cells[1].Value = 3;
+                // As a user does: the type cell is entered, left as it is or changed, and still being
+                // edited when Write is pressed.
+                DataGridView grid = Ui.Field<DataGridView>(panel, "dataGridView");
+                grid.CurrentCell = grid.Rows[6].Cells[1];
+                grid.BeginEdit(true);
                 Ui.AnswerDialog(() =>
                 {
-                    Ui.Click(panel, "buttonSetParamTypes_Click");
-                    Assert.True(standIn.WaitHolding(0x0100, 3));
+                    Ui.Field<Button>(panel, "buttonSetParamTypes").PerformClick();
+                    Assert.True(standIn.WaitHolding(0x0106, 6));
                 });
-                Assert.Equal(6, standIn.Holding()[0x0106]);
+                ((ComboBox)grid.EditingControl).SelectedValue = 3;
+                Ui.AnswerDialog(() =>
+                {
+                    Ui.Field<Button>(panel, "buttonSetParamTypes").PerformClick();
+                    Assert.True(standIn.WaitHolding(0x0106, 3));
+                });
+                Assert.Equal(5, standIn.Holding()[0x0105]);
             });
         }
 

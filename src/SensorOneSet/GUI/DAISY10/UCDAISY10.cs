@@ -361,6 +361,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
             dataGridView.DataSource = new BindingList<DataViewGridItem>(dataViewGridDatas);
             dataGridView.AllowUserToAddRows = false;
             dataGridView.AllowUserToDeleteRows = false;
+            // Under Mono a combo editing control does not start at its cell's type: select it.
+            dataGridView.EditingControlShowing += (o, a) => ((ComboBox)a.Control).SelectedValue = dataGridView.CurrentCell.Value;
             dataGridView.Refresh();
 
             // The array order is the register order: entry i is written to, and read from, the
@@ -1413,6 +1415,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
                 MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
                 return;
             }
+            // Under Mono a combo cell's edit does not commit (the shown name is parsed as the
+            // value), so a type still being chosen is taken from the editing control.
+            if (dataGridView.EditingControl is ComboBox)
+                dataGridView.CurrentCell.Value = ((ComboBox)dataGridView.EditingControl).SelectedValue;
             CommRequest commRequest = new CommRequest();
             commRequest.command = (UInt16)ENUM_COMMAND_DAISY10.SET_PARAMTYPES;
             IList<DataUnion> datalist = commRequest.data;

@@ -403,6 +403,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             // 数据表格控件设置限制
             dataGridView.AllowUserToAddRows = false;
             dataGridView.AllowUserToDeleteRows = false;
+            // Under Mono a combo editing control does not start at its cell's type: select it.
+            dataGridView.EditingControlShowing += (o, a) => ((ComboBox)a.Control).SelectedValue = dataGridView.CurrentCell.Value;
             // 数据表格控件刷新显示数据
             dataGridView.Refresh();
 
@@ -1632,6 +1634,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                 return;
             }
 
+            // Under Mono a combo cell's edit does not commit (the shown name is parsed as the
+            // value), so a type still being chosen is taken from the editing control.
+            if (dataGridView.EditingControl is ComboBox)
+                dataGridView.CurrentCell.Value = ((ComboBox)dataGridView.EditingControl).SelectedValue;
             CommRequest commandSetInfo = new CommRequest();
             commandSetInfo.command = 270;
             IList<DataUnion> data = commandSetInfo.data;
