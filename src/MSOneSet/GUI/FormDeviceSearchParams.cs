@@ -32,7 +32,7 @@ namespace Com.DrasaRen.MSOneSet.GUI
             StartPosition = FormStartPosition.CenterParent;
             MaximizeBox = false;
             MinimizeBox = false;
-            ClientSize = new Size(560, 330);
+            ClientSize = new Size(580, 330);
 
             AddList(12, 12, "串口", listPorts, Constant.commPorts, 180);
             AddList(200, 12, "波特率", listBaudrates, Constant.commBaudrate, 180);
@@ -59,12 +59,12 @@ namespace Com.DrasaRen.MSOneSet.GUI
 
             Button buttonOK = new Button();
             buttonOK.Text = "搜索";
-            buttonOK.SetBounds(372, 298, 85, 24);
+            buttonOK.SetBounds(392, 298, 85, 24);
             buttonOK.Click += new EventHandler(buttonOK_Click);
             Button buttonCancel = new Button();
             buttonCancel.Text = "取消";
             buttonCancel.DialogResult = DialogResult.Cancel;
-            buttonCancel.SetBounds(463, 298, 85, 24);
+            buttonCancel.SetBounds(483, 298, 85, 24);
             Controls.AddRange(new Control[] { buttonOK, buttonCancel });
             AcceptButton = buttonOK;
             CancelButton = buttonCancel;

@@ -881,7 +881,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 			// 
 			// comboBoxFloatByteOrder
 			// 
-			this.comboBoxFloatByteOrder.DropDownWidth = 200;
+			this.comboBoxFloatByteOrder.DropDownWidth = 270;
 			this.comboBoxFloatByteOrder.FormattingEnabled = true;
 			resources.ApplyResources(this.comboBoxFloatByteOrder, "comboBoxFloatByteOrder");
 			this.comboBoxFloatByteOrder.Name = "comboBoxFloatByteOrder";
