@@ -959,6 +959,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetSoilType_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetSoilType();
 		}
 

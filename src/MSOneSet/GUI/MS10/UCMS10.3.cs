@@ -422,8 +422,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetSoilType_Click(object sender, EventArgs e)
         {
-            // Calls straight through without a commService check, so this button only works once
-            // communication has started.
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
+
             GetSoilType();
         }
 
