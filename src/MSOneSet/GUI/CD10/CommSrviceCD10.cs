@@ -121,6 +121,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
             int i = 0;
             // The stop flag is checked only between requests. A request already on the wire
             // finishes, or times out, before the loop exits.
+            try
+            {
             while (!_shouldStop)
             {
                 ushort[] registers = null;
@@ -307,10 +309,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
 
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, uregisters);
-
-                                master.Transport.WriteTimeout = saveWriteTimeout;
-                                master.Transport.ReadTimeout = saveReadTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, uregisters);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = saveWriteTimeout;
+                                    master.Transport.ReadTimeout = saveReadTimeout;
+                                }
 
                                 commRespose.errorText = "设置成功";
                                 commRespose.errorCode = 0;
@@ -369,10 +376,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
 
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, uregisters);
-
-                                master.Transport.WriteTimeout = saveWriteTimeout;
-                                master.Transport.ReadTimeout = saveReadTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, uregisters);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = saveWriteTimeout;
+                                    master.Transport.ReadTimeout = saveReadTimeout;
+                                }
 
                                 commRespose.errorText = "设置成功";
                                 commRespose.errorCode = 0;
@@ -549,8 +561,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
                     OnMessageSend(this, new MessageEventArgs(commRespose));
                 }
             }
-            // Reached only when the loop ends through RequestStop.
-            sp.Close();
+            }
+            finally
+            {
+                // Reached when the loop ends through RequestStop or when an exception escapes it.
+                sp.Close();
+            }
         }
 
         /// <summary>
