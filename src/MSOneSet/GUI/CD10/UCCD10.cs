@@ -353,7 +353,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
                     // example, 2590 = 10*256 + 30 is shown as 10:30.
                     strDate = string.Format("{0}:{1}", modinfo[2] / 256, modinfo[2] % 256);
                     textBoxDeviceManuTime.Text = strDate;
-                    short sn = modinfo[3];
+                    ushort sn = (ushort)modinfo[3];
                     textBoxDeviceSerNo.Text = sn.ToString();
                     break;
                 case ENUM_COMMAND_CD10.SET_MODINFO:
@@ -779,8 +779,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
             dataUnion.USHORT16_0 = val;
             data.Add(dataUnion);
 
-            // The combo box values must be non-null ints. A box with no selection makes this cast
-            // throw.
+            // The combo box values must be non-null ints. A box with no selection aborts the
+            // request.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             val = (ushort)((int)comboBoxUsartBaudrate.SelectedValue);
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = val;
@@ -1063,11 +1070,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
         }
 
         /// <summary>
-        /// This handler has no IsRunning check either, so a stopped panel has no service to queue
-        /// on.
+        /// This handler checks IsRunning, so a stopped panel shows a message instead of queuing.
         /// </summary>
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (false == IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSensorType();
         }
 
@@ -1105,6 +1116,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (false == IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetOutputType();
         }
 
@@ -1146,6 +1162,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (false == IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -1248,6 +1269,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (false == IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_CD10.SET_DACCALIB;
             // The register index is passed through unchanged as the start reference.
@@ -1261,11 +1287,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
             commService.AddUserRequest(commRequest);
         }
 
-        /// <summary>
-        /// Reading calibration also has no running check.
-        /// </summary>
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (false == IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetDacCalib();
         }
 
@@ -1298,6 +1326,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
         /// </summary>
         private void SetDacMode(ushort dacMode)
         {
+            if (false == IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_CD10.SET_DACMODE;
             IList<DataUnion> data = commRequest.data;
