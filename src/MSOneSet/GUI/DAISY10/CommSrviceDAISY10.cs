@@ -108,7 +108,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DAISY10
         {
             SerialPort serialPort = null;
 
-            // The port stays open for the whole loop and is closed only after RequestStop ends it.
+            // The port stays open for the whole loop and is closed when the loop ends.
             serialPort = new SerialPort(deviceCommParams.commPort);
             serialPort.BaudRate = deviceCommParams.commBaudrate;
             serialPort.DataBits = deviceCommParams.commDatabits;
@@ -116,6 +116,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.DAISY10
             serialPort.StopBits = deviceCommParams.commStopbits;
 
             serialPort.Open();
+            try
+            {
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(serialPort);
             // ReadTimeout and Retries apply to every request; the set-USART and set-module-info
             // cases raise the timeouts only for their own write.
@@ -325,11 +327,16 @@ namespace Com.DrasaRen.MSOneSet.GUI.DAISY10
                             // whatever the configured timeout is.
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddr_USART, mbrReg_USART);
-                            // These restores run only if the write succeeds. If it throws, the
-                            // 1000 ms timeouts stay in place for the requests that follow.
-                            master.Transport.WriteTimeout = preWriteTimeout_USART;
-                            master.Transport.ReadTimeout = preReadTimeout_USART;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddr_USART, mbrReg_USART);
+                            }
+                            finally
+                            {
+                                // These restores run whether the write succeeds or throws.
+                                master.Transport.WriteTimeout = preWriteTimeout_USART;
+                                master.Transport.ReadTimeout = preReadTimeout_USART;
+                            }
                             commRespose.errorText = "设置成功";
                             commRespose.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commRespose));
@@ -364,9 +371,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.DAISY10
                             int preReadTimeout_PRODUCE = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddr_PRODUCE, mbrReg_PRODUCE);
-                            master.Transport.WriteTimeout = preWriteTimeout_PRODUCE;
-                            master.Transport.ReadTimeout = preReadTimeout_PRODUCE;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddr_PRODUCE, mbrReg_PRODUCE);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = preWriteTimeout_PRODUCE;
+                                master.Transport.ReadTimeout = preReadTimeout_PRODUCE;
+                            }
                             commRespose.errorText = "设置成功";
                             commRespose.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commRespose));
@@ -434,7 +447,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DAISY10
                 }
             }
 
-            serialPort.Close();
+            }
+            finally
+            {
+                serialPort.Close();
+            }
 
         }
 
