@@ -268,9 +268,17 @@ namespace Com.DrasaRen.MSOneSet.GUI.DAISY10
                 //this.Invoke at interface object thread context
                 this.Invoke(msgHandler,new object[]{e});
             }
-            catch (Exception)
+            catch (Exception ex)
             {               
-                //do nothing
+                // Show the failure on the UI thread; a disposed control has nowhere to show it.
+                if (!this.IsDisposed && this.IsHandleCreated)
+                {
+                    this.BeginInvoke((MethodInvoker)delegate
+                    {
+                        textBoxCurrentStatus.BackColor = Color.Red;
+                        SetCurrentStatus("处理响应失败" + "\t" + ex.Message);
+                    });
+                }
             }         
         }
 
