@@ -99,6 +99,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
             port.StopBits = deviceCommParams.commStopbits;
 
             port.Open();
+            try
+            {
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(port);
             // A timed-out call is tried again Retries times, with 50 ms between tries. Worst-case
             // blocking is about ReadTimeout × (Retries + 1) plus the waits.
@@ -407,9 +409,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
                                 master.Transport.ReadTimeout = 1000;
                                 // The device may switch to the new serial settings as part of this
                                 // write. Later requests still use the port as it was opened.
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, reference, data);
-                                master.Transport.WriteTimeout = oldWriteTimeout;
-                                master.Transport.ReadTimeout = oldReadTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, reference, data);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = oldWriteTimeout;
+                                    master.Transport.ReadTimeout = oldReadTimeout;
+                                }
 
                                 rsp.errorText = "设置成功";
                                 rsp.errorCode = 0;
@@ -484,9 +492,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
                                 int oldReadTimeout = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, reference, data);
-                                master.Transport.WriteTimeout = oldWriteTimeout;
-                                master.Transport.ReadTimeout = oldReadTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, reference, data);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = oldWriteTimeout;
+                                    master.Transport.ReadTimeout = oldReadTimeout;
+                                }
 
                                 rsp.errorText = "设置成功";
                                 rsp.errorCode = 0;
@@ -685,8 +699,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
 
             }
 
-            // The port is closed only when the loop exits normally.
-            port.Close();
+            }
+            finally
+            {
+                // The port is closed when the loop ends, normally or through an exception.
+                port.Close();
+            }
         }
 
         /// <summary>
