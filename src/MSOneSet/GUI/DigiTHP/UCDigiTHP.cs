@@ -901,6 +901,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
             du.Add(ddu);
 
             //3.校验
+            if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             tu = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
             ddu = new DataUnion();
             ddu.USHORT16_0 = tu;
@@ -988,9 +993,9 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
             }
             try
             {
-                // UInt16.Parse limits the serial to 0–65535, but u is an int, so 65535 becomes
-                // 65536 and that later fails to parse in SetModInfo.
-                int u = UInt16.Parse(tStr);
+                // UInt16.Parse limits the serial to 0–65535, and u is a ushort, so 65535 wraps
+                // to 0 when incremented.
+                ushort u = UInt16.Parse(tStr);
                 u++;
                 this.textBoxDeviceSerNo.Text = u.ToString();
                    
@@ -1184,10 +1189,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
         }
 
         /// <summary>
-        /// Unlike most buttons, this one has no IsRunning check, so it needs a live commService.
+        /// Like most buttons, this one checks IsRunning before it uses commService.
         /// </summary>
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSensorType();
         }
 
@@ -1217,6 +1227,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
 
             IList<DataUnion> du = commRequest.data;
 
+            if (this.comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion ddu = new DataUnion();
             ddu.USHORT16_0 = (UInt16)(int)(this.comboBoxSensorType.SelectedValue);
             du.Add(ddu);
@@ -1259,6 +1274,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
 
             IList<DataUnion> du = commRequest.data;
 
+            if (this.comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion ddu = new DataUnion();
             ddu.USHORT16_0 = (UInt16)(int)(this.comboBoxOutputType.SelectedValue);
             du.Add(ddu);
@@ -1300,6 +1320,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
 
             IList<DataUnion> du = commRequest.data;
 
+            if (this.comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion ddu = new DataUnion();
             ddu.USHORT16_0 = (UInt16)(int)(this.comboBoxMSUpperRange.SelectedValue);
             du.Add(ddu);
@@ -1384,6 +1409,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
+
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_DigiTHP.SET_DACCALIB;
 
@@ -1405,6 +1436,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
         /// <param name="e"></param>
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetDacCalib();
         }
 
@@ -1418,7 +1454,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
         }
 
         /// <summary>
-        /// These three DAC mode buttons have no IsRunning check and rely on a live commService.
+        /// These three DAC mode buttons rely on the IsRunning check in SetDacMode.
         /// </summary>
         private void buttonDacModeMax_Click(object sender, EventArgs e)
         {
@@ -1440,6 +1476,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
 
         private void SetDacMode(ushort dacMode)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
+
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_DigiTHP.SET_DACMODE;
 
@@ -1465,6 +1507,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
         private void buttonSetAll2_Click(object sender, EventArgs e)
         {
             //1.模拟输出1
+            if (this.comboBoxAQParamType0.SelectedValue == null || this.comboBoxAQParamType1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             Int32 val = (int)this.comboBoxAQParamType0.SelectedValue;
             this.SetAQParamType(0,val);
 
@@ -1477,6 +1524,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
 
         private void buttonGetAqParamType0_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetAQParamType();
         }
 
@@ -1496,6 +1548,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
 
         private void buttonGetAqParamType1_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetAQParamType();
         }
 
