@@ -103,6 +103,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
             // try below, so it leaves DoWork before the loop starts.
             port.Open();
 
+            try
+            {
             // create modbus master
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(port);
             // The configured timeout and retry count apply to every transaction, except where a
@@ -461,13 +463,19 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                                 var masterWriteTimeoutSU = master.Transport.WriteTimeout;
                                 var masterReadTimeoutSU = master.Transport.ReadTimeout;
                                 // The wait for this write is raised to 1000 ms. The configured
-                                // value is restored after a successful write, so later polls keep
-                                // their own timeout.
+                                // value is restored after the write, even a failed one, so later
+                                // polls keep their own timeout.
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRefSetUsart, rspDataSetUsart);
-                                master.Transport.WriteTimeout = masterWriteTimeoutSU;
-                                master.Transport.ReadTimeout = masterReadTimeoutSU;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRefSetUsart, rspDataSetUsart);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = masterWriteTimeoutSU;
+                                    master.Transport.ReadTimeout = masterReadTimeoutSU;
+                                }
                                 commResponse.errorText = "设置成功";
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -523,9 +531,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                                 var masterReadTimeoutSM = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRefSetModinfo, rspDataSetModinfo);
-                                master.Transport.WriteTimeout = masterWriteTimeoutSM;
-                                master.Transport.ReadTimeout = masterReadTimeoutSM;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRefSetModinfo, rspDataSetModinfo);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = masterWriteTimeoutSM;
+                                    master.Transport.ReadTimeout = masterReadTimeoutSM;
+                                }
                                 commResponse.errorText = "设置成功";
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -638,9 +652,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                     }
                 }
             }
-            // Reached only when the loop ends after RequestStop. The port stays open for the life
-            // of the worker.
-            port.Close();
+            }
+            finally
+            {
+                // Reached when the loop ends, after RequestStop or an exception that escapes it. The
+                // port stays open for the life of the worker.
+                port.Close();
+            }
         }
 
         /// <summary>
