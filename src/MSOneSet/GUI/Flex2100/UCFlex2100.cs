@@ -1421,10 +1421,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
 
         /// <summary>
-        /// These handlers do no IsRunning check before calling into commService.
+        /// These handlers check IsRunning before calling into commService.
         /// </summary>
         private void buttonGetActualLo_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetActualLo();
         }
 
@@ -1456,9 +1461,18 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
             IList<DataUnion> dataList = commRequest.data;
 
-            // uint.Parse accepts only 0 to 4294967295. Empty, negative or non-numeric text throws
-            // before anything is queued.
-            uint value = uint.Parse(textBoxActualLo.Text);
+            // uint.Parse accepts only 0 to 4294967295. Empty, negative or non-numeric text is
+            // rejected with a message before anything is queued.
+            uint value;
+            try
+            {
+                value = uint.Parse(textBoxActualLo.Text);
+            }
+            catch (Exception)
+            {
+                System.Windows.Forms.MessageBox.Show("输入错误!");
+                return;
+            }
 
             DataUnion dataunion;
             dataunion = new DataUnion();
@@ -1477,6 +1491,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
         private void buttonGetExpectedLo_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetExpectedLo();
         }
 
@@ -1507,7 +1526,16 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
             IList<DataUnion> dataList = commRequest.data;
 
-            uint value = uint.Parse(textBoxExpectedLo.Text);
+            uint value;
+            try
+            {
+                value = uint.Parse(textBoxExpectedLo.Text);
+            }
+            catch (Exception)
+            {
+                System.Windows.Forms.MessageBox.Show("输入错误!");
+                return;
+            }
 
             DataUnion dataunion;
             dataunion = new DataUnion();
@@ -1523,6 +1551,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSensorType();
         }
         private void GetSensorType()
@@ -1563,6 +1596,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetOutputType();
         }
         private void GetOutputType()
@@ -1603,6 +1641,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -1727,6 +1770,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
         private void SetDacCalib(ushort dacCalibRegister,ushort value)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
 
             commRequest.command = (ushort)ENUM_COMMAND_Flex2100.SET_DACCALIB;
@@ -1746,6 +1794,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
         private void buttonGetDacCalib(object sender, System.EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetDacCalib();
         }
         private void GetDacCalib()
@@ -1778,6 +1831,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
         private void SetDacMode(ushort dacMode)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
 
             commRequest.command = (ushort)ENUM_COMMAND_Flex2100.SET_DACMODE;
@@ -1848,6 +1906,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
         private void buttonGetActualHi_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetActualHi();
         }
 
@@ -1879,7 +1942,16 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
             IList<DataUnion> dataList = commRequest.data;
 
-            uint value = uint.Parse(textBoxActualHi.Text);
+            uint value;
+            try
+            {
+                value = uint.Parse(textBoxActualHi.Text);
+            }
+            catch (Exception)
+            {
+                System.Windows.Forms.MessageBox.Show("输入错误!");
+                return;
+            }
 
             DataUnion dataunion;
             dataunion = new DataUnion();
@@ -1895,6 +1967,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
         private void buttonGetExpectedHi_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetExpectedHi();
         }
 
@@ -1925,7 +2002,16 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
             IList<DataUnion> dataList = commRequest.data;
 
-            uint value = uint.Parse(textBoxExpectedHi.Text);
+            uint value;
+            try
+            {
+                value = uint.Parse(textBoxExpectedHi.Text);
+            }
+            catch (Exception)
+            {
+                System.Windows.Forms.MessageBox.Show("输入错误!");
+                return;
+            }
 
             DataUnion dataunion;
             dataunion = new DataUnion();
