@@ -59,6 +59,10 @@ namespace Com.DrasaRen.MSOneSet.GUI
             // Closing the progress dialog ends its modal ShowDialog call in the search handler,
             // which then moves on.
             this.notifyForm.Close();
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+            }
         }
         #endregion
 
@@ -389,7 +393,7 @@ namespace Com.DrasaRen.MSOneSet.GUI
             //添加串口结点
             TreeNode root = new TreeNode();
             // Only the ports found at load time get a node. A device found on a port with no node
-            // here has no parent node to go under.
+            // here gets a port node added when it is found.
             root.Text = "本机串口";
             this.treeViewDevices.Nodes.Add(root);
 
@@ -441,6 +445,10 @@ namespace Com.DrasaRen.MSOneSet.GUI
                     targetNode = temp;
                     break;
                 }
+            }
+            if (targetNode == null)
+            {
+                targetNode = this.treeViewDevices.Nodes[0].Nodes.Add(parentNodeName);
             }
             TreeNode curNode = new TreeNode();
             curNode.Text = string.Format("{0}--{1}", deviceCommParams.deviceName, GetCommParams(deviceCommParams));
@@ -514,6 +522,11 @@ namespace Com.DrasaRen.MSOneSet.GUI
         #region Search Devices
         private void toolStripButtonSearchDevices_Click(object sender, EventArgs e)
         {
+            if (this.bkWorker.IsBusy)
+            {
+                MessageBox.Show("搜索仍在进行，请稍后再试");
+                return;
+            }
             // Searching reuses the serial ports, so open device panels are stopped first. Choosing
             // Cancel leaves everything as it is.
             DialogResult dialogResult = MessageBox.Show("此操作将停止当前所有通信，确认?", "操作确认", MessageBoxButtons.OKCancel);
