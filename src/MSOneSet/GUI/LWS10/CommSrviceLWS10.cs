@@ -96,9 +96,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
         }
         public void OnMessageSend(Object sender, MessageEventArgs e)
         {
-            if (messageSend != null)
+            MessageEventHandler handler = messageSend;
+            if (handler != null)
             {
-                messageSend(sender, e);
+                handler(sender, e);
             }
         }
         public Thread sendthread;
@@ -417,6 +418,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
                                 int timeout = master.Transport.WriteTimeout;
                                 int tackleout = master.Transport.ReadTimeout;
                               
+                                try
+                                {
                                     // The port-settings write gets a fixed 1000 ms read and write
                                     // timeout. The user's own timeouts are saved beforehand and
                                     // put back once the write returns.
@@ -424,8 +427,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
                                     master.Transport.ReadTimeout = 1000;
                                     master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, writeaddress, setValues);
                                    
-                                master.Transport.WriteTimeout = timeout;
-                                master.Transport.ReadTimeout = tackleout;
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = timeout;
+                                    master.Transport.ReadTimeout = tackleout;
+                                }
                                 response.errorText = "设置成功";
                                 response.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(response));
@@ -473,6 +480,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
                                 int timeout = master.Transport.WriteTimeout;
                                 int tackleout = master.Transport.ReadTimeout;
                                
+                                try
+                                {
                                     // Same temporary 1000 ms timeouts as SET_USART, restored once
                                     // the write returns.
                                     master.Transport.WriteTimeout = 1000;
@@ -480,8 +489,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
 
                                     master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, writeaddress, setValues);
                                     
-                                master.Transport.WriteTimeout = timeout;
-                                master.Transport.ReadTimeout = tackleout;
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = timeout;
+                                    master.Transport.ReadTimeout = tackleout;
+                                }
                                 response.errorText = "设置成功";
                                 response.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(response));
