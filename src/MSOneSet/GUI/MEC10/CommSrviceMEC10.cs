@@ -103,11 +103,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
         /// </summary>
         public void OnMessageSend(object sender, MessageEventArgs e)
         {
-            // The field is read twice: once for the null test and once for the call. An
-            // unsubscribe that lands between the two reads can leave it null.
-            if (messageSendHandler != null)
+            // The field is read once into a local, so an unsubscribe on another thread cannot
+            // leave the delegate null between the test and the call.
+            MessageEventHandler handler = messageSendHandler;
+            if (handler != null)
             {
-                messageSendHandler(sender, e);
+                handler(sender, e);
             }
         }
 
@@ -129,7 +130,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
         /// <summary>
         /// Worker loop body. It opens the serial port, builds an RTU master on it, then on every
         /// pass handles one request and reports it through MessageSend until RequestStop is called.
-        /// The port is closed only after the loop ends normally.
+        /// The port is closed when the loop ends or an exception leaves it.
         /// </summary>
         public void DoWork()
         {
@@ -145,6 +146,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
             // The port must be open before the RTU master is created on it, and timeouts and
             // retries are set on its transport before the first request.
             serialPort.Open();
+            try
+            {
             //启动MODBUS通讯
             IModbusSerialMaster modbusMaster = ModbusSerialMaster.CreateRtu(serialPort);
             //设置超时时间
@@ -730,9 +733,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
                                 // the local names are crossed.
                                 modbusMaster.Transport.WriteTimeout = 1000;
                                 modbusMaster.Transport.ReadTimeout = 1000;
-                                modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, modbusAddress, usartSet);
-                                modbusMaster.Transport.WriteTimeout = readTimeout;
-                                modbusMaster.Transport.ReadTimeout = writeTimeout;
+                                try
+                                {
+                                    modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, modbusAddress, usartSet);
+                                }
+                                finally
+                                {
+                                    modbusMaster.Transport.WriteTimeout = readTimeout;
+                                    modbusMaster.Transport.ReadTimeout = writeTimeout;
+                                }
 
                                 commResponse.errorText = "设置成功";
                                 commResponse.errorCode = 0;
@@ -792,9 +801,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
                                 // each to the property it was read from.
                                 modbusMaster.Transport.WriteTimeout = 1000;
                                 modbusMaster.Transport.ReadTimeout = 1000;
-                                modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, modbusAddress, modInfo);
-                                modbusMaster.Transport.WriteTimeout = readTimeout;
-                                modbusMaster.Transport.ReadTimeout = writeTimeout;
+                                try
+                                {
+                                    modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, modbusAddress, modInfo);
+                                }
+                                finally
+                                {
+                                    modbusMaster.Transport.WriteTimeout = readTimeout;
+                                    modbusMaster.Transport.ReadTimeout = writeTimeout;
+                                }
 
                                 commResponse.errorText = "设置成功";
                                 commResponse.errorCode = 0;
@@ -891,9 +906,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
                     OnMessageSend(this, new MessageEventArgs(commResponse));
                 }
             }
-            // Reached only when the loop ends through RequestStop. An exception from Open or from
-            // the code outside the try leaves the method without closing the port.
-            serialPort.Close();
+            }
+            finally
+            {
+                // Runs when the loop ends through RequestStop or when an exception leaves the
+                // method after the port was opened.
+                serialPort.Close();
+            }
         }
         /// <summary>
         /// Only sets the flag. The loop ends after the request in progress finishes, including its
