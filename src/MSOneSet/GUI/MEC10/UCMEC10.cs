@@ -214,6 +214,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
             }
             catch (Exception exp)
             {
+                if (!this.IsDisposed && this.IsHandleCreated)
+                {
+                    this.BeginInvoke(new Action(() => SetCurrentStatus(exp.Message)));
+                }
             }
 
         }
