@@ -28,14 +28,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         /// </summary>
         public event MessageEventHandler MessageSend;
         /// <summary>
-        /// The null check and the call read the field twice. A handler removed on another thread
-        /// between them could leave it null at the call.
+        /// The field is read once into a local, so a handler removed on another thread cannot
+        /// leave it null at the call.
         /// </summary>
         public void OnMessageSend(object sender, MessageEventArgs e)
         {
-            if (MessageSend != null)
+            MessageEventHandler handler = MessageSend;
+            if (handler != null)
             {
-                MessageSend(sender, e);
+                handler(sender, e);
             }
         }
 
@@ -593,16 +594,20 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                             }
                             ushort usartAddress = MEC20DataModel.MBR_USART_ADDRESS;
                             // The current timeouts are saved before being raised to 1000 ms for
-                            // this write and put back after it. If the write throws, the restore
-                            // lines are skipped and the port keeps the 1000 ms timeouts for every
-                            // later request.
+                            // this write and put back after it, also when the write throws.
                             var writeTimeout=master.Transport.WriteTimeout;
                             var readTimeout=master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout=1000;
                             master.Transport.ReadTimeout=1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, usartAddress, usarts);
-                            master.Transport.WriteTimeout=writeTimeout;
-                            master.Transport.ReadTimeout=readTimeout;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, usartAddress, usarts);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout=writeTimeout;
+                                master.Transport.ReadTimeout=readTimeout;
+                            }
                             commResponse.errorText = "设置成功";
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -644,14 +649,20 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                             }
                             ushort modinfoAddress = MEC20DataModel.MBR_D_MODINFO_YYYY;
                             // Same save, raise to 1000 ms and restore as the serial-settings write
-                            // above. It is skipped the same way when the write throws.
+                            // above. The restore runs the same way when the write throws.
                             var writeTimeout1=master.Transport.WriteTimeout;
                             var readTimeout1=master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout=1000;
                             master.Transport.ReadTimeout=1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, modinfoAddress, modinfos);
-                            master.Transport.WriteTimeout=writeTimeout1;
-                            master.Transport.ReadTimeout=readTimeout1;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, modinfoAddress, modinfos);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout=writeTimeout1;
+                                master.Transport.ReadTimeout=readTimeout1;
+                            }
                             commResponse.errorText = "设置成功";
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
