@@ -314,8 +314,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void SetModInfo()
         {
             // The date must be "y-m-d" and the time "h:m", as written by FillModInfo. Any other
-            // text makes ushort.Parse or the array index throw here, because these parses are not
-            // guarded.
+            // text is reported as an input error and nothing is sent.
             if (!IsRunning())
             {
                 MessageBox.Show("尚未启动通信");
@@ -326,6 +325,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             IList<DataUnion> data = commRequest.data;
 
             ushort year, month, day, hour, minute, seria;
+            try
+            {
             string strDeviceManuDate = textBoxDeviceManuDate.Text.Trim();
             string[] result = strDeviceManuDate.Split(new char[] { '-' });
             year = ushort.Parse(result[0]);
@@ -338,6 +339,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             minute = ushort.Parse(result[1]);
 
             seria = ushort.Parse(textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
             // Four words are sent in this order: year, month and day, hour and minute, serial
             // number.
@@ -505,6 +512,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         /// </summary>
         private void GetSensorType()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 231;
             commService.AddUserRequest(commRequest);
@@ -543,6 +555,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void GetOutputType()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 233;
             commService.AddUserRequest(commRequest);
@@ -580,6 +597,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void GetECUpperRange()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 253;
             commService.AddUserRequest(commRequest);
@@ -592,6 +614,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void GetMSUpperRange()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 235;
             commService.AddUserRequest(commRequest);
@@ -802,6 +829,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         /// </summary>
         private void SetDacMode(ushort dacMode)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 240;
             IList<DataUnion> data = commRequest.data;
@@ -904,6 +936,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void GetECCalib()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 245;
             commService.AddUserRequest(commRequest);
@@ -918,6 +955,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void GetCalibAir()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 227;
             commService.AddUserRequest(commRequest);
