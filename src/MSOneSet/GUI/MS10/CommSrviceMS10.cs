@@ -70,7 +70,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// <summary>
         /// Opens the serial port from deviceCommParams, then handles one request per pass until
         /// RequestStop is called. The port is closed only after the loop ends. An exception from
-        /// Open or from the code outside the try block leaves the method without reaching Close.
+        /// Open leaves the method before the port is open; any later exception still closes it.
         /// </summary>
         public void DoWork()
         {
@@ -81,6 +81,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
             serialPort.Parity = deviceCommParams.commParity;
             serialPort.StopBits = deviceCommParams.commStopbits;
             serialPort.Open();
+            try
+            {
             // An RTU master over the opened port. The read timeout and the retry count come from
             // deviceCommParams.
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(serialPort);
@@ -296,16 +298,22 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
                             }
                             reg = MS10DataModel.MBR_D_MODINFO_YYYY;
                             // For this write the timeouts are raised to 1000 ms and then set back
-                            // to the configured values. The restore runs only after
-                            // WriteMultipleRegisters returns normally.
+                            // to the configured values. The restore runs whether or not
+                            // WriteMultipleRegisters succeeds.
                             int wt = master.Transport.WriteTimeout;
                             int rt = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
-                                reg, valTmp);
-                            master.Transport.WriteTimeout = wt;
-                            master.Transport.ReadTimeout = rt;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
+                                    reg, valTmp);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = wt;
+                                master.Transport.ReadTimeout = rt;
+                            }
                             commResp.errorText = "设置成功";
                             commResp.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResp));
@@ -773,15 +781,21 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
                                 reg = MS10DataModel.MBR_USART_ADDRESS;
 
                                 // Same as SET_MODINFO: 1000 ms timeouts for this write, restored
-                                // only after it returns normally.
+                                // whether or not it succeeds.
                                 int wt1 = master.Transport.WriteTimeout;
                                 int rt1 = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
-                                    reg, uart1);
-                                master.Transport.WriteTimeout = wt1;
-                                master.Transport.ReadTimeout = rt1;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
+                                        reg, uart1);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = wt1;
+                                    master.Transport.ReadTimeout = rt1;
+                                }
                                 commResp.errorText = "设置成功";
                                 commResp.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResp));
@@ -867,8 +881,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
                     OnMessageSend(this, new MessageEventArgs(commResp));
                 }
             }
-            // Reached only once _shouldStop is set.
-            serialPort.Close();
+            }
+            finally
+            {
+                // Reached once _shouldStop is set or an exception ends the loop.
+                serialPort.Close();
+            }
         }
         /// <summary>
         /// volatile so the loop sees the flag set by RequestStop from another thread without a
