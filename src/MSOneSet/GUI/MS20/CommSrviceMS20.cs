@@ -85,6 +85,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
             // Open throws if the port is missing or busy. That happens before the loop, so no
             // request is handled and nothing is reported.
             port.Open();
+            try
+            {
 
             IModbusSerialMaster master = Modbus.Device.ModbusSerialMaster.CreateRtu(port);
             // The timeout and retry settings are copied once at start. Changes to deviceCommParams
@@ -477,10 +479,16 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
                             // keeps these longer timeouts for those steps.
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
-                                    sr19, item19Array);
-                            master.Transport.WriteTimeout = oldWriteTimeout;
-                            master.Transport.ReadTimeout = oldReadTimeOut;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
+                                        sr19, item19Array);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = oldWriteTimeout;
+                                master.Transport.ReadTimeout = oldReadTimeOut;
+                            }
 
                             commResponse.errorText = "设置成功";
                             commResponse.errorCode = 0;
@@ -614,10 +622,16 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
                             int oldReadTimeOut1 = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
-                                    sr17, item17Array);
-                            master.Transport.WriteTimeout = oldWriteTimeout1;
-                            master.Transport.ReadTimeout = oldReadTimeOut1;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
+                                        sr17, item17Array);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = oldWriteTimeout1;
+                                master.Transport.ReadTimeout = oldReadTimeOut1;
+                            }
 
                             commResponse.errorText = "设置成功";
                             commResponse.errorCode = 0;
@@ -700,9 +714,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
                 }
 
             }
-            // The port is closed only after a normal loop exit. The loop stops only between
-            // requests, so a request in progress finishes first.
-            port.Close();
+            }
+            finally
+            {
+                // The port is closed whenever the loop exits, normally or by an exception. The
+                // loop stops only between requests, so a request in progress finishes first.
+                port.Close();
+            }
         }
 
         public void RequestStop()
