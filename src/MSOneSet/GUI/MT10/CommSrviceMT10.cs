@@ -104,6 +104,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
             // Open throws if the port is missing or already in use. This happens before the loop,
             // so no response event is raised for it.
             port.Open();
+            try
+            {
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(port);
             master.Transport.ReadTimeout = deviceCommParams.commTimeout;
             // NModbus retries a failed transaction up to this many times, waiting 50 ms between
@@ -451,12 +453,17 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                             int save_halt_read5 = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            // If this write throws, the two restore lines below are skipped and
-                            // the 1000 ms timeouts stay in effect for the transactions that
-                            // follow.
-                            master.WriteMultipleRegisters((Byte)deviceCommParams.modbusAddress, command5, testData5);
-                            master.Transport.WriteTimeout = save_halt_write5;
-                            master.Transport.ReadTimeout = save_halt_read5;
+                            // The two restore lines below run in a finally block, so they also
+                            // run if this write throws.
+                            try
+                            {
+                                master.WriteMultipleRegisters((Byte)deviceCommParams.modbusAddress, command5, testData5);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = save_halt_write5;
+                                master.Transport.ReadTimeout = save_halt_read5;
+                            }
                             response.errorText = "设置成功";
                             response.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(response));
@@ -506,9 +513,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                             int save_halt_read7= master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((Byte)deviceCommParams.modbusAddress, command7, testData7);
-                            master.Transport.WriteTimeout = save_halt_write7;
-                            master.Transport.ReadTimeout = save_halt_read7;
+                            try
+                            {
+                                master.WriteMultipleRegisters((Byte)deviceCommParams.modbusAddress, command7, testData7);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = save_halt_write7;
+                                master.Transport.ReadTimeout = save_halt_read7;
+                            }
                             response.errorText = "设置成功";
                             response.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(response));
@@ -808,8 +821,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                     OnMessageSend(this, new MessageEventArgs(response));
                 }
             }
-            // The port is closed only after a normal exit from the loop.
-            port.Close();
+            }
+            finally
+            {
+                // The port is closed whenever the loop ends, normally or by an exception.
+                port.Close();
+            }
         }
 
         /// <summary>
