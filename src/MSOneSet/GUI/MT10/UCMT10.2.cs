@@ -272,16 +272,24 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
             UInt16 DeviceManuDateYear,DeviceManuDateMonth,DeviceManuDateDay,DeviceManuTimeHour,DeviceManuTimeMinute,DeviceSerNo;
             // This expects the "Y-M-D" and "H:M" formats that FillModInfo writes. Each part must
             // parse as a UInt16.
-            string s = this.textBoxDeviceManuDate.Text.Trim();
-            string[] sp = s.Split('-');
-            DeviceManuDateYear = UInt16.Parse(sp[0]);
-            DeviceManuDateMonth = UInt16.Parse(sp[1]);
-            DeviceManuDateDay = UInt16.Parse(sp[2]);
-            s = this.textBoxDeviceManuTime.Text.Trim();
-            sp = s.Split(':');
-            DeviceManuTimeHour = UInt16.Parse(sp[0]);
-            DeviceManuTimeMinute = UInt16.Parse(sp[1]);
-            DeviceSerNo = UInt16.Parse(this.textBoxDeviceSerNo.Text.Trim());
+            try
+            {
+                string s = this.textBoxDeviceManuDate.Text.Trim();
+                string[] sp = s.Split('-');
+                DeviceManuDateYear = UInt16.Parse(sp[0]);
+                DeviceManuDateMonth = UInt16.Parse(sp[1]);
+                DeviceManuDateDay = UInt16.Parse(sp[2]);
+                s = this.textBoxDeviceManuTime.Text.Trim();
+                sp = s.Split(':');
+                DeviceManuTimeHour = UInt16.Parse(sp[0]);
+                DeviceManuTimeMinute = UInt16.Parse(sp[1]);
+                DeviceSerNo = UInt16.Parse(this.textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             // Date
             DataUnion du;
             // The order of the registers is year, month/day, hour/minute, then serial number. The
@@ -433,6 +441,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         // Get sensor type
         private void GetSensorType()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest cr = new CommRequest();
             cr.command = (ushort)ENUM_COMMAND_MT10.GET_SENSORTYPE;
             commService.AddUserRequest(cr);
@@ -465,6 +478,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetOutputType();
         }
 
@@ -501,6 +519,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetECUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetECUpperRange();
         }
 
@@ -513,6 +536,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -670,6 +698,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         // Set DAC calib
         private void SetDacCalib(UInt16 dacCalibRegister, UInt16 value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest cr = new CommRequest();
             cr.command = (ushort)ENUM_COMMAND_MT10.SET_DACCALIB;
             // startReference selects which calibration register receives the single value. The
@@ -686,6 +719,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetDacCalib();
         }
 
@@ -715,6 +753,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         // Set DAC Mode
         private void SetDacMode(UInt16 dacMode)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest cr = new CommRequest();
             cr.command = (ushort)ENUM_COMMAND_MT10.SET_DACMODE;
             IList<DataUnion> data = cr.data;
@@ -804,6 +847,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetECCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetECCalib();
         }
         
@@ -817,6 +865,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetCalibAir_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibAir();
         }
 
@@ -929,6 +982,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetCalibWater_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibWater();
         }
 
@@ -969,6 +1027,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetAQParamType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetAQParamType();
         }
 
@@ -981,6 +1044,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetSoilType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSoilType();
         }
 
