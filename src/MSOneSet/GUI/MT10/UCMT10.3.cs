@@ -275,9 +275,9 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 					{
 						throw new Exception("分段点数据应按照从小到大顺序排列");
 					}
-					// The value is scaled by 100 and truncated toward zero, so 12.345 is sent as
-					// 1234; at most 81.88 gives 8188.
-					ushort voff = (ushort)(value* 100d);
+					// The value is scaled by 100 and rounded to the nearest hundredth; at most 81.88
+					// gives 8188.
+					ushort voff = (ushort)Math.Round(value * 100d);
 					request.data.Add(new DataUnion{ USHORT16_0 = voff});
 				}
 				
