@@ -554,13 +554,19 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                                 // settings.
                                 modbusSerialMaster.Transport.WriteTimeout = 1000;
                                 modbusSerialMaster.Transport.ReadTimeout = 1000;
-                                modbusSerialMaster.WriteMultipleRegisters(
-                                        (byte)deviceCommParams.modbusAddress,
-                                        startAddress,
-                                        results1);
-                                //! ! ! resume original value
-                                modbusSerialMaster.Transport.WriteTimeout = old_wtimeout;
-                                modbusSerialMaster.Transport.ReadTimeout = old_rtimeout;
+                                try
+                                {
+                                    modbusSerialMaster.WriteMultipleRegisters(
+                                            (byte)deviceCommParams.modbusAddress,
+                                            startAddress,
+                                            results1);
+                                }
+                                finally
+                                {
+                                    //! ! ! resume original value
+                                    modbusSerialMaster.Transport.WriteTimeout = old_wtimeout;
+                                    modbusSerialMaster.Transport.ReadTimeout = old_rtimeout;
+                                }
                             }
                             commResponse.errorText = "设置成功";
                             commResponse.errorCode = 0;
@@ -623,16 +629,22 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                                 int old_wtimeout = modbusSerialMaster.Transport.WriteTimeout;
                                 int old_rtimeout = modbusSerialMaster.Transport.ReadTimeout;
                                 // The same 1 s timeout window as SET_USART applies, and the
-                                // previous values are restored after a successful write.
+                                // previous values are restored after the write, even if it fails.
                                 modbusSerialMaster.Transport.WriteTimeout = 1000;
                                 modbusSerialMaster.Transport.ReadTimeout = 1000;
-                                modbusSerialMaster.WriteMultipleRegisters(
-                                        (byte)deviceCommParams.modbusAddress,
-                                        startAddress,
-                                        results1);
-                                //! ! ! resume original value
-                                modbusSerialMaster.Transport.WriteTimeout = old_wtimeout;
-                                modbusSerialMaster.Transport.ReadTimeout = old_rtimeout;
+                                try
+                                {
+                                    modbusSerialMaster.WriteMultipleRegisters(
+                                            (byte)deviceCommParams.modbusAddress,
+                                            startAddress,
+                                            results1);
+                                }
+                                finally
+                                {
+                                    //! ! ! resume original value
+                                    modbusSerialMaster.Transport.WriteTimeout = old_wtimeout;
+                                    modbusSerialMaster.Transport.ReadTimeout = old_rtimeout;
+                                }
                             }
                             commResponse.errorText = "设置成功";
                             commResponse.errorCode = 0;
