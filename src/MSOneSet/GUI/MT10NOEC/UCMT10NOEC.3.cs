@@ -236,10 +236,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             int serialNo;
             try
             {
-                // The number is parsed as a ushort but incremented as an int. 65535 therefore
-                // becomes 65536, which SetModInfo's ushort.Parse will not accept.
+                // The number is parsed as a ushort but incremented as an int. A result above
+                // 65535 overflows the checked cast and the field is reset to 1068.
                 serialNo = ushort.Parse(serialText);
                 serialNo++;
+                serialNo = checked((ushort)serialNo);
                 textBoxDeviceSerNo.Text = serialNo.ToString();
             }
             catch (Exception)
@@ -265,9 +266,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
             ushort manuYear, manuMonth, manuDay, manuHour, manuMinute, serialno;
             String manufactureDate = textBoxDeviceManuDate.Text.Trim();
-            // The date and time are split on '-' and ':' with no try block. Text not in
-            // FillModInfo's format, or with too few parts, throws out of this handler instead of
-            // showing a message.
+            // The date and time are split on '-' and ':'. Text not in FillModInfo's format, or
+            // with too few parts, shows a message and nothing is sent.
+            try
+            {
             String[] toks = manufactureDate.Split('-');
             manuYear = ushort.Parse(toks[0]);
             manuMonth  = ushort.Parse(toks[1]);
@@ -277,6 +279,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             manuHour = ushort.Parse(toks[0]);
             manuMinute = ushort.Parse(toks[1]);
             serialno = ushort.Parse(textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
             DataUnion du;
             du = new DataUnion();
@@ -419,6 +427,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void GetSensorType()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_SENSORTYPE;
             commService.AddUserRequest(commRequest);
@@ -663,6 +676,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void GetDacCalib()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_DACCALIB;
 
@@ -685,6 +703,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void SetDacMode(ushort dacMode)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_DACMODE;
             IList<DataUnion> pData = commRequest.data;
@@ -772,6 +795,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void GetECCalib()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_ECCALIB;//应该一下读完
             commService.AddUserRequest(commRequest);
