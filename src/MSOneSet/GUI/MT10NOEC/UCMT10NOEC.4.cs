@@ -162,8 +162,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                     }
 
                     // Breakpoints go out as hundredths in a ushort, so 12.34 is sent as 1234 and
-                    // 81.88 as 8188; the fractional part beyond two decimals is truncated.
-                    ushort calibSegUShort = (ushort)(calibSeg * 100d);
+                    // 81.88 as 8188; the value is rounded to the nearest hundredth.
+                    ushort calibSegUShort = (ushort)Math.Round(calibSeg * 100d);
                     cmdSetEpCalibSeg.data.Add(new DataUnion() { USHORT16_0 = calibSegUShort });
                 }
 
