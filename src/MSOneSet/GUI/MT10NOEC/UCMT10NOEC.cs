@@ -55,12 +55,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC {
             t.Name = "CommServiceMT10NOEC";
             t.Start();
 
-            // Busy-waits on the UI thread until the worker thread reports alive, so the refresh
-            // below only runs once DoWork has started. The UI stays frozen while it spins. If the
-            // thread dies before IsAlive is ever seen true, the loop never ends.
+            // Waits on the UI thread until the worker thread has left the unstarted state, so the
+            // refresh below only runs once DoWork has started. The wait also ends if the thread
+            // has already finished.
             do
             {
-            } while (!t.IsAlive);            
+                Thread.Yield();
+            } while ((t.ThreadState & ThreadState.Unstarted) != 0);
 
             // Reads every parameter group right after the link starts. Each Get call hands its
             // request to commService, so commService must be assigned before this call.
