@@ -109,6 +109,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
             // The stop flag is read only once per pass, so a command already being sent, with its
             // retries, finishes before the loop ends and the port is closed.
+            try
+            {
             while (!_shouldStop)
             {
                 ushort[] commdata = null;
@@ -246,9 +248,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
                             int ReadTimeouttemp=modbusMaster.Transport.ReadTimeout;
                             modbusMaster.Transport.WriteTimeout = 1000;
                             modbusMaster.Transport.ReadTimeout = 1000;
-                            modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, numAddress_SET_USART, data_SET_USART);
-                            modbusMaster.Transport.WriteTimeout = WriteTimeouttemp;
-                            modbusMaster.Transport.ReadTimeout = ReadTimeouttemp;
+                            try
+                            {
+                                modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, numAddress_SET_USART, data_SET_USART);
+                            }
+                            finally
+                            {
+                                modbusMaster.Transport.WriteTimeout = WriteTimeouttemp;
+                                modbusMaster.Transport.ReadTimeout = ReadTimeouttemp;
+                            }
                             commResponse.errorText = "设置成功";
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -298,9 +306,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
                             int ReadTimeouttemp_SET_MODINO = modbusMaster.Transport.ReadTimeout;
                             modbusMaster.Transport.WriteTimeout = 1000;
                             modbusMaster.Transport.ReadTimeout = 1000;
-                            modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, numAddress_SET_MODINO, data_SET_MODINO);
-                            modbusMaster.Transport.WriteTimeout = WriteTimeouttemp_SET_MODINO;
-                            modbusMaster.Transport.ReadTimeout = ReadTimeouttemp_SET_MODINO;
+                            try
+                            {
+                                modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, numAddress_SET_MODINO, data_SET_MODINO);
+                            }
+                            finally
+                            {
+                                modbusMaster.Transport.WriteTimeout = WriteTimeouttemp_SET_MODINO;
+                                modbusMaster.Transport.ReadTimeout = ReadTimeouttemp_SET_MODINO;
+                            }
                             commResponse.errorText = "设置成功";
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -581,9 +595,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
                 #endregion
 
             }
-            // The port is closed only after a normal exit through RequestStop. An exception thrown
-            // outside the try leaves the port open.
-            serialPort.Close();
+            }
+            finally
+            {
+                // The port is closed whenever the loop ends, through RequestStop or an exception.
+                serialPort.Close();
+            }
         }
         #endregion
         #region 请求停止线程
