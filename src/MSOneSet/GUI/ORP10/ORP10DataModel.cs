@@ -102,7 +102,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
         public static ushort REG_SNRUSRCFG_NUM = 1;
         public static ushort REG_SNRUSRCFG_TEMPCOMPENSATEENABLE = 0x0020;
 
-        public static ushort REG_PHCALIB_NUM = 2;
+        public static ushort REG_PHCALIB_NUM = 3;
         public static ushort REG_PHCALIB_401 = 0x0030;
         public static ushort REG_PHCALIB_700 = 0x0031;
         public static ushort REG_PHCALIB_1001 = 0x0032;
