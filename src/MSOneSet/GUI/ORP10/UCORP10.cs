@@ -752,6 +752,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
                         int nArraySize = (int)ORP10DataModel.MBR_DACCALIBIDX_NUM;
 
+                        IsSpinProcessed = false;//禁用旋钮事件
+
                         #region 处理返回数据
 
                         IList<DataUnion> receivedData = response.data;
@@ -992,8 +994,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
             du.USHORT16_0 = address;
             _sendList.Add(du);
 
-            // The double cast unboxes the combo value as int before narrowing. With no selection,
-            // SelectedValue is null and the unbox throws.
+            // The double cast unboxes the combo value as int before narrowing. A combo with no
+            // selection (cleared at load, or an unknown code was read) shows a message instead.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             ushort baudrate = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = baudrate;
@@ -1444,6 +1453,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
             #region 取值生成数据
             DataUnion du = new DataUnion();
+            if (this.comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             du.USHORT16_0 = (ushort)(int)this.comboBoxSensorType.SelectedValue;
             _sendList.Add(du);
             #endregion
@@ -1484,6 +1498,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
             #region 取值生成数据
             DataUnion du = new DataUnion();
+            if (this.comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             du.USHORT16_0 = (ushort)(int)this.comboBoxOutputType.SelectedValue;
             _sendList.Add(du);
             #endregion
@@ -1523,6 +1542,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
             #region 取值生成数据
             DataUnion du = new DataUnion();
+            if (this.comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             du.USHORT16_0 = (ushort)(int)this.comboBoxMSUpperRange.SelectedValue;
             _sendList.Add(du);
             #endregion
@@ -1650,6 +1674,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
         /// </summary>
         private void SetDacMode(ushort dacMode)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest request = new CommRequest();
             request.command = (ushort)ENUM_COMMAND_ORP10.SET_DACMODE;
             IList<DataUnion> _sendList = request.data;
@@ -1703,6 +1732,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
             #region 取值生成数据
             DataUnion du = new DataUnion();
+            if (this.comboBoxTempCompensate.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             du.USHORT16_0 = (ushort)(int)this.comboBoxTempCompensate.SelectedValue;
             _sendList.Add(du);
             #endregion
