@@ -101,6 +101,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
             port.Parity = deviceCommParams.commParity;
             port.StopBits = deviceCommParams.commStopbits;
             port.Open();
+            try
+            {
 
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(port);
             // Timeout and retry count come from the device settings. The gap between retries stays
@@ -256,9 +258,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
                                 // keep waiting 1000 ms per try.
                                 master.Transport.WriteTimeout = 1000;//因为掉电明显小于操作系统钉子时间；这里针对此类掉电设置加大读写超时时间
                                 master.Transport.ReadTimeout = 1000;//因为掉电明显小于操作系统钉子时间；这里针对此类掉电设置加大读写超时时间
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRef, val);
-                                master.Transport.WriteTimeout = txTimeout;
-                                master.Transport.ReadTimeout = rxTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRef, val);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = txTimeout;
+                                    master.Transport.ReadTimeout = rxTimeout;
+                                }
                                 response.errorText = "设置成功";
                                 response.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(response));
@@ -314,9 +322,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
                                 // write, then restored.
                                 master.Transport.WriteTimeout = 1000;//因为掉电明显小于操作系统钉子时间；这里针对此类掉电设置加大读写超时时间
                                 master.Transport.ReadTimeout = 1000;//因为掉电明显小于操作系统钉子时间；这里针对此类掉电设置加大读写超时时间
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRef, val);
-                                master.Transport.WriteTimeout = txTimeout;
-                                master.Transport.ReadTimeout = rxTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRef, val);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = txTimeout;
+                                    master.Transport.ReadTimeout = rxTimeout;
+                                }
                                 response.errorText = "设置成功";
                                 response.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(response));
@@ -613,9 +627,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
                     OnMessageSend(this, new MessageEventArgs(response));
                 }
             }
-            // Reached only when the loop ends through RequestStop, so the port is released for the
-            // next session.
-            port.Close();
+            }
+            finally
+            {
+                // Runs however the loop ends, so the port is released for the next session.
+                port.Close();
+            }
         }
 
         /// <summary>
