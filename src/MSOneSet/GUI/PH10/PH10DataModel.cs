@@ -126,7 +126,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
         /*================================
         Modbus hr PH10 校准配置寄存器  起始地址
         ================================*/
-        public static UInt16 REG_PHCALIB_NUM  = (UInt16)2;
+        public static UInt16 REG_PHCALIB_NUM  = (UInt16)3;
         /// <summary>
         /// The calibration points are consecutive registers from 0x30: pH 4.01 at 0x30, 7.00 at
         /// 0x31 and 10.01 at 0x32.
