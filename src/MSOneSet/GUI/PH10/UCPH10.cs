@@ -1175,12 +1175,17 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
 
         private void buttonGetCalibPH4_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibPH4();
         }
 
         /// <summary>
-        /// Like the other Get helpers, this has no IsRunning check. Called from a button before
-        /// Start, it dereferences a null commService.
+        /// Like the other Get helpers, this has no IsRunning check. The button handlers check
+        /// it before calling.
         /// </summary>
         private void GetCalibPH4()
         {
@@ -1218,6 +1223,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
 
         private void buttonGetCalibPH7_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibPH7();
         }
 
@@ -1259,6 +1269,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
 
         private void buttonGetCalibPH10_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibPH10();
         }
 
@@ -1286,6 +1301,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSensorType();
         }
 
@@ -1308,6 +1328,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             CommRequest req = new CommRequest();
             req.command = (UInt16)(ENUM_COMMAND_PH10.SET_SENSORTYPE);
             IList<DataUnion> data = req.data;
@@ -1320,6 +1345,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetOutputType();
         }
 
@@ -1342,6 +1372,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             CommRequest req = new CommRequest();
             req.command = (UInt16)(ENUM_COMMAND_PH10.SET_OUTPUTTYPE);
             IList<DataUnion> data = req.data;
@@ -1354,6 +1389,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -1376,6 +1416,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             CommRequest req = new CommRequest();
             req.command = (UInt16)(ENUM_COMMAND_PH10.SET_PHRANGE);
             IList<DataUnion> data = req.data;
@@ -1388,7 +1433,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
 
         /// <summary>
         /// Queues three separate requests in this order. Each gets its own reply and message box,
-        /// and each may throw if its combo has no selection.
+        /// and each shows a message if its combo has no selection.
         /// </summary>
         private void buttonSetAll1_Click(object sender, EventArgs e)
         {
@@ -1510,6 +1555,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetDacCalib();
         }
 
@@ -1541,6 +1591,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
         /// </summary>
         private void SetDacMode(ushort dacMode)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest req = new CommRequest();
             req.command = (UInt16)(ENUM_COMMAND_PH10.SET_DACMODE);
             IList<DataUnion> data = req.data;
@@ -1558,6 +1613,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
         }
         private void buttonGetTempCompensateEnable_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetTempCompensateEnable();
         }
 
