@@ -91,9 +91,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
         {
             // Handlers run on the worker thread, not the UI thread. Windows Forms listeners must
             // marshal to their own thread before touching controls.
-            if (messageSendHandler != null)
+            MessageEventHandler handler = messageSendHandler;
+            if (handler != null)
             {
-                messageSendHandler(sender, e);
+                handler(sender, e);
             }
         }
         /// <summary>
@@ -415,9 +416,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
                             commClient.Transport.ReadTimeout = 1000;
                             // New serial settings may change how the device talks on the line.
                             // Later requests use the port settings opened at start.
-                            commClient.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, registers);
-                            commClient.Transport.WriteTimeout = oldWriteTimeout;
-                            commClient.Transport.ReadTimeout = oldReadTimeout;
+                            try
+                            {
+                                commClient.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, registers);
+                            }
+                            finally
+                            {
+                                commClient.Transport.WriteTimeout = oldWriteTimeout;
+                                commClient.Transport.ReadTimeout = oldReadTimeout;
+                            }
 
                             commResponse.errorText = "设置成功";
                             commResponse.errorCode = 0;
@@ -470,12 +477,18 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
                             oldWriteTimeout = commClient.Transport.WriteTimeout;
                             oldReadTimeout = commClient.Transport.ReadTimeout;
                             // Like the serial-settings write, this uses a temporary 1000 ms
-                            // timeout and restores the configured ones after a successful write.
+                            // timeout and restores the configured ones after the write.
                             commClient.Transport.WriteTimeout = 1000;
                             commClient.Transport.ReadTimeout = 1000;
-                            commClient.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, registers);
-                            commClient.Transport.WriteTimeout = oldWriteTimeout;
-                            commClient.Transport.ReadTimeout = oldReadTimeout; 
+                            try
+                            {
+                                commClient.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, registers);
+                            }
+                            finally
+                            {
+                                commClient.Transport.WriteTimeout = oldWriteTimeout;
+                                commClient.Transport.ReadTimeout = oldReadTimeout;
+                            }
 
                             commResponse.errorText = "设置成功";
                             commResponse.errorCode = 0;
