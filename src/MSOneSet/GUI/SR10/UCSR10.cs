@@ -1241,17 +1241,31 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
         /// <summary>
         /// Runs on the communication thread, so the response is marshalled to the UI thread with
-        /// Invoke before any control is touched; any exception is swallowed, so a response that
-        /// arrives while or after the control is torn down is silently lost.
+        /// Invoke before any control is touched; an error while handling the response is shown in
+        /// the status box, while a failed Invoke is swallowed, so a response that arrives while or
+        /// after the control is torn down is silently lost.
         /// </summary>
         private void _subthread_MessageSend(object sender, MessageEventArgs e)
         {
             try
             {
-                MessageHandler method = new MessageHandler(Message);
+                MessageHandler method = new MessageHandler(HandleMessage);
                 this.Invoke(method, new object[] { e });
             }
             catch (Exception) { /* 目前发现,可能引起本异常的原因是在完成Invoke执行之前整个控件就退出了 */ }
+        }
+
+        private void HandleMessage(MessageEventArgs e)
+        {
+            try
+            {
+                Message(e);
+            }
+            catch (Exception ex)
+            {
+                textBoxCurrentStatus.BackColor = Color.Red;
+                SetCurrentStatus("处理响应失败" + "\t" + ex.Message);
+            }
         }
 
         // 在线程内通过invoke的方式进行功能调用
@@ -2010,8 +2024,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
             }
 
             // Registers are added in the order the device expects, the same order GET_USART reads.
-            // A bad number in any text box returns before anything is sent. Casting SelectedValue
-            // throws when a combo box has no selection.
+            // A bad number in any text box, or a combo box with no selection, returns before
+            // anything is sent.
             CommRequest commRequest = new CommRequest();
             commRequest.command = (byte)ENUM_COMMAND_SR10.SET_USART;
 
@@ -2029,6 +2043,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
             DataUnion de = new DataUnion();
             de.USHORT16_0 = usv;
             dataList.Add(de);
+
+            if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null
+                || this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null
+                || this.comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!"); return;
+            }
 
             usv = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
             de = new DataUnion();
