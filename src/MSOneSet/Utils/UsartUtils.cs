@@ -17,11 +17,24 @@ namespace Com.DrasaRen.MSOneSet.Utils
         /// 判断串口是否被占用
         public static bool IsPortInUse(string port)
         {
-            // This is a new, unopened instance, so IsOpen reflects this object only.
+            // Try to open the port; access is denied when another handle already holds it.
             SerialPort p = new SerialPort();
             p.PortName = port;
 
-            return p.IsOpen;
+            try
+            {
+                p.Open();
+                p.Close();
+                return false;
+            }
+            catch (System.UnauthorizedAccessException)
+            {
+                return true;
+            }
+            finally
+            {
+                p.Dispose();
+            }
         }
     }
 }
