@@ -117,6 +117,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             // The port is opened before the master is created, so the transport wraps a port that
             // is already open.
             port.Open();
+            try
+            {
 
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(port);
 
@@ -177,6 +179,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
                 }
 
 
+
+                if (currentRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
+                }
 
                 // A fresh response is made on every pass, so data never carries over from the
                 // previous request.
@@ -633,10 +641,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
 
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRefSet_USART, arrSetSet_USART);
-
-                            master.Transport.WriteTimeout = writeTimeout1;
-                            master.Transport.ReadTimeout = readTimeout1;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRefSet_USART, arrSetSet_USART);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout1;
+                                master.Transport.ReadTimeout = readTimeout1;
+                            }
 
                             response.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             response.errorCode = 0;
@@ -716,10 +729,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
 
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRefSet_MODINFO, arrSetSet_MODINFO);
-
-                            master.Transport.WriteTimeout = writeTimeout1;
-                            master.Transport.ReadTimeout = readTimeout1;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRefSet_MODINFO, arrSetSet_MODINFO);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout1;
+                                master.Transport.ReadTimeout = readTimeout1;
+                            }
 
                             response.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             response.errorCode = 0;
@@ -884,8 +902,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
                 
 
          
-            // Reached only when the loop ends through RequestStop.
-            port.Close();
+            }
+            finally
+            {
+                // Reached when the loop ends through RequestStop or an exception leaves it.
+                port.Close();
+            }
         }
 
         public void RequestStop()
