@@ -131,6 +131,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             // The port is opened once per DoWork call, stays open across all requests, and is
             // closed only after the loop ends.
             port.Open();
+            try
+            {
             // Wraps the open port in an RTU master. Every read and write below sends one request
             // frame with a CRC and waits for the reply on this same port.
             IModbusSerialMaster iModbusSerialMaster = ModbusSerialMaster.CreateRtu(port);
@@ -642,14 +644,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
                             // commTimeout is configured.
                             iModbusSerialMaster.Transport.WriteTimeout = 1000;
                             iModbusSerialMaster.Transport.ReadTimeout = 1000;
-                            iModbusSerialMaster.WriteMultipleRegisters(
-                                (byte)deviceCommParams.modbusAddress,
-                                startReference_dataSetCommunication,
-                                dataSetCommunication);
-                            // Restores the saved timeouts, so later requests use commTimeout
-                            // again.
-                            iModbusSerialMaster.Transport.WriteTimeout = backup_WriteTimeout;
-                            iModbusSerialMaster.Transport.ReadTimeout = backup_ReadTimeout;
+                            try
+                            {
+                                iModbusSerialMaster.WriteMultipleRegisters(
+                                    (byte)deviceCommParams.modbusAddress,
+                                    startReference_dataSetCommunication,
+                                    dataSetCommunication);
+                            }
+                            finally
+                            {
+                                // Restores the saved timeouts, so later requests use commTimeout
+                                // again.
+                                iModbusSerialMaster.Transport.WriteTimeout = backup_WriteTimeout;
+                                iModbusSerialMaster.Transport.ReadTimeout = backup_ReadTimeout;
+                            }
                             commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
                             // The open port keeps the settings it was opened with; this write does
@@ -738,12 +746,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
                             int backup_ReadTimeout_ = iModbusSerialMaster.Transport.ReadTimeout;
                             iModbusSerialMaster.Transport.WriteTimeout = 1000;
                             iModbusSerialMaster.Transport.ReadTimeout = 1000;
-                            iModbusSerialMaster.WriteMultipleRegisters(
-                                (byte)deviceCommParams.modbusAddress,
-                                startReference_mod,
-                                dataSendMod);
-                            iModbusSerialMaster.Transport.WriteTimeout = backup_WriteTimeout_;
-                            iModbusSerialMaster.Transport.ReadTimeout = backup_ReadTimeout_;
+                            try
+                            {
+                                iModbusSerialMaster.WriteMultipleRegisters(
+                                    (byte)deviceCommParams.modbusAddress,
+                                    startReference_mod,
+                                    dataSendMod);
+                            }
+                            finally
+                            {
+                                iModbusSerialMaster.Transport.WriteTimeout = backup_WriteTimeout_;
+                                iModbusSerialMaster.Transport.ReadTimeout = backup_ReadTimeout_;
+                            }
 
                             commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
@@ -922,9 +936,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
                 {
                 }
             }
-            // Reached only after RequestStop. The flag is checked once per pass, so a request
-            // already in progress finishes before the port closes.
+            }
+            finally
+            {
+            // Reached after RequestStop, or when an exception leaves the loop. The flag is checked
+            // once per pass, so a request already in progress finishes before the port closes.
             port.Close();
+            }
         }
         //-----------------------------------------------------------------
         public void RequestStop()
