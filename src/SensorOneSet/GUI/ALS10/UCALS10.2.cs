@@ -1276,7 +1276,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             CommRequest request = new CommRequest();
             request.command = (short)ENUM_COMMAND_ALS10.SET_ENGCALIB_ACTUALVALUELO;
             IList<DataUnion> list = request.data;
-            UInt32 temp = UInt32.Parse(textBoxActualLo.Text);
+            UInt32 temp;
+            if (!UInt32.TryParse(textBoxActualLo.Text, out temp))
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion du;
             du = new DataUnion();
             // Splits the 32-bit value into a high word then a low word, the same order the reading
@@ -1317,7 +1322,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             CommRequest request = new CommRequest();
             request.command = (short)ENUM_COMMAND_ALS10.SET_ENGCALIB_EXPECTEDVALUELO;
             IList<DataUnion> list = request.data;
-            UInt32 temp = UInt32.Parse(textBoxExpectedLo.Text);
+            UInt32 temp;
+            if (!UInt32.TryParse(textBoxExpectedLo.Text, out temp))
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion du;
             du = new DataUnion();
             // Splits the value into a high word then a low word. For example, 70000 is sent as 1
@@ -1333,6 +1343,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
+
             GetSensorType();
         }
 
@@ -1368,6 +1384,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
+
             GetOutputType();
         }
 
@@ -1504,6 +1526,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
+
             CommRequest request = new CommRequest();
             request.command = (short)ENUM_COMMAND_ALS10.SET_DACCALIB;
             request.startReference = dacCalibRegister;
@@ -1630,7 +1658,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             CommRequest request = new CommRequest();
             request.command = (short)ENUM_COMMAND_ALS10.SET_ENGCALIB_ACTUALVALUEHI;
             IList<DataUnion> list = request.data;
-            UInt32 temp = UInt32.Parse(textBoxActualHi.Text);
+            UInt32 temp;
+            if (!UInt32.TryParse(textBoxActualHi.Text, out temp))
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion du;
             du = new DataUnion();
             // Splits the value into a high word then a low word. For example, 65536 is sent as 1
@@ -1671,7 +1704,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             CommRequest request = new CommRequest();
             request.command = (short)ENUM_COMMAND_ALS10.SET_ENGCALIB_EXPECTEDVALUEHI;
             IList<DataUnion> list = request.data;
-            UInt32 temp = UInt32.Parse(textBoxExpectedHi.Text);
+            UInt32 temp;
+            if (!UInt32.TryParse(textBoxExpectedHi.Text, out temp))
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion du;
             du = new DataUnion();
             // Splits the value into a high word then a low word. For example, 65535 is sent as 0
