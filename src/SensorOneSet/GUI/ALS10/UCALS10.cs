@@ -1222,6 +1222,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             du.USHORT16_0 = val;
             req.Add(du);
 
+            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
+
             val = (ushort)((int)comboBoxUsartParity.SelectedValue);
             du = new DataUnion();
             du.USHORT16_0 = val;
