@@ -389,9 +389,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
                                 int tmpReadTimeOut = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, commReference, commData);
-                                master.Transport.WriteTimeout = tmpWriteTimeout;
-                                master.Transport.ReadTimeout = tmpReadTimeOut;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, commReference, commData);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = tmpWriteTimeout;
+                                    master.Transport.ReadTimeout = tmpReadTimeOut;
+                                }
                                 resp.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                                 resp.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(resp));
@@ -444,9 +450,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
                                 int tmpReadTimeOut = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, commReference, commData);
-                                master.Transport.WriteTimeout = tmpWriteTimeout;
-                                master.Transport.ReadTimeout = tmpReadTimeOut;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, commReference, commData);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = tmpWriteTimeout;
+                                    master.Transport.ReadTimeout = tmpReadTimeOut;
+                                }
                                 resp.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                                 resp.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(resp));
