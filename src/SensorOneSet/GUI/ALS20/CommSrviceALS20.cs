@@ -131,6 +131,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
             // the cycle restarts at the first entry each time DoWork is started.
             int commonRequestCnt = 0;
 
+            try
+            {
             while (!_shouldStop)
             {
                 ushort[] values = null;
@@ -405,9 +407,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
                             int tmpRTimeout = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, usartWriteP, usartparams);
-                            master.Transport.WriteTimeout = tmpWTimeout;
-                            master.Transport.ReadTimeout = tmpRTimeout;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, usartWriteP, usartparams);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = tmpWTimeout;
+                                master.Transport.ReadTimeout = tmpRTimeout;
+                            }
 
                             commResponse.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
@@ -461,9 +469,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
                             int tmpRT = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, modinfoRef, modinfop);
-                            master.Transport.WriteTimeout = tmpWT;
-                            master.Transport.ReadTimeout = tmpRT;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, modinfoRef, modinfop);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = tmpWT;
+                                master.Transport.ReadTimeout = tmpRT;
+                            }
 
                             commResponse.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
@@ -566,9 +580,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
                 {
                 }
             }
-            // Reached once the stop flag ends the loop, which happens only after the request in
-            // progress has finished or failed.
+            }
+            finally
+            {
+            // Reached once the loop ends: by the stop flag after the request in progress has
+            // finished or failed, or by an exception that escapes the loop.
             serialPort.Close();
+            }
         }
 
         /// <summary>
