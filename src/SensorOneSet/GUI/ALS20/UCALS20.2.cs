@@ -23,6 +23,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
     public partial class UCALS20 : UserControl, ICommController
     {
         private NumericUpDown[] arrayNudDacCalib;
+        private bool updatingDacCalib = false;
         #region 私有变量
         public DeviceCommParams deviceCommParams = null;
         CommSrviceALS20 commService = null;
@@ -622,7 +623,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
                             // Response items map by position onto arrayNudDacCalib, whose order is
                             // VLOT, VHIT, ILOT, IHIT. That order has to match the device's
                             // calibration register order.
-                            arrayNudDacCalib[i].Value = du.USHORT16_0;
+                            updatingDacCalib = true;
+                            try
+                            {
+                                arrayNudDacCalib[i].Value = du.USHORT16_0;
+                            }
+                            finally
+                            {
+                                updatingDacCalib = false;
+                            }
                         }
                     }
                     break;
@@ -841,7 +850,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
             du.USHORT16_0 = address;
             list.Add(du);
             // SelectedValue is unboxed as int before it is narrowed, because the combo box values
-            // are ints. A combo box with no selection makes this cast throw.
+            // are ints. A combo box with no selection is rejected first, since the cast would throw.
+            if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null
+                || this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null
+                || this.comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             address = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = address;
@@ -961,18 +977,26 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
             string expr;
             ushort year, b1, b2;
             ushort h1, m1, sn;
-            expr = this.textBoxDeviceManuDate.Text.Trim();
-            strArray = expr.Split('-');
-            // Each part is parsed with ushort.Parse without a guard. Text that does not split into
-            // the expected parts throws out of this method before any request is queued.
-            year = ushort.Parse(strArray[0]);
-            b1 = ushort.Parse(strArray[1]);
-            b2 = ushort.Parse(strArray[2]);
-            expr = this.textBoxDeviceManuTime.Text.Trim();
-            strArray = expr.Split(':');
-            h1 = ushort.Parse(strArray[0]);
-            m1 = ushort.Parse(strArray[1]);
-            sn = ushort.Parse(this.textBoxDeviceSerNo.Text.Trim());
+            try
+            {
+                expr = this.textBoxDeviceManuDate.Text.Trim();
+                strArray = expr.Split('-');
+                // Each part is parsed with ushort.Parse. Text that does not split into the
+                // expected parts shows an input error, and no request is queued.
+                year = ushort.Parse(strArray[0]);
+                b1 = ushort.Parse(strArray[1]);
+                b2 = ushort.Parse(strArray[2]);
+                expr = this.textBoxDeviceManuTime.Text.Trim();
+                strArray = expr.Split(':');
+                h1 = ushort.Parse(strArray[0]);
+                m1 = ushort.Parse(strArray[1]);
+                sn = ushort.Parse(this.textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion du;
             du = new DataUnion();
             du.USHORT16_0 = year;
@@ -1241,7 +1265,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
         {
             ushort value = (ushort)nudVLOT.Value;
             // Each change to this box sends its value to the device at once. Changing the value
-            // from code, as GET_DACCALIB does, raises this event too.
+            // from code, as GET_DACCALIB does, raises this event too but sends nothing.
             SetDacCalib(ALS20DataModel.MBR_DACCALIBIDX_VLOT, value);
         }
 
@@ -1267,6 +1291,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (updatingDacCalib)
+            {
+                return;
+            }
             CommRequest cr = new CommRequest();
             cr.command = (byte)ENUM_COMMAND_ALS20.SET_DACCALIB;
             // Only one register is written, at the index given by the caller, so each spin box
