@@ -388,16 +388,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.CD10
                                 }
                                 ushort startReference = CD10DataModel.MBR_USART_ADDRESS;
                                 // Read and write timeouts are raised to 1000 ms only for this
-                                // write and then put back. If the write throws, the restore lines
-                                // are skipped and the 1000 ms values stay in force for every later
-                                // request.
+                                // write and then put back. If the write throws, the original
+                                // values are still restored before the next request.
                                 int orgTimeoutW = master.Transport.WriteTimeout;
                                 int orgTimeoutR = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference, buffer);
-                                master.Transport.WriteTimeout = orgTimeoutW;
-                                master.Transport.ReadTimeout = orgTimeoutR;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference, buffer);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = orgTimeoutW;
+                                    master.Transport.ReadTimeout = orgTimeoutR;
+                                }
                                 commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -443,14 +448,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.CD10
                                 }
                                 ushort startReference = CD10DataModel.MBR_D_MODINFO_YYYY;
                                 // Same temporary 1000 ms timeouts as the serial settings write; an
-                                // exception here also leaves them in place.
+                                // exception here also restores the original values.
                                 int orgTimeoutW = master.Transport.WriteTimeout;
                                 int orgTimeoutR = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference, buffer);
-                                master.Transport.WriteTimeout = orgTimeoutW;
-                                master.Transport.ReadTimeout = orgTimeoutR;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference, buffer);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = orgTimeoutW;
+                                    master.Transport.ReadTimeout = orgTimeoutR;
+                                }
                                 commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
