@@ -494,9 +494,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.CD10
                                 int oldReadTimeOut = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;   //通讯配置，写入时要超长时间
                                 master.Transport.ReadTimeout = 1000;   //通讯配置，写入时要超长时间
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, writeReg);
-                                master.Transport.WriteTimeout = oldWriteTimeOut;
-                                master.Transport.ReadTimeout = oldReadTimeOut;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, writeReg);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = oldWriteTimeOut;
+                                    master.Transport.ReadTimeout = oldReadTimeOut;
+                                }
 
                                 commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = (int)CommResponse.ErrorCode.None;
@@ -553,9 +559,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.CD10
                                 int oldReadTimeOut = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;   //通讯配置，写入时要超长时间
                                 master.Transport.ReadTimeout = 1000;   //通讯配置，写入时要超长时间
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, writeReg);
-                                master.Transport.WriteTimeout = oldWriteTimeOut;
-                                master.Transport.ReadTimeout = oldReadTimeOut;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, writeReg);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = oldWriteTimeOut;
+                                    master.Transport.ReadTimeout = oldReadTimeOut;
+                                }
 
                                 commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = (int)CommResponse.ErrorCode.None;
