@@ -110,6 +110,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
             // Position of the next common request to poll; it wraps to 0 after the last entry.
             int commonRequest_index = 0;
 
+            try
+            {
             while (!_shouldStop)
             {
                 ushort[] dataRead = null;
@@ -288,11 +290,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
                             int backupReadTimeout = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((Byte)this.deviceCommParams.modbusAddress, offset, data);
-                            // These restore lines run only on success; if the write throws, the 1
-                            // s timeouts stay in force for every later request on this master.
-                            master.Transport.WriteTimeout = backupWriteTimeout;
-                            master.Transport.ReadTimeout = backupReadTimeout;
+                            try
+                            {
+                                master.WriteMultipleRegisters((Byte)this.deviceCommParams.modbusAddress, offset, data);
+                            }
+                            finally
+                            {
+                                // These restore lines run whether or not the write throws.
+                                master.Transport.WriteTimeout = backupWriteTimeout;
+                                master.Transport.ReadTimeout = backupReadTimeout;
+                            }
                             commResponse.errorText = global::Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -336,14 +343,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
 
                             offset = DAISY10DataModel.MBR_D_MODINFO_YYYY;
                             // Same fixed 1 s timeouts as the USART write, with the same restore
-                            // only on success.
+                            // afterwards.
                             backupWriteTimeout = master.Transport.WriteTimeout;
                             backupReadTimeout = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((Byte)this.deviceCommParams.modbusAddress, offset, data);
-                            master.Transport.WriteTimeout = backupWriteTimeout;
-                            master.Transport.ReadTimeout = backupReadTimeout;
+                            try
+                            {
+                                master.WriteMultipleRegisters((Byte)this.deviceCommParams.modbusAddress, offset, data);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = backupWriteTimeout;
+                                master.Transport.ReadTimeout = backupReadTimeout;
+                            }
                             commResponse.errorText = global::Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -408,9 +421,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
                 {
                 }
             }
-            // Reached only once the stop flag is seen between requests; an exception thrown in an
-            // event handler inside a catch block escapes the loop and skips this close.
-            port.Close();
+            }
+            finally
+            {
+                // Reached once the stop flag is seen between requests, or when an exception thrown
+                // in an event handler inside a catch block escapes the loop.
+                port.Close();
+            }
         }
 
         /// <summary>
