@@ -103,6 +103,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
 
             serialPort1.Open();
 
+            try
+            {
+
             // RTU framing over the open port; the same master serves every transaction of the
             // loop.
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(serialPort1);
@@ -315,10 +318,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
 
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, dataAddr, data);
-
-                                master.Transport.WriteTimeout = tWriteTimeout;
-                                master.Transport.ReadTimeout = tReadTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, dataAddr, data);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = tWriteTimeout;
+                                    master.Transport.ReadTimeout = tReadTimeout;
+                                }
 
                                 commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = (int)SensorOneSet.Common.ErrorCode.SUCCESS;
@@ -376,10 +384,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
 
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, dataAddr, data);
-
-                                master.Transport.WriteTimeout = tWriteTimeout;
-                                master.Transport.ReadTimeout = tReadTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, dataAddr, data);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = tWriteTimeout;
+                                    master.Transport.ReadTimeout = tReadTimeout;
+                                }
 
                                 commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = (int)SensorOneSet.Common.ErrorCode.SUCCESS;
@@ -452,9 +465,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
                     OnMessageSend(this, new MessageEventArgs(commResponse));
                 }
             }
-
-            // Reached once the stop flag is seen; closing frees the port for other programs.
-            serialPort1.Close();
+            }
+            finally
+            {
+                // Reached once the stop flag is seen or an exception escapes the loop; closing
+                // frees the port for other programs.
+                serialPort1.Close();
+            }
         }
 
         public void RequestStop()
