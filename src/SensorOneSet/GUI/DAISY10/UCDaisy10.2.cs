@@ -89,7 +89,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
             }
             t.Name = "CommServiceDAISY10";
             t.Start();
-            while (!t.IsAlive);
+            while ((t.ThreadState & ThreadState.Unstarted) != 0) Thread.Sleep(1);
 
             RefreshDeviceParams();
             buttonStartComm.Enabled = false;
@@ -317,9 +317,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
             try
             {
                 // Replies arrive on the communication thread, so handling is marshalled to the UI
-                // thread. Exceptions are swallowed, which covers the control being disposed while
-                // a reply is in flight.
-                MessageHandler messageHandler = new MessageHandler(Message);
+                // thread. Errors while handling a reply are shown in the status box; exceptions
+                // from Invoke are swallowed, which covers the control being disposed while a reply
+                // is in flight.
+                MessageHandler messageHandler = new MessageHandler(HandleMessage);
                 this.Invoke(messageHandler, e);
             }
             catch (Exception)
@@ -338,6 +339,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
         private void SetCurrentStatus(string message)
         {
             textBoxCurrentStatus.Text = System.DateTime.Now + ": " + message;
+        }
+
+        private void HandleMessage(MessageEventArgs e)
+        {
+            try
+            {
+                Message(e);
+            }
+            catch (Exception ex)
+            {
+                textBoxCurrentStatus.BackColor = System.Drawing.Color.Red;
+                SetCurrentStatus(ex.Message);
+            }
         }
 
         public void Message(MessageEventArgs e)
@@ -1132,13 +1146,17 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
 
         private void buttonSetMeasParamCfg_Click(object sender, EventArgs e)
         {
-            // Unlike most of the other buttons, the read buttons do not check IsRunning, so using
-            // them before start throws on a null commService.
+            // Like the other buttons, the read buttons check IsRunning before using commService.
             SetParamParamCfg();
         }
 
         private void buttonGetMeasParamCfg_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetMeasParamCfg();
         }
 
@@ -1185,6 +1203,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
 
         private void buttonGetParamTypes_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetParamTypes();
         }
 
@@ -1222,6 +1245,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
 
         private void buttonGetRadioCfg_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetRadioCfg();
         }
 
