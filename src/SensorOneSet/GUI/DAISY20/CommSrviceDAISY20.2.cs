@@ -332,15 +332,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                             // changes the device's serial settings.
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            // If this write throws, the restore below is skipped and the 1000 ms
-                            // timeouts stay in effect for every later request.
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
-                                  usartCfgWriteBaseAddr,
-                                  dataToWriteUsartCfg);
-                            // Restoring the saved timeouts returns later polls to the configured
-                            // timing.
-                            master.Transport.WriteTimeout = writeTimeoutOrg;
-                            master.Transport.ReadTimeout = readTimeoutOrg;
+                            // The restore below runs even if this write throws, so the 1000 ms
+                            // timeouts do not outlive this request.
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
+                                      usartCfgWriteBaseAddr,
+                                      dataToWriteUsartCfg);
+                            }
+                            finally
+                            {
+                                // Restoring the saved timeouts returns later polls to the configured
+                                // timing.
+                                master.Transport.WriteTimeout = writeTimeoutOrg;
+                                master.Transport.ReadTimeout = readTimeoutOrg;
+                            }
                             commResp.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResp.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResp));
@@ -396,14 +402,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                             int writeTimeoutOrgModInfo = master.Transport.WriteTimeout;
                             int readTimeoutOrgModInfo = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
-                            // The same 1000 ms timeout window as the serial settings write, with
-                            // the same caveat: it is not restored when the write throws.
+                            // The same 1000 ms timeout window as the serial settings write; it is
+                            // restored even when the write throws.
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
-                               hwsnWriteBaseAddr,
-                               dataToWriteHWSN);
-                            master.Transport.WriteTimeout = writeTimeoutOrgModInfo;
-                            master.Transport.ReadTimeout = readTimeoutOrgModInfo;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
+                                   hwsnWriteBaseAddr,
+                                   dataToWriteHWSN);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeoutOrgModInfo;
+                                master.Transport.ReadTimeout = readTimeoutOrgModInfo;
+                            }
                             commResp.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResp.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResp));
