@@ -103,6 +103,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             port.Parity = deviceCommParams.commParity;
             port.StopBits = deviceCommParams.commStopbits;
             port.Open();
+            try
+            {
             // NModbus builds RTU frames over the open port; a read that times out is retried
             // commRetryCount times with 50 ms between tries before a TimeoutException reaches the
             // catch below.
@@ -292,10 +294,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
 
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, start, usConfigCom);
-
-                            master.Transport.WriteTimeout = io;
-                            master.Transport.ReadTimeout = ii;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, start, usConfigCom);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = io;
+                                master.Transport.ReadTimeout = ii;
+                            }
 
                             commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
@@ -346,10 +353,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                             ii = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, start, usModInfoFloat);
-
-                            master.Transport.WriteTimeout = io;
-                            master.Transport.ReadTimeout = ii;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, start, usModInfoFloat);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = io;
+                                master.Transport.ReadTimeout = ii;
+                            }
                             commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -450,9 +462,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                 {
                 }
             }
-            // Reached only when the loop ends after RequestStop; an exception thrown outside the
-            // try leaves DoWork before this line.
-            port.Close();
+            }
+            finally
+            {
+                // Reached when the loop ends after RequestStop and also when an exception thrown
+                // outside the inner try leaves DoWork.
+                port.Close();
+            }
         }
 
         /// <summary>
