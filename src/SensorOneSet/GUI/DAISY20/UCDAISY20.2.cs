@@ -441,11 +441,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             {
                 //Get Measurement Value
                 case ENUM_COMMAND_DAISY20.GET_MEASVALUE:
-                    // On failure this branch only fetches the text, so the status line keeps its
-                    // previous message.
+                    // On failure the status line shows the failure text and the error text.
                     if (commRes.errorCode != 0)
                     {
                         string errorInfo = Resources.ResourceManager.GetString("INFO_GET_MEASVALUE_FAIL");
+                        SetCurrentStatus(errorInfo + "\t" + commRes.errorText);
                     }
                     else
                     {
@@ -1014,8 +1014,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             _du.USHORT16_0 = data;
             dataList.Add(_du);
 
-            // A combo with no selection has a null SelectedValue, and this unboxing cast throws.
-            // The Load handler clears the selection until a read fills it.
+            // A combo with no selection has a null SelectedValue, which the unboxing casts below
+            // cannot take. The Load handler clears the selection until a read fills it.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             data = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             _du = new DataUnion();
             _du.USHORT16_0 = data;
@@ -1516,6 +1521,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                 return;
             }
 
+            if (comboBoxRadioSyncWord.SelectedValue == null || comboBoxRadioAddress.SelectedValue == null || comboBoxRadioRfFreq.SelectedValue == null || comboBoxRadioRfPower.SelectedValue == null || comboBoxRadioModemSF.SelectedValue == null || comboBoxRadioModemBW.SelectedValue == null || comboBoxRadioModemCR.SelectedValue == null || comboBoxRadioPktPreambleLen.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
+
             CommRequest _cr = new CommRequest();
             _cr.command = (int)ENUM_COMMAND_DAISY20.SET_RADIOCFG;
             var data = _cr.data;
@@ -1632,6 +1643,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             catch (Exception)
             {
                 MessageBox.Show(Resources.ResourceManager.GetString("VALIDATE_CO2_WARMUP_TIME"));
+                return;
+            }
+
+            if (comboBoxCO2ConfigWorkMode.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
                 return;
             }
 
