@@ -1527,8 +1527,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         }
 
         /// <summary>
-        /// No running check is made on this path, and GetMeasParamCfg dereferences commService, so
-        /// a session must be active.
+        /// GetMeasParamCfg dereferences commService, so the request is only queued while a
+        /// session is active.
         /// </summary>
         private void buttonGetMeasParamCfg_Click(object sender, EventArgs e)
         {
@@ -1592,7 +1592,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         }
 
         /// <summary>
-        /// No running check is made on this path; commService must be set.
+        /// The request is only queued while a session is running.
         /// </summary>
         private void buttonGetParamTypes_Click(object sender, EventArgs e)
         {
@@ -1656,7 +1656,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         }
 
         /// <summary>
-        /// No running check is made on this path; commService must be set.
+        /// The request is only queued while a session is running.
         /// </summary>
         private void buttonGetRadioCfg_Click(object sender, EventArgs e)
         {
@@ -1734,7 +1734,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         }
         
         /// <summary>
-        /// No running check is made on this path; commService must be set.
+        /// The request is only queued while a session is running.
         /// </summary>
         private void buttonGetCO2Config_Click(object sender, EventArgs e)
         {
