@@ -455,9 +455,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
                                     int beforReadTimeout = master.Transport.ReadTimeout;
                                     master.Transport.WriteTimeout = 1000;
                                     master.Transport.ReadTimeout = 1000;
-                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, sendData);
-                                    master.Transport.WriteTimeout = beforWriteTimeout;
-                                    master.Transport.ReadTimeout = beforReadTimeout;
+                                    try
+                                    {
+                                        master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, sendData);
+                                    }
+                                    finally
+                                    {
+                                        master.Transport.WriteTimeout = beforWriteTimeout;
+                                        master.Transport.ReadTimeout = beforReadTimeout;
+                                    }
                                     commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                     commResponse.errorCode = 0;
                                     OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -518,9 +524,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
                                     int beforReadTimeout = master.Transport.ReadTimeout;
                                     master.Transport.WriteTimeout = 1000;
                                     master.Transport.ReadTimeout = 1000;
-                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, sendData);
-                                    master.Transport.WriteTimeout = beforWriteTimeout;
-                                    master.Transport.ReadTimeout = beforReadTimeout;
+                                    try
+                                    {
+                                        master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, sendData);
+                                    }
+                                    finally
+                                    {
+                                        master.Transport.WriteTimeout = beforWriteTimeout;
+                                        master.Transport.ReadTimeout = beforReadTimeout;
+                                    }
                                     commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                     commResponse.errorCode = 0;
                                     OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -561,9 +573,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
                                     int beforReadTimeout = master.Transport.ReadTimeout;
                                     master.Transport.WriteTimeout = 1000;
                                     master.Transport.ReadTimeout = 1000;
-                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, sendData);
-                                    master.Transport.WriteTimeout = beforWriteTimeout;
-                                    master.Transport.ReadTimeout = beforReadTimeout;
+                                    try
+                                    {
+                                        master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, sendData);
+                                    }
+                                    finally
+                                    {
+                                        master.Transport.WriteTimeout = beforWriteTimeout;
+                                        master.Transport.ReadTimeout = beforReadTimeout;
+                                    }
                                     commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                     commResponse.errorCode = 0;
                                     OnMessageSend(this, new MessageEventArgs(commResponse));
