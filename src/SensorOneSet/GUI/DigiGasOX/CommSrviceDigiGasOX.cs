@@ -382,13 +382,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
 
-                            master.WriteMultipleRegisters(
-                                (byte)deviceCommParams.modbusAddress,
-                                writeStartAddress_6,
-                                uValues_6);
-
-                            master.Transport.WriteTimeout = writeTimeout_6;
-                            master.Transport.ReadTimeout = readTimeout_6;
+                            try
+                            {
+                                master.WriteMultipleRegisters(
+                                    (byte)deviceCommParams.modbusAddress,
+                                    writeStartAddress_6,
+                                    uValues_6);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout_6;
+                                master.Transport.ReadTimeout = readTimeout_6;
+                            }
 
                             commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -455,13 +460,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
 
-                            master.WriteMultipleRegisters(
-                                (byte)deviceCommParams.modbusAddress,
-                                writeStartAddress_9,
-                                uValues_9);
-
-                            master.Transport.WriteTimeout = writeTimeout_9;
-                            master.Transport.ReadTimeout = readTimeout_9;
+                            try
+                            {
+                                master.WriteMultipleRegisters(
+                                    (byte)deviceCommParams.modbusAddress,
+                                    writeStartAddress_9,
+                                    uValues_9);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout_9;
+                                master.Transport.ReadTimeout = readTimeout_9;
+                            }
 
                             commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -510,13 +520,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
 
-                            master.WriteMultipleRegisters(
-                                (byte)deviceCommParams.modbusAddress,
-                                writeStartAddress, 
-                                uValues);
-
-                            master.Transport.WriteTimeout = writeTimeout;
-                            master.Transport.ReadTimeout = readTimeout;
+                            try
+                            {
+                                master.WriteMultipleRegisters(
+                                    (byte)deviceCommParams.modbusAddress,
+                                    writeStartAddress, 
+                                    uValues);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout;
+                                master.Transport.ReadTimeout = readTimeout;
+                            }
 
                             commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
