@@ -355,12 +355,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
                             modbusMaster.Transport.WriteTimeout = 1000;
                             modbusMaster.Transport.ReadTimeout = 1000;
 
-                            modbusMaster.WriteMultipleRegisters((Byte)deviceCommParams.modbusAddress, start4, regs4);
-                            // Restores the saved values so that later requests use the configured
-                            // timeouts again; these lines run only when the write returns
-                            // normally.
-                            modbusMaster.Transport.WriteTimeout = writeTimeout;
-                            modbusMaster.Transport.ReadTimeout = readTimeout;
+                            try
+                            {
+                                modbusMaster.WriteMultipleRegisters((Byte)deviceCommParams.modbusAddress, start4, regs4);
+                            }
+                            finally
+                            {
+                                // Restores the saved values so that later requests use the
+                                // configured timeouts again, whether or not the write returns
+                                // normally.
+                                modbusMaster.Transport.WriteTimeout = writeTimeout;
+                                modbusMaster.Transport.ReadTimeout = readTimeout;
+                            }
 
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -418,9 +424,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
                             modbusMaster.Transport.WriteTimeout = 1000;
                             modbusMaster.Transport.ReadTimeout = 1000;
 
-                            modbusMaster.WriteMultipleRegisters((Byte)deviceCommParams.modbusAddress, start5, regs5);
-                            modbusMaster.Transport.WriteTimeout = writeTimeout2;
-                            modbusMaster.Transport.ReadTimeout = readTimeout2;
+                            try
+                            {
+                                modbusMaster.WriteMultipleRegisters((Byte)deviceCommParams.modbusAddress, start5, regs5);
+                            }
+                            finally
+                            {
+                                modbusMaster.Transport.WriteTimeout = writeTimeout2;
+                                modbusMaster.Transport.ReadTimeout = readTimeout2;
+                            }
 
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -459,9 +471,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
                             modbusMaster.Transport.WriteTimeout = 1000;
                             modbusMaster.Transport.ReadTimeout = 1000;
 
-                            modbusMaster.WriteMultipleRegisters((Byte)deviceCommParams.modbusAddress, start6, regs6);
-                            modbusMaster.Transport.WriteTimeout = writeTimeout1;
-                            modbusMaster.Transport.ReadTimeout = readTimeout1;
+                            try
+                            {
+                                modbusMaster.WriteMultipleRegisters((Byte)deviceCommParams.modbusAddress, start6, regs6);
+                            }
+                            finally
+                            {
+                                modbusMaster.Transport.WriteTimeout = writeTimeout1;
+                                modbusMaster.Transport.ReadTimeout = readTimeout1;
+                            }
 
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
