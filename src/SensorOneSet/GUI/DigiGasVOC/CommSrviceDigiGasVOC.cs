@@ -127,6 +127,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
             port.Parity = deviceCommParams.commParity;
             port.StopBits = deviceCommParams.commStopbits;
             port.Open();
+            try
+            {
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(port);
 
             // ReadTimeout bounds the wait for each reply. With Retries set, a failed transaction
@@ -187,6 +189,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
                 CommResponse response = new CommResponse();
                 response.command = commRequest.command;
                 response.errorCode = -1;
+                int configuredWriteTimeout = master.Transport.WriteTimeout;
+                int configuredReadTimeout = master.Transport.ReadTimeout;
                 try
                 {
                     // Each read case fetches a fixed block of holding registers (function 3) and
@@ -513,13 +517,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
                     OnMessageSend(this, new MessageEventArgs(response));
                 }
                 finally
-                { }
+                {
+                    master.Transport.WriteTimeout = configuredWriteTimeout;
+                    master.Transport.ReadTimeout = configuredReadTimeout;
+                }
 
 
             }
-            // Reached only after RequestStop. Closing here releases the COM port so that it can be
-            // opened again.
+            }
+            finally
+            {
+            // Reached after RequestStop or when an exception leaves the loop. Closing here releases
+            // the COM port so that it can be opened again.
             port.Close();
+            }
         }
 
         /// <summary>
