@@ -307,16 +307,22 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
                             
                             ushort mbrAddressUsartCfgSet = DigiLLDataModel.MBR_USART_ADDRESS;
                             // The transport timeouts are saved before being raised for this write.
-                            // They are put back right after it returns, so later polling runs with
+                            // They are put back once it ends, even on failure, so later polling runs with
                             // the configured read timeout again.
                             int writeTimeout = master.Transport.WriteTimeout;
                             int readTimeout = master.Transport.ReadTimeout;
                             //IMPORTANT***: This line is to avoid timeout since the device will take some time to reset the serial port (PHY)
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, mbrAddressUsartCfgSet, dataSerialConfigSet);
-                            master.Transport.WriteTimeout = writeTimeout;
-                            master.Transport.ReadTimeout = readTimeout;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, mbrAddressUsartCfgSet, dataSerialConfigSet);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout;
+                                master.Transport.ReadTimeout = readTimeout;
+                            }
 
                             commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
@@ -371,9 +377,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
                             readTimeout = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, mbrAddressTagSet, dataTagSet);
-                            master.Transport.WriteTimeout = writeTimeout;
-                            master.Transport.ReadTimeout = readTimeout;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, mbrAddressTagSet, dataTagSet);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout;
+                                master.Transport.ReadTimeout = readTimeout;
+                            }
 
                             commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
@@ -440,9 +452,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
                             readTimeout = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, mbrAddressModInfoSet, dataModInfoSet);
-                            master.Transport.WriteTimeout = writeTimeout;
-                            master.Transport.ReadTimeout = readTimeout;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, mbrAddressModInfoSet, dataModInfoSet);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout;
+                                master.Transport.ReadTimeout = readTimeout;
+                            }
 
                             commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
