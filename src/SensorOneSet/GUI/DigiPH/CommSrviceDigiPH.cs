@@ -127,6 +127,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
             // Sits outside the try/catch below. If the port is missing or already in use, the
             // exception from Open leaves DoWork and no MessageSend is raised.
             port.Open();
+            try
+            {
             // One RTU master wraps the open port, and every request below goes through it. Only
             // this loop uses the master, so transactions never overlap on the wire.
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(port);
@@ -683,16 +685,22 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
                             }
                             ushort usartBaseIndex = DigiPHDataModel.MBR_USART_ADDRESS;
                             // Both transport timeouts are saved, raised to 1000 ms for this one
-                            // write, and set back to the saved values after the write succeeds.
+                            // write, and set back to the saved values once the write ends.
                             int writeTimeout = master.Transport.WriteTimeout;
                             int readTimeout = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
+                            try
+                            {
                             // The request goes to the address in deviceCommParams. That address is
                             // read again from there on every later request.
                             master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, usartBaseIndex, usartConfigs);                            
-                            master.Transport.WriteTimeout = writeTimeout;
-                            master.Transport.ReadTimeout = readTimeout;
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout;
+                                master.Transport.ReadTimeout = readTimeout;
+                            }
                             commResponse.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -742,10 +750,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
                             int readTimeoutConfigCal = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
+                            try
+                            {
                             // Writes the whole module-info block with one function 16 transaction.
                             master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, configBaseIndexCal, arr);
-                            master.Transport.WriteTimeout = writeTimeoutConfigCal;
-                            master.Transport.ReadTimeout = readTimeoutConfigCal;
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeoutConfigCal;
+                                master.Transport.ReadTimeout = readTimeoutConfigCal;
+                            }
                             commResponse.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -790,9 +804,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
                 }
                 finally { }
             }
-            // Reached only when the loop ends through RequestStop, and it releases the port for
-            // other programs.
-            port.Close();
+            }
+            finally
+            {
+                // Reached however the loop ends, including through an exception, and it releases
+                // the port for other programs.
+                port.Close();
+            }
         }
         /// <summary>
         /// Returns at once without waiting. The loop ends after its current request finishes, so a
