@@ -131,6 +131,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
             int commondrequestindex = 0;
             // _shouldStop is volatile, so a stop set from another thread is seen at the next pass.
             // A request that is already on the wire still finishes, or times out, first.
+            try
+            {
             while (!_shouldStop)
             {
                 UInt16[] registers = null;
@@ -589,9 +591,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
                 }
              
             }
-            // The port is closed only after a normal stop. The master created over it is never
-            // disposed here.
-            coms.Close();
+            }
+            finally
+            {
+                // The port is closed when the loop ends, normally or through an exception. The
+                // master created over it is never disposed here.
+                coms.Close();
+            }
         }
 
         /// <summary>
