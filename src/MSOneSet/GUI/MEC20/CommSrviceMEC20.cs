@@ -105,6 +105,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
             int requestIndex = 0;
 
+            try
+            {
             while (!_shouldStop)
             {
                 ushort[] values = null;
@@ -739,10 +741,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                     OnMessageSend(this, new MessageEventArgs(commResponse));
                 }
             }
-
-            // Reached only after the loop ends through RequestStop. An exception raised outside
-            // the try block skips this close.
-            port.Close();
+            }
+            finally
+            {
+                // Reached when the loop ends through RequestStop or an exception leaves it.
+                port.Close();
+            }
         }
 
         /// <summary>
