@@ -125,6 +125,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             // Position in the poll list. It persists across passes, so polling resumes where it
             // stopped after user requests have been served.
             int useindex = 0;
+            try
+            {
             while (!_shouldStop)
             {
                 UInt16[] results = null;
@@ -1056,9 +1058,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                     OnMessageSend(this, new MessageEventArgs(commResponse));
                 }
             }
-            // Reached only after RequestStop. Closing the port here frees it so it can be opened
-            // again.
-            serialPort.Close();
+            }
+            finally
+            {
+                // Reached when the loop ends, after RequestStop or an exception. Closing the port
+                // here frees it so it can be opened again.
+                serialPort.Close();
+            }
         }
 
         /// <summary>
