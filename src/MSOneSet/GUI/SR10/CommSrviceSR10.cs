@@ -122,6 +122,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
             int index = 0;
             // The flag is read only between requests, so a stop takes effect after the exchange in
             // progress finishes, including its retries.
+            try
+            {
             while (!_shouldStop)
             {
 
@@ -591,9 +593,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
                 }
             }
-            // This runs only when the loop ends through RequestStop. An exception thrown outside
-            // the try ends the method without reaching this line.
-            comPort.Close();
+            }
+            finally
+            {
+                // This runs when the loop ends, through RequestStop or an exception that leaves it.
+                comPort.Close();
+            }
 
         }
         public void RequestStop()
