@@ -159,6 +159,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI
         #region Search Devices
         private void toolStripButtonSearchDevices_Click(object sender, EventArgs e)
         {
+            if (this.bkWorker.IsBusy)
+            {
+                MessageBox.Show(zh ? "搜索仍在进行，请稍后再试" : "A search is still running. Please try again later.");
+                return;
+            }
             if (MessageBox.Show(zh ? "此操作将停止当前所有通信，确认?" : "This stops all communication. Continue?",
                 Resources.DLG_TITLE_CONFIRM, MessageBoxButtons.OKCancel) != DialogResult.OK)
             {
