@@ -861,9 +861,9 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
 
             try
             {
-                // The serial is parsed as ushort but incremented as int, so 65535 becomes 65536 in
-                // the box. Text that does not parse is reset to the seed without an increment.
-                int val = ushort.Parse(input);
+                // The serial is parsed and incremented as ushort, so 65535 wraps to 0. Text that
+                // does not parse is reset to the seed without an increment.
+                ushort val = ushort.Parse(input);
                 val++;
                 textBoxDeviceSerNo.Text = val.ToString();
             }

@@ -565,7 +565,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
                         textBoxDeviceManuDate.Text = sa;
                         sa = string.Format("{0}:{1}", vars[2] / 256, vars[2] % 256);
                         textBoxDeviceManuTime.Text = sa;
-                        Int16 TDevice = vars[3];
+                        UInt16 TDevice = (UInt16)vars[3];
                         textBoxDeviceSerNo.Text = TDevice.ToString();
                     }
                     break;

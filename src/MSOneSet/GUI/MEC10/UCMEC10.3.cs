@@ -241,8 +241,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 			try
 			{
 				// ushort.Parse rejects negatives and anything above 65535, and that sends control
-				// to the fallback.
-				int wordVal = (int)ushort.Parse(device_serNo_Str);
+				// to the fallback. The increment stays a ushort, so 65535 wraps to 0.
+				ushort wordVal = ushort.Parse(device_serNo_Str);
 				wordVal++;
 				this.textBoxDeviceSerNo.Text = wordVal.ToString();
 			}

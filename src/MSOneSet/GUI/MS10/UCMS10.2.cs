@@ -259,7 +259,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
                         strDate = String.Format("{0}:{1}", arrData[2] / 256, arrData[2] % 256);
                         textBoxDeviceManuTime.Text = strDate;
 
-                        Int16 dv = arrData[3];
+                        UInt16 dv = (UInt16)arrData[3];
                         textBoxDeviceSerNo.Text = dv.ToString();
                         break;
                     }

@@ -208,13 +208,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
                 strSerNo = textBoxDeviceSerNo.Text = "1068";
             }
 
-            int serNo = 0;
+            ushort serNo = 0;
 
             try
             {
-                // The value is parsed as ushort but stored in an int. So 65535 still increments
-                // and shows 65536. On the next fill that text no longer parses as ushort and
-                // resets to 1068.
+                // The value is parsed and incremented as a ushort, so 65535 wraps to 0.
                 serNo = ushort.Parse(strSerNo);
                 serNo++;
                 textBoxDeviceSerNo.Text = serNo.ToString();
