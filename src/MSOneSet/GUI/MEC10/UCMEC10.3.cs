@@ -425,6 +425,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetSensorType_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetSensorType();
 		}
 
@@ -458,6 +463,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetOutputType_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetOutputType();
 		}
 
@@ -491,6 +501,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetECUpperRange_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetECUpperRange();
 		}
 
@@ -503,6 +518,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetMSUpperRange();
 		}
 
@@ -676,11 +696,21 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetDacCalib(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetDacCalib();
 		}
 
 		private void GetDacCalib()
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			CommRequest commReq = new CommRequest();
 			commReq.command = 237;
 			this.commService.AddUserRequest(commReq);
@@ -718,6 +748,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void GetDacMode()
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			CommRequest commReq = new CommRequest();
 			commReq.command = 239;
 			this.commService.AddUserRequest(commReq);
@@ -795,6 +830,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetECCalib_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetECCalib();
 		}
 
@@ -807,6 +847,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetCalibAir_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetCalibAir();
 		}
 
@@ -910,6 +955,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetCalibWater_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetCalibWater();
 		}
 
@@ -947,6 +997,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetAQParamType_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetAQParamType();
 		}
 

@@ -123,6 +123,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
         private void buttonGetTempCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetTempCalib();
         }
 
@@ -198,6 +203,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
         #region VWC UDF
         private void buttonGetVWCUDF_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             // Two separate reads are queued back to back: the segment points, then their
             // coefficients.
             GetEpsilonCalibSeg();
@@ -322,12 +332,22 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
         private void buttonGetVWCCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibAir();
             GetCalibWater();
         }
 
         private void buttonGetVwcEcCompensate_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetVwcEcCompensate();
         }
 
@@ -365,6 +385,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
         private void buttonGetTempSensorSel_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetTempSensorSel();
         }
 

@@ -514,6 +514,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetCalibAir_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibAir();
         }
 
@@ -566,6 +571,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetCalibWater_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibWater();
         }
 
@@ -618,6 +628,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSensorType();
         }
 
@@ -668,6 +683,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetOutputType();
         }
 
@@ -718,6 +738,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -912,6 +937,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetDacCalib();
         }
 
@@ -920,6 +950,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void GetDacCalib()
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest userCommand = new CommRequest();
 
             userCommand.command = 0x00ed;
@@ -946,10 +981,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void SetDacMode(ushort dacMode)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest userCommand = new CommRequest();
 
-            // Sends one of the CONST_DACMODE values. There is no commService check here, so
-            // communication must already be running.
+            // Sends one of the CONST_DACMODE values.
             userCommand.command = 0x00f0;
             IList<DataUnion> data = userCommand.data;
 
@@ -977,6 +1016,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetVWCCalib_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             // Queues the air reading first, then the water reading, as two separate user requests.
             GetCalibAir();
             GetCalibWater();
@@ -987,6 +1031,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetECCalib_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetECCalib();
         }
 
@@ -1080,6 +1129,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetTempCalib_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetTempCalib();
         }
 
@@ -1149,6 +1203,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetAQParamType_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetAQParamType();
         }
 
@@ -1206,6 +1265,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetECUpperRange_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetECUpperRange();
         }
 
@@ -1256,6 +1320,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetVwcEcCompensate_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetVwcEcCompensate();
         }
 
@@ -1306,6 +1375,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetTempSensorSel_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetTempSensorSel();
         }
 

@@ -39,6 +39,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
 
         private void buttonGetVWCUDF_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             // The breakpoints and coefficients are separate commands. Both are queued, and replies
             // arrive through the comm service.
             GetEpsilonCalibSeg();
