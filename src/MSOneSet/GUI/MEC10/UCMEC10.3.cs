@@ -158,7 +158,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 			du.USHORT16_0 = wParam;
 			param.Add(du);
 			// The combo boxes are expected to be bound so that SelectedValue is a boxed int. A
-			// different type would make this unboxing cast throw.
+			// list with no selection (not read yet, or a value not in the list) sends nothing.
+			if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null
+				|| this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null
+				|| this.comboBoxUsartStopBits.SelectedValue == null)
+			{
+				MessageBox.Show("输入错误!");
+				return;
+			}
 			wParam = (ushort)((int)this.comboBoxUsartBaudrate.SelectedValue);
 			du = default(DataUnion);
 			du.USHORT16_0 = wParam;

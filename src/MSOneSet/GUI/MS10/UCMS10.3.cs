@@ -111,6 +111,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
             dfu.USHORT16_0 = value;
             data.Add(dfu);
 
+            // A list with no selection (not read yet, or a value not in the list) sends nothing.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
+
             // 波特率
             value = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             dfu = new DataUnion();
