@@ -275,26 +275,34 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 			commReq.command = 193;
 			IList<DataUnion> param = commReq.data;
 			// The date must be "year-month-day" and the time must be "hour:minute", the formats
-			// FillModInfo writes. Any other text makes Parse or the array index throw here,
-			// because nothing catches it.
-			string manuf_date = this.textBoxDeviceManuDate.Text.Trim();
-			string[] splitStrArray = manuf_date.Split(new char[]
+			// FillModInfo writes. Any other text shows a message and nothing is sent.
+			ushort wordValHi, wordValMidHi, wordValMidLO, wordValLOHi, wordValLOLo, wordValLO;
+			try
 			{
-				'-'
-			});
-			ushort wordValHi = ushort.Parse(splitStrArray[0]);
-			ushort wordValMidHi = ushort.Parse(splitStrArray[1]);
-			ushort wordValMidLO = ushort.Parse(splitStrArray[2]);
-			string manuf_time = this.textBoxDeviceManuTime.Text.Trim();
-			splitStrArray = manuf_time.Split(new char[]
+				string manuf_date = this.textBoxDeviceManuDate.Text.Trim();
+				string[] splitStrArray = manuf_date.Split(new char[]
+				{
+					'-'
+				});
+				wordValHi = ushort.Parse(splitStrArray[0]);
+				wordValMidHi = ushort.Parse(splitStrArray[1]);
+				wordValMidLO = ushort.Parse(splitStrArray[2]);
+				string manuf_time = this.textBoxDeviceManuTime.Text.Trim();
+				splitStrArray = manuf_time.Split(new char[]
+				{
+					':'
+				});
+				wordValLOHi = ushort.Parse(splitStrArray[0]);
+				wordValLOLo = ushort.Parse(splitStrArray[1]);
+				// The serial number fills the fourth and last word. The words are sent in the order
+				// year, month/day, hour/minute, serial.
+				wordValLO = ushort.Parse(this.textBoxDeviceSerNo.Text.Trim());
+			}
+			catch (Exception)
 			{
-				':'
-			});
-			ushort wordValLOHi = ushort.Parse(splitStrArray[0]);
-			ushort wordValLOLo = ushort.Parse(splitStrArray[1]);
-			// The serial number fills the fourth and last word. The words are sent in the order
-			// year, month/day, hour/minute, serial.
-			ushort wordValLO = ushort.Parse(this.textBoxDeviceSerNo.Text.Trim());
+				MessageBox.Show("输入错误!");
+				return;
+			}
 			DataUnion commParams = default(DataUnion);
 			commParams.USHORT16_0 = wordValHi;
 			param.Add(commParams);
@@ -691,6 +699,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		/// </summary>
 		private void SetDacCalib(ushort dacCalibRegister, ushort value)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			CommRequest commReq = new CommRequest();
 			commReq.command = 238;
 			commReq.startReference = dacCalibRegister;
@@ -713,11 +726,6 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void GetDacCalib()
 		{
-			if (!this.IsRunning())
-			{
-				MessageBox.Show("尚未启动通信");
-				return;
-			}
 			CommRequest commReq = new CommRequest();
 			commReq.command = 237;
 			this.commService.AddUserRequest(commReq);
@@ -744,6 +752,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		/// </summary>
 		private void SetDacMode(ushort dacMode)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			CommRequest commReq = new CommRequest();
 			commReq.command = 240;
 			IList<DataUnion> param = commReq.data;
@@ -755,11 +768,6 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void GetDacMode()
 		{
-			if (!this.IsRunning())
-			{
-				MessageBox.Show("尚未启动通信");
-				return;
-			}
 			CommRequest commReq = new CommRequest();
 			commReq.command = 239;
 			this.commService.AddUserRequest(commReq);

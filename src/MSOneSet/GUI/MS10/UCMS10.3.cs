@@ -261,23 +261,30 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
             ushort dt1, dt2, dt3, dt4, dt5, dt6;
 
             // The date must have three '-' separated parts and the time two ':' separated parts.
-            // Each part must parse as a ushort. Unlike the other setters, these parses are not
-            // wrapped in try/catch.
-            string strManuDate = textBoxDeviceManuDate.Text.Trim();
+            // Each part must parse as a ushort. A bad entry shows a message and nothing is sent.
+            try
+            {
+                string strManuDate = textBoxDeviceManuDate.Text.Trim();
 
-            string[] arrValues = strManuDate.Split(new char[] { '-' });
-            // The year is sent whole in its own register, so a four-digit year fits without
-            // packing.
-            dt1 = ushort.Parse(arrValues[0]);
-            dt2 = ushort.Parse(arrValues[1]);
-            dt3 = ushort.Parse(arrValues[2]);
+                string[] arrValues = strManuDate.Split(new char[] { '-' });
+                // The year is sent whole in its own register, so a four-digit year fits without
+                // packing.
+                dt1 = ushort.Parse(arrValues[0]);
+                dt2 = ushort.Parse(arrValues[1]);
+                dt3 = ushort.Parse(arrValues[2]);
 
-            string strManuTime = textBoxDeviceManuTime.Text.Trim();
-            arrValues = strManuTime.Split(new char[] { ':' });
-            dt4 = ushort.Parse(arrValues[0]);
-            dt5 = ushort.Parse(arrValues[1]);
+                string strManuTime = textBoxDeviceManuTime.Text.Trim();
+                arrValues = strManuTime.Split(new char[] { ':' });
+                dt4 = ushort.Parse(arrValues[0]);
+                dt5 = ushort.Parse(arrValues[1]);
 
-            dt6 = ushort.Parse(textBoxDeviceSerNo.Text.Trim());
+                dt6 = ushort.Parse(textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
 
 
@@ -926,6 +933,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest userCommand = new CommRequest();
             userCommand.command = 0x00ee;
             // For this command the DAC calibration index travels in startReference rather than in
@@ -959,11 +971,6 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void GetDacCalib()
         {
-            if (commService == null)
-            {
-                MessageBox.Show("尚未启动通信");
-                return;
-            }
             CommRequest userCommand = new CommRequest();
 
             userCommand.command = 0x00ed;
