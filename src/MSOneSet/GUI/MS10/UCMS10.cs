@@ -438,8 +438,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
 
         private void _subthread_MessageSend(object sender, MessageEventArgs e)
         {
-            // Any exception from marshalling is swallowed, so a message that arrives after the
-            // control is disposed is dropped instead of crashing the worker thread.
+            // A message that arrives after the control is disposed is dropped instead of crashing
+            // the worker thread; any other failure is shown in the status line.
             try
             {
                 MessageHandler handler = new MessageHandler(Message);
@@ -448,8 +448,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
                 // form is closing.
                 this.Invoke(handler, new object[] { e });
             }
-            catch (Exception)
+            catch (Exception exp)
             {
+                if (!this.IsDisposed && this.IsHandleCreated)
+                {
+                    this.BeginInvoke(new Action(() => SetCurrentStatus(exp.Message)));
+                }
             }
         }
 
