@@ -113,6 +113,23 @@ namespace MSOneSet.Tests
         }
 
         [Fact]
+        public void Rs485SettingsWithABlankDataBitsListAreRefused()
+        {
+            WithPanel((panel, standIn) =>
+            {
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxUsartAddress") == "1"));
+                Ui.Field<ComboBox>(panel, "comboBoxUsartDataBits").SelectedIndex = -1;
+                using (Ui.Dialogs dialogs = new Ui.Dialogs())
+                {
+                    Ui.Click(panel, "buttonSetUsart_Click");
+                    Assert.Contains("输入错误!", dialogs.Last);
+                }
+                Ui.Pump(300);
+                Assert.Empty(standIn.Holding());
+            });
+        }
+
+        [Fact]
         public void SoilTypeIsReadAndWritten()
         {
             WithPanel((panel, standIn) =>

@@ -57,6 +57,38 @@ namespace MSOneSet.Tests
             }
         }
 
+        /// <summary>
+        /// A device on a port that had no node when the window loaded (an adapter plugged in
+        /// later) is listed under a node made for that port.
+        /// </summary>
+        [Fact]
+        public void DeviceOnAPortListedAfterLoadIsShown()
+        {
+            using (StandIn standIn = new StandIn(3, "--hr", "0x0210=0x0300,10,1,0"))
+            {
+                Ui.Run(() =>
+                {
+                    FormMain main = new FormMain();
+                    main.Show();
+                    Application.DoEvents();
+                    TreeView tree = Ui.Field<TreeView>(main, "treeViewDevices");
+                    foreach (TreeNode tn in tree.Nodes[0].Nodes.Cast<TreeNode>().ToList())
+                    {
+                        if (tn.Text == standIn.Port) tn.Remove();
+                    }
+                    using (new Ui.Dialogs(f => AnswerSearch(f, standIn)))
+                    {
+                        Ui.Click(main, "toolStripButtonSearchDevices_Click");
+                    }
+
+                    TreeNode portNode = Assert.Single(tree.Nodes[0].Nodes.Cast<TreeNode>(), tn => tn.Text == standIn.Port);
+                    TreeNode node = Assert.Single(portNode.Nodes.Cast<TreeNode>());
+                    Assert.StartsWith("MS10--设备地址:3 ", node.Text);
+                    main.Dispose();
+                });
+            }
+        }
+
         static bool AnswerSearch(Form f, StandIn standIn)
         {
             FormDeviceSearchParams search = f as FormDeviceSearchParams;
