@@ -97,6 +97,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 		
 		void buttonGetTempCalib_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			GetTempCalib();
 		}
 		
@@ -104,7 +109,6 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 		{
 			// 命令+0个参数
 			CommRequest request = new CommRequest();
-			// This read has no IsRunning check, unlike the write commands.
 			request.command = 0xFF; // 0xff 温度校准
 			commService.AddUserRequest(request);
 		}
@@ -202,6 +206,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 		// ================ 自定义VWC ==========================
 		void buttonGetVWCUDF_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			// The segment points and coefficients are queued as two separate requests, points
 			// first.
 			GetEpsilonCalibSeg();
@@ -333,6 +342,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 		
 		void buttonGetVWCCalib_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			// Air calibration is requested before water calibration.
 			GetCalibAir();
 			GetCalibWater();
@@ -340,6 +354,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 		
 		void buttonGetVwcEcCompensate_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			GetVwcEcCompensate();
 		}
 		
@@ -372,6 +391,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 		
 		void buttonGetTempSensorSel_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			GetTempSensorSel();
 		}
 		
