@@ -48,7 +48,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 				else
 				{
 					// The coefficient is sent in hundredths, so 0.55 becomes 55; the fraction
-					// beyond two places is truncated by the ushort cast.
+					// beyond two places is rounded off.
 					saltCoff *= 100;
 				}
 			}
@@ -87,9 +87,9 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 			// SelectedValue must be a boxed int; unboxing directly to ushort would throw.
 			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)(int)comboBoxSoilType.SelectedValue});
 			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue});			
-			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)ecTempCoff });
-			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)saltCoff });
-			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)tdsCoff });
+			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)Math.Round(ecTempCoff) });
+			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)Math.Round(saltCoff) });
+			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)Math.Round(tdsCoff) });
 			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)(int)comboBoxECMeasMethod.SelectedValue});
 
 			commService.AddUserRequest(request);
@@ -144,7 +144,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 			CommRequest request = new CommRequest();
 			// This command is write-only, so there is no matching read for the calibration offset.
 			request.command = 0x100; // 0x100 温度校准 只写
-			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)(short)tempCalibData});
+			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)(short)Math.Round(tempCalibData)});
 			commService.AddUserRequest(request);
 		}
 		

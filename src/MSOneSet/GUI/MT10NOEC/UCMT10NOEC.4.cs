@@ -32,7 +32,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             CommRequest cmdSetCalib = new CommRequest();
             cmdSetCalib.command = 256;
             // The offset travels as a signed word: -0.5 becomes -50 and is stored as 65486.
-            cmdSetCalib.data.Add(new DataUnion() { USHORT16_0 = (ushort)(short)calib });
+            cmdSetCalib.data.Add(new DataUnion() { USHORT16_0 = (ushort)(short)Math.Round(calib) });
             commService.AddUserRequest(cmdSetCalib);
         }
 
