@@ -461,6 +461,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetOutputType();
         }
         private void GetOutputType()
@@ -493,6 +498,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void buttonGetECUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetECUpperRange();
         }
         private void GetECUpperRange()
@@ -503,6 +513,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetMSUpperRange();
         }
         private void GetMSUpperRange()
@@ -659,6 +674,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister,ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_DACCALIB;
             commRequest.startReference = dacCalibRegister;
@@ -807,6 +827,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
         private void buttonGetCalibAir_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibAir();
         }
         private void GetCalibAir()
@@ -905,6 +930,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void buttonGetCalibWater_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibWater();
         }
 
@@ -939,6 +969,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
         private void buttonGetAQParamType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetAQParamType();
         }
 
@@ -950,6 +985,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void buttonGetSoilType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSoilType();
         }
         private void GetSoilType()
@@ -1009,6 +1049,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
         private void buttonGetTempCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetTempCalib();
         }
         private void GetTempCalib()

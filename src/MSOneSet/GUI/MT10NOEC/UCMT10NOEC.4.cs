@@ -91,8 +91,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
         private void buttonGetVWCUDF_Click(object sender, EventArgs e)
         {
-            // Read requests are queued without an IsRunning check; they go to the queue regardless
-            // of link state.
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetEpsilonCalibSeg();
 
             GetEpsilonCalibSegCoff();
@@ -221,6 +224,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
         private void buttonGetVWCCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibAir();
 
             GetCalibWater();
@@ -228,6 +236,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
         private void buttonGetVwcEcCompensate_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetVwcEcCompensate();
         }
 
@@ -261,6 +274,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
         private void buttonGetTempSensorSel_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetTempSensorSel();
         }
 
