@@ -1299,8 +1299,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void buttonGetCalibPH4_Click(object sender, EventArgs e)
         {
-            // Unlike the button handlers above, this has no IsRunning check, so a click before
-            // starting communication dereferences a null commService.
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibPH4();
         }
 
@@ -1340,6 +1343,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void buttonGetCalibPH7_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibPH7();
         }
 
@@ -1389,6 +1397,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void buttonGetCalibPH10_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibPH10();
         }
 
@@ -1423,6 +1436,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSensorType();
         }
 
@@ -1468,6 +1486,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetOutputType();
         }
 
@@ -1512,6 +1535,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -1622,6 +1650,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest request = new CommRequest();
             request.command = (ushort)ENUM_COMMAND_ORP10.SET_DACCALIB;
             // startReference picks which DAC calibration register gets the single word, using the
@@ -1642,6 +1675,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetDacCalib();
         }
 
@@ -1704,6 +1742,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void buttonGetTempCompensateEnable_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetTempCompensateEnable();
         }
         private void GetTempCompensateEnable()
