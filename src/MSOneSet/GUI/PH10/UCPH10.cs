@@ -911,7 +911,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
             data.Add(du);
 
             // Each of these combos needs a selection. With SelectedIndex -1, SelectedValue is null
-            // and the unboxing cast throws.
+            // and a message is shown instead of the unboxing cast.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             val = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = val;
@@ -1638,6 +1645,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
             if (!IsRunning())
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+            if (comboBoxTempCompensate.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
             CommRequest req = new CommRequest();
