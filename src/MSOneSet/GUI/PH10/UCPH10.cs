@@ -1549,6 +1549,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister,ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest req = new CommRequest();
             req.command = (UInt16)(ENUM_COMMAND_PH10.SET_DACCALIB);
             req.startReference = dacCalibRegister;
