@@ -550,6 +550,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                             break;
                         }
                         SetCurrentStatus("读取输出校准数据成功\t" + commResponse.errorText);
+                        IsSpinProcessed = false;
                         for (int i = 0; i < commResponse.data.Count; i++)
                         {
                             Common.DataUnion du = commResponse.data[i];

@@ -585,6 +585,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                     }
                     SetCurrentStatus("读取输出校准数据成功\t" + commResponse.errorText);
                     IList<DataUnion> lstDacCalib = commResponse.data;
+                    IsSpinProcessed = false;
                     // Each register maps to the calibration control at the same index. The reply
                     // must not hold more registers than there are controls. Assigning a value
                     // outside a control's Minimum..Maximum throws ArgumentOutOfRangeException.

@@ -700,14 +700,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
                     int size = PH10DataModel.MBR_DACCALIBIDX_NUM;
                     this.SetCurrentStatus("读取输出校准数据成功" + "\t" + response.errorText);
                     IList<DataUnion> dacCalibData = response.data;
+                    IsSpinProcessed = false;
                     for (int i1 = 0; i1 < dacCalibData.Count; i1++)
                      {
                         DataUnion du = dacCalibData[i1];
                          arrayNudDacCalib[i1].Value = du.USHORT16_0;
                      }
                     // Re-arms the spin handlers. Setting Value above raises ValueChanged for every
-                    // box whose value changed. Whichever handler runs first while the flag is true
-                    // queues a SET_DACCALIB and clears the flag.
+                    // box whose value changed; with the flag cleared first, none of them writes.
                     IsSpinProcessed = true;
                     break;
 

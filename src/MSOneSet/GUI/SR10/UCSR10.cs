@@ -1786,13 +1786,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
                             int tnum = SR10DataModel.MBR_DACCALIBIDX_NUM;
                             IList<DataUnion> dataList = commResponse.data;
                             int index = 0;
+                            this.IsSpinProcessed = false;
                             foreach (DataUnion data in dataList)
                             {
                                 // The index walks arrayNudDacCalib, which holds four controls, so
                                 // a response with more than four items throws. Setting Value here
-                                // raises ValueChanged; with IsSpinProcessed still false from the
-                                // last user edit, the handlers skip those events instead of
-                                // writing each value back to the device.
+                                // raises ValueChanged; with IsSpinProcessed cleared above, the
+                                // handlers skip those events instead of writing each value back
+                                // to the device.
                                 this.arrayNudDacCalib[index++].Value = (decimal)data.USHORT16_0;
                             }
                             // Re-arms the spin handlers only after all four values are loaded, so
