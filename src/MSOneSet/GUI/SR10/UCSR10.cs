@@ -2329,12 +2329,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
         }
 
 
-        /// <summary>
-        /// This handler and the other factory-panel GET handlers do not check IsRunning, so
-        /// clicking them before start hits a null commService.
-        /// </summary>
         private void buttonGetCalibAir_Click(object sender, EventArgs e)
         {
+            if (!(IsRunning()))
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             this.GetCalibAir();
         }
         private void GetCalibAir()
@@ -2402,6 +2403,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
         private void buttonGetCalibWater_Click(object sender, EventArgs e)
         {
+            if (!(IsRunning()))
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             this.GetCalibWater();
         }
         private void GetCalibWater()
@@ -2467,6 +2473,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!(IsRunning()))
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             this.GetSensorType();
         }
         private void GetSensorType()
@@ -2500,6 +2511,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!(IsRunning()))
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             this.GetOutputType();
         }
         private void GetOutputType()
@@ -2533,6 +2549,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!(IsRunning()))
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             this.GetMSUpperRange();
         }
         private void GetMSUpperRange()
@@ -2633,6 +2654,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!(IsRunning()))
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (byte)ENUM_COMMAND_SR10.SET_DACCALIB;
             commRequest.startReference = dacCalibRegister;
@@ -2645,6 +2671,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!(IsRunning()))
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             this.GetDacCalib();
         }
 
@@ -2674,6 +2705,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
         private void SetDacMode(ushort dacMode)
         {
+            if (!(IsRunning()))
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (byte)ENUM_COMMAND_SR10.SET_DACMODE;
             IList<DataUnion> dataList = commRequest.data;
