@@ -239,9 +239,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
             try
             {
                 // The serial number is parsed as a UInt16 and then incremented. For example, 1068
-                // becomes 1069. Each press of the fill button advances it by one.
+                // becomes 1069. Each press of the fill button advances it by one; past 65535 the
+                // checked cast fails and the box is reset as below.
                 SerNoInt = UInt16.Parse(SerNo);
                 SerNoInt += 1;
+                SerNoInt = checked((UInt16)SerNoInt);
                 this.textBoxDeviceSerNo.Text = SerNoInt.ToString();
             }
             catch (Exception)

@@ -1085,10 +1085,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
             int serNo;
             try
             {
-                // Parsed as ushort, so text outside 0..65535 or non-numeric falls into the catch.
-                // That path resets the field to 1068 with no increment.
+                // Parsed as ushort, so text outside 0..65535 or non-numeric falls into the catch,
+                // as does 65535, whose increment fails the checked cast. That path resets the
+                // field to 1068 with no increment.
                 serNo = ushort.Parse(deviceSerString);
                 serNo++;
+                serNo = checked((ushort)serNo);
                 this.textBoxDeviceSerNo.Text = serNo.ToString();
             }
             catch (System.Exception)

@@ -989,8 +989,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
             textBoxDeviceManuTime.Text = String.Format("{0}:{1}", currentTime.Hour, currentTime.Minute);
 
             // An empty serial becomes 1068 and is then incremented to 1069. Text that is not a
-            // UInt16, or that equals 65535, fails Parse and resets the field to 1068 without
-            // incrementing.
+            // UInt16 fails Parse, and 65535 fails the checked cast after the increment; both
+            // reset the field to 1068 without incrementing.
             string serno = textBoxDeviceSerNo.Text.Trim();
             if(serno.Equals(""))
             {
@@ -1001,6 +1001,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
             {
                 val = UInt16.Parse(serno);
                 val++;
+                val = checked((UInt16)val);
                 textBoxDeviceSerNo.Text = val.ToString();
             }
             catch (Exception)
