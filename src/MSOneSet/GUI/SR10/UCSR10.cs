@@ -2504,6 +2504,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
             IList<DataUnion> dataList = commRequest.data;
             DataUnion de = new DataUnion();
+            if (this.comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!"); return;
+            }
             de.USHORT16_0 = (ushort)(int)(this.comboBoxSensorType.SelectedValue);
             dataList.Add(de);
             commService.AddUserRequest(commRequest);
@@ -2542,6 +2546,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
             IList<DataUnion> dataList = commRequest.data;
             DataUnion de = new DataUnion();
+            if (this.comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!"); return;
+            }
             de.USHORT16_0 = (ushort)(int)(this.comboBoxOutputType.SelectedValue);
             dataList.Add(de);
             commService.AddUserRequest(commRequest);
@@ -2580,6 +2588,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
             IList<DataUnion> dataList = commRequest.data;
             DataUnion de = new DataUnion();
+            if (this.comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!"); return;
+            }
             de.USHORT16_0 = (ushort)(int)(this.comboBoxMSUpperRange.SelectedValue);
             dataList.Add(de);
             commService.AddUserRequest(commRequest);
