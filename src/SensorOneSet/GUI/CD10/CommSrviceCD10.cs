@@ -149,6 +149,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.CD10
             // If Open throws, for example because the port is missing or in use, the exception
             // leaves DoWork before any request is served and no event is raised.
             port.Open();
+            try
+            {
 
             //建立实例
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(port);
@@ -689,9 +691,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.CD10
 
                 }
             }
-            // Reached only after RequestStop, because every exception from a single request is
-            // caught inside the loop.
-            port.Close();
+            }
+            finally
+            {
+                // Reached after RequestStop, or when an exception leaves the loop, such as one
+                // thrown by a handler called from a catch block.
+                port.Close();
+            }
         }
 
         /// <summary>
