@@ -136,6 +136,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
             _SerialPort.StopBits = deviceCommParams.commStopbits;
 
             _SerialPort.Open();
+            try
+            {
 
             // Creates one RTU master on the open port; every register read and write below goes
             // through it, one exchange at a time.
@@ -632,9 +634,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
                     }
                 }
             }
-            // Reached only after RequestStop, once the current request has finished; closing the
-            // port releases it so that another instance can open it.
-            _SerialPort.Close();
+            }
+            finally
+            {
+                // Reached after RequestStop, once the current request has finished, or when an
+                // exception leaves the loop; closing the port releases it so that another
+                // instance can open it.
+                _SerialPort.Close();
+            }
 
         }
         /// <summary>
