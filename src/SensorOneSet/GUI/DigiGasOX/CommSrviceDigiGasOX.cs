@@ -136,6 +136,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
                 , deviceCommParams.commStopbits
                 );
             pc.Open();
+            try
+            {
 
             // RTU framing over the open port. A failed exchange is tried again up to
             // commRetryCount times, with a 50 ms pause between attempts.
@@ -584,9 +586,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
 
                 }
             }
-            // Reached only when the loop ends through the stop flag. It frees the port so another
-            // session can open it.
-            pc.Close();
+            }
+            finally
+            {
+                // Reached when the loop ends through the stop flag or an exception leaves it. It
+                // frees the port so another session can open it.
+                pc.Close();
+            }
         }
 
 
