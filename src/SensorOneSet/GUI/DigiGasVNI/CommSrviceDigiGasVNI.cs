@@ -114,6 +114,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
             serialPort.Parity = deviceCommParams.commParity;
             serialPort.StopBits = deviceCommParams.commStopbits;
             serialPort.Open();
+            try
+            {
 
             // The RTU master takes over the open port for framing and CRC; every later read and
             // write goes through this one instance.
@@ -532,9 +534,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
                 }
 
             }
-            // Reached only once the loop has seen the stop flag; the port is then released for
-            // other users.
-            serialPort.Close();
+            }
+            finally
+            {
+                // Reached once the loop has seen the stop flag or an exception has left it; the
+                // port is then released for other users.
+                serialPort.Close();
+            }
         }
 
         /// <summary>
