@@ -27,6 +27,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLTN
             serialPort.Parity = deviceCommParams.commParity;
             serialPort.StopBits = deviceCommParams.commStopbits;
             serialPort.Open();
+            try
+            {
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(serialPort);
             master.Transport.ReadTimeout = deviceCommParams.commTimeout;
             master.Transport.Retries = deviceCommParams.commRetryCount;
@@ -135,7 +137,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLTN
                     OnMessageSend(this, new MessageEventArgs(commResponse));
                 }
             }
-            serialPort.Close();
+            }
+            finally
+            {
+                serialPort.Close();
+            }
         }
 
         /// <summary>
