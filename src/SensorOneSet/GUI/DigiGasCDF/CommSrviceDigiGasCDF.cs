@@ -537,11 +537,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                                 // attempt.
                                 modbusMaster.Transport.WriteTimeout = 1000;
                                 modbusMaster.Transport.ReadTimeout = 1000;
-                                modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addressBase13, vParams12);
-                                // Restores the saved timeouts. If the write throws, these lines
-                                // are skipped and the 1000 ms values remain for later requests.
-                                modbusMaster.Transport.WriteTimeout = writeTimeout13;
-                                modbusMaster.Transport.ReadTimeout = readTimeout13;
+                                try
+                                {
+                                    modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addressBase13, vParams12);
+                                }
+                                finally
+                                {
+                                    // Restores the saved timeouts, also when the write throws.
+                                    modbusMaster.Transport.WriteTimeout = writeTimeout13;
+                                    modbusMaster.Transport.ReadTimeout = readTimeout13;
+                                }
 
                                 commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
@@ -592,14 +597,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                                 }
                                 var addressBase18 = DigiGasCDFDataModel.MBR_USERTAG_0;
                                 // Same save, shorten to 1000 ms and restore sequence as the port
-                                // write. A failed write leaves the shortened timeouts in place.
+                                // write.
                                 var writeTimeout18 = modbusMaster.Transport.WriteTimeout;
                                 var readTimeout18 = modbusMaster.Transport.ReadTimeout;
                                 modbusMaster.Transport.WriteTimeout = 1000;
                                 modbusMaster.Transport.ReadTimeout = 1000;
-                                modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addressBase18, vParams18);
-                                modbusMaster.Transport.WriteTimeout = writeTimeout18;
-                                modbusMaster.Transport.ReadTimeout = readTimeout18;
+                                try
+                                {
+                                    modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addressBase18, vParams18);
+                                }
+                                finally
+                                {
+                                    modbusMaster.Transport.WriteTimeout = writeTimeout18;
+                                    modbusMaster.Transport.ReadTimeout = readTimeout18;
+                                }
 
                                 commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
@@ -632,14 +643,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                                 }
                                 var addressBase16 = DigiGasCDFDataModel.MBR_D_MODINFO_YYYY;
                                 // Saves the timeouts, writes with 1000 ms limits, then restores
-                                // them. The restore is skipped if the write throws.
+                                // them, also if the write throws.
                                 var writeTimeout16 = modbusMaster.Transport.WriteTimeout;
                                 var readTimeout16 = modbusMaster.Transport.ReadTimeout;
                                 modbusMaster.Transport.WriteTimeout = 1000;
                                 modbusMaster.Transport.ReadTimeout = 1000;
-                                modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addressBase16, vParams16);
-                                modbusMaster.Transport.WriteTimeout = writeTimeout16;
-                                modbusMaster.Transport.ReadTimeout = readTimeout16;
+                                try
+                                {
+                                    modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addressBase16, vParams16);
+                                }
+                                finally
+                                {
+                                    modbusMaster.Transport.WriteTimeout = writeTimeout16;
+                                    modbusMaster.Transport.ReadTimeout = readTimeout16;
+                                }
 
                                 commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
