@@ -120,6 +120,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                 // Open is outside any try block, so a missing or busy port throws out of DoWork
                 // before the loop starts.
                 serialPort.Open();
+                try
+                {
                 // RTU framing over the open port. The master and the port are used only by this
                 // thread from here on.
                 IModbusSerialMaster modbusMaster = ModbusSerialMaster.CreateRtu(serialPort);
@@ -703,9 +705,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                     {
                     }
                 }
-                // Reached only after RequestStop ends the loop. An exception thrown outside the
-                // try, such as from Open, skips this line.
-                serialPort.Close();
+                }
+                finally
+                {
+                    // Reached after RequestStop ends the loop, or when an exception leaves it. An
+                    // exception from Open skips this line, as the port did not open.
+                    serialPort.Close();
+                }
             }
         }
 
