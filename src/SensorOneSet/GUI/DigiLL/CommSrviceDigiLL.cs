@@ -40,6 +40,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
             serialPort.Parity = deviceCommParams.commParity;
             serialPort.StopBits = deviceCommParams.commStopbits;
             serialPort.Open();
+            try
+            {
             // RTU framing on the port opened above. Every request uses the slave address from
             // deviceCommParams, truncated to a byte.
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(serialPort);
@@ -675,9 +677,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
                 {
                 }                
             }
-            // Reached only after the stop flag is set, because each request's exceptions are
-            // caught inside the loop.
-            serialPort.Close();
+            }
+            finally
+            {
+                // Reached after the stop flag is set, or when an exception leaves the loop, such
+                // as one thrown by a MessageSend handler inside a catch block.
+                serialPort.Close();
+            }
         }
     }
 }
