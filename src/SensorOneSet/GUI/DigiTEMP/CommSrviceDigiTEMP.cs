@@ -126,6 +126,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
             // Open throws if the port is missing or already in use; that exception is not caught
             // in this method and leaves DoWork before the loop starts.
             portModbus.Open();
+            try
+            {
 
             // The RTU master sends every request below over this port, and its Transport settings
             // apply to all later calls unless a case changes them.
@@ -363,16 +365,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
                             }
                             ushort addressusart = DigiTEMPDataModel.MBR_USART_ADDRESS;
                             // Saves the configured timeouts, runs this one write with both set to
-                            // 1000 ms, then puts them back. The restore runs only if the write
-                            // returns. If it throws, the 1000 ms values stay in effect for every
-                            // later request.
+                            // 1000 ms, then puts them back, whether the write returns or throws.
                             int oldtimeoutw = master.Transport.WriteTimeout;
                             int oldtimeoutr = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addressusart, valueusart);
-                            master.Transport.WriteTimeout = oldtimeoutw;
-                            master.Transport.ReadTimeout = oldtimeoutr;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addressusart, valueusart);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = oldtimeoutw;
+                                master.Transport.ReadTimeout = oldtimeoutr;
+                            }
                             commRespose.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commRespose.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commRespose));
@@ -405,15 +411,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
                                 valuetag[i] = commRequest.data[i].USHORT16_0;
                             }
                             ushort addresstag = DigiTEMPDataModel.MBR_USERTAG_0;
-                            // Same save, 1000 ms, restore sequence as SET_USART, with the same
-                            // effect if the write throws.
+                            // Same save, 1000 ms, restore sequence as SET_USART.
                             int oldtimeoutw2 = master.Transport.WriteTimeout;
                             int oldtimeoutr2 = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addresstag, valuetag);
-                            master.Transport.WriteTimeout = oldtimeoutw2;
-                            master.Transport.ReadTimeout = oldtimeoutr2;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addresstag, valuetag);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = oldtimeoutw2;
+                                master.Transport.ReadTimeout = oldtimeoutr2;
+                            }
                             commRespose.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commRespose.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commRespose));
@@ -466,14 +477,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
                             }
                             ushort addressmod = DigiTEMPDataModel.MBR_D_MODINFO_YYYY;
                             // Same temporary 1000 ms timeouts as the other block writes; the saved
-                            // values are restored only after a successful write.
+                            // values are restored whether the write succeeds or not.
                             int oldtimeoutw3 = master.Transport.WriteTimeout;
                             int oldtimeoutr3 = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addressmod, valuemod);
-                            master.Transport.WriteTimeout = oldtimeoutw3;
-                            master.Transport.ReadTimeout = oldtimeoutr3;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addressmod, valuemod);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = oldtimeoutw3;
+                                master.Transport.ReadTimeout = oldtimeoutr3;
+                            }
                             commRespose.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commRespose.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commRespose));
@@ -517,9 +534,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
                 {
                 }
             }
-            // Runs only after RequestStop ends the loop. An exception thrown before the loop, such
-            // as from Open, leaves the port unclosed by this method.
-            portModbus.Close();
+            }
+            finally
+            {
+                // Runs when RequestStop ends the loop or an exception leaves it. An exception from
+                // Open itself leaves DoWork before the port is open.
+                portModbus.Close();
+            }
         }
 
         /// <summary>
