@@ -127,6 +127,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTH
             port.Parity = deviceCommParams.commParity;
             port.StopBits = deviceCommParams.commStopbits;
             port.Open();
+            try
+            {
 
             // 创建Modbus设备
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(port);
@@ -373,9 +375,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTH
                             // then set back, so later requests keep the configured values.
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addr5, registers5);
-                            master.Transport.WriteTimeout = oldWriteTimeout;
-                            master.Transport.ReadTimeout = oldReadTimeout;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addr5, registers5);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = oldWriteTimeout;
+                                master.Transport.ReadTimeout = oldReadTimeout;
+                            }
                             response.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             response.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(response));
@@ -448,9 +456,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTH
                             int oldReadTimeout7 = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addr7, registers7);
-                            master.Transport.WriteTimeout = oldWriteTimeout7;
-                            master.Transport.ReadTimeout = oldReadTimeout7;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addr7, registers7);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = oldWriteTimeout7;
+                                master.Transport.ReadTimeout = oldReadTimeout7;
+                            }
                             response.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             response.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(response));
@@ -586,9 +600,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTH
                 {
                 }
             }
-            // Reached only after RequestStop; it closes the port opened at the top, so a later
-            // DoWork can open it again.
-            port.Close();
+            }
+            finally
+            {
+                // Reached after RequestStop or an exception that leaves the loop; it closes the
+                // port opened at the top, so a later DoWork can open it again.
+                port.Close();
+            }
         }
         public void RequestStop()
         {
