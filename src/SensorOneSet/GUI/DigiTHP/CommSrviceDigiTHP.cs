@@ -122,6 +122,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
 			_serialPort.Parity = deviceCommParams.commParity;
 			_serialPort.StopBits = deviceCommParams.commStopbits;
 			_serialPort.Open();
+			try
+			{
 
 			// The RTU master owns framing and CRC on the open port; every register call below goes
 			// through this one instance, so only this thread may use it.
@@ -372,14 +374,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
                                 // one write.
                                 var defTimeout = master.Transport.WriteTimeout;
                                 var defTimeoutRead = master.Transport.ReadTimeout;
-                                // Both timeouts are set to 1000 ms for this write only; the lines
-                                // after the write put the saved values back before the next
-                                // request.
+                                // Both timeouts are set to 1000 ms for this write only; the
+                                // finally block puts the saved values back before the next
+                                // request, even when the write fails.
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, writeStartAddress, writeData);
-                                master.Transport.WriteTimeout = defTimeout;
-                                master.Transport.ReadTimeout = defTimeoutRead;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, writeStartAddress, writeData);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = defTimeout;
+                                    master.Transport.ReadTimeout = defTimeoutRead;
+                                }
                                 commResponse.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -465,9 +473,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
                                 var defTimeoutRead = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, writeStartAddress, writeData);
-                                master.Transport.WriteTimeout = defTimeout;
-                                master.Transport.ReadTimeout = defTimeoutRead;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, writeStartAddress, writeData);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = defTimeout;
+                                    master.Transport.ReadTimeout = defTimeoutRead;
+                                }
                                 commResponse.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -628,9 +642,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
 
 				}
 			}
-			// Reached only after RequestStop, because every exception inside the loop is caught;
-			// closing releases the port for another DoWork run.
-			_serialPort.Close();
+			}
+			finally
+			{
+				// Reached after RequestStop or an exception that leaves the loop, such as one from a
+				// MessageSend handler; closing releases the port for another DoWork run.
+				_serialPort.Close();
+			}
 		}
 
 		/// <summary>
