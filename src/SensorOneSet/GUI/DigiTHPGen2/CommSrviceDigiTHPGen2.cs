@@ -102,6 +102,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
             // Open throws if the port is missing or already in use. That happens before the loop,
             // so no response event is raised for it.
             port.Open();
+            try
+            {
 
             // RTU framing runs on the port opened above. Retries and the read timeout come from
             // the device parameters, so a silent device costs roughly (retries + 1) × timeout
@@ -329,11 +331,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                                 // write.
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                // If this write throws, the restore lines below are skipped, and
-                                // the 1000 ms timeouts stay in effect for every later transaction.
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, writeResults);
-                                master.Transport.WriteTimeout = oldWriteTimeout;
-                                master.Transport.ReadTimeout = oldReadTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, writeResults);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = oldWriteTimeout;
+                                    master.Transport.ReadTimeout = oldReadTimeout;
+                                }
                                 commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -368,9 +374,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
 
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, writeResults);
-                                master.Transport.WriteTimeout = oldWriteTimeout;
-                                master.Transport.ReadTimeout = oldReadTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, writeResults);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = oldWriteTimeout;
+                                    master.Transport.ReadTimeout = oldReadTimeout;
+                                }
                                 commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -413,15 +425,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                                 }
                                 var startAddress = DigiTHPGen2DataModel.MBR_D_MODINFO_YYYY;
                                 // The timeouts are raised only around this write and restored
-                                // after it returns normally.
+                                // after it returns or throws.
                                 int oldWriteTimeout = master.Transport.WriteTimeout;
                                 int oldReadTimeout = master.Transport.ReadTimeout;
 
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, writeResults);
-                                master.Transport.WriteTimeout = oldWriteTimeout;
-                                master.Transport.ReadTimeout = oldReadTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, writeResults);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = oldWriteTimeout;
+                                    master.Transport.ReadTimeout = oldReadTimeout;
+                                }
                                 commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -458,9 +476,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                     OnMessageSend(this, new MessageEventArgs(commResponse));
                 }
             }
-            // The port is closed only after the loop ends normally, once RequestStop has been
-            // observed at the top of a pass.
-            port.Close();
+            }
+            finally
+            {
+                // The port is closed once the loop ends, after RequestStop has been observed at the
+                // top of a pass or when an exception leaves the loop.
+                port.Close();
+            }
         }
 
         /// <summary>
