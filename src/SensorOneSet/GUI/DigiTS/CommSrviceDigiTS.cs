@@ -45,6 +45,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTS
             // Open throws if the port is missing or already in use. This happens before the loop
             // and outside its handlers, so the exception reaches the caller of DoWork.
             serialPort.Open();
+            try
+            {
 
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(serialPort);
 
@@ -406,14 +408,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTS
                                 ushort numberOfPoints = DigiTSDataModel.MBR_USART_ADDRESS;
                                 // The configured timeouts are saved, and this write alone runs
                                 // with 1000 ms for both reading and writing. The saved values are
-                                // put back once the call returns.
+                                // put back once the call returns or throws.
                                 int writetimeout_old = master.Transport.WriteTimeout;
                                 int readtimeout_old = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, numberOfPoints, regs2);
-                                master.Transport.WriteTimeout = writetimeout_old;
-                                master.Transport.ReadTimeout = readtimeout_old;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, numberOfPoints, regs2);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = writetimeout_old;
+                                    master.Transport.ReadTimeout = readtimeout_old;
+                                }
 
                                 commResponse.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -459,9 +467,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTS
                                 int readtimeout_old = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, numberOfPoints, regs2);
-                                master.Transport.WriteTimeout = writetimeout_old;
-                                master.Transport.ReadTimeout = readtimeout_old;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, numberOfPoints, regs2);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = writetimeout_old;
+                                    master.Transport.ReadTimeout = readtimeout_old;
+                                }
 
                                 commResponse.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -526,9 +540,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTS
                                 int readtimeout_old = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, numberOfPoints, regs2);
-                                master.Transport.WriteTimeout = writetimeout_old;
-                                master.Transport.ReadTimeout = readtimeout_old;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, numberOfPoints, regs2);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = writetimeout_old;
+                                    master.Transport.ReadTimeout = readtimeout_old;
+                                }
 
                                 commResponse.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -838,8 +858,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTS
 
 
 
-            // Reached when the loop ends through isUserRequestStop.
-            serialPort.Close();
+            }
+            finally
+            {
+                // Reached when the loop ends through isUserRequestStop or an exception.
+                serialPort.Close();
+            }
         }
     }
 }
