@@ -118,6 +118,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ECTDS10
             port.Parity = deviceCommParams.commParity;
             port.StopBits = deviceCommParams.commStopbits;
             port.Open();
+            try
+            {
             // RTU framing over the opened port; every call below goes to the slave at
             // deviceCommParams.modbusAddress.
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(port);
@@ -562,12 +564,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ECTDS10
                                 // commTimeout is set to.
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference, uArray);
-                                // Restores the saved values. The open port keeps the baud rate,
-                                // parity and slave address it started with; nothing in this loop
-                                // reapplies them after the write.
-                                master.Transport.WriteTimeout = orginalWriteTimeout;
-                                master.Transport.ReadTimeout = orginalReadTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference, uArray);
+                                }
+                                finally
+                                {
+                                    // Restores the saved values. The open port keeps the baud rate,
+                                    // parity and slave address it started with; nothing in this loop
+                                    // reapplies them after the write.
+                                    master.Transport.WriteTimeout = orginalWriteTimeout;
+                                    master.Transport.ReadTimeout = orginalReadTimeout;
+                                }
                                 commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -627,9 +635,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ECTDS10
                                 int orginalReadTimeout = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference, uArray);
-                                master.Transport.WriteTimeout = orginalWriteTimeout;
-                                master.Transport.ReadTimeout = orginalReadTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference, uArray);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = orginalWriteTimeout;
+                                    master.Transport.ReadTimeout = orginalReadTimeout;
+                                }
                                 commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -749,9 +763,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ECTDS10
                     OnMessageSend(this, new MessageEventArgs(commResponse));
                 }
             }
-            // Reached only after the loop sees _shouldStop, so closing waits for the transaction
-            // in progress, which can take the whole timeout-and-retry time.
-            port.Close();
+            }
+            finally
+            {
+                // Reached after the loop sees _shouldStop, so closing waits for the transaction in
+                // progress, which can take the whole timeout-and-retry time; also reached when an
+                // exception leaves the loop.
+                port.Close();
+            }
         }
         /// <summary>
         /// Returns at once without waiting. The loop finishes its current transaction, exits at the
