@@ -120,6 +120,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
             serialPort.Parity = deviceCommParams.commParity;
             serialPort.StopBits = deviceCommParams.commStopbits;
             serialPort.Open();
+            try
+            {
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(serialPort);
             // ReadTimeout and Retries come from the settings. With NModbus, a request that gets no
             // answer is tried again after a 50 ms wait until the retries are used up, and then a
@@ -239,9 +241,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
                                 // configured timeout.
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address, regData);
-                                master.Transport.WriteTimeout = wTimeoutTmp;
-                                master.Transport.ReadTimeout = rTimeoutTmp;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address, regData);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = wTimeoutTmp;
+                                    master.Transport.ReadTimeout = rTimeoutTmp;
+                                }
 
                                 commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -322,9 +330,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
                                 // write.
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address, regData);
-                                master.Transport.WriteTimeout = wTimeoutTmp;
-                                master.Transport.ReadTimeout = rTimeoutTmp;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address, regData);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = wTimeoutTmp;
+                                    master.Transport.ReadTimeout = rTimeoutTmp;
+                                }
 
                                 commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -473,9 +487,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
                 }
             }
 
-            // Reached only after RequestStop; the port is closed on the worker thread once the
-            // last exchange has finished.
-            serialPort.Close();
+            }
+            finally
+            {
+                // Reached after RequestStop or an exception that leaves the loop; the port is
+                // closed on the worker thread once the last exchange has finished.
+                serialPort.Close();
+            }
         }
 
         /// <summary>
