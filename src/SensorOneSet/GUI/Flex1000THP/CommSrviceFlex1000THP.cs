@@ -135,6 +135,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
             serialPort.Parity = deviceCommParams.commParity;
             serialPort.StopBits = deviceCommParams.commStopbits;
             serialPort.Open();
+            try
+            {
 
             // CreateRtu wraps the open port in RTU framing, and every register call below goes
             // through this master.
@@ -297,10 +299,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
                             master.Transport.ReadTimeout = 1000;
 
                             //write multiple
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addr, val);
-
-                            master.Transport.WriteTimeout = writeTimeout3;
-                            master.Transport.ReadTimeout = readTimeout3;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addr, val);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout3;
+                                master.Transport.ReadTimeout = readTimeout3;
+                            }
 
                             commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
@@ -395,10 +402,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
                             master.Transport.ReadTimeout = 1000;
 
                             //write multiple
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addr2, val2);
-
-                            master.Transport.WriteTimeout = writeTimeout4;
-                            master.Transport.ReadTimeout = readTimeout4;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addr2, val2);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout4;
+                                master.Transport.ReadTimeout = readTimeout4;
+                            }
 
                             commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
@@ -563,9 +575,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
                 }
             }
 
-            // Reached only after RequestStop ends the loop; the request in progress finishes and
-            // is reported before the port closes.
-            serialPort.Close();
+            }
+            finally
+            {
+                // Reached after RequestStop ends the loop, or when an exception leaves it; the
+                // request in progress finishes and is reported before the port closes.
+                serialPort.Close();
+            }
         }
 
         public void RequestStop()
