@@ -147,6 +147,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
             // Opening needs the port to be free. While this loop runs, it holds the port
             // exclusively until the Close at the end.
             serialPort.Open();
+            try
+            {
             // RTU framing over the opened port. Every register call below goes through this one
             // master, so requests are sent one at a time.
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(serialPort);
@@ -471,12 +473,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
                             int readTimeout_temp = master.Transport.ReadTimeout;
                             // For this write only, both transport timeouts are 1000 ms. The
                             // configured values saved just above are put back once the call
-                            // returns.
+                            // returns or throws.
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, SetAddress12, writeUInt16Array12);
-                            master.Transport.WriteTimeout = writeTimeout_temp;
-                            master.Transport.ReadTimeout = readTimeout_temp;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, SetAddress12, writeUInt16Array12);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout_temp;
+                                master.Transport.ReadTimeout = readTimeout_temp;
+                            }
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -531,9 +539,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
                             int readTimeout_temp12 = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, SetAddress14, writeUInt16Array14);
-                            master.Transport.WriteTimeout = writeTimeout_temp12;
-                            master.Transport.ReadTimeout = readTimeout_temp12;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, SetAddress14, writeUInt16Array14);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout_temp12;
+                                master.Transport.ReadTimeout = readTimeout_temp12;
+                            }
 
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -640,9 +654,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
                 }
             }
 
-            // Runs only after the loop exits through RequestStop, which frees the port for the
-            // next DoWork call.
-            serialPort.Close();
+            }
+            finally
+            {
+                // Runs once the loop exits through RequestStop or an exception, which frees the
+                // port for the next DoWork call.
+                serialPort.Close();
+            }
         }
 
         /// <summary>
