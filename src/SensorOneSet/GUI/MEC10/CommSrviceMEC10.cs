@@ -131,6 +131,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC10
             port.Parity = this.deviceCommParams.commParity;
             port.StopBits = this.deviceCommParams.commStopbits;
             port.Open();
+            try
+            {
             // Uses RTU framing over the open port. The master is built once and reused for every
             // request, so the timeout changes made by individual cases below act on this shared
             // transport.
@@ -798,9 +800,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC10
                                 // After this write the loop keeps using the port settings and the
                                 // modbusAddress it started with. deviceCommParams is not updated
                                 // here.
-                                master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, start, arrayInput);
-                                master.Transport.WriteTimeout = oldWriteTimeout;
-                                master.Transport.ReadTimeout = oldReadTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, start, arrayInput);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = oldWriteTimeout;
+                                    master.Transport.ReadTimeout = oldReadTimeout;
+                                }
                                 response.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                                 response.errorCode = 0;
                                 this.OnMessageSend(this, new MessageEventArgs(response));
@@ -856,9 +864,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC10
                                 // right after it.
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, start, arrayInput);
-                                master.Transport.WriteTimeout = oldWriteTimeout;
-                                master.Transport.ReadTimeout = oldReadTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, start, arrayInput);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = oldWriteTimeout;
+                                    master.Transport.ReadTimeout = oldReadTimeout;
+                                }
                                 response.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                                 response.errorCode = 0;
                                 this.OnMessageSend(this, new MessageEventArgs(response));
@@ -980,9 +994,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC10
                     this.OnMessageSend(this, new MessageEventArgs(response));
                 }
             }                
-            // Reached after RequestStop ends the loop. It releases the port so it can be opened
-            // again.
+            }
+            finally
+            {
+            // Reached after RequestStop ends the loop, or when an exception leaves it. It releases
+            // the port so it can be opened again.
             port.Close();
+            }
         }        
         /// <summary>
         /// Asks the loop to end and returns at once without waiting, so the port stays open until
