@@ -130,6 +130,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             // An exception from Open, such as the port being in use, leaves DoWork before the loop
             // starts, so MessageSend is not raised for it.
             comPort.Open();
+            try
+            {
             // Every read and write below goes through this single master on the open port, so
             // requests go out strictly one after another on the line.
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(comPort);
@@ -835,10 +837,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                             // come from deviceCommParams, whatever values were written here.
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, USARTConfigRef, reqUSARTConfig);
-                            // Restores both saved timeouts for the following requests.
-                            master.Transport.WriteTimeout = timeoutSetUsartWrite;
-                            master.Transport.ReadTimeout = timeoutSetUsartRead;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, USARTConfigRef, reqUSARTConfig);
+                            }
+                            finally
+                            {
+                                // Restores both saved timeouts for the following requests.
+                                master.Transport.WriteTimeout = timeoutSetUsartWrite;
+                                master.Transport.ReadTimeout = timeoutSetUsartRead;
+                            }
                             commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -891,9 +899,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                             // exchange; the saved values are restored right after.
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, ModInfoRef, reqModInfo);
-                            master.Transport.WriteTimeout = timeoutModInfoWrite;
-                            master.Transport.ReadTimeout = timeoutModInfoRead;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, ModInfoRef, reqModInfo);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = timeoutModInfoWrite;
+                                master.Transport.ReadTimeout = timeoutModInfoRead;
+                            }
                             commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -1023,9 +1037,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
 
                 }
             }
-            // Runs once the stop flag has been seen and frees the port, so a later DoWork run can
-            // open it again.
+            }
+            finally
+            {
+            // Runs once the stop flag has been seen, or when an exception leaves the loop, and
+            // frees the port, so a later DoWork run can open it again.
             comPort.Close();
+            }
         }
 
         /// <summary>
