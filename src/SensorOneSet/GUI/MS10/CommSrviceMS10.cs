@@ -132,6 +132,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
             // Open throws if the port cannot be opened. That exception leaves DoWork before the
             // loop starts, and no response event is raised for it.
             commPort.Open();
+            try
+            {
             // The master and its transport settings are shared by every request in the loop. Any
             // case that changes a timeout for one write must restore it afterwards, as the
             // calibration-coefficient, serial-settings and module-info writes below do.
@@ -779,17 +781,23 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
 
                             ushort startAddressSetLoadsampleperiod = MS10DataModel.MBR_USART_ADDRESS;
                             // Both timeouts are saved and set to 1000 ms for this write only. The
-                            // saved values are put back right after the write returns, so polling
+                            // saved values are put back right after the write ends, so polling
                             // keeps the configured timing.
                             var readTimeout = modbusMaster.Transport.ReadTimeout;
                             var writeTimeout = modbusMaster.Transport.WriteTimeout;
                             modbusMaster.Transport.WriteTimeout = 1000;
                             modbusMaster.Transport.ReadTimeout = 1000;
-                            // This write does not touch the local port, which keeps the line
-                            // settings it was opened with until DoWork is run again.
-                            modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetLoadsampleperiod, modbusDataSetLoadsampleperiod);
-                            modbusMaster.Transport.WriteTimeout = writeTimeout;
-                            modbusMaster.Transport.ReadTimeout = readTimeout;
+                            try
+                            {
+                                // This write does not touch the local port, which keeps the line
+                                // settings it was opened with until DoWork is run again.
+                                modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetLoadsampleperiod, modbusDataSetLoadsampleperiod);
+                            }
+                            finally
+                            {
+                                modbusMaster.Transport.WriteTimeout = writeTimeout;
+                                modbusMaster.Transport.ReadTimeout = readTimeout;
+                            }
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -844,9 +852,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                             writeTimeout = modbusMaster.Transport.WriteTimeout;
                             modbusMaster.Transport.WriteTimeout = 1000;
                             modbusMaster.Transport.ReadTimeout = 1000;
-                            modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetModinfo, modbusDataSetModinfo);
-                            modbusMaster.Transport.WriteTimeout = writeTimeout;
-                            modbusMaster.Transport.ReadTimeout = readTimeout;
+                            try
+                            {
+                                modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetModinfo, modbusDataSetModinfo);
+                            }
+                            finally
+                            {
+                                modbusMaster.Transport.WriteTimeout = writeTimeout;
+                                modbusMaster.Transport.ReadTimeout = readTimeout;
+                            }
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -953,9 +967,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                     continue;
                 }
             }
-            // Reached only after RequestStop. Closing releases the port so that a later DoWork
-            // call can open it again.
+            }
+            finally
+            {
+            // Reached after RequestStop, or when an exception leaves the loop. Closing releases
+            // the port so that a later DoWork call can open it again.
             commPort.Close();
+            }
         }
 
         /// <summary>
