@@ -128,6 +128,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             // missing or already in use ends DoWork with that exception and raises no MessageSend
             // event.
             serialPort.Open();
+            try
+            {
             //Create Modbus object
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(serialPort);
             // Read timeout for every reply. The SET_EPCALIBSEGCOFF, SET_USART and SET_MODINFO
@@ -654,9 +656,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                             int timeoutread = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRegisterAddress, holdingRegistersUsart);
-                            master.Transport.WriteTimeout = timeoutwrite;
-                            master.Transport.ReadTimeout = timeoutread;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRegisterAddress, holdingRegistersUsart);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = timeoutwrite;
+                                master.Transport.ReadTimeout = timeoutread;
+                            }
 
                             response.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             response.errorCode = 0;
@@ -719,9 +727,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                             timeoutread = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRegisterAddress, holdingRegistersNameyear);
-                            master.Transport.WriteTimeout = timeoutwrite;
-                            master.Transport.ReadTimeout = timeoutread;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRegisterAddress, holdingRegistersNameyear);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = timeoutwrite;
+                                master.Transport.ReadTimeout = timeoutread;
+                            }
 
                             response.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             response.errorCode = 0;
@@ -832,9 +846,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                 }
 
             }//while
-            // Reached after the stop flag ends the loop; closing releases the port so a later
-            // session can open it again.
+            }
+            finally
+            {
+            // Reached after the stop flag ends the loop, or when an exception leaves it; closing
+            // releases the port so a later session can open it again.
             serialPort.Close();
+            }
         }
 
         //Stop service
