@@ -130,6 +130,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
             // Open throws if the named port does not exist or another process holds it; nothing
             // below catches that.
             port.Open();
+            try
+            {
 
             // Create Modbus RTU master
             var modbusMaster = ModbusSerialMaster.CreateRtu(port);
@@ -723,11 +725,17 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                             int timeout2 = modbusMaster.Transport.ReadTimeout;
                             modbusMaster.Transport.WriteTimeout = 1000;
                             modbusMaster.Transport.ReadTimeout = 1000;
-                            // The full serial settings block goes out in one function-16 frame to
-                            // the address currently set in the connection parameters.
-                            modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, wifiReg, wifiData);
-                            modbusMaster.Transport.WriteTimeout = timeout1;
-                            modbusMaster.Transport.ReadTimeout = timeout2;
+                            try
+                            {
+                                // The full serial settings block goes out in one function-16 frame to
+                                // the address currently set in the connection parameters.
+                                modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, wifiReg, wifiData);
+                            }
+                            finally
+                            {
+                                modbusMaster.Transport.WriteTimeout = timeout1;
+                                modbusMaster.Transport.ReadTimeout = timeout2;
+                            }
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -778,9 +786,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                             int outTime1 = modbusMaster.Transport.ReadTimeout;
                             modbusMaster.Transport.WriteTimeout = 1000;
                             modbusMaster.Transport.ReadTimeout = 1000;
-                            modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, modInfoRegister, modInfoData);
-                            modbusMaster.Transport.WriteTimeout = outTime0;
-                            modbusMaster.Transport.ReadTimeout = outTime1;
+                            try
+                            {
+                                modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, modInfoRegister, modInfoData);
+                            }
+                            finally
+                            {
+                                modbusMaster.Transport.WriteTimeout = outTime0;
+                                modbusMaster.Transport.ReadTimeout = outTime1;
+                            }
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -878,9 +892,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                     OnMessageSend(this, new MessageEventArgs(commResponse));
                 }
             }
-            // Reached only after the stop flag ends the loop. Closing releases the port so that
-            // another connection can open it.
+            }
+            finally
+            {
+            // Reached after the stop flag ends the loop, or when an exception leaves it. Closing
+            // releases the port so that another connection can open it.
             port.Close();
+            }
         }
 
         public void RequestStop()
