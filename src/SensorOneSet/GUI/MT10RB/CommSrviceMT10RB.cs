@@ -142,6 +142,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RB
             // in this method, so it leaves DoWork before the loop starts and no MessageSend event
             // is raised.
             serialport.Open();
+            try
+            {
             // RTU framing over the open port. This master is the only object that talks to the
             // device for the rest of DoWork.
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(serialport);
@@ -785,15 +787,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RB
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
 
-                            // The SerialPort here keeps the settings it was opened with, and this
-                            // case does not change deviceCommParams, so later requests go out with
-                            // the same port settings and Modbus address as before.
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference30, writeCmdArray30);
-
-                            // Put back after the write returns, so the next requests use the
-                            // earlier timeouts.
-                            master.Transport.WriteTimeout = oldwritetimeout30;
-                            master.Transport.ReadTimeout = oldreadtimeout30;
+                            try
+                            {
+                                // The SerialPort here keeps the settings it was opened with, and this
+                                // case does not change deviceCommParams, so later requests go out with
+                                // the same port settings and Modbus address as before.
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference30, writeCmdArray30);
+                            }
+                            finally
+                            {
+                                // Put back once the write ends, so the next requests use the
+                                // earlier timeouts.
+                                master.Transport.WriteTimeout = oldwritetimeout30;
+                                master.Transport.ReadTimeout = oldreadtimeout30;
+                            }
 
                             commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
@@ -850,10 +857,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RB
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
 
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference42, writeCmdArray42);
-
-                            master.Transport.WriteTimeout = oldwritetimeout42;
-                            master.Transport.ReadTimeout = oldreadtimeout42;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference42, writeCmdArray42);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = oldwritetimeout42;
+                                master.Transport.ReadTimeout = oldreadtimeout42;
+                            }
 
                             commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
@@ -964,9 +976,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RB
 
                 }//end try
             }//end while
-            // Reached once RequestStop has ended the loop; the port is released here and DoWork
-            // returns.
+            }
+            finally
+            {
+            // Reached once RequestStop has ended the loop, or an exception has left it; the port
+            // is released here.
             serialport.Close();
+            }
 
         }
         /// <summary>
