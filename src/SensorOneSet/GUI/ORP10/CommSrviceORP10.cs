@@ -98,6 +98,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
             serialPort.Parity = deviceCommParams.commParity;
             serialPort.StopBits = deviceCommParams.commStopbits;
             serialPort.Open();
+            try
+            {
 
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(serialPort);
             master.Transport.ReadTimeout = deviceCommParams.commTimeout;
@@ -435,12 +437,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
 
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, register16, newData16);
-
-                            // Restoring runs only when the write succeeds; if it throws, the 1000
-                            // ms timeouts stay in effect for all later requests.
-                            master.Transport.WriteTimeout = oTime;
-                            master.Transport.ReadTimeout = iTime;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, register16, newData16);
+                            }
+                            finally
+                            {
+                                // Restoring runs whether or not the write throws.
+                                master.Transport.WriteTimeout = oTime;
+                                master.Transport.ReadTimeout = iTime;
+                            }
 
                             commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
@@ -490,17 +496,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
                             }
                             ushort register23 = ORP10DataModel.MBR_D_MODINFO_YYYY;
                            
-                            // Same temporary 1000 ms timeout as SET_USART, with the same restore
-                            // only on success.
+                            // Same temporary 1000 ms timeout as SET_USART, with the same restore.
                             int oTime23 = master.Transport.WriteTimeout;
                             int iTime23 = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
 
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, register23, newData23);
-
-                            master.Transport.WriteTimeout = oTime23;
-                            master.Transport.ReadTimeout = iTime23;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, register23, newData23);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = oTime23;
+                                master.Transport.ReadTimeout = iTime23;
+                            }
 
                             commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
@@ -602,9 +612,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
 
                 }
             }
-            // Reached only on a normal stop; an exception thrown outside the try, such as in Open,
-            // leaves the port state to the runtime.
+            }
+            finally
+            {
+            // Reached on a normal stop and also when an exception leaves the loop.
             serialPort.Close();
+            }
         }
 
 
