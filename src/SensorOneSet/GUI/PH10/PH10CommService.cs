@@ -135,6 +135,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
             commPort.Parity = deviceCommParams.commParity;
             commPort.StopBits = deviceCommParams.commStopbits;
             commPort.Open();
+            try
+            {
 
             // The RTU master turns each Read/Write call below into one framed request and waits
             // for the matching reply on the same port.
@@ -517,12 +519,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
                             int rout11 = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            // This write changes the module's serial settings, but nothing in this
-                            // loop changes the port. Later requests still go out with the settings
-                            // the port was opened with, and to the same deviceCommParams address.
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference11, regs11);
-                            master.Transport.WriteTimeout = wout11;
-                            master.Transport.ReadTimeout = rout11;
+                            try
+                            {
+                                // This write changes the module's serial settings, but nothing in this
+                                // loop changes the port. Later requests still go out with the settings
+                                // the port was opened with, and to the same deviceCommParams address.
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference11, regs11);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = wout11;
+                                master.Transport.ReadTimeout = rout11;
+                            }
                             commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -578,9 +586,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
                             int rout12 = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference12, regs12);
-                            master.Transport.WriteTimeout = wout12;
-                            master.Transport.ReadTimeout = rout12;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference12, regs12);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = wout12;
+                                master.Transport.ReadTimeout = rout12;
+                            }
                             commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -688,9 +702,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
                 {
                 }//end finally
             }//end while 
-            // Reached only after RequestStop and the return of the request that was in progress.
-            // Closing releases the COM port so that it can be opened again.
+            }
+            finally
+            {
+            // Reached after RequestStop and the return of the request that was in progress, or
+            // when an exception leaves the loop. Closing releases the COM port so that it can be
+            // opened again.
             commPort.Close();
+            }
         }
 
 
