@@ -44,6 +44,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
             // Open throws if the port cannot be opened. That exception leaves DoWork before the
             // loop starts, so no response is sent for any queued request.
             serialPort.Open();
+            try
+            {
             // RTU framing over the already opened port. The transport settings below apply to
             // every request until changed.
             IModbusSerialMaster masterSerial = ModbusSerialMaster.CreateRtu(serialPort);
@@ -623,15 +625,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
                                 returnAddr = PHORP10DataModel.MBR_USART_ADDRESS;
                                 // The current timeouts are saved, set to 1000 ms for this one
-                                // write, and put back after it returns. Later requests then use
+                                // write, and put back once it ends. Later requests then use
                                 // the configured values again.
                                 int swt=masterSerial.Transport.WriteTimeout;
                                 int srt = masterSerial.Transport.ReadTimeout;
                                 masterSerial.Transport.WriteTimeout = 1000;
                                 masterSerial.Transport.ReadTimeout = 1000;
-                                masterSerial.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, returnAddr, usartregisters);
-                                masterSerial.Transport.WriteTimeout = swt;
-                                masterSerial.Transport.ReadTimeout = srt;
+                                try
+                                {
+                                    masterSerial.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, returnAddr, usartregisters);
+                                }
+                                finally
+                                {
+                                    masterSerial.Transport.WriteTimeout = swt;
+                                    masterSerial.Transport.ReadTimeout = srt;
+                                }
                                 commResponse.errorText = SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -688,9 +696,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
                                 srt = masterSerial.Transport.ReadTimeout;
                                 masterSerial.Transport.WriteTimeout = 1000;
                                 masterSerial.Transport.ReadTimeout = 1000;
-                                masterSerial.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, returnAddr, modinforegisters);
-                                masterSerial.Transport.WriteTimeout = swt;
-                                masterSerial.Transport.ReadTimeout = srt;
+                                try
+                                {
+                                    masterSerial.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, returnAddr, modinforegisters);
+                                }
+                                finally
+                                {
+                                    masterSerial.Transport.WriteTimeout = swt;
+                                    masterSerial.Transport.ReadTimeout = srt;
+                                }
                                 commResponse.errorText = SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -904,9 +918,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
                     }
                 }
             }//while
-            // Reached only after the stop flag ends the loop. Closing releases the port so it can
-            // be opened again.
+            }
+            finally
+            {
+            // Reached after the stop flag ends the loop, or when an exception leaves it. Closing
+            // releases the port so it can be opened again.
             serialPort.Close();
+            }
         }
     }
 }
