@@ -119,6 +119,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
             serialPort.Parity = deviceCommParams.commParity;
             serialPort.StopBits = deviceCommParams.commStopbits;
             serialPort.Open();
+            try
+            {
             // The RTU master sends its frames over the port opened above, so the port must already
             // be open before requests start.
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(serialPort);
@@ -397,9 +399,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
                             var readtimtout6 = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address66, data66);
-                            master.Transport.WriteTimeout = writetimtout6;
-                            master.Transport.ReadTimeout = readtimtout6;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address66, data66);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writetimtout6;
+                                master.Transport.ReadTimeout = readtimtout6;
+                            }
                             SendCommResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             SendCommResponse.errorCode = 0; // SUCCESS
                             OnMessageSend(this, new MessageEventArgs(SendCommResponse));
@@ -450,9 +458,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
                             var readtimtout7 = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address77, data77);
-                            master.Transport.WriteTimeout = writetimtout7;
-                            master.Transport.ReadTimeout = readtimtout7;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address77, data77);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writetimtout7;
+                                master.Transport.ReadTimeout = readtimtout7;
+                            }
                             SendCommResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             SendCommResponse.errorCode = 0; // SUCCESS
                             OnMessageSend(this, new MessageEventArgs(SendCommResponse));
@@ -551,9 +565,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
 
                 }
             }
-            // Reached only after the loop exits because of RequestStop; the port is released so it
-            // can be opened again.
+            }
+            finally
+            {
+            // Reached after the loop exits because of RequestStop, or when an exception leaves it;
+            // the port is released so it can be opened again.
             serialPort.Close();
+            }
         }
         /// <summary>
         /// Only sets the flag and returns at once without waiting; the worker finishes its current
