@@ -137,6 +137,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
             // SerialPort.Open throws if the port does not exist or another process holds it. That
             // exception leaves DoWork at once; it is not turned into a response event.
             port.Open();
+            try
+            {
             // The master frames every call below as Modbus RTU on this port. It is created once
             // and reused for every request, so timeouts changed on its transport persist across
             // requests until they are set back.
@@ -787,11 +789,17 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
                                 // commTimeout is set to.
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRegAddressSetUSART, recDataSetUSART);
-                                // Restores the saved values after a completed write, so later
-                                // requests use the timeouts that were in force before.
-                                master.Transport.WriteTimeout = orginWriteTimeout;
-                                master.Transport.ReadTimeout = orginReadTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRegAddressSetUSART, recDataSetUSART);
+                                }
+                                finally
+                                {
+                                    // Restores the saved values however the write ends, so later
+                                    // requests use the timeouts that were in force before.
+                                    master.Transport.WriteTimeout = orginWriteTimeout;
+                                    master.Transport.ReadTimeout = orginReadTimeout;
+                                }
                                 commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -849,10 +857,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
                                 int orginreadTimeout = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRegAddressSetModInfo, recDataSetModInfo);
-                                // Restores the saved timeouts once the write has completed.
-                                master.Transport.WriteTimeout = orginwriteTimeout;
-                                master.Transport.ReadTimeout = orginreadTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRegAddressSetModInfo, recDataSetModInfo);
+                                }
+                                finally
+                                {
+                                    // Restores the saved timeouts however the write ends.
+                                    master.Transport.WriteTimeout = orginwriteTimeout;
+                                    master.Transport.ReadTimeout = orginreadTimeout;
+                                }
                                 commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -903,9 +917,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
                 }
             }
 
-            // Runs only after the loop sees the stop flag. Because the loop body catches every
-            // exception, a failed request never skips this close.
+            }
+            finally
+            {
+            // Runs after the loop sees the stop flag, and also when an exception leaves the loop
+            // (for example one thrown by a MessageSend handler), so this close is never skipped.
             port.Close();
+            }
         }
 
 
