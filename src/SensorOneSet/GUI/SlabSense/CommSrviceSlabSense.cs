@@ -141,6 +141,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             // Open throws if the port is missing or already in use. That happens before the loop
             // and outside its try, so no MessageSend is raised for it.
             spCommConn.Open();
+            try
+            {
 
             // Every request in the loop goes through this single master on this single port, so
             // transactions run strictly one at a time and in the order the loop picks them.
@@ -1101,15 +1103,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
                                 ushort startAddress = SlabSenseDataModel.MBR_USART_ADDRESS;
                                 // Both the write and read timeouts are set to 1000 ms for this one
-                                // write and restored once it returns. The user-tag and module-info
+                                // write and restored once it ends. The user-tag and module-info
                                 // writes do the same.
                                 int origWriteTimeout = masterRtu.Transport.WriteTimeout;
                                 int origReadTimeout = masterRtu.Transport.ReadTimeout;
                                 masterRtu.Transport.WriteTimeout = 1000;
                                 masterRtu.Transport.ReadTimeout = 1000;
-                                masterRtu.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
-                                masterRtu.Transport.WriteTimeout = origWriteTimeout;
-                                masterRtu.Transport.ReadTimeout = origReadTimeout;
+                                try
+                                {
+                                    masterRtu.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
+                                }
+                                finally
+                                {
+                                    masterRtu.Transport.WriteTimeout = origWriteTimeout;
+                                    masterRtu.Transport.ReadTimeout = origReadTimeout;
+                                }
 
                                 commResponse.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -1167,9 +1175,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                                 int origReadTimeout = masterRtu.Transport.ReadTimeout;
                                 masterRtu.Transport.WriteTimeout = 1000;
                                 masterRtu.Transport.ReadTimeout = 1000;
-                                masterRtu.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
-                                masterRtu.Transport.WriteTimeout = origWriteTimeout;
-                                masterRtu.Transport.ReadTimeout = origReadTimeout;
+                                try
+                                {
+                                    masterRtu.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
+                                }
+                                finally
+                                {
+                                    masterRtu.Transport.WriteTimeout = origWriteTimeout;
+                                    masterRtu.Transport.ReadTimeout = origReadTimeout;
+                                }
 
                                 commResponse.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -1211,9 +1225,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                                 int origReadTimeout = masterRtu.Transport.ReadTimeout;
                                 masterRtu.Transport.WriteTimeout = 1000;
                                 masterRtu.Transport.ReadTimeout = 1000;
-                                masterRtu.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
-                                masterRtu.Transport.WriteTimeout = origWriteTimeout;
-                                masterRtu.Transport.ReadTimeout = origReadTimeout;
+                                try
+                                {
+                                    masterRtu.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
+                                }
+                                finally
+                                {
+                                    masterRtu.Transport.WriteTimeout = origWriteTimeout;
+                                    masterRtu.Transport.ReadTimeout = origReadTimeout;
+                                }
 
                                 commResponse.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -1276,9 +1296,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                 }
             }
 
-            // Reached after RequestStop ends the loop. Closing releases the port so that a later
-            // DoWork run can open it again.
+            }
+            finally
+            {
+            // Reached after RequestStop ends the loop, or when an exception leaves it. Closing
+            // releases the port so that a later DoWork run can open it again.
             spCommConn.Close();
+            }
         }
         
         /// <summary>
