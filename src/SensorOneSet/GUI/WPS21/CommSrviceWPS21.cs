@@ -145,6 +145,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 			// Throws if the port cannot be opened, for example when it is missing or in use,
 			// before any request is taken.
 			port.Open();
+			try
+			{
 
 			// The RTU master framing runs over this single open port. Every request in the loop
 			// shares this master and its transport settings.
@@ -721,15 +723,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 							}
 							address = WPS21DataModel.MBR_USART_ADDRESS;
 							// Both timeouts are saved and set to 1000 ms for this write, then
-							// restored after a successful call.
+							// restored however the call ends.
 							int writeTimeout = master.Transport.WriteTimeout;
 							int readTimeout = master.Transport.ReadTimeout;
 							master.Transport.WriteTimeout = 1000;
 							master.Transport.ReadTimeout = 1000;
-							master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address, input);
-
-							master.Transport.WriteTimeout = writeTimeout;
-							master.Transport.ReadTimeout = readTimeout;
+							try
+							{
+								master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address, input);
+							}
+							finally
+							{
+								master.Transport.WriteTimeout = writeTimeout;
+								master.Transport.ReadTimeout = readTimeout;
+							}
 
 							response.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
 							response.errorCode = 0;
@@ -780,10 +787,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 							readTimeout = master.Transport.ReadTimeout;
 							master.Transport.WriteTimeout = 1000;
 							master.Transport.ReadTimeout = 1000;
-							master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address, input);
-
-							master.Transport.WriteTimeout = writeTimeout;
-							master.Transport.ReadTimeout = readTimeout;
+							try
+							{
+								master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address, input);
+							}
+							finally
+							{
+								master.Transport.WriteTimeout = writeTimeout;
+								master.Transport.ReadTimeout = readTimeout;
+							}
 
 							response.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
 							response.errorCode = 0;
@@ -819,10 +831,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 							readTimeout = master.Transport.ReadTimeout;
 							master.Transport.WriteTimeout = 1000;
 							master.Transport.ReadTimeout = 1000;
-							master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address, input);
-
-							master.Transport.WriteTimeout = writeTimeout;
-							master.Transport.ReadTimeout = readTimeout;
+							try
+							{
+								master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address, input);
+							}
+							finally
+							{
+								master.Transport.WriteTimeout = writeTimeout;
+								master.Transport.ReadTimeout = readTimeout;
+							}
 
 							response.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
 							response.errorCode = 0;
@@ -869,8 +886,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 				}
 
 			}
-			// Reached only when the loop exits because the stop flag was set.
+			}
+			finally
+			{
+			// Reached when the loop exits because the stop flag was set, or through an exception.
 			port.Close();
+			}
 		}
 		#endregion
 
