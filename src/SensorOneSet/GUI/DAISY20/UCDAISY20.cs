@@ -1139,8 +1139,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             dataUnion.USHORT16_0 = usartAddress;
             data.Add(dataUnion);
 
-            // Each combo box must have a selection, because unboxing a null SelectedValue with
-            // (int) throws.
+            // A combo box with no selection is refused, because a null SelectedValue cannot be
+            // unboxed with (int).
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR")
+                    );
+                return;
+            }
             usartAddress = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = usartAddress;
@@ -1703,7 +1709,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             IList<DataUnion> data = commandSetInfo.data;
 
             // The order is sync word, address, RF frequency, RF power, SF, BW, CR, preamble
-            // length. Each box needs a selection, because a null SelectedValue cannot be unboxed.
+            // length. A box with no selection is refused, because a null SelectedValue cannot be
+            // unboxed.
+            if (comboBoxRadioSyncWord.SelectedValue == null || comboBoxRadioAddress.SelectedValue == null || comboBoxRadioRfFreq.SelectedValue == null || comboBoxRadioRfPower.SelectedValue == null || comboBoxRadioModemSF.SelectedValue == null || comboBoxRadioModemBW.SelectedValue == null || comboBoxRadioModemCR.SelectedValue == null || comboBoxRadioPktPreambleLen.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR")
+                    );
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxRadioSyncWord.SelectedValue;
             data.Add(dataUnion);
@@ -1825,6 +1838,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
 
             // Mode, period and warm-up time are sent in the order the GET_CO2CONFIG branch reads
             // them; the mode box must have a selection.
+            if (comboBoxCO2ConfigWorkMode.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR")
+                    );
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxCO2ConfigWorkMode.SelectedValue;
             data.Add(dataUnion);
