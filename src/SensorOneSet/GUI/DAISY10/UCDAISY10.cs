@@ -1012,6 +1012,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
             data.USHORT16_0 = value;
             datalist.Add(data);
 
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
+
             // The combo values go in the order baud rate, protocol, parity, data bits, stop bits,
             // which matches the word order the GET_USART case reads back.
             value = (UInt16)((int)comboBoxUsartBaudrate.SelectedValue);
@@ -1478,6 +1484,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
             if (!IsRunning())
             {
                 MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
+            if (comboBoxRadioSyncWord.SelectedValue == null || comboBoxRadioAddress.SelectedValue == null || comboBoxRadioRfFreq.SelectedValue == null || comboBoxRadioRfPower.SelectedValue == null || comboBoxRadioModemSF.SelectedValue == null || comboBoxRadioModemBW.SelectedValue == null || comboBoxRadioModemCR.SelectedValue == null || comboBoxRadioPktPreambleLen.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
                 return;
             }
             CommRequest commRequest = new CommRequest();
