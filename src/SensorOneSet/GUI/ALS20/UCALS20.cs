@@ -1042,7 +1042,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 			list.Add(du);
 
 			// Each combo box must have a selected item. A blank box gives a null SelectedValue,
-			// which the int cast cannot unbox.
+			// which the int cast cannot unbox, so it is refused first.
+			if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+				return;
+			}
 			temp = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
 			du = new DataUnion();
 			du.USHORT16_0 = temp;
