@@ -990,7 +990,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
 
                 // Each combo needs a selection. Load leaves parity, data bits and stop bits at -1
                 // until a GET_USART reply fills them, and the (int) cast of a null SelectedValue
-                // throws.
+                // would throw, so a blank one is refused first.
+                if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null || this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+                {
+                    System.Windows.Forms.MessageBox.Show("输入错误!");
+                    return;
+                }
                 testWord = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
                 usart = new DataUnion();
                 usart.USHORT16_0 = testWord;

@@ -1188,6 +1188,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                 commData.USHORT16_0 = sendData;
                 dataList.Add(commData);
 
+                if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+                {
+                    MessageBox.Show("输入错误!");
+                    return;
+                }
                 sendData = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
                 commData = new DataUnion();
                 commData.USHORT16_0 = sendData;

@@ -856,6 +856,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
             // GET_USART reply is read into val[0..7].
             dataUnion.USHORT16_0 = (ushort)u16Val;
             dataList.Add(dataUnion);
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             //baudrate
             u16Val = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             dataUnion = new DataUnion();

@@ -1024,6 +1024,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
             dataUnion.USHORT16_0 = s;
             dataList.Add(dataUnion);
 
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             // [波特率]
             s = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             dataUnion = new DataUnion();

@@ -888,6 +888,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
 
             // Combo values are sent as raw codes. Each combo needs a selected item, which a
             // successful GET_USART read provides.
+            if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null || this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+            {
+                System.Windows.Forms.MessageBox.Show("输入错误!");
+                return;
+            }
             address = (UInt16)(int)this.comboBoxUsartBaudrate.SelectedValue;
 
             dataUnion = new DataUnion();
