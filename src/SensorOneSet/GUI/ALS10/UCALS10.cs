@@ -1563,9 +1563,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             commRequest.command = ((int)ENUM_COMMAND_ALS10.SET_ENGCALIB_ACTUALVALUELO);
             IList<DataUnion> req = commRequest.data;
 
-            // UInt32.Parse throws on text that is not a number in 0..4294967295, and this method
-            // does not catch it.
-            UInt32 val = UInt32.Parse(textBoxActualLo.Text);
+            // Text that is not a number in 0..4294967295 shows the input-error message and nothing
+            // is sent.
+            UInt32 val;
+            if (!UInt32.TryParse(textBoxActualLo.Text, out val))
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
 
             DataUnion du;
 
@@ -1614,7 +1619,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             commRequest.command = ((int)ENUM_COMMAND_ALS10.SET_ENGCALIB_EXPECTEDVALUELO);
             IList<DataUnion> req = commRequest.data;
 
-            UInt32 val = UInt32.Parse(textBoxExpectedLo.Text);
+            UInt32 val;
+            if (!UInt32.TryParse(textBoxExpectedLo.Text, out val))
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
 
             DataUnion du;
 
@@ -1829,6 +1839,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
+
             CommRequest commRequest = new CommRequest();
             commRequest.command = ((int)ENUM_COMMAND_ALS10.SET_DACCALIB);
             commRequest.startReference = dacCalibRegister;
@@ -2001,7 +2017,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             commRequest.command = ((int)ENUM_COMMAND_ALS10.SET_ENGCALIB_ACTUALVALUEHI);
             IList<DataUnion> req = commRequest.data;
 
-            UInt32 val = UInt32.Parse(textBoxActualHi.Text);
+            UInt32 val;
+            if (!UInt32.TryParse(textBoxActualHi.Text, out val))
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
 
             DataUnion du;
 
@@ -2054,7 +2075,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             commRequest.command = ((int)ENUM_COMMAND_ALS10.SET_ENGCALIB_EXPECTEDVALUEHI);
             IList<DataUnion> req = commRequest.data;
 
-            UInt32 val = UInt32.Parse(textBoxExpectedHi.Text);
+            UInt32 val;
+            if (!UInt32.TryParse(textBoxExpectedHi.Text, out val))
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
 
             DataUnion du;
 
