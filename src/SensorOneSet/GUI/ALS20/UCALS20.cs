@@ -56,6 +56,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 		/// branch fills them by position, so reply word i lands in entry i.
 		/// </summary>
 		private NumericUpDown[] arrayNudDacCalib;
+		private bool updatingDacCalib = false;
 
 		private System.Windows.Forms.GroupBox groupBox3;
 		private System.Windows.Forms.TextBox textBoxMSVLux;
@@ -790,16 +791,22 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 						ushort[] temp = new ushort[ALS20DataModel.MBR_DACCALIBIDX_NUM];
 						IList<DataUnion> list = commResponse.data;
 
-						// Setting Value raises ValueChanged when the number differs, which calls
-						// SetDacCalib and writes the same value back. That write's reply queues
-						// another GetDacCalib, and the second read sets equal values, so no
-						// further events fire. Each box has a Maximum of 4095; a larger word makes
-						// the Value setter throw, and the catch in _subthread_MessageSend absorbs
-						// it.
+						// Setting Value raises ValueChanged when the number differs, and
+						// SetDacCalib sends nothing while updatingDacCalib is set. Each box has a
+						// Maximum of 4095; a larger word makes the Value setter throw, and the
+						// catch in _subthread_MessageSend absorbs it.
 						for(int i = 0; i < list.Count; i++)
 						{
 							DataUnion du1 = (DataUnion)list[i];
-							arrayNudDacCalib[i].Value = du1.USHORT16_0;
+							updatingDacCalib = true;
+							try
+							{
+								arrayNudDacCalib[i].Value = du1.USHORT16_0;
+							}
+							finally
+							{
+								updatingDacCalib = false;
+							}
 						}
 					}
 					break;
@@ -1180,18 +1187,26 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 			IList<DataUnion> list = commRequest.data;
 
 			ushort year, mth, day, hour, min, sernu;
-			String manuDate = textBoxDeviceManuDate.Text.Trim();
-			String[] manuDateList = manuDate.Split(new char[]{'-'});
-			year = UInt16.Parse(manuDateList[0]);
-			mth = UInt16.Parse(manuDateList[1]);
-			day = UInt16.Parse(manuDateList[2]);
+			try
+			{
+				String manuDate = textBoxDeviceManuDate.Text.Trim();
+				String[] manuDateList = manuDate.Split(new char[]{'-'});
+				year = UInt16.Parse(manuDateList[0]);
+				mth = UInt16.Parse(manuDateList[1]);
+				day = UInt16.Parse(manuDateList[2]);
 
-			String manuTime = textBoxDeviceManuTime.Text.Trim();
-			String[] manuTimeList = manuTime.Split(new char[]{':'});
-			hour = UInt16.Parse(manuTimeList[0]);
-			min = UInt16.Parse(manuTimeList[1]);
+				String manuTime = textBoxDeviceManuTime.Text.Trim();
+				String[] manuTimeList = manuTime.Split(new char[]{':'});
+				hour = UInt16.Parse(manuTimeList[0]);
+				min = UInt16.Parse(manuTimeList[1]);
 
-			sernu = UInt16.Parse(textBoxDeviceSerNo.Text.Trim());
+				sernu = UInt16.Parse(textBoxDeviceSerNo.Text.Trim());
+			}
+			catch(Exception)
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+				return;
+			}
 
 			DataUnion du;
 			du = new DataUnion();
@@ -1515,9 +1530,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 
 		
 		/// <summary>
-		/// Fires on every change, including spinner steps and values set by the GET_DACCALIB
-		/// branch, so each change writes one register immediately. The decimal value is truncated
-		/// to ushort, and the designer caps it at 4095.
+		/// Fires on every change, so each spinner step writes one register immediately; values set
+		/// by the GET_DACCALIB branch send nothing. The decimal value is truncated to ushort, and
+		/// the designer caps it at 4095.
 		/// </summary>
 		private void nudVLOT_ValueChanged(object sender, System.EventArgs e)
 		{
@@ -1549,6 +1564,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 		/// </summary>
 		private void SetDacCalib(ushort dacCalibRegister, ushort value)
 		{
+			if (updatingDacCalib)
+			{
+				return;
+			}
+			if (!IsRunning())
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return;
+			}
 			CommRequest commRequest = new CommRequest();
 			commRequest.command = 238;
 			commRequest.startReference = dacCalibRegister;
