@@ -122,5 +122,19 @@ namespace SensorOneSet.Tests
                 Assert.Empty(standIn.Holding());
             });
         }
+
+        [Fact]
+        public void BlankStopBitsAreRefusedAndNotWritten()
+        {
+            WithPanel((panel, standIn) =>
+            {
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxUsartAddress") == "5"));
+                Ui.Field<ComboBox>(panel, "comboBoxUsartStopBits").SelectedIndex = -1;
+                string dialog = Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetUsart_Click"));
+                Assert.Contains(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"), dialog);
+                Ui.Pump(500);
+                Assert.Empty(standIn.Holding());
+            });
+        }
     }
 }
