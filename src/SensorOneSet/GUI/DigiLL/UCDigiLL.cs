@@ -1492,6 +1492,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
             du1.USHORT16_0 = modbusAddress;
             commData.Add(du1);
 
+            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
+
             //检验方式        Check mode
             modbusAddress = (ushort)(int)comboBoxUsartParity.SelectedValue;
             du1 = new DataUnion();
