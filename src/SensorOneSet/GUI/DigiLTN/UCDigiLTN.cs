@@ -887,6 +887,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLTN
             // bits, stop bits, response delay, output interval. GET_USART reads the same indices
             // back, so reordering either side swaps fields. Every combo must hold a selection;
             // after Load they stay empty until GET_USART fills them.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             tempUS = (ushort)((int)(comboBoxUsartBaudrate.SelectedValue));
             temp = new DataUnion();
             temp.USHORT16_0 = tempUS;
