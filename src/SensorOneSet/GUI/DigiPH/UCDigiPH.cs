@@ -1114,6 +1114,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 			du = new DataUnion();
 			du.USHORT16_0 = data;
 			rData.Add(du);
+			if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+			{
+				MessageBox.Show(global::Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			data = (ushort)(int)comboBoxUsartParity.SelectedValue;
 			du = new DataUnion();
 			du.USHORT16_0 = data;
