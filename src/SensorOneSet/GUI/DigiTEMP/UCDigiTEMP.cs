@@ -814,6 +814,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
             wsTCPData.Add(tempdataunion);
 
 
+            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             // comboBoxUsartParity的输入校验
             usTemp = (UInt16)(int)comboBoxUsartParity.SelectedValue;
             tempdataunion = new DataUnion();
