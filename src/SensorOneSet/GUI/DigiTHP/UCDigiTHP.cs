@@ -1059,6 +1059,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
             mbRegValue.USHORT16_0 = value;
             regValues.Add(mbRegValue);
 
+            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
+
             value = (ushort)(int)comboBoxUsartParity.SelectedValue;
             mbRegValue = new DataUnion();
             mbRegValue.USHORT16_0 = value;
