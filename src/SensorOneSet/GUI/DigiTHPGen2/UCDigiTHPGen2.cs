@@ -855,6 +855,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                 d = new DataUnion();
                 d.USHORT16_0 = value;
                 param.Add(d);
+                if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+                {
+                    MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                    return;
+                }
                 value = (ushort)(int)comboBoxUsartParity.SelectedValue;
                 d = new DataUnion();
                 d.USHORT16_0 = value;
