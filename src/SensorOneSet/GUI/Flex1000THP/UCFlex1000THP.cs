@@ -765,6 +765,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
             du.USHORT16_0 = tempValue;
             data.Add(du);
 
+            if (this.comboBoxUsartParity.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
+
             tempValue = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = tempValue;
