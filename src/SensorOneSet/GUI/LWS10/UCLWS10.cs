@@ -1009,6 +1009,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			dataUnion.USHORT16_0 = value;
 			data.Add(dataUnion);
 
+			if(comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null){
+				MessageBox.Show(Resources.INFO_INPUT_ERROR);
+				return;
+			}
+
 			value = (ushort)(int)comboBoxUsartParity.SelectedValue;
 			dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = value;
