@@ -1731,6 +1731,12 @@ nudIHIC.Enabled = false;
             dataList.Add(dataItem);
 
 
+            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
+
             value = (ushort)(int)comboBoxUsartParity.SelectedValue;
 
             dataItem = new DataUnion();
