@@ -213,6 +213,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             d3.USHORT16_0 = (protocol);
             data.Add(d3);
 
+            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
+
             //奇偶性
             UInt16 parity = (UInt16)(int)comboBoxUsartParity.SelectedValue;
             DataUnion d4 = new DataUnion();
