@@ -1453,6 +1453,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             element.USHORT16_0 = usRegValue;
             dataList.Add(element);
 
+            if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
+
             usRegValue = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
             element = new DataUnion();
             element.USHORT16_0 = usRegValue;
