@@ -1773,6 +1773,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 du.USHORT16_0 = (ushort)shortValue;
                 list.Add(du);
 
+                if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+                {
+                    MessageBox.Show(
+                        Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
+
                 shortValue = (ushort)(int)comboBoxUsartParity.SelectedValue;
                 du = new DataUnion();
                 du.USHORT16_0 = (ushort)shortValue;
