@@ -1028,6 +1028,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
             data = new DataUnion();
             data.USHORT16_0 = value;
             dataUnions.Add(data);
+            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             value = (ushort)(int)comboBoxUsartParity.SelectedValue;
             data = new DataUnion();
             data.USHORT16_0 = value;
