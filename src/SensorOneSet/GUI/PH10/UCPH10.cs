@@ -1104,6 +1104,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
             data.Add(d);
 
             
+            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             // Parity comes before data bits here, matching words 3 and 4 on the read side.
             val = (ushort)(int)comboBoxUsartParity.SelectedValue;
             d = new DataUnion();
