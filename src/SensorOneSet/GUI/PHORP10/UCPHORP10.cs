@@ -2531,6 +2531,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 			union.USHORT16_0 = value;
 			unionList.Add(union);
 
+			if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+				return;
+			}
+
 			value = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
 			union = new DataUnion();
 			union.USHORT16_0 = value;
