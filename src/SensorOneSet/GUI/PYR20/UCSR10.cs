@@ -936,6 +936,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
             du = new DataUnion();
             du.USHORT16_0 = uv;
             data.Add(du);
+            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             uv = (UInt16)(int)comboBoxUsartParity.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = uv;
