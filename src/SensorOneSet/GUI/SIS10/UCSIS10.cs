@@ -1431,8 +1431,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				DataUnion dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = num;
 				data.Add(dataUnion);
-				// Each combo box must have a selection; a null SelectedValue makes the int
-				// unboxing cast throw, and nothing in this handler catches that.
+				// Each combo box must have a selection for the int unboxing casts; the boxes that
+				// Load leaves blank are checked first and show the input-error message.
 				num = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
 				dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = num;
@@ -1441,6 +1441,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = num;
 				data.Add(dataUnion);
+				if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+				{
+					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+					return;
+				}
 				num = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
 				dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = num;
