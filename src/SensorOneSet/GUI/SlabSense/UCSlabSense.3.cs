@@ -196,6 +196,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             du.USHORT16_0 = value;
             values.Add(du);
 
+            if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
+
             value = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = value;
