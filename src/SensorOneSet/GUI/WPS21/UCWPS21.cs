@@ -1336,6 +1336,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 item.USHORT16_0 = num;
                 data.Add(item);
 
+                if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+                {
+                    MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
+
                 num = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
                 item = default(DataUnion);
                 item.USHORT16_0 = num;
