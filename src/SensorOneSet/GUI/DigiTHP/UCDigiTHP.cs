@@ -1589,6 +1589,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
         /// </summary>
         private void SetDacCalib(UInt16 dacCalibRegister, UInt16 value)
         { 
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_DigiTHP.SET_DACCALIB;
             // The register to write is chosen by this index, not by the position in the data list.
