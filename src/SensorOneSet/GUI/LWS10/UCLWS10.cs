@@ -101,6 +101,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 					return;
 				}
 			}
+			IsSpinProcessed = true;
 			// A new worker is created for each session. The handler added next carries its replies
 			// to Message on the UI thread.
 			commService = new CommSrviceLWS10(deviceCommParams);
@@ -1590,6 +1591,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		/// </summary>
 		void SetDacCalib(ushort dacCalibRegister, ushort value)
 		{
+			if(!IsRunning()){
+				MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+				return;
+			}
 			CommRequest request = new CommRequest();
 			
 			request.command = 238;
