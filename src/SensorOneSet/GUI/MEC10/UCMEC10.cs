@@ -141,6 +141,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC10
                 }
             }
            
+            IsSpinProcessed = true;
             // A new service is created on every start. Its MessageSend event is raised from the
             // worker thread, which is why the handler passes each reply to the UI thread instead
             // of touching controls itself.
@@ -2320,6 +2321,11 @@ nudIHIC.Enabled = false;
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 238;
             commRequest.startReference = dacCalibRegister;
