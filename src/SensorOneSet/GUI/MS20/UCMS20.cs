@@ -94,6 +94,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                 }
             }
             
+            IsSpinProcessed = true;
             // A new service is built for every start. The reply handler is attached before the
             // thread runs, so DoWork cannot raise MessageSend before a listener exists.
             commService = new CommSrviceMS20(deviceCommParams);
@@ -2160,6 +2161,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             CommRequest request = new CommRequest();
             request.command = (byte)ENUM_COMMAND_MS20.SET_DACCALIB;
             request.startReference = (ushort)dacCalibRegister;
