@@ -159,6 +159,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 }
             }
 
+            IsSpinProcessed = true;
             //子线程
             commService = new CommSrviceMT10RA(deviceCommParams);
             //注册事件
@@ -2389,6 +2390,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             // Writes a single register: startReference selects which calibration point, taken from
             // the MBR_DACCALIBIDX constants that the spinner handlers pass in.
             CommRequest commRequest = new CommRequest();
