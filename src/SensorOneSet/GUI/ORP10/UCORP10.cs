@@ -57,9 +57,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
         private CommSrviceORP10 commService = null;
         /// <summary>
         /// Gate for the DAC trim spinners: true means the next value change may be sent. Each
-        /// spinner handler clears it after queuing one write. Only a successful SET_DACCALIB reply
-        /// or a successful GET_DACCALIB reply sets it again, so at most one trim write is pending
-        /// and spins made meanwhile are not sent.
+        /// spinner handler clears it after queuing one write. Only a successful SET_DACCALIB reply,
+        /// a successful GET_DACCALIB reply or a new start sets it again, so at most one trim write
+        /// is pending and spins made meanwhile are not sent.
         /// </summary>
         private Boolean IsSpinProcessed = true;
         #endregion
@@ -104,6 +104,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
                 else return;
             }
 
+            IsSpinProcessed = true;
             // The reply handler is attached before the thread starts, so no reply raised by DoWork
             // is raised with no subscriber.
             commService = new CommSrviceORP10(deviceCommParams);//创建实例对象
@@ -1610,6 +1611,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
 
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             // Writes one word at the register given by startReference, the MBR_DACCALIBIDX index
             // of the spinner. The reply reopens the gate on success and always rereads all four
             // values.
