@@ -107,6 +107,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
                 }
             }
 
+            this.IsSpinProcessed = true;
             // A new service is built for every start, and its MessageSend event is wired before
             // the thread starts. Replies raised right after Start therefore already have a
             // handler.
@@ -1787,6 +1788,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (this.IsRunning() == false)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             CommRequest commRequestModel = new CommRequest();
             commRequestModel.command = (ushort)ENUM_COMMAND_PH10.SET_DACCALIB;
             commRequestModel.startReference = (ushort)dacCalibRegister;
