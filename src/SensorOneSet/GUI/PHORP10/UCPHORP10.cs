@@ -1293,7 +1293,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 		/// Gate for DAC calibration writes. While false, the ValueChanged handlers send nothing, so
 		/// the next spin is ignored until the device answers. Value updates made from a read during
 		/// that window are not echoed back as writes. It is set true again only by a successful
-		/// GET_DACCALIB or SET_DACCALIB response.
+		/// GET_DACCALIB or SET_DACCALIB response, or by a new start.
 		/// </summary>
 		private bool IsSpinProcessed = true;
         private Button buttonSetFloatByteOrder;
@@ -1334,6 +1334,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 				else
 						return;
 			}
+			IsSpinProcessed = true;
 			commService = new CommSrvicePHORP10(deviceCommParams);
 			commService.MessageSend += new BaseCommService.MessageEventHandler(_subthread_MessageSend);
 			Thread sub = new Thread(commService.DoWork);
@@ -3079,6 +3080,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             CommRequest request = new CommRequest();
             request.command = (int)ENUM_COMMAND_PHORP10.SET_DACCALIB;
 			// Only one register is written, at the address given by startReference, so each spin
