@@ -104,6 +104,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
                     return;
                 }
             }
+            IsSpinProcessed = true;
             // A new service and event subscription are created on every start; the previous
             // service was already asked to stop by StopAllCommController.
             commService = new CommSrviceSR10(deviceCommParams);
@@ -1423,6 +1424,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
         /// </summary>
         private void SetDacCalib(UInt16 dacCalibRegister, UInt16 value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             CommRequest CR = new CommRequest();
             CR.command = (int)ENUM_COMMAND_PYR20.SET_DACCALIB;
             // The register index comes from the caller rather than the command, so one command
