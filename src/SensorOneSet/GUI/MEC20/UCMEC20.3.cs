@@ -796,6 +796,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         /// </summary>
         private void SetDacCalib(UInt16 dacCalibRegister, UInt16 value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             CommRequest request = new CommRequest();
             request.command = 0xEE;
             request.startReference = dacCalibRegister;

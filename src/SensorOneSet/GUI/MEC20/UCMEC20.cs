@@ -445,6 +445,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                 }
             }
 
+            IsSpinProcessed = true;
             // Each Start builds a fresh service and replaces the reference held in commService.
             // The MessageSend handler is attached to this new instance.
             commService = new CommSrviceMEC20(deviceCommParams);
