@@ -144,7 +144,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
             data.Add(du);
 
             // SelectedValue must be a boxed int, because the cast unboxes to int before narrowing
-            // to UInt16.
+            // to UInt16. A combo left blank (at load, or after reading an unknown code) shows a
+            // message instead.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             address = (UInt16)(int)this.comboBoxUsartBaudrate.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = address;
@@ -466,13 +474,18 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             CommRequest cr = new CommRequest();
             cr.command = (ushort)ENUM_COMMAND_MT10.SET_SENSORTYPE;
             IList<DataUnion> data = cr.data;
             DataUnion du;
             du = new DataUnion();
-            // As with the other combo boxes, SelectedValue must hold an int. A null selection
-            // fails the unboxing cast.
+            // As with the other combo boxes, SelectedValue must hold an int; a blank combo is
+            // refused above.
             du.USHORT16_0 = (UInt16)(int)this.comboBoxSensorType.SelectedValue;
             data.Add(du);
             commService.AddUserRequest(cr);
@@ -507,6 +520,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
             if (!IsRunning())
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
             CommRequest cr = new CommRequest();
@@ -565,6 +583,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             CommRequest cr = new CommRequest();
             cr.command = (ushort)ENUM_COMMAND_MT10.SET_MSUPPERRANGE;
             IList<DataUnion> data = cr.data;
@@ -585,6 +608,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
             if (!IsRunning())
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+            if (comboBoxECUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
             CommRequest cr = new CommRequest();
@@ -1072,6 +1100,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
             if (!IsRunning())
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+            if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
 

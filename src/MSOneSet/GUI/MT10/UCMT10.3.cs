@@ -77,6 +77,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 				MessageBox.Show("TDS系数输入错误");
 				return;
 			}	
+			if(comboBoxSoilType.SelectedValue == null || comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
+			{
+				MessageBox.Show("输入错误!");
+				return;
+			}
 			
 			// 命令+6个参数
 			CommRequest request = new CommRequest();
@@ -374,6 +379,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 				MessageBox.Show("尚未启动通信");
 				return;
 			}
+			if(comboBoxVwcEcCompensate.SelectedValue == null)
+			{
+				MessageBox.Show("输入错误!");
+				return;
+			}
 			
 			CommRequest request = new CommRequest();
 			request.command = 0x112; // 0x112	VWC电导率补偿模式
@@ -412,6 +422,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 			if(!IsRunning())
 			{
 				MessageBox.Show("尚未启动通信");
+				return;
+			}
+			if(comboBoxTempSensorSel.SelectedValue == null)
+			{
+				MessageBox.Show("输入错误!");
 				return;
 			}
 			

@@ -148,7 +148,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             pData.Add(du);
 
             // SelectedValue must be a boxed int. Unboxing straight to ushort would throw, so it is
-            // unboxed to int first and then narrowed.
+            // unboxed to int first and then narrowed. A combo left blank (at load, or after reading
+            // an unknown code) shows a message instead.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             uValue = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = uValue;
@@ -448,6 +456,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
             CommRequest commRequest = new CommRequest();
             commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_SENSORTYPE;
@@ -483,6 +496,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             if (!IsRunning())
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
 
@@ -538,6 +556,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
             CommRequest commRequest = new CommRequest();
             commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_MSUPPERRANGE;
@@ -560,6 +583,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             if (!IsRunning())
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+            if (comboBoxECUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
 
@@ -1010,6 +1038,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_AQPARAMTYPE;
             IList<DataUnion> pData = commRequest.data;
@@ -1034,6 +1067,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             if (!IsRunning())
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+            if (comboBoxSoilType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
             CommRequest commRequest = new CommRequest();

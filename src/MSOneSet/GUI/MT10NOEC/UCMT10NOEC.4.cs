@@ -256,11 +256,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxVwcEcCompensate.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
             CommRequest cmdSetVwcEcCompensateSel = new CommRequest();
             cmdSetVwcEcCompensateSel.command = 274;
-            // SelectedValue must be a boxed int; a null selection or another value type makes the
-            // cast throw.
+            // SelectedValue must be a boxed int; a blank combo is refused above.
             cmdSetVwcEcCompensateSel.data.Add(new DataUnion() {USHORT16_0 = (ushort)(int)comboBoxVwcEcCompensate.SelectedValue });
             commService.AddUserRequest(cmdSetVwcEcCompensateSel);
         }
@@ -294,6 +298,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             if (!IsRunning())
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+            if (comboBoxTempSensorSel.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
 
