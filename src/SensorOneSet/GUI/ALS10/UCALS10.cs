@@ -1678,6 +1678,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
             DataUnion du;
 
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (ushort)((int)comboBoxSensorType.SelectedValue);
             req.Add(du);
@@ -1721,6 +1726,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
             DataUnion du;
 
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (ushort)((int)comboBoxOutputType.SelectedValue);
             req.Add(du);
@@ -1764,6 +1774,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
             DataUnion du;
 
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (ushort)((int)comboBoxMSUpperRange.SelectedValue);
             req.Add(du);
@@ -1972,6 +1987,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
             DataUnion du;
 
+            if (comboBoxLuxAmp.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (ushort)((int)comboBoxLuxAmp.SelectedValue);
             req.Add(du);

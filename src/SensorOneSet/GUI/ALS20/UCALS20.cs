@@ -1422,6 +1422,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 			commRequest.command = 232;
 			IList<DataUnion> list = commRequest.data;
 			DataUnion du;
+			if (comboBoxSensorType.SelectedValue == null)
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+				return;
+			}
 			du = new DataUnion();
 			du.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
 			list.Add(du);
@@ -1463,6 +1468,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 			commRequest.command = 234;
 			IList<DataUnion> list = commRequest.data;
 			DataUnion du;
+			if (comboBoxOutputType.SelectedValue == null)
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+				return;
+			}
 			du = new DataUnion();
 			du.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
 			list.Add(du);
@@ -1505,6 +1515,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 			commRequest.command = 236;
 			IList<DataUnion> list = commRequest.data;
 			DataUnion du;
+			if (comboBoxMSUpperRange.SelectedValue == null)
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+				return;
+			}
 			du = new DataUnion();
 			du.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
 			list.Add(du);

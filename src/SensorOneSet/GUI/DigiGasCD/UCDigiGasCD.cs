@@ -1358,8 +1358,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
                 // SensorType
                 factoryconfig = new DataUnion();
                 // Sensor type goes first and the temperature sensor second, the order in which the
-                // GET_SENSORFACTORYCONFIG reply is read. Both combos start with no selection, so a
-                // read must fill them first or the (int) cast of a null SelectedValue throws.
+                // GET_SENSORFACTORYCONFIG reply is read. Both combos start with no selection, and
+                // the (int) cast of a null SelectedValue would throw, so a blank one is refused.
+                if (comboBoxSensorType.SelectedValue == null || comboBoxTempSensorSel.SelectedValue == null)
+                {
+                    System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 factoryconfig.USHORT16_0 = (ushort)((int)comboBoxSensorType.SelectedValue);
                 data.Add(factoryconfig);
 
@@ -1462,7 +1467,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
                 userconfig = new DataUnion();
                 // Register order (unit, CO2, temperature, humidity, byte order) must match how the
                 // GET_SENSORUSERCONFIG reply is decoded. Both combos need a selection, because the
-                // (int) cast of a null SelectedValue throws.
+                // (int) cast of a null SelectedValue would throw, so a blank one is refused.
+                if (comboBoxTempUnit.SelectedValue == null || comboBoxFloatByteOrder.SelectedValue == null)
+                {
+                    System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 userconfig.USHORT16_0 = (ushort)((int)comboBoxTempUnit.SelectedValue);
                 data.Add(userconfig);
 

@@ -1526,6 +1526,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                 CommRequest commRequest = new CommRequest();
                 commRequest.command = (int)ENUM_COMMAND_DigiGasCDF.SET_SENSORFACTORYCONFIG;
                 IList<DataUnion> dataList = commRequest.data;
+                if (comboBoxSensorType.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 DataUnion commData;
                 commData = new DataUnion();
                 // The sensor type is the Value member of the selected factoryConfigSensorType
@@ -1614,6 +1619,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                     return;
                 }
 
+                if (comboBoxTempUnit.SelectedValue == null || comboBoxFloatByteOrder.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 // The request is built only after all three offsets pass their range checks. Any
                 // failure returns before this line, so nothing is queued.
                 CommRequest commRequest = new CommRequest();

@@ -1203,6 +1203,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
             commRequest.command = (byte)ENUM_COMMAND_DigiGasOX.SET_SENSORFACTORYCONFIG;
             IList<DataUnion> dataList = commRequest.data;
 
+            if (comboBoxSensorType.SelectedValue == null || comboBoxTempSensorSel.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             //sensortype
             DataUnion dataUnion;
             dataUnion = new DataUnion();
@@ -1294,6 +1299,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
                 return;
             }
 
+            if (comboBoxTempUnit.SelectedValue == null || comboBoxFloatByteOrder.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (byte)ENUM_COMMAND_DigiGasOX.SET_SENSORUSERCONFIG;
             IList<DataUnion> dataList = commRequest.data;

@@ -1377,6 +1377,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
             IList<DataUnion> dataList = c.data;
             DataUnion dataUnion;
 
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             //  [传感器类型]
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
@@ -1439,6 +1444,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
                 return;
             }
 
+            if (comboBoxTempUnit.SelectedValue == null || comboBoxFloatByteOrder.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             CommRequest c = new CommRequest();
             c.command = (ushort)ENUM_COMMAND_DigiGasVNI.SET_SENSORUSERCONFIG;
             IList<DataUnion> returnList = c.data;

@@ -1213,6 +1213,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
                 System.Windows.Forms.MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
                 return;
             }
+            if (this.comboBoxSensorType.SelectedValue == null)
+            {
+                System.Windows.Forms.MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             CommRequest request = new CommRequest();
             request.command = (byte)ENUM_COMMAND_DigiGasVOC.SET_SENSORFACTORYCONFIG;
             IList<DataUnion> values = request.data;
@@ -1279,6 +1284,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
                 return;
             }
 
+            if (this.comboBoxTempUnit.SelectedValue == null || this.comboBoxOperateMode.SelectedValue == null || this.comboBoxFloatByteOrder.SelectedValue == null)
+            {
+                System.Windows.Forms.MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             // Built only after both offsets pass. Registers go out in the order the
             // GET_SENSORUSERCONFIG case reads them back.
             CommRequest request = new CommRequest();
