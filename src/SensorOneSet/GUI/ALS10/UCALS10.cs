@@ -27,6 +27,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
         /// the words in a GET_DACCALIB reply, so reply word i is written into element i.
         /// </summary>
         private NumericUpDown[] arrayNudDacCalib;
+        private bool updatingDacCalib = false;
 
         /// <summary>
         /// InitializeComponent must run first so the controls exist. The control then registers
@@ -888,13 +889,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
                         IList<DataUnion> rsp = cr.data;
                         // Assigning Value raises that box's ValueChanged handler whenever the
-                        // number actually changes, and that handler queues a SET_DACCALIB write
-                        // for the register. NumericUpDown throws if a word lies outside the box's
-                        // Minimum..Maximum range; here Maximum is 4095.
+                        // number actually changes, and SetDacCalib sends nothing while
+                        // updatingDacCalib is set. NumericUpDown throws if a word lies outside the
+                        // box's Minimum..Maximum range; here Maximum is 4095.
                         for (int i = 0; i < rsp.Count; i++)
                         {
                             DataUnion du = rsp[i];
-                            arrayNudDacCalib[i].Value = du.USHORT16_0;
+                            updatingDacCalib = true;
+                            try
+                            {
+                                arrayNudDacCalib[i].Value = du.USHORT16_0;
+                            }
+                            finally
+                            {
+                                updatingDacCalib = false;
+                            }
                         }
                     }
                     break;
@@ -1803,8 +1812,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
         /// <summary>
         /// Each calibration box sends its new value straight to its own register as soon as it
-        /// changes. The decimal is truncated to ushort, and the designer limits the range to
-        /// 0..4095.
+        /// changes; values set by the GET_DACCALIB branch send nothing. The decimal is truncated
+        /// to ushort, and the designer limits the range to 0..4095.
         /// </summary>
         private void nudVLOT_ValueChanged(object sender, EventArgs e)
         {
@@ -1854,6 +1863,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (updatingDacCalib)
+            {
+                return;
+            }
             if (!IsRunning())
             {
                 MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
