@@ -411,10 +411,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
             {
                 //此处不能直接调用消息处理函数，因为第2个线程调用该函数时，函数内部的许多代码会自动跑到主线程中执行，跨线程成员变量不能访问
                 //所以此处通过"invoke"方式发送消息到主线程，并在主线程执行消息处理函数
-                MessageHandler messageHandler = new MessageHandler(Message);
-                // Exceptions from Invoke, such as when the control's handle no longer exists, and
-                // exceptions thrown inside Message itself are caught and discarded below, so the
-                // worker thread keeps running either way.
+                MessageHandler messageHandler = new MessageHandler(HandleMessage);
+                // Errors while handling a reply are shown in the status box; exceptions from
+                // Invoke, such as when the control's handle no longer exists, are caught and
+                // discarded below, so the worker thread keeps running either way.
                 Invoke(messageHandler, new object[] { e });
             }
             catch (Exception)
@@ -438,6 +438,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
         private void SetCurrentStatus(String message)
         {
             textBoxCurrentStatus.Text = String.Concat(DateTime.Now, ": ", message);
+        }
+
+        private void HandleMessage(MessageEventArgs e)
+        {
+            try
+            {
+                Message(e);
+            }
+            catch (Exception ex)
+            {
+                textBoxCurrentStatus.BackColor = Color.Red;
+                SetCurrentStatus(ex.Message);
+            }
         }
 
         //处理接收到的消息

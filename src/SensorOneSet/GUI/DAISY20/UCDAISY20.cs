@@ -452,12 +452,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         private void _subthread_MessageSend(object sender, MessageEventArgs e)
         {
             // Control.Invoke is synchronous, so the worker thread waits until Message has finished
-            // on the UI thread, including any modal message box it opens. Any exception raised
-            // while invoking or handling is caught here and goes no further.
+            // on the UI thread, including any modal message box it opens. Errors while handling a
+            // reply are shown in the status box; any exception raised while invoking is caught
+            // here and goes no further.
             try
             {
                 // 转换为主线程处理消息
-                MessageHandler handler = new MessageHandler(Message);
+                MessageHandler handler = new MessageHandler(HandleMessage);
               this.Invoke(handler, new Object[] { e });
             }
             catch (Exception)
@@ -486,6 +487,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         {
             // Updates only the status line, without a dialog; the read replies use this form.
             textBoxCurrentStatus.Text = DateTime.Now + ": " + message;
+        }
+
+        private void HandleMessage(MessageEventArgs e)
+        {
+            try
+            {
+                Message(e);
+            }
+            catch (Exception ex)
+            {
+                textBoxCurrentStatus.BackColor = Color.Red;
+                SetCurrentStatus(ex.Message);
+            }
         }
         /// <summary>
         /// 通讯 消息处理
