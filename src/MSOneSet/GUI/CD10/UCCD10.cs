@@ -55,6 +55,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
                     return;
                 }
             }
+            IsSpinProcessed = true;
             // Each start creates a new service and subscribes this panel to its messages.
             commService = new CommSrviceCD10(deviceCommParams);
             commService.MessageSend += _subthread_MessageSend;
@@ -890,9 +891,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
             commRequest.command = (int)ENUM_COMMAND_CD10.SET_MODINFO;
             IList<DataUnion> data = commRequest.data;
 
-            // The date must be year-month-day and the time hour:minute. Malformed text throws out
-            // of this method, because none of these parses are caught.
+            // The date must be year-month-day and the time hour:minute. Malformed text is reported
+            // as an input error and nothing is sent.
             ushort year, month, day, hour, min, sn;
+            try
+            {
             String devicemanudate = textBoxDeviceManuDate.Text.Trim();
             String[] date_parts = devicemanudate.Split('-');
             year = ushort.Parse(date_parts[0]);
@@ -905,6 +908,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
             min = ushort.Parse(time_parts[1]);
 
             sn = ushort.Parse(textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
             DataUnion dataUnion;
             dataUnion = new DataUnion();
@@ -1105,6 +1114,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_CD10.SET_SENSORTYPE;
 
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             IList<DataUnion> data = commRequest.data;
             DataUnion dataUnion;
             dataUnion = new DataUnion();
@@ -1151,6 +1165,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_CD10.SET_OUTPUTTYPE;
 
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             IList<DataUnion> data = commRequest.data;
             DataUnion dataUnion;
             dataUnion = new DataUnion();
@@ -1192,6 +1211,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
 
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_CD10.SET_MSUPPERRANGE;
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             IList<DataUnion> data = commRequest.data;
             DataUnion dataUnion;
             dataUnion = new DataUnion();
@@ -1353,6 +1377,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
 
         private void buttonGetAQParamType_Click(object sender, EventArgs e)
         {
+            if (false == IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetAQParamType();
         }
 
@@ -1382,6 +1411,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
 
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_CD10.SET_AQPARAMTYPE;
+            if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
             IList<DataUnion> data = commRequest.data;
             DataUnion dataUnion;
