@@ -485,8 +485,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                         this.textBoxDeviceManuDate.Text = toShow;
                         toShow = string.Format("{0}:{1}", v16s[2] / 256, v16s[2] % 256);
                         this.textBoxDeviceManuTime.Text = toShow;
-                        v16 = v16s[3];
-                        this.textBoxDeviceSerNo.Text = v16.ToString();
+                        this.textBoxDeviceSerNo.Text = ((ushort)v16s[3]).ToString();
                     }
                     break;
                 case ENUM_COMMAND_MEC20.SET_MODINFO:

@@ -178,6 +178,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             dataUnion.USHORT16_0 = ushortTemp;
             data.Add(dataUnion);
             //波特率
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                System.Windows.Forms.MessageBox.Show("输入错误!");
+                return;
+            }
             ushortTemp = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             // A new DataUnion is needed for each word. Reusing one instance would make every entry
             // in data refer to the same object.
@@ -285,11 +292,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             {
                 serialNo = textBoxDeviceSerNo.Text = "1068";
             }
-            int serialNoInt = 0;
+            ushort serialNoInt = 0;
             try
             {
                 // Parsed as ushort, so a non-numeric value or one above 65535 falls into the catch
-                // and resets the field to 1068, with no increment.
+                // and resets the field to 1068, with no increment. 65535 wraps to 0.
                 serialNoInt = ushort.Parse(serialNo);
                 serialNoInt++;
                 textBoxDeviceSerNo.Text = serialNoInt.ToString();
@@ -541,7 +548,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             //传感器类型
             DataUnion dataUnion = new DataUnion();
             // SelectedValue is unboxed as int and then narrowed to ushort. A combo box bound to
-            // values of another type, or with nothing selected, would throw at this cast.
+            // values of another type would throw at this cast; nothing selected is an input error.
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
             data.Add(dataUnion);
 
@@ -582,6 +594,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             IList<DataUnion> data = commRequest.data;
 
             //输出类型
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
             data.Add(dataUnion);
@@ -641,6 +658,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             IList<DataUnion> data = commRequest.data;
 
             //水分上限
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
             data.Add(dataUnion);
@@ -664,6 +686,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             IList<DataUnion> data = commRequest.data;
 
             //ec上限
+            if (comboBoxECUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxECUpperRange.SelectedValue;
             data.Add(dataUnion);
@@ -780,6 +807,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 238;
             commRequest.startReference = dacCalibRegister;
@@ -795,6 +827,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         #region 获取ＤＡＣ校准值
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetDacCalib();
         }
 
@@ -1059,6 +1096,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void buttonGetCalibWater_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibWater();
         }
 
@@ -1095,6 +1137,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void buttonGetAQParamType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetAQParamType();
         }
 
@@ -1107,6 +1154,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void buttonGetSoilType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSoilType();
         }
 
@@ -1135,6 +1187,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             commRequest.command = 51;
             IList<DataUnion> data = commRequest.data;
 
+            if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             //高位配置 配置EC９及以下
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxAQParam0.SelectedValue;

@@ -70,6 +70,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
 
+            if (comboBoxSoilType.SelectedValue == null || comboBoxTempUnit.SelectedValue == null
+                || comboBoxECMeasMethod.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             CommRequest request = new CommRequest();
             // The six words are sent in a fixed order: soil type, temperature unit, conductivity
             // coefficient, salinity coefficient, TDS coefficient, EC method. The device reads them
@@ -90,11 +96,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void buttonGetTempCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetTempCalib();
         }
         private void GetTempCalib()
         {
-            // The read requests skip the IsRunning check that the setters perform.
             CommRequest request = new CommRequest();
             request.command = 255;
             commService.AddUserRequest(request);
@@ -191,6 +201,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void buttonGetVWCUDF_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             // Both reads are queued back to back; segment points are requested first, then
             // coefficients.
             GetEpsilonCalibSeg();
@@ -277,9 +292,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void SetEpsilonCalibSegCoff()
         {
-            // Unlike the segment setter, this does not check IsRunning. It is called right after
-            // SetEpsilonCalibSeg, so the coefficients are still queued even when that call
-            // returned early.
+            // It is called right after SetEpsilonCalibSeg, so the coefficients are still queued
+            // even when that call returned early on bad input. The not-started message is left
+            // to the segment setter.
+            if (!IsRunning())
+                return;
             try
             {
                 CommRequest request = new CommRequest();
@@ -319,12 +336,22 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void buttonGetVWCCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibAir();
             GetCalibWater();
         }
 
         private void buttonGetVwcEcCompensate_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetVwcEcCompensate();
         }
 
@@ -344,6 +371,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             CommRequest request = new CommRequest();
             request.command = 274;
             IList<DataUnion> data = request.data;
+            if (comboBoxVwcEcCompensate.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             // The compensation switch is sent as a single word taken from the combo box value.
             data.Add(new DataUnion() { USHORT16_0 = (ushort)(int)comboBoxVwcEcCompensate.SelectedValue});//补偿开关
             commService.AddUserRequest(request);
@@ -358,6 +390,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void buttonGetTempSensorSel_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetTempSensorSel();
         }
 
@@ -379,6 +416,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             CommRequest request = new CommRequest();
             request.command = 276;
             IList<DataUnion> data = request.data;
+            if (comboBoxTempSensorSel.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             data.Add(new DataUnion() { USHORT16_0 = (ushort)(int)comboBoxTempSensorSel.SelectedValue });
             commService.AddUserRequest(request);
         }

@@ -76,6 +76,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                     return;
                 }
             }
+            IsSpinProcessed = true;
             // Each start builds a new service and subscribes to its MessageSend event. Status
             // messages therefore reach this control only from the service created here.
             commService = new CommSrviceMEC20(deviceCommParams);
