@@ -511,7 +511,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
                         vStr = String.Format("{0}:{1}", modInfo[2] / 256, modInfo[2]%256);
                         textBoxDeviceManuTime.Text = vStr;
 
-                        Int16 user_sn = modInfo[3] ;
+                        UInt16 user_sn = (UInt16)modInfo[3] ;
                         textBoxDeviceSerNo.Text = user_sn.ToString();
                     }
                     break;
@@ -1028,21 +1028,29 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
             //1.生产日期
             String tmpStr = this.textBoxDeviceManuDate.Text.Trim();
             // This expects the "year-month-day" text that FillModInfo and GET_MODINFO produce.
-            // UInt16.Parse throws on a missing or non-numeric part, and this method does not catch
-            // the exception.
+            // A missing or non-numeric part is reported as an input error and nothing is sent.
+            UInt16 tu, tu1, tu2, tu3, tu4, tu5;
+            try
+            {
             String[] str = tmpStr.Split(new char[] { '-' });
-            UInt16 tu = UInt16.Parse(str[0]);
-            UInt16 tu1 = UInt16.Parse(str[1]);
-            UInt16 tu2 = UInt16.Parse(str[2]);
+            tu = UInt16.Parse(str[0]);
+            tu1 = UInt16.Parse(str[1]);
+            tu2 = UInt16.Parse(str[2]);
 
             //2.生产时间
             tmpStr = this.textBoxDeviceManuTime.Text.Trim();
             str = tmpStr.Split(new char[] { ':' });
-            UInt16 tu3 = UInt16.Parse(str[0]);
-            UInt16 tu4 = UInt16.Parse(str[1]);
+            tu3 = UInt16.Parse(str[0]);
+            tu4 = UInt16.Parse(str[1]);
 
             //3.出厂编号
-            UInt16 tu5 = UInt16.Parse(this.textBoxDeviceSerNo.Text.Trim());
+            tu5 = UInt16.Parse(this.textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
 
             DataUnion ddu = new DataUnion();
@@ -1240,11 +1248,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
         }
 
 
-        /// <summary>
-        /// This has no IsRunning check, so a live commService is required.
-        /// </summary>
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetOutputType();
         }
 
@@ -1286,11 +1296,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
             this.commService.AddUserRequest(commRequest);
         }
 
-        /// <summary>
-        /// This has no IsRunning check, so a live commService is required.
-        /// </summary>
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -1542,6 +1554,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
 
         private void buttonSetAqParamType0_Click(object sender, EventArgs e)
         {
+            if (this.comboBoxAQParamType0.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             Int32 val = (int)this.comboBoxAQParamType0.SelectedValue;
             this.SetAQParamType(0, val);
         }
@@ -1558,6 +1575,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
 
         private void buttonSetAqParamType1_Click(object sender, EventArgs e)
         {
+            if (this.comboBoxAQParamType1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             Int32 val = (int)this.comboBoxAQParamType1.SelectedValue;
             this.SetAQParamType(1, val);
         }
