@@ -689,7 +689,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                             textBoxDeviceManuDate.Text = data;
                             data = string.Format("{0}:{1}", array[2] / 256, array[2] % 256);
                             textBoxDeviceManuTime.Text = data;
-                            Int16 word = array[3];
+                            UInt16 word = (UInt16)array[3];
                             textBoxDeviceSerNo.Text = word.ToString();
                         }
                         else
@@ -1117,6 +1117,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
             // SelectedValue is unboxed as int, so every combo box must have a selection. After
             // Load clears the selection, one exists only once GET_USART has filled it.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                System.Windows.Forms.MessageBox.Show("输入错误!");
+                return;
+            }
             dataItem = (ushort)((int)comboBoxUsartBaudrate.SelectedValue);
             dataunion = new DataUnion();
             dataunion.USHORT16_0 = dataItem;
@@ -1202,11 +1209,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                 sSN = textBoxDeviceSerNo.Text = "1068";
             }
 
-            int sn;
+            ushort sn;
             try
             {
-                // UInt16.Parse accepts only 0 to 65535. The increment happens in int, so 65535
-                // becomes 65536, which SetModInfo's ushort.Parse will then reject.
+                // UInt16.Parse accepts only 0 to 65535. The increment stays a ushort, so 65535
+                // wraps to 0.
                 sn = UInt16.Parse(sSN);
                 sn++;
                 textBoxDeviceSerNo.Text = sn.ToString();
@@ -1238,8 +1245,9 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
             ushort year, monthday, hourminute, sn;
 
             // This expects "year-month-day" and "hour:minute", as written by FillModInfo or by a
-            // GET_MODINFO reply. Nothing here catches a parse failure, so the exception leaves the
-            // method before any request is queued.
+            // GET_MODINFO reply. Other text is reported as an input error and nothing is queued.
+            try
+            {
             string sDate = textBoxDeviceManuDate.Text.Trim();
             string[] arrDate = sDate.Split(new char[] { '-' });
             year = ushort.Parse(arrDate[0]);
@@ -1263,6 +1271,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
             hourminute += minute;
 
             sn = ushort.Parse(textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception)
+            {
+                System.Windows.Forms.MessageBox.Show("输入错误!");
+                return;
+            }
 
 
             DataUnion dataunion;
@@ -1585,6 +1599,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
             IList<DataUnion> dataList = commRequest.data;
 
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                System.Windows.Forms.MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion dataunion;
             dataunion = new DataUnion();
             // The selected value is unboxed as int, so a selection is required before this runs.
@@ -1631,6 +1650,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
             IList<DataUnion> dataList = commRequest.data;
 
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                System.Windows.Forms.MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion dataunion;
             dataunion = new DataUnion();
             dataunion.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
@@ -1677,6 +1701,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
             IList<DataUnion> dataList = commRequest.data;
 
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                System.Windows.Forms.MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion dataunion;
             dataunion = new DataUnion();
             dataunion.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
@@ -1896,6 +1925,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
 
             IList<DataUnion> dataList = commRequest.data;
 
+            if (comboBoxLuxAmp.SelectedValue == null)
+            {
+                System.Windows.Forms.MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion dataunion;
             dataunion = new DataUnion();
             dataunion.USHORT16_0 = (ushort)(int)comboBoxLuxAmp.SelectedValue;
