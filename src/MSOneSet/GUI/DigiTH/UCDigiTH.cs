@@ -540,7 +540,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
                         str = string.Format("{0}:{1}", data[2] / 256, data[2] % 256);
                         textBoxDeviceManuTime.Text = str;
 
-                        str = data[3].ToString();
+                        str = ((ushort)data[3]).ToString();
                         textBoxDeviceSerNo.Text = str;
 
                     }
@@ -957,8 +957,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
             du.USHORT16_0 = val;
             dataArray.Add(du);
 
-            // A combo box with no selection makes this int cast throw, because SelectedValue is
-            // then null.
+            // A combo box with no selection has a null SelectedValue and is an input error.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             val = (ushort)((int)comboBoxUsartBaudrate.SelectedValue);
             du = new DataUnion();
             du.USHORT16_0 = val;
@@ -1047,13 +1053,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
             if (str.Equals(""))
                 str = textBoxDeviceSerNo.Text = "1068";
 
-            int ser;
+            ushort ser;
             try
             {
                 ser = UInt16.Parse(str);
 
-                // Held in an int, so 65535 becomes 65536. SetModInfo then cannot parse that as
-                // UInt16.
+                // Held in a ushort, so 65535 wraps to 0.
                 ser += 1;
                 textBoxDeviceSerNo.Text = ser.ToString();
 
@@ -1070,8 +1075,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
         }
 
         /// <summary>
-        /// Expects the date as y-m-d and the time as h:m. Malformed text throws from Parse or from
-        /// the index, because these parses are not caught.
+        /// Expects the date as y-m-d and the time as h:m. Malformed text is reported as an input
+        /// error and nothing is sent.
         /// </summary>
         private void SetModInfo()
         {
@@ -1084,7 +1089,9 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
             request.command = (byte)ENUM_COMMAND_DigiTH.SET_MODINFO;
             IList<DataUnion> dataArray = request.data;
 
-            ushort year, month, day;
+            ushort year, month, day, hour, minute, ach;
+            try
+            {
             //生产日期
             string strDate = textBoxDeviceManuDate.Text.Trim();
             string[] str = strDate.Split(new char[] { '-' });
@@ -1094,14 +1101,17 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
             //生产时间
             string strTime = textBoxDeviceManuTime.Text.Trim();
             str = strTime.Split(new char[] { ':' });
-            ushort hour, minute;
             hour = UInt16.Parse(str[0]);
             minute = UInt16.Parse(str[1]);
 
             //序列号
-            ushort ach = 0;
-
             ach = UInt16.Parse(textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
             DataUnion du;
             du = new DataUnion();
@@ -1228,6 +1238,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSensorType();
         }
 
@@ -1256,6 +1271,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
 
             DataUnion du;
             //传感器类型
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             du = new DataUnion();
 
             du.USHORT16_0 = (ushort)((int)comboBoxSensorType.SelectedValue);
@@ -1266,6 +1286,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetOutputType();
         }
 
@@ -1294,6 +1319,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
 
             DataUnion du;
             //输出类型
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             du = new DataUnion();
 
             du.USHORT16_0 = (ushort)((int)comboBoxOutputType.SelectedValue);
@@ -1304,6 +1334,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -1332,6 +1367,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
 
             DataUnion du;
             //MSUpperRange
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             du = new DataUnion();
 
             du.USHORT16_0 = (ushort)((int)comboBoxMSUpperRange.SelectedValue);
@@ -1416,6 +1456,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest request = new CommRequest();
             request.command = (byte)ENUM_COMMAND_DigiTH.SET_DACCALIB;
             request.startReference = dacCalibRegister;
@@ -1430,6 +1475,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
 
         private void buttonGetDacCalib(Object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetDacCalib();
 
         }
@@ -1464,6 +1514,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
         /// </summary>
         private void SetDacMode(ushort dacMode)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest request = new CommRequest();
             request.command = (byte)ENUM_COMMAND_DigiTH.SET_DACMODE;
             IList<DataUnion> dataArray = request.data;
@@ -1488,6 +1543,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
         /// </summary>
         private void buttonSetAll2_Click(object sender, EventArgs e)
         {
+            if (comboBoxAQParamType0.SelectedValue == null || comboBoxAQParamType1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             int value = (int)comboBoxAQParamType0.SelectedValue;
             SetAQParamType(0, value);
             value = (int)comboBoxAQParamType1.SelectedValue;
@@ -1496,6 +1556,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
 
         private void buttonGetAqParamType0_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetAQParamType();
         }
 
@@ -1511,6 +1576,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
 
         private void buttonSetAqParamType0_Click(object sender, EventArgs e)
         {
+            if (comboBoxAQParamType0.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             int value = (int)comboBoxAQParamType0.SelectedValue;
             SetAQParamType(0, value);
 
@@ -1518,11 +1588,21 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
 
         private void buttonGetAqParamType1_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetAQParamType();
         }
 
         private void buttonSetAqParamType1_Click(object sender, EventArgs e)
         {
+            if (comboBoxAQParamType1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             int value = (int)comboBoxAQParamType1.SelectedValue;
             SetAQParamType(1, value);
         }
