@@ -45,6 +45,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 					return;
 				}
 			}
+			IsSpinProcessed = true;
 			// A new service and thread are created on every start. Stop drops the reference, so
 			// IsRunning reports false afterwards.
 			commService = new CommSrviceLWS10 (deviceCommParams);
@@ -459,7 +460,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 				// This word packs hour*256+minute. For example, 3614 shows as "14:30".
 				dtString = String.Format ("{0}:{1}", mi[2] / 256, mi[2] % 256);
 				textBoxDeviceManuTime.Text = dtString;
-				short serno = mi[3];
+				ushort serno = (ushort)mi[3];
 				textBoxDeviceSerNo.Text = serno.ToString();
 				break;
 			case ENUM_COMMAND_LWS10.SET_MODINFO:		// 设置模块信息
@@ -711,8 +712,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 				data_items.Add (item);
 			}
 			// Items are appended in register order, so the order of these blocks must match the
-			// read indices in the GET_USART reply. Each combo box must have a selection, or the
-			// unboxing cast fails.
+			// read indices in the GET_USART reply. Each combo box must have a selection.
+			if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+				|| comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+				|| comboBoxUsartStopBits.SelectedValue == null) {
+				MessageBox.Show ("输入错误!");
+				return;
+			}
 			v = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
 			{
 				DataUnion item = new DataUnion ();
@@ -786,7 +792,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 				serno = textBoxDeviceSerNo.Text = "1068";
 			}
 			try {
-				int v1 = UInt16.Parse (serno);
+				ushort v1 = UInt16.Parse (serno);
 				v1++;
 				textBoxDeviceSerNo.Text = v1.ToString();
 			} catch (Exception ex) {
@@ -811,7 +817,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 			String[] sa;
 			// The date text must split into exactly "y-m-d" and the time text into "h:m". That is
 			// the format FillModInfo and the GET_MODINFO reply both produce. Each part must parse
-			// as a ushort.
+			// as a ushort, or nothing is sent.
+			try {
 			valueString = textBoxDeviceManuDate.Text.Trim ();
 			sa = valueString.Split (new Char[] { '-' });
 			v1 = UInt16.Parse (sa[0]);
@@ -822,6 +829,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 			v4 = UInt16.Parse (sa[0]);
 			v5 = UInt16.Parse (sa[1]);
 			v6 = UInt16.Parse (textBoxDeviceSerNo.Text.Trim ());
+			} catch (Exception) {
+				MessageBox.Show ("输入错误!");
+				return;
+			}
 			{
 				DataUnion item = new DataUnion ();
 				item.USHORT16_0 = v1;
@@ -948,6 +959,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 
 		// 空气标定
 		private void buttonGetCalibAir_Click (object sender, EventArgs e) {
+			if (!this.IsRunning ()) {
+				MessageBox.Show ("尚未启动通信");
+				return;
+			}
 			GetCalibAir ();
 		}
 
@@ -981,6 +996,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 
 		// 纯水吗标定
 		private void buttonGetCalibWater_Click (object sender, EventArgs e) {
+			if (!this.IsRunning ()) {
+				MessageBox.Show ("尚未启动通信");
+				return;
+			}
 			GetCalibWater ();
 		}
 
@@ -1014,6 +1033,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 
 		// 传感器类型
 		private void buttonGetSensorType_Click (object sender, EventArgs e) {
+			if (!this.IsRunning ()) {
+				MessageBox.Show ("尚未启动通信");
+				return;
+			}
 			GetSensorType ();
 		}
 
@@ -1035,9 +1058,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 			CommRequest request = new CommRequest ();
 			request.command = (byte)ENUM_COMMAND_LWS10.SET_SENSORTYPE;
 			IList<DataUnion> data_items = request.data;
+			if (comboBoxSensorType.SelectedValue == null) {
+				MessageBox.Show ("输入错误!");
+				return;
+			}
 			{
 				DataUnion item = new DataUnion ();
-				// SelectedValue must be an int. With no selection, the unboxing cast throws.
+				// SelectedValue must be an int.
 				item.USHORT16_0 = (UInt16)(int) comboBoxSensorType.SelectedValue;
 				data_items.Add (item);
 			}
@@ -1046,6 +1073,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 
 		// 输出类型
 		private void buttonGetOutputType_Click (object sender, EventArgs e) {
+			if (!this.IsRunning ()) {
+				MessageBox.Show ("尚未启动通信");
+				return;
+			}
 			GetOutputType ();
 		}
 
@@ -1067,6 +1098,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 			CommRequest request = new CommRequest ();
 			request.command = (byte)ENUM_COMMAND_LWS10.SET_OUTPUTTYPE;
 			IList<DataUnion> data_items = request.data;
+			if (comboBoxOutputType.SelectedValue == null) {
+				MessageBox.Show ("输入错误!");
+				return;
+			}
 			{
 				DataUnion item = new DataUnion ();
 				item.USHORT16_0 = (UInt16)(int) comboBoxOutputType.SelectedValue;
@@ -1077,6 +1112,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 
 		// 最大含水量
 		private void buttonGetMSUpperRange_Click (object sender, EventArgs e) {
+			if (!this.IsRunning ()) {
+				MessageBox.Show ("尚未启动通信");
+				return;
+			}
 			GetMSUpperRange ();
 		}
 		
@@ -1098,6 +1137,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 			CommRequest request = new CommRequest ();
 			request.command = (byte)ENUM_COMMAND_LWS10.SET_MSUPPERRANGE;
 			IList<DataUnion> data_items = request.data;
+			if (comboBoxMSUpperRange.SelectedValue == null) {
+				MessageBox.Show ("输入错误!");
+				return;
+			}
 			{
 				DataUnion item = new DataUnion ();
 				item.USHORT16_0 = (UInt16)(int) comboBoxMSUpperRange.SelectedValue;
@@ -1185,6 +1228,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 		/// SET_DACCALIB case.
 		/// </summary>
 		private void SetDacCalib (ushort dacCalibRegister, ushort value) {
+			if (!this.IsRunning ()) {
+				MessageBox.Show ("尚未启动通信");
+				return;
+			}
 			CommRequest request = new CommRequest ();
 			request.command = (byte)ENUM_COMMAND_LWS10.SET_DACCALIB;
 			// The start register selects which single calibration word is written. Each spinner
@@ -1201,6 +1248,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 
 		private NumericUpDown[] arrayNudDacCalib;
 		private void buttonGetDacCalib (object sender, EventArgs e) {
+			if (!this.IsRunning ()) {
+				MessageBox.Show ("尚未启动通信");
+				return;
+			}
 			GetDacCalib ();
 		}
 		private void GetDacCalib () {
@@ -1226,6 +1277,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 		/// follow the device.
 		/// </summary>
 		private void SetDacMode (ushort dacMode) {
+			if (!this.IsRunning ()) {
+				MessageBox.Show ("尚未启动通信");
+				return;
+			}
 			CommRequest request = new CommRequest ();
 			request.command = (byte)ENUM_COMMAND_LWS10.SET_DACMODE;
 			IList<DataUnion> data_items = request.data;
@@ -1245,6 +1300,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 		#endregion
 		#region 土壤类型
 		private void buttonGetSoilType_Click (object sender, EventArgs e) {
+			if (!this.IsRunning ()) {
+				MessageBox.Show ("尚未启动通信");
+				return;
+			}
 			GetSoilType ();
 		}
 
@@ -1289,6 +1348,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10 {
 			CommRequest request = new CommRequest ();
 			request.command = (byte)ENUM_COMMAND_LWS10.SET_SOILTYPE;
 			IList<DataUnion> data_items = request.data;
+			if (comboBoxTempUnit.SelectedValue == null) {
+				MessageBox.Show ("输入错误!");
+				return;
+			}
 			{
 				DataUnion item = new DataUnion ();
 				item.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
