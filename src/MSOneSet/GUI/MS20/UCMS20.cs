@@ -68,6 +68,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
                 }
             }
 
+            IsSpinProcessed = true;
             // A new service object is built on every start; Stop sets the field back to null, and
             // IsRunning tests only that field.
             commService = new CommSrviceMS20(deviceCommParams);
@@ -712,10 +713,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
                         sDate = String.Format("{0}:{1}", arr[2] / 256, arr[2] % 256);
                         this.textBoxDeviceManuTime.Text = sDate;
 
-                        short no;
-                        no = arr[3];
-                        // The serial number is read as signed short, while SetModInfo writes it as
-                        // ushort. Values above 32767 therefore display as negative.
+                        ushort no;
+                        no = (ushort)arr[3];
                         this.textBoxDeviceSerNo.Text = no.ToString();
                     }
                     break;
@@ -1205,7 +1204,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
             du.USHORT16_0 = usart;
             listu.Add(du);
 
-            // The combo values are unboxed as int. A box with no selection makes this cast throw.
+            // The combo values are unboxed as int. A box with no selection is an input error.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             usart = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = usart;
@@ -1287,7 +1293,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
                 no = textBoxDeviceSerNo.Text = "1068";
             }
 
-            int filledNo;
+            ushort filledNo;
             try
             {
                 filledNo = ushort.Parse(no);
@@ -1308,8 +1314,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
         }
 
         /// <summary>
-        /// The date must be typed as Y-M-D and the time as H:M. Malformed text makes ushort.Parse
-        /// throw, and it is not caught here.
+        /// The date must be typed as Y-M-D and the time as H:M. Malformed text is reported as an
+        /// input error and nothing is sent.
         /// </summary>
         void SetModInfo()
         {
@@ -1327,6 +1333,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
             string tmp;
             ushort year, month, day, hour, minute, serNo;
 
+            try
+            {
             tmp = textBoxDeviceManuDate.Text.Trim();
             string[] arrDate = tmp.Split('-');
             year = ushort.Parse(arrDate[0]);
@@ -1339,6 +1347,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
             minute = ushort.Parse(arrDate[1]);
 
             serNo = ushort.Parse(textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
 
             DataUnion du = new DataUnion();
@@ -1479,6 +1493,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
 
         private void buttonGetSoilType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSoilType();
         }
 
@@ -1509,6 +1528,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
             //Send data
             IList<DataUnion> listu = commRequest.data;
 
+            if (comboBoxSoilType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion du = new DataUnion();
 
             du.USHORT16_0 = (ushort)(int)comboBoxSoilType.SelectedValue;
@@ -1557,6 +1581,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
 
         private void buttonGetCalibAir_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibAir();
         }
 
@@ -1600,6 +1629,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
 
         private void buttonGetCalibWater_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibWater();
         }
 
@@ -1641,6 +1675,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSensorType();
         }
 
@@ -1671,6 +1710,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
             //Send data
             IList<DataUnion> listu = commRequest.data;
 
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion du = new DataUnion();
             du.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
             listu.Add(du);
@@ -1681,6 +1725,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetOutputType();
         }
 
@@ -1710,6 +1759,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
             //Send data
             IList<DataUnion> listu = commRequest.data;
 
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion du = new DataUnion();
             du.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
             listu.Add(du);
@@ -1720,6 +1774,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetMSUpperRange();
         }
         void GetMSUpperRange()
@@ -1748,6 +1807,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
             //Send data
             IList<DataUnion> listu = commRequest.data;
 
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion du = new DataUnion();
             du.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
             listu.Add(du);
@@ -1861,6 +1925,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
         /// </summary>
         void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_MS20.SET_DACCALIB;
             commRequest.startReference = dacCalibRegister;
@@ -1878,6 +1947,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetDacCalib();
         }
         void GetDacCalib()
@@ -1910,6 +1984,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
         }
         void SetDacMode(ushort dacMode)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_MS20.SET_DACMODE;
             //Send data
@@ -1933,6 +2012,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
 
         private void buttonGetTempCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetTempCalib();
         }
 
@@ -1988,6 +2072,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
 
         private void buttonGetAQParamType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetAQParamType();
         }
 
@@ -2016,6 +2105,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
             //Send data
             IList<DataUnion> listu = commRequest.data;
 
+            if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion du = new DataUnion();
             // O1 goes in the first register and O2 in the second. The GET_AQPARAMTYPE reply is
             // read in the same order.
@@ -2035,6 +2129,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
         #region 自定义土壤类型
         private void buttonGetVWCUDF_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetEpsilonCalibSeg();
             GetEpsilonCalibSegCoff();       
         }
@@ -2123,6 +2222,9 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
         /// </summary>
         void SetEpsilonCalibSegCoff()
         {
+            // The breakpoint write has already shown the not-started message.
+            if (!IsRunning())
+                return;
             try
             {
                 CommRequest commRequest = new CommRequest();
