@@ -889,6 +889,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
             du.Add(ddu);
 
             //1.波特率
+            if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null
+                || this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             tu = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
             ddu = new DataUnion();
             ddu.USHORT16_0 = tu;
@@ -901,11 +907,6 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
             du.Add(ddu);
 
             //3.校验
-            if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
-            {
-                MessageBox.Show("输入错误!");
-                return;
-            }
             tu = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
             ddu = new DataUnion();
             ddu.USHORT16_0 = tu;
