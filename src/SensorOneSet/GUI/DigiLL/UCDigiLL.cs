@@ -194,7 +194,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
 
             // The combos hold DataItem lists whose Value must be a boxed int. Message sets
             // SelectedValue with (int), and the Set methods read it back with (ushort)(int); that
-            // unbox throws for any other type and for null.
+            // unbox throws for any other type, and a null value is refused first.
             comboBoxUsartProtocol.DataSource = DigiLLDataModel.commProtocol;
             comboBoxUsartProtocol.DisplayMember = "Name";
             comboBoxUsartProtocol.ValueMember = "Value";
@@ -207,9 +207,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
             comboBoxUsartDataBits.DisplayMember = "Name";
             comboBoxUsartDataBits.ValueMember = "Value";
             // Index -1 leaves the box blank until a device reply sets SelectedValue. A Set method
-            // run while a box is still blank gets a null SelectedValue, and its (int) unbox
-            // throws. Protocol and baud rate are not cleared, so they keep the first item the
-            // binding selects.
+            // run while a box is still blank shows the input-error message and sends nothing.
+            // Protocol and baud rate are not cleared, so they keep the first item the binding
+            // selects.
             comboBoxUsartDataBits.SelectedIndex = -1;
 
             comboBoxUsartParity.DataSource = DigiLLDataModel.commParity;
@@ -1818,6 +1818,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
             //the value to be written to the device is loaded into the structure unit and added to the collection
             DataUnion du;
 
+            if (comboBoxPWLUnit.SelectedValue == null || comboBoxPWLDecPtNum.SelectedValue == null || comboBoxTempUnit.SelectedValue == null || comboBoxFloatByteOrder.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             // Item order follows the reads in the GET_USERCONFIG case: pressure unit, decimal
             // count, temperature unit, float byte order, warm-up time, async interval, then two
             // words written as 0.
@@ -2302,6 +2307,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
 
             DataUnion data;
             
+            if (this.comboBoxSensorCalibPLVPolar.SelectedValue == null || this.comboBoxSensorCalibADCGain.SelectedValue == null || this.comboBoxSensorCalibCalibPointNum.SelectedValue == null || this.comboBoxSensorCalibFullRange.SelectedValue == null || this.comboBoxSensorCalibPressureType.SelectedValue == null || this.comboBoxSensorCalibADCSpeed.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             data = new DataUnion();
             // Each combo value is truncated to 16 bits by the ushort cast and then widened into
             // the 32-bit item.
@@ -2832,6 +2842,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
 
             DataUnion data;
 
+            if (this.comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             data = new DataUnion();
             data.USHORT16_0 = (ushort)(int)(this.comboBoxSensorType.SelectedValue);
             commData.Add(data);
@@ -2885,6 +2900,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
 
             DataUnion data;
 
+            if (this.comboBoxTempSensor.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             data = new DataUnion();
             data.USHORT16_0 = (ushort)(int)(this.comboBoxTempSensor.SelectedValue);
             commData.Add(data);
@@ -2938,6 +2958,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
 
             DataUnion data;
 
+            if (this.comboBoxZeroAutoCut.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             data = new DataUnion();
             data.USHORT16_0 = (ushort)(int)(this.comboBoxZeroAutoCut.SelectedValue);
             commData.Add(data);
