@@ -1208,6 +1208,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLTN
             IList<DataUnion> dataList = request.data;
 
             DataUnion temp;
+            if (comboBoxSensorType.SelectedValue == null || comboBoxIntPinSignal.SelectedValue == null || comboBoxLCOAdjust.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             temp = new DataUnion();
             temp.USHORT16_0 = (ushort)((int)(comboBoxSensorType.SelectedValue));
             dataList.Add(temp);
@@ -1264,6 +1269,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLTN
 
             DataUnion temp;
 
+            if (comboBoxAnalogFrontEnd.SelectedValue == null || comboBoxNoiseFloorLevel.SelectedValue == null || comboBoxWDTThreshold.SelectedValue == null || comboBoxMinNumLtnStrike.SelectedValue == null || comboBoxSpikeRejection.SelectedValue == null || comboBoxFloatByteOrder.SelectedValue == null || comboBoxRegClearConfig.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             temp = new DataUnion();
             // Register order must match the indices read in GET_SENSORUSERCONFIG. Each combo needs
             // a selection, normally filled by an earlier read.
