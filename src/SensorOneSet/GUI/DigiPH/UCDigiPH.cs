@@ -1512,6 +1512,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 			commRequest.command = (int)ENUM_COMMAND_DigiPH.SET_SENSORTYPE;
 			IList<DataUnion> data = commRequest.data;
 			DataUnion dataUnion;
+			if (comboBoxSensorType.SelectedValue == null)
+			{
+				MessageBox.Show(global::Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
 			data.Add(dataUnion);
@@ -1551,6 +1556,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 			commRequest.command = (int)ENUM_COMMAND_DigiPH.SET_TEMPSENSOR;
 			IList<DataUnion> data = commRequest.data;
 			DataUnion dataUnion;
+			if (comboBoxTempSensor.SelectedValue == null)
+			{
+				MessageBox.Show(global::Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxTempSensor.SelectedValue;
 			data.Add(dataUnion);
@@ -1638,6 +1648,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 			commRequest.command = (int)ENUM_COMMAND_DigiPH.SET_USERCONFIG;
 			IList<DataUnion> data = commRequest.data;
 			DataUnion dataUnion;
+			if (comboBoxTempUnit.SelectedValue == null || comboBoxTempCompensateEn.SelectedValue == null || comboBoxFloatByteOrder.SelectedValue == null)
+			{
+				MessageBox.Show(global::Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
 			data.Add(dataUnion);
@@ -2280,6 +2295,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 			commRequest.command = (int)ENUM_COMMAND_DigiPH.SET_PHCALIBGROUP;
 			IList<DataUnion> data = commRequest.data;
 			DataUnion dataUnion;
+			if (comboBoxPHCalibGroup.SelectedValue == null)
+			{
+				MessageBox.Show(global::Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxPHCalibGroup.SelectedValue;
 			data.Add(dataUnion);
