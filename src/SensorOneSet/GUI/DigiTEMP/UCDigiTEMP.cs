@@ -1182,6 +1182,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
             IList<DataUnion> wsTCPData = commRequest.data;
 
             DataUnion tempDataunion;
+            if (comboBoxTempUnit.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             tempDataunion = new DataUnion();
             // The unit is sent first and the calibration second, the order in which the
             // GET_USERCONFIG_TEMPUNIT case reads them.
@@ -1235,6 +1240,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
             IList<DataUnion> wsTCPData = commRequest.data;
 
             DataUnion tempDataunion;
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             tempDataunion = new DataUnion();
             tempDataunion.USHORT16_0 = (UInt16)(int)comboBoxSensorType.SelectedValue;
             wsTCPData.Add(tempDataunion);
@@ -1280,6 +1290,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
             IList<DataUnion> wsTCPData = commRequest.data;
 
             DataUnion tempDataunion;
+            if (comboBoxTempSensor.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             tempDataunion = new DataUnion();
             tempDataunion.USHORT16_0 = (UInt16)(int)comboBoxTempSensor.SelectedValue;
             wsTCPData.Add(tempDataunion);
