@@ -1410,6 +1410,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
             IList<DataUnion> regValues = commRequest.data;
 
             DataUnion mbRegValue;
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             mbRegValue = new DataUnion();
             // Unboxes SelectedValue as int, so a type must be selected.
             mbRegValue.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
@@ -1457,6 +1462,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
             IList<DataUnion> regValues = commRequest.data;
 
             DataUnion mbRegValue;
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             mbRegValue = new DataUnion();
             mbRegValue.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
             regValues.Add(mbRegValue);
@@ -1507,6 +1517,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
             IList<DataUnion> regValues = commRequest.data;
 
             DataUnion mbRegValue;
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             mbRegValue = new DataUnion();
             mbRegValue.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
             regValues.Add(mbRegValue);
@@ -1696,6 +1711,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
         /// </summary>
         private void buttonSetAll2_Click(object sender, EventArgs e)
         {
+            if (comboBoxAQParamType0.SelectedValue == null || comboBoxAQParamType1.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             int value = (int)comboBoxAQParamType0.SelectedValue;
             this.SetAQParamType(0, value);
 
@@ -1726,6 +1746,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
 
         private void buttonSetAqParamType0_Click(object sender, EventArgs e)
         {
+            if (comboBoxAQParamType0.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             int value = (int)comboBoxAQParamType0.SelectedValue;
             SetAQParamType(0, value);
         }
@@ -1742,6 +1767,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
 
         private void buttonSetAqParamType1_Click(object sender, EventArgs e)
         {
+            if (comboBoxAQParamType1.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             int value = (int)comboBoxAQParamType1.SelectedValue;
             SetAQParamType(1, value);
         }
