@@ -1202,6 +1202,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                 request.command = (int)ENUM_COMMAND_DigiTHPGen2.SET_USERCONFIG_TEMPUNIT;
                 IList<DataUnion> param = request.data;
                 DataUnion d;
+                if (comboBoxTempUnit.SelectedValue == null)
+                {
+                    MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                    return;
+                }
                 d = new DataUnion();
                 // Register 0 is the unit code chosen in the combo box, and register 1 is the
                 // scaled offset. This is the same order the read case decodes.
@@ -1322,6 +1327,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                 request.command = (int)ENUM_COMMAND_DigiTHPGen2.SET_SENSORTYPE;
                 IList<DataUnion> param = request.data;
                 DataUnion du;
+                if (comboBoxSensorType.SelectedValue == null)
+                {
+                    MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                    return;
+                }
                 du = new DataUnion();
                 du.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
                 param.Add(du);
@@ -1368,6 +1378,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                 request.command = (int)ENUM_COMMAND_DigiTHPGen2.SET_TEMPSENSOR;
                 IList<DataUnion> param = request.data;
                 DataUnion du;
+                if (comboBoxTempSensor.SelectedValue == null)
+                {
+                    MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                    return;
+                }
                 du = new DataUnion();
                 du.USHORT16_0 = (ushort)(int)comboBoxTempSensor.SelectedValue;
                 param.Add(du);
