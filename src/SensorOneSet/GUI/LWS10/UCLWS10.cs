@@ -1420,6 +1420,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			request.command = 232;
 			
 			IList<DataUnion> data = request.data;
+			if(comboBoxSensorType.SelectedValue == null){
+				MessageBox.Show(Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			DataUnion dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
 			data.Add(dataUnion);
@@ -1462,6 +1466,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			request.command = 234;
 			
 			IList<DataUnion> data = request.data;
+			if(comboBoxOutputType.SelectedValue == null){
+				MessageBox.Show(Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			DataUnion dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
 			data.Add(dataUnion);
@@ -1499,6 +1507,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			request.command = 236;
 			
 			IList<DataUnion> data = request.data;
+			if(comboBoxMSUpperRange.SelectedValue == null){
+				MessageBox.Show(Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			DataUnion dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
 			data.Add(dataUnion);
@@ -1728,6 +1740,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			IList<DataUnion> data = request.data;
 			DataUnion dataUnion;
 			
+			if(comboBoxTempUnit.SelectedValue == null){
+				MessageBox.Show(Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
 			data.Add(dataUnion);
