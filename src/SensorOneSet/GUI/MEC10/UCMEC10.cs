@@ -2074,6 +2074,11 @@ nudIHIC.Enabled = false;
             commRequest.command = 232;
 
             IList<DataUnion> dataList = commRequest.data;
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion dataUnion=new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
             dataList.Add(dataUnion);
@@ -2118,6 +2123,11 @@ nudIHIC.Enabled = false;
             commRequest.command = 234;
 
             IList<DataUnion> dataList = commRequest.data;
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
             dataList.Add(dataUnion);
@@ -2180,6 +2190,11 @@ nudIHIC.Enabled = false;
             commRequest.command = 236;
 
             IList<DataUnion> dataList = commRequest.data;
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
             dataList.Add(dataUnion);
@@ -2207,6 +2222,11 @@ nudIHIC.Enabled = false;
              commRequest.command = 254;
             
             IList<DataUnion> dataList=commRequest.data;           
+            if (comboBoxECUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion dataUnion=new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxECUpperRange.SelectedValue;
             dataList.Add(dataUnion);
@@ -2727,6 +2747,11 @@ nudIHIC.Enabled = false;
             CommRequest commRequest = new CommRequest();
             commRequest.command = 51;
             IList<DataUnion> dataList = commRequest.data;
+            if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxAQParam0.SelectedValue;
             dataList.Add(dataUnion);
@@ -2747,6 +2772,11 @@ nudIHIC.Enabled = false;
             CommRequest commRequest = new CommRequest();
             commRequest.command = 53;
             IList<DataUnion> dataList = commRequest.data;
+            if (comboBoxAQParam2.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxAQParam2.SelectedValue;
             dataList.Add(dataUnion);
@@ -2826,6 +2856,11 @@ nudIHIC.Enabled = false;
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxSoilType.SelectedValue;
             dataList.Add(dataUnion);
+            if (comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
             dataList.Add(dataUnion);
@@ -3139,6 +3174,11 @@ nudIHIC.Enabled = false;
             commRequest.command = 274;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion;
+            if (comboBoxVwcEcCompensate.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxVwcEcCompensate.SelectedValue;
             dataList.Add(dataUnion);
@@ -3184,6 +3224,11 @@ nudIHIC.Enabled = false;
             commRequest.command = 276;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion;
+            if (comboBoxTempSensorSel.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxTempSensorSel.SelectedValue;
             dataList.Add(dataUnion);
