@@ -556,6 +556,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             request.command = 0xE8;
             IList<DataUnion> data = request.data;
 
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion d1 = new DataUnion();
             d1.USHORT16_0 = (UInt16)(int)comboBoxSensorType.SelectedValue;
             data.Add(d1);
@@ -596,6 +601,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             request.command = 0xEA;
             IList<DataUnion> data = request.data;
 
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion d1 = new DataUnion();
             d1.USHORT16_0 = (UInt16)(int)comboBoxOutputType.SelectedValue;
 
@@ -654,6 +664,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             request.command = 0xEC;
             IList<DataUnion> data = request.data;
 
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion d1 = new DataUnion();
             d1.USHORT16_0 = (UInt16)(int)comboBoxMSUpperRange.SelectedValue;
             data.Add(d1);
@@ -677,6 +692,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             request.command = 0xFE;
             IList<DataUnion> data = request.data;
 
+            if (comboBoxECUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion d1 = new DataUnion();
             d1.USHORT16_0 = (UInt16)(int)comboBoxECUpperRange.SelectedValue;
             data.Add(d1);

@@ -66,6 +66,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             IList<DataUnion> dataBytes = cmd.data;
             DataUnion du;
 
+            if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = ((UInt16)(int)comboBoxAQParam0.SelectedValue);
             dataBytes.Add(du);
@@ -163,6 +168,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             du.USHORT16_0 = ((UInt16)(int)comboBoxSoilType.SelectedValue);
             dataBytes.Add(du);
 
+            if (comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = ((UInt16)(int)comboBoxTempUnit.SelectedValue);
             dataBytes.Add(du);
@@ -475,6 +485,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             IList<DataUnion> dataBytes = cmd.data;
             DataUnion du;
 
+            if (comboBoxVwcEcCompensate.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = ((UInt16)(int)comboBoxVwcEcCompensate.SelectedValue);
             dataBytes.Add(du);
@@ -523,6 +538,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             IList<DataUnion> dataBytes = cmd.data;
             DataUnion du;
 
+            if (comboBoxTempSensorSel.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = ((UInt16)(int)comboBoxTempSensorSel.SelectedValue);
             dataBytes.Add(du);
@@ -707,6 +727,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             IList<DataUnion> dataBytes = cmd.data;
             DataUnion du;
 
+            if (comboBoxSensorName.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = ((UInt16)(int)comboBoxSensorName.SelectedValue);
             dataBytes.Add(du);
