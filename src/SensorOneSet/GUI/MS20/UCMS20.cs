@@ -1770,6 +1770,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             request.command = (byte)ENUM_COMMAND_MS20.SET_SOILTYPE;
             IList<DataUnion> dataList = request.data;
 
+            if (comboBoxSoilType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion element = new DataUnion();
             element.USHORT16_0 = (ushort)(int)comboBoxSoilType.SelectedValue;
             dataList.Add(element);
@@ -1939,6 +1944,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             request.command = (byte)ENUM_COMMAND_MS20.SET_SENSORTYPE;
             IList<DataUnion> dataList = request.data;
 
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion element = new DataUnion();
             element.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
             dataList.Add(element);
@@ -1985,6 +1995,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             request.command = (byte)ENUM_COMMAND_MS20.SET_OUTPUTTYPE;
             IList<DataUnion> dataList = request.data;
 
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion element = new DataUnion();
             element.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
             dataList.Add(element);
@@ -2030,6 +2045,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             request.command = (byte)ENUM_COMMAND_MS20.SET_MSUPPERRANGE;
             IList<DataUnion> dataList = request.data;
 
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion element = new DataUnion();
             element.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
             dataList.Add(element);
@@ -2362,6 +2382,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             request.command = (byte)ENUM_COMMAND_MS20.SET_AQPARAMTYPE;
             IList<DataUnion> dataList = request.data;
 
+            if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion element = new DataUnion();
             element.USHORT16_0 = (ushort)(int)comboBoxAQParam0.SelectedValue;
             dataList.Add(element);
