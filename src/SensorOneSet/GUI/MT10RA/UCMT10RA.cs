@@ -2139,6 +2139,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 IList<DataUnion> list = commRequest.data;
 
                 DataUnion du;
+                if (comboBoxSensorType.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 du = new DataUnion();
                 // The cast expects a selection in the combo box, as SelectedValue is null
                 // otherwise.
@@ -2187,6 +2192,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 IList<DataUnion> list = commRequest.data;
 
                 DataUnion du;
+                if (comboBoxOutputType.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 du = new DataUnion();
                 du.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
                 list.Add(du);
@@ -2248,6 +2258,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 IList<DataUnion> list = commRequest.data;
 
                 DataUnion du;
+                if (comboBoxMSUpperRange.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 du = new DataUnion();
                 du.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
                 list.Add(du);
@@ -2275,6 +2290,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 IList<DataUnion> list = commRequest.data;
 
                 DataUnion du;
+                if (comboBoxECUpperRange.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 du = new DataUnion();
                 du.USHORT16_0 = (ushort)(int)comboBoxECUpperRange.SelectedValue;
                 list.Add(du);
@@ -2798,6 +2818,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 IList<DataUnion> list = commRequest.data;
 
                 DataUnion du;
+                if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 du = new DataUnion();
                 du.USHORT16_0 = (ushort)(int)comboBoxAQParam0.SelectedValue;
                 list.Add(du);
@@ -2901,6 +2926,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 du.USHORT16_0 = (ushort)(int)comboBoxSoilType.SelectedValue;
                 list.Add(du);
 
+                if (comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 du = new DataUnion();
                 du.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
                 list.Add(du);
@@ -3250,6 +3280,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 IList<DataUnion> list = commRequest.data;
 
                 DataUnion du;
+                if (comboBoxVwcEcCompensate.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 du = new DataUnion();
                 // One register holding the selected compensation value; the response handler reads
                 // it back.
@@ -3298,6 +3333,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 IList<DataUnion> list = commRequest.data;
 
                 DataUnion du;
+                if (comboBoxTempSensorSel.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 du = new DataUnion();
                 // One register holding the selected temperature sensor; a selection is expected in
                 // the combo box, since SelectedValue is null otherwise.
