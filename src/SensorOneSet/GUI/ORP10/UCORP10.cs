@@ -1459,6 +1459,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
             IList<DataUnion> dataUnions = commRequest.data;
             DataUnion data;
 
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             data = new DataUnion();
             data.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
             dataUnions.Add(data);
@@ -1501,6 +1506,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
             IList<DataUnion> dataUnions = commRequest.data;
             DataUnion data;
 
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             data = new DataUnion();
             data.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
             dataUnions.Add(data);
@@ -1542,6 +1552,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
             IList<DataUnion> dataUnions = commRequest.data;
             DataUnion data;
 
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             data = new DataUnion();
             data.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
             dataUnions.Add(data);
