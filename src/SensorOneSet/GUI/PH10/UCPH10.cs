@@ -1597,6 +1597,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
             IList<DataUnion> data = commRequestModel.data;
 
             DataUnion datatemp;
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             datatemp = new DataUnion();
             datatemp.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
             data.Add(datatemp);
@@ -1650,6 +1655,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
             IList<DataUnion> data = commRequestModel.data;
 
             DataUnion datatemp;
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             datatemp = new DataUnion();
             datatemp.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
             data.Add(datatemp);
@@ -1701,6 +1711,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
             IList<DataUnion> data = commRequestModel.data;
 
             DataUnion datatemp;
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             datatemp = new DataUnion();
             datatemp.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
             data.Add(datatemp);
@@ -1931,6 +1946,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
             IList<DataUnion> data = commRequestModel.data;
 
             DataUnion datatemp;
+            if (comboBoxTempCompensate.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             datatemp = new DataUnion();
             datatemp.USHORT16_0 = (ushort)(int)comboBoxTempCompensate.SelectedValue;
             data.Add(datatemp);
