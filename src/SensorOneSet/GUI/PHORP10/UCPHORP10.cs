@@ -2939,6 +2939,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 			request.command = (int)ENUM_COMMAND_PHORP10.SET_SENSORTYPE;
 			IList<DataUnion> unionList = request.data;
 			DataUnion union;
+			if (this.comboBoxSensorType.SelectedValue == null)
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+				return;
+			}
 			union = new DataUnion();
 			union.USHORT16_0 = (ushort)(int)this.comboBoxSensorType.SelectedValue;
 			unionList.Add(union);
@@ -2977,6 +2982,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 			request.command = (int)ENUM_COMMAND_PHORP10.SET_OUTPUTTYPE;
 			IList<DataUnion> unionList = request.data;
 			DataUnion union;
+			if (this.comboBoxOutputType.SelectedValue == null)
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+				return;
+			}
 			union = new DataUnion();
 			union.USHORT16_0 = (ushort)(int)this.comboBoxOutputType.SelectedValue;
 			unionList.Add(union);
@@ -3016,6 +3026,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 			request.command = (int)ENUM_COMMAND_PHORP10.SET_PHRANGE;
 			IList<DataUnion> unionList = request.data;
 			DataUnion union;
+			if (this.comboBoxMSUpperRange.SelectedValue == null)
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+				return;
+			}
 			union = new DataUnion();
 			union.USHORT16_0 = (ushort)(int)this.comboBoxMSUpperRange.SelectedValue;
 			unionList.Add(union);
@@ -3196,6 +3211,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
             request.command = (int)ENUM_COMMAND_PHORP10.SET_TEMPCOMPENSATE;
             IList<DataUnion> unionList = request.data;
             DataUnion union;
+            if (this.comboBoxTempCompensate.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             union = new DataUnion();
             union.USHORT16_0 = (ushort)(int)this.comboBoxTempCompensate.SelectedValue;
             unionList.Add(union);
@@ -3327,6 +3347,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
             request.command = (int)ENUM_COMMAND_PHORP10.SET_ANALOGOUTPUTSEL;
             IList<DataUnion> unionList = request.data;
             DataUnion union;
+            if (this.comboBoxAnalogOutputSel.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             union = new DataUnion();
             union.USHORT16_0 = (ushort)(int)this.comboBoxAnalogOutputSel.SelectedValue;
             unionList.Add(union);
@@ -3726,6 +3751,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
             request.command = (int)ENUM_COMMAND_PHORP10.SET_FLOATBYTEORDER;
             IList<DataUnion> unionList = request.data;
             DataUnion union;
+            if (this.comboBoxFloatByteOrder.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             union = new DataUnion();
             union.USHORT16_0 = (ushort)(int)this.comboBoxFloatByteOrder.SelectedValue;
             unionList.Add(union);
