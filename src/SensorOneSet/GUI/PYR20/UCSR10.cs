@@ -1258,6 +1258,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
             CR.command = (int)ENUM_COMMAND_PYR20.SET_SENSORTYPE;
             IList<DataUnion> data = CR.data;
             DataUnion du;
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (UInt16)(int)comboBoxSensorType.SelectedValue;
             data.Add(du);
@@ -1303,6 +1308,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
             CR.command = (int)ENUM_COMMAND_PYR20.SET_OUTPUTTYPE;
             IList<DataUnion> data = CR.data;
             DataUnion du;
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (UInt16)(int)comboBoxOutputType.SelectedValue;
             data.Add(du);
@@ -1346,6 +1356,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
             CR.command = (int)ENUM_COMMAND_PYR20.SET_MSUPPERRANGE;
             IList<DataUnion> data = CR.data;
             DataUnion du;
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (UInt16)(int)comboBoxMSUpperRange.SelectedValue;
             data.Add(du);
