@@ -1776,6 +1776,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				commRequest.command = 232;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
+				if (this.comboBoxSensorType.SelectedValue == null)
+				{
+					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+					return;
+				}
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxSensorType.SelectedValue;
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
@@ -1820,6 +1825,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				commRequest.command = 234;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
+				if (this.comboBoxOutputType.SelectedValue == null)
+				{
+					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+					return;
+				}
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxOutputType.SelectedValue;
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
@@ -1881,6 +1891,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				commRequest.command = 236;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
+				if (this.comboBoxMSUpperRange.SelectedValue == null)
+				{
+					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+					return;
+				}
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxMSUpperRange.SelectedValue;
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
@@ -1908,6 +1923,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				commRequest.command = 254;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
+				if (this.comboBoxECUpperRange.SelectedValue == null)
+				{
+					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+					return;
+				}
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxECUpperRange.SelectedValue;
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
@@ -2226,6 +2246,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				DataUnion dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxSoilType.SelectedValue;
 				data.Add(dataUnion);
+				if (this.comboBoxTempUnit.SelectedValue == null)
+				{
+					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+					return;
+				}
 				dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxTempUnit.SelectedValue;
 				data.Add(dataUnion);
@@ -2551,6 +2576,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				commRequest.command = 274;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
+				if (this.comboBoxVwcEcCompensate.SelectedValue == null)
+				{
+					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+					return;
+				}
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxVwcEcCompensate.SelectedValue;
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
@@ -2597,6 +2627,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				commRequest.command = 276;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
+				if (this.comboBoxTempSensorSel.SelectedValue == null)
+				{
+					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+					return;
+				}
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxTempSensorSel.SelectedValue;
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
