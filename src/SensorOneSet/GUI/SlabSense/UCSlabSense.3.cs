@@ -511,6 +511,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             request.command = 0xe8;
             IList<DataUnion> values = request.data;
             DataUnion du;
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
             values.Add(du);
@@ -554,6 +559,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             request.command = 0xea;
             IList<DataUnion> values = request.data;
             DataUnion du;
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
             values.Add(du);
@@ -615,6 +625,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             request.command = 0xec;
             IList<DataUnion> values = request.data;
             DataUnion du;
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
             values.Add(du);
@@ -637,6 +652,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             request.command = 0xfe;
             IList<DataUnion> values = request.data;
             DataUnion du;
+            if (comboBoxECUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (ushort)(int)comboBoxECUpperRange.SelectedValue;
             values.Add(du);
@@ -1000,6 +1020,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             du = new DataUnion();
             du.USHORT16_0 = (ushort)(int)comboBoxSoilType.SelectedValue;
             values.Add(du);
+            if (comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
             values.Add(du);

@@ -363,6 +363,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             Common.CommRequest req = new Common.CommRequest();
             req.command = (int)ENUM_COMMAND_SlabSense.SET_VWCECCOMPENSATE;
             IList<Common.DataUnion> data = req.data;
+            if (comboBoxVwcEcCompensate.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.INFO_INPUT_ERROR);
+                return;
+            }
             data.Add(new Common.DataUnion { USHORT16_0 = (ushort)(int)comboBoxVwcEcCompensate.SelectedValue });
             commService.AddUserRequest(req);
         }
@@ -408,6 +413,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             Common.CommRequest req = new Common.CommRequest();
             req.command = (int)ENUM_COMMAND_SlabSense.SET_TEMPSENSORSEL;
             IList<Common.DataUnion> data = req.data;
+            if (comboBoxTempSensorSel.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.INFO_INPUT_ERROR);
+                return;
+            }
             data.Add(new Common.DataUnion { USHORT16_0 = (ushort)(int)comboBoxTempSensorSel.SelectedValue });
             commService.AddUserRequest(req);
         }
@@ -769,6 +779,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             Common.CommRequest req = new Common.CommRequest();
             req.command = (int)ENUM_COMMAND_SlabSense.SET_EPUDFCALIBMETHOD;
             IList<Common.DataUnion> data = req.data;
+            if (comboBoxEpsilonCalibMethod.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.INFO_INPUT_ERROR);
+                return;
+            }
             data.Add(new Common.DataUnion { USHORT16_0 = (ushort)(int)comboBoxEpsilonCalibMethod.SelectedValue });
             commService.AddUserRequest(req);
         }
