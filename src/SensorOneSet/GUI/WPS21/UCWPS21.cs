@@ -1658,6 +1658,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 commRequest.command = 232;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
+                if (comboBoxSensorType.SelectedValue == null)
+                {
+                    MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 item = default(DataUnion);
                 item.USHORT16_0 = (ushort)(int)(comboBoxSensorType.SelectedValue);
                 data.Add(item);
@@ -1700,6 +1705,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 commRequest.command = 234;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
+                if (comboBoxOutputType.SelectedValue == null)
+                {
+                    MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 item = default(DataUnion);
                 item.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
                 data.Add(item);
@@ -1759,6 +1769,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 commRequest.command = 236;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
+                if (comboBoxMSUpperRange.SelectedValue == null)
+                {
+                    MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 item = default(DataUnion);
                 item.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
                 data.Add(item);
@@ -1784,6 +1799,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 commRequest.command = 254;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
+                if (comboBoxECUpperRange.SelectedValue == null)
+                {
+                    MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 item = default(DataUnion);
                 item.USHORT16_0 = (ushort)(int)comboBoxECUpperRange.SelectedValue;
                 data.Add(item);
@@ -2042,6 +2062,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 commRequest.command = 49;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
+                if (this.comboBoxTempUnit.SelectedValue == null || this.comboBoxMeasMethod.SelectedValue == null)
+                {
+                    MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 item = default(DataUnion);
                 item.USHORT16_0 = (ushort)(int)this.comboBoxTempUnit.SelectedValue;
                 data.Add(item);
@@ -2247,6 +2272,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 commRequest.command = 274;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
+                if (comboBoxVwcEcCompensate.SelectedValue == null)
+                {
+                    MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 item = default(DataUnion);
                 item.USHORT16_0 = (ushort)(int)comboBoxVwcEcCompensate.SelectedValue;
                 data.Add(item);
@@ -2290,6 +2320,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 commRequest.command = 276;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
+                if (comboBoxTempSensorSel.SelectedValue == null)
+                {
+                    MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 item = default(DataUnion);
                 item.USHORT16_0 = (ushort)(int)comboBoxTempSensorSel.SelectedValue;
                 data.Add(item);
@@ -2537,6 +2572,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
+                if (comboBoxEpsilonCalibMethod.SelectedValue == null)
+                {
+                    MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 item = default(DataUnion);
                 item.USHORT16_0 = (ushort)(int)comboBoxEpsilonCalibMethod.SelectedValue;
                 data.Add(item);
