@@ -38,6 +38,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
         /// device's register order.
         /// </summary>
         private NumericUpDown[] arrayNudDacCalib;
+        private bool updatingDacCalib = false;
 
         /// <summary>
         /// Has the same signature as Message, so Message can be wrapped and passed to
@@ -725,9 +726,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
                         for (int i = 0; i < mbRegValues.Count; i++)
                         {
                             DataUnion regValue = mbRegValues[i];
-                            // Setting Value from a reply goes through the same spinner whose
-                            // ValueChanged handler queues SET_DACCALIB when the value differs.
-                            arrayNudDacCalib[i].Value = (decimal)regValue.USHORT16_0;
+                            // Setting Value from a reply raises the spinner's ValueChanged when
+                            // the value differs, and SetDacCalib sends nothing while
+                            // updatingDacCalib is set.
+                            updatingDacCalib = true;
+                            try
+                            {
+                                arrayNudDacCalib[i].Value = (decimal)regValue.USHORT16_0;
+                            }
+                            finally
+                            {
+                                updatingDacCalib = false;
+                            }
                         }
 
                     }
@@ -1547,8 +1557,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
 
         /// <summary>
         /// Each change of a spinner immediately writes that one register, so stepping by arrows
-        /// sends one write per step; the decimal value is truncated to UInt16 and the designer caps
-        /// it at 4095.
+        /// sends one write per step; values set by the GET_DACCALIB reply send nothing. The
+        /// decimal value is truncated to UInt16 and the designer caps it at 4095.
         /// </summary>
         private void nudVLOT_ValueChanged(object sender, EventArgs e)
         {
@@ -1604,6 +1614,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
         /// </summary>
         private void SetDacCalib(UInt16 dacCalibRegister, UInt16 value)
         { 
+            if (updatingDacCalib)
+            {
+                return;
+            }
             if (!IsRunning())
             {
                 MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
