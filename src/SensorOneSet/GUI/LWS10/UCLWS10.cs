@@ -769,12 +769,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 						// applied.
 						ushort[] ushortArray = new ushort[LWS10DataModel.MBR_DACCALIBIDX_NUM];
 						IList<DataUnion> data = commRespose.data;
-						for(int i=0;i<data.Count;i++){
-							DataUnion dataUnion = data[i];
-							arrayNudDacCalib[i].Value = dataUnion.USHORT16_0;
-							arrayNudDacCalib[i].Update();
+						IsSpinProcessed = false;
+						try {
+							for(int i=0;i<data.Count;i++){
+								DataUnion dataUnion = data[i];
+								arrayNudDacCalib[i].Value = dataUnion.USHORT16_0;
+								arrayNudDacCalib[i].Update();
+							}
+						} finally {
+							IsSpinProcessed = true;
 						}
-						IsSpinProcessed = true;
 					}
 					break;
 				case ENUM_COMMAND_LWS10.SET_DACCALIB:
