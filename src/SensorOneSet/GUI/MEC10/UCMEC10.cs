@@ -1433,15 +1433,22 @@ nudIHIC.Enabled = false;
 
                                IList<DataUnion> dataList = commResponse.data;
                                // Setting Value raises ValueChanged. Any write this could trigger
-                               // is gated by IsSpinProcessed, which is set true only after the
-                               // whole batch has been applied.
-                               for (int index = 0; index < dataList.Count; index++)
+                               // is gated by IsSpinProcessed, which stays false until the whole
+                               // batch has been applied.
+                               IsSpinProcessed = false;
+                               try
                                {
-                                   DataUnion dataItem = dataList[index];
-                                   arrayNudDacCalib[index].Value = dataItem.USHORT16_0;
-                                   arrayNudDacCalib[index].Text = dataItem.USHORT16_0.ToString();
+                                   for (int index = 0; index < dataList.Count; index++)
+                                   {
+                                       DataUnion dataItem = dataList[index];
+                                       arrayNudDacCalib[index].Value = dataItem.USHORT16_0;
+                                       arrayNudDacCalib[index].Text = dataItem.USHORT16_0.ToString();
+                                   }
                                }
-                               IsSpinProcessed = true;
+                               finally
+                               {
+                                   IsSpinProcessed = true;
+                               }
                            }
                     break;
 
@@ -1456,13 +1463,20 @@ nudIHIC.Enabled = false;
                                SetCurrentStatus("读取输出校准数据成功" + "\t" + commResponse.errorText);
 
                                IList<DataUnion> dataList = commResponse.data;
-                               for (int index = 0; index < dataList.Count; index++)
+                               IsSpinProcessed = false;
+                               try
                                {
-                                   DataUnion dataItem = dataList[index];
-                                   arrayNudDacCalib2[index].Value = dataItem.USHORT16_0;
-                                   arrayNudDacCalib2[index].Text = dataItem.USHORT16_0.ToString();
+                                   for (int index = 0; index < dataList.Count; index++)
+                                   {
+                                       DataUnion dataItem = dataList[index];
+                                       arrayNudDacCalib2[index].Value = dataItem.USHORT16_0;
+                                       arrayNudDacCalib2[index].Text = dataItem.USHORT16_0.ToString();
+                                   }
                                }
-                               IsSpinProcessed = true;
+                               finally
+                               {
+                                   IsSpinProcessed = true;
+                               }
                            }
                     break;
                
