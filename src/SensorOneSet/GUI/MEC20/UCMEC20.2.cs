@@ -1141,17 +1141,24 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                         int i;
 
                         IList<DataUnion> data = cr.data;
-                        for (i = 0; i < data.Count; i++)
+                        IsSpinProcessed = false;
+                        try
                         {
-                            DataUnion mb = data[i];
-                            // NumericUpDown.Value throws ArgumentOutOfRangeException for a value
-                            // outside Minimum to Maximum, and each assignment raises ValueChanged.
-                            arrayNudDacCalib[i].Value = mb.USHORT16_0;
+                            for (i = 0; i < data.Count; i++)
+                            {
+                                DataUnion mb = data[i];
+                                // NumericUpDown.Value throws ArgumentOutOfRangeException for a
+                                // value outside Minimum to Maximum, and each assignment raises
+                                // ValueChanged, which sends nothing while the flag is cleared.
+                                arrayNudDacCalib[i].Value = mb.USHORT16_0;
+                            }
                         }
-
-                        // The flag is set only after every spinner has been loaded, and only on a
-                        // successful read.
-                        IsSpinProcessed = true;
+                        finally
+                        {
+                            // The flag is set again after the spinners are loaded, also when a
+                            // value is out of range, and only on a successful read.
+                            IsSpinProcessed = true;
+                        }
                     }
                     break;
                 // 设置DAC校准数据 SET_DACCALIB
