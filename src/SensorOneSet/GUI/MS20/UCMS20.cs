@@ -1162,14 +1162,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                         // write only if IsSpinProcessed is true at that moment.
                         ushort[] regValues = new ushort[MS20DataModel.MBR_DACCALIBIDX_NUM];
                         IList<DataUnion> dataList = response.data;
-                        for (int i = 0; i < dataList.Count; i++)
+                        IsSpinProcessed = false;
+                        try
                         {
-                            DataUnion element = dataList[i];
-                            arrayNudDacCalib[i].Value = element.USHORT16_0;
+                            for (int i = 0; i < dataList.Count; i++)
+                            {
+                                DataUnion element = dataList[i];
+                                arrayNudDacCalib[i].Value = element.USHORT16_0;
+                            }
                         }
-
-                        // The spinner gate reopens only after the fresh values are on screen.
-                        IsSpinProcessed = true;
+                        finally
+                        {
+                            // The spinner gate reopens only after the fresh values are on screen.
+                            IsSpinProcessed = true;
+                        }
                     }
                     break;
                 #endregion //#region ENUM_COMMAND_MS20.GET_DACCALIB
