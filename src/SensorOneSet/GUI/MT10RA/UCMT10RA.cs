@@ -1486,17 +1486,23 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                         // The ushort array is never filled; values go straight into the spinners.
                         ushort[] values = new ushort[MT10RADataModel.MBR_DACCALIBIDX_NUM];
                         IList<DataUnion> arryDataUnion = commResponse.data;
-                        for (int i = 0; i < arryDataUnion.Count; i++)
+                        IsSpinProcessed = false;
+                        try
                         {
-                            DataUnion du = arryDataUnion[i];
-                            // Setting Value raises each spinner's ValueChanged handler whenever
-                            // the value actually changes, and that handler sends a write if
-                            // IsSpinProcessed is true at that moment.
-                            this.arrayNudDacCalib[i].Value = du.USHORT16_0;
+                            for (int i = 0; i < arryDataUnion.Count; i++)
+                            {
+                                DataUnion du = arryDataUnion[i];
+                                // Setting Value raises each spinner's ValueChanged handler whenever
+                                // the value actually changes, and that handler sends a write if
+                                // IsSpinProcessed is true at that moment.
+                                this.arrayNudDacCalib[i].Value = du.USHORT16_0;
+                            }
                         }
-
-                        // Re-arms the spinners so the next user change is sent.
-                        IsSpinProcessed = true;
+                        finally
+                        {
+                            // Re-arms the spinners so the next user change is sent.
+                            IsSpinProcessed = true;
+                        }
                     }
                     break;
 
