@@ -789,15 +789,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
 
                         ushort[] ushortArrayData = new ushort[ORP10DataModel.MBR_DACCALIBIDX_NUM];
                         IList<DataUnion> dataItems = commResponse.data;
-                        for (int i = 0; i < dataItems.Count; i++)
+                        IsSpinProcessed = false;
+                        try
                         {
-                            DataUnion dataItem = dataItems[i];
-                            arrayNudDacCalib[i].Value = dataItem.USHORT16_0;
+                            for (int i = 0; i < dataItems.Count; i++)
+                            {
+                                DataUnion dataItem = dataItems[i];
+                                arrayNudDacCalib[i].Value = dataItem.USHORT16_0;
+                            }
                         }
-
-                        // Opens the trim gate again once the spinners hold the device's values, so
-                        // the next user edit is sent.
-                        IsSpinProcessed = true;
+                        finally
+                        {
+                            // Opens the trim gate again once the spinners hold the device's values,
+                            // so the next user edit is sent.
+                            IsSpinProcessed = true;
+                        }
                     }
                     break;
                 case ENUM_COMMAND_ORP10.SET_DACCALIB:
