@@ -833,17 +833,23 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
                         SetCurrentStatus("读取输出校准数据成功" + "\t" + commResponse.errorText);
                         //按照协议第4章，构造数据
                         ushort[] val = new ushort[PH10DataModel.MBR_DACCALIBIDX_NUM];
-                        for (int i = 0; i < commResponse.data.Count; i++)
+                        this.IsSpinProcessed = false;
+                        try
                         {
-                            // Reply word i goes to arrayNudDacCalib[i], in VLOT, VHIT, ILOT, IHIT
-                            // order. Setting Value raises ValueChanged when the number changes.
-                            // That handler writes the value back to the device only if
-                            // IsSpinProcessed is true at that moment.
-                            arrayNudDacCalib[i].Value = commResponse.data[i].USHORT16_0;
+                            for (int i = 0; i < commResponse.data.Count; i++)
+                            {
+                                // Reply word i goes to arrayNudDacCalib[i], in VLOT, VHIT, ILOT,
+                                // IHIT order. Setting Value raises ValueChanged when the number
+                                // changes. That handler writes the value back to the device only if
+                                // IsSpinProcessed is true at that moment.
+                                arrayNudDacCalib[i].Value = commResponse.data[i].USHORT16_0;
+                            }
                         }
-                        // Reopens the gate that the ValueChanged handlers closed, so the next spin
-                        // step is sent.
-                        this.IsSpinProcessed = true;
+                        finally
+                        {
+                            // Reopens the gate, so the next spin step is sent.
+                            this.IsSpinProcessed = true;
+                        }
                     }
 
                     break;
