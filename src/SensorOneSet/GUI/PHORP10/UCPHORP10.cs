@@ -2201,16 +2201,23 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 					SetCurrentStatus("读取输出校准数据成功" + "\t" + response.errorText);
 					ushort[] values = new ushort[PHORP10DataModel.MBR_DACCALIBIDX_NUM];
 					IList<DataUnion> unionList = response.data;
-					for (int i = 0; i < unionList.Count; i++)
+					IsSpinProcessed = false;
+					try
 					{
-						DataUnion union = unionList[i];
-                        // Register i goes to arrayNudDacCalib[i], so the order VLOT, VHIT, ILOT,
-                        // IHIT set in Load decides which box shows which register.
-                        arrayNudDacCalib[i].Value = union.USHORT16_0;
+						for (int i = 0; i < unionList.Count; i++)
+						{
+							DataUnion union = unionList[i];
+                            // Register i goes to arrayNudDacCalib[i], so the order VLOT, VHIT,
+                            // ILOT, IHIT set in Load decides which box shows which register.
+                            arrayNudDacCalib[i].Value = union.USHORT16_0;
+						}
 					}
-                    // Re-enabled after the boxes are filled, so the Value assignments above run
-                    // with the gate in whatever state the preceding request left it.
-                    IsSpinProcessed = true;
+					finally
+					{
+                        // Re-enabled after the boxes are filled; the Value assignments above run
+                        // with the gate closed, so they send nothing.
+                        IsSpinProcessed = true;
+					}
 				}
 				break;
 
