@@ -667,14 +667,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
                         // the spinner's Minimum and Maximum, which stay at 1023 until the name and
                         // version reply has raised the limit to 4095.
                         IList<DataUnion> rst = commResponse.data;
-                        for (int i = 0; i < rst.Count; i++)
+                        IsSpinProcessed = false;
+                        try
                         {
-                            DataUnion di = rst[i];
-                            arrayNudDacCalib[i].Value = di.USHORT16_0;
+                            for (int i = 0; i < rst.Count; i++)
+                            {
+                                DataUnion di = rst[i];
+                                arrayNudDacCalib[i].Value = di.USHORT16_0;
+                            }
                         }
-                        // Reopens the gate only after all four spinners have been updated from the
-                        // device.
-                        IsSpinProcessed = true;
+                        finally
+                        {
+                            // Reopens the gate only after all four spinners have been updated from
+                            // the device.
+                            IsSpinProcessed = true;
+                        }
                     }
                     break;
                 case ENUM_COMMAND_PYR20.SET_DACCALIB: //20170415 add
