@@ -55,6 +55,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
                     return;
                 }
             }
+            IsSpinProcessed = true;
             // Each start creates a new service and subscribes this panel to its messages.
             commService = new CommSrviceCD10(deviceCommParams);
             commService.MessageSend += _subthread_MessageSend;
@@ -353,7 +354,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
                     // example, 2590 = 10*256 + 30 is shown as 10:30.
                     strDate = string.Format("{0}:{1}", modinfo[2] / 256, modinfo[2] % 256);
                     textBoxDeviceManuTime.Text = strDate;
-                    short sn = modinfo[3];
+                    ushort sn = (ushort)modinfo[3];
                     textBoxDeviceSerNo.Text = sn.ToString();
                     break;
                 case ENUM_COMMAND_CD10.SET_MODINFO:
@@ -779,8 +780,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
             dataUnion.USHORT16_0 = val;
             data.Add(dataUnion);
 
-            // The combo box values must be non-null ints. A box with no selection makes this cast
-            // throw.
+            // The combo box values must be non-null ints. A box with no selection aborts the
+            // request.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             val = (ushort)((int)comboBoxUsartBaudrate.SelectedValue);
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = val;
@@ -854,9 +862,9 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
 
             try
             {
-                // The serial is parsed as ushort but incremented as int, so 65535 becomes 65536 in
-                // the box. Text that does not parse is reset to the seed without an increment.
-                int val = ushort.Parse(input);
+                // The serial is parsed and incremented as ushort, so 65535 wraps to 0. Text that
+                // does not parse is reset to the seed without an increment.
+                ushort val = ushort.Parse(input);
                 val++;
                 textBoxDeviceSerNo.Text = val.ToString();
             }
@@ -883,9 +891,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
             commRequest.command = (int)ENUM_COMMAND_CD10.SET_MODINFO;
             IList<DataUnion> data = commRequest.data;
 
-            // The date must be year-month-day and the time hour:minute. Malformed text throws out
-            // of this method, because none of these parses are caught.
+            // The date must be year-month-day and the time hour:minute. Malformed text is reported
+            // as an input error and nothing is sent.
             ushort year, month, day, hour, min, sn;
+            try
+            {
             String devicemanudate = textBoxDeviceManuDate.Text.Trim();
             String[] date_parts = devicemanudate.Split('-');
             year = ushort.Parse(date_parts[0]);
@@ -898,6 +908,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
             min = ushort.Parse(time_parts[1]);
 
             sn = ushort.Parse(textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
             DataUnion dataUnion;
             dataUnion = new DataUnion();
@@ -1063,11 +1079,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
         }
 
         /// <summary>
-        /// This handler has no IsRunning check either, so a stopped panel has no service to queue
-        /// on.
+        /// This handler checks IsRunning, so a stopped panel shows a message instead of queuing.
         /// </summary>
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (false == IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSensorType();
         }
 
@@ -1094,6 +1114,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_CD10.SET_SENSORTYPE;
 
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             IList<DataUnion> data = commRequest.data;
             DataUnion dataUnion;
             dataUnion = new DataUnion();
@@ -1105,6 +1130,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (false == IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetOutputType();
         }
 
@@ -1135,6 +1165,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_CD10.SET_OUTPUTTYPE;
 
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             IList<DataUnion> data = commRequest.data;
             DataUnion dataUnion;
             dataUnion = new DataUnion();
@@ -1146,6 +1181,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (false == IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -1171,6 +1211,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
 
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_CD10.SET_MSUPPERRANGE;
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             IList<DataUnion> data = commRequest.data;
             DataUnion dataUnion;
             dataUnion = new DataUnion();
@@ -1248,6 +1293,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (false == IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_CD10.SET_DACCALIB;
             // The register index is passed through unchanged as the start reference.
@@ -1261,11 +1311,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
             commService.AddUserRequest(commRequest);
         }
 
-        /// <summary>
-        /// Reading calibration also has no running check.
-        /// </summary>
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (false == IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetDacCalib();
         }
 
@@ -1298,6 +1350,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
         /// </summary>
         private void SetDacMode(ushort dacMode)
         {
+            if (false == IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_CD10.SET_DACMODE;
             IList<DataUnion> data = commRequest.data;
@@ -1320,6 +1377,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
 
         private void buttonGetAQParamType_Click(object sender, EventArgs e)
         {
+            if (false == IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetAQParamType();
         }
 
@@ -1349,6 +1411,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
 
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_CD10.SET_AQPARAMTYPE;
+            if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
             IList<DataUnion> data = commRequest.data;
             DataUnion dataUnion;

@@ -511,7 +511,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
                         vStr = String.Format("{0}:{1}", modInfo[2] / 256, modInfo[2]%256);
                         textBoxDeviceManuTime.Text = vStr;
 
-                        Int16 user_sn = modInfo[3] ;
+                        UInt16 user_sn = (UInt16)modInfo[3] ;
                         textBoxDeviceSerNo.Text = user_sn.ToString();
                     }
                     break;
@@ -889,6 +889,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
             du.Add(ddu);
 
             //1.波特率
+            if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null
+                || this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             tu = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
             ddu = new DataUnion();
             ddu.USHORT16_0 = tu;
@@ -988,9 +994,9 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
             }
             try
             {
-                // UInt16.Parse limits the serial to 0–65535, but u is an int, so 65535 becomes
-                // 65536 and that later fails to parse in SetModInfo.
-                int u = UInt16.Parse(tStr);
+                // UInt16.Parse limits the serial to 0–65535, and u is a ushort, so 65535 wraps
+                // to 0 when incremented.
+                ushort u = UInt16.Parse(tStr);
                 u++;
                 this.textBoxDeviceSerNo.Text = u.ToString();
                    
@@ -1023,21 +1029,29 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
             //1.生产日期
             String tmpStr = this.textBoxDeviceManuDate.Text.Trim();
             // This expects the "year-month-day" text that FillModInfo and GET_MODINFO produce.
-            // UInt16.Parse throws on a missing or non-numeric part, and this method does not catch
-            // the exception.
+            // A missing or non-numeric part is reported as an input error and nothing is sent.
+            UInt16 tu, tu1, tu2, tu3, tu4, tu5;
+            try
+            {
             String[] str = tmpStr.Split(new char[] { '-' });
-            UInt16 tu = UInt16.Parse(str[0]);
-            UInt16 tu1 = UInt16.Parse(str[1]);
-            UInt16 tu2 = UInt16.Parse(str[2]);
+            tu = UInt16.Parse(str[0]);
+            tu1 = UInt16.Parse(str[1]);
+            tu2 = UInt16.Parse(str[2]);
 
             //2.生产时间
             tmpStr = this.textBoxDeviceManuTime.Text.Trim();
             str = tmpStr.Split(new char[] { ':' });
-            UInt16 tu3 = UInt16.Parse(str[0]);
-            UInt16 tu4 = UInt16.Parse(str[1]);
+            tu3 = UInt16.Parse(str[0]);
+            tu4 = UInt16.Parse(str[1]);
 
             //3.出厂编号
-            UInt16 tu5 = UInt16.Parse(this.textBoxDeviceSerNo.Text.Trim());
+            tu5 = UInt16.Parse(this.textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
 
             DataUnion ddu = new DataUnion();
@@ -1184,10 +1198,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
         }
 
         /// <summary>
-        /// Unlike most buttons, this one has no IsRunning check, so it needs a live commService.
+        /// Like most buttons, this one checks IsRunning before it uses commService.
         /// </summary>
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSensorType();
         }
 
@@ -1217,6 +1236,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
 
             IList<DataUnion> du = commRequest.data;
 
+            if (this.comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion ddu = new DataUnion();
             ddu.USHORT16_0 = (UInt16)(int)(this.comboBoxSensorType.SelectedValue);
             du.Add(ddu);
@@ -1225,11 +1249,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
         }
 
 
-        /// <summary>
-        /// This has no IsRunning check, so a live commService is required.
-        /// </summary>
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetOutputType();
         }
 
@@ -1259,6 +1285,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
 
             IList<DataUnion> du = commRequest.data;
 
+            if (this.comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion ddu = new DataUnion();
             ddu.USHORT16_0 = (UInt16)(int)(this.comboBoxOutputType.SelectedValue);
             du.Add(ddu);
@@ -1266,11 +1297,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
             this.commService.AddUserRequest(commRequest);
         }
 
-        /// <summary>
-        /// This has no IsRunning check, so a live commService is required.
-        /// </summary>
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -1300,6 +1333,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
 
             IList<DataUnion> du = commRequest.data;
 
+            if (this.comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion ddu = new DataUnion();
             ddu.USHORT16_0 = (UInt16)(int)(this.comboBoxMSUpperRange.SelectedValue);
             du.Add(ddu);
@@ -1384,6 +1422,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
+
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_DigiTHP.SET_DACCALIB;
 
@@ -1405,6 +1449,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
         /// <param name="e"></param>
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetDacCalib();
         }
 
@@ -1418,7 +1467,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
         }
 
         /// <summary>
-        /// These three DAC mode buttons have no IsRunning check and rely on a live commService.
+        /// These three DAC mode buttons rely on the IsRunning check in SetDacMode.
         /// </summary>
         private void buttonDacModeMax_Click(object sender, EventArgs e)
         {
@@ -1440,6 +1489,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
 
         private void SetDacMode(ushort dacMode)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
+
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_DigiTHP.SET_DACMODE;
 
@@ -1465,6 +1520,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
         private void buttonSetAll2_Click(object sender, EventArgs e)
         {
             //1.模拟输出1
+            if (this.comboBoxAQParamType0.SelectedValue == null || this.comboBoxAQParamType1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             Int32 val = (int)this.comboBoxAQParamType0.SelectedValue;
             this.SetAQParamType(0,val);
 
@@ -1477,6 +1537,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
 
         private void buttonGetAqParamType0_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetAQParamType();
         }
 
@@ -1490,17 +1555,32 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTHP
 
         private void buttonSetAqParamType0_Click(object sender, EventArgs e)
         {
+            if (this.comboBoxAQParamType0.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             Int32 val = (int)this.comboBoxAQParamType0.SelectedValue;
             this.SetAQParamType(0, val);
         }
 
         private void buttonGetAqParamType1_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetAQParamType();
         }
 
         private void buttonSetAqParamType1_Click(object sender, EventArgs e)
         {
+            if (this.comboBoxAQParamType1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             Int32 val = (int)this.comboBoxAQParamType1.SelectedValue;
             this.SetAQParamType(1, val);
         }

@@ -96,9 +96,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
         }
         public void OnMessageSend(Object sender, MessageEventArgs e)
         {
-            if (messageSend != null)
+            MessageEventHandler handler = messageSend;
+            if (handler != null)
             {
-                messageSend(sender, e);
+                handler(sender, e);
             }
         }
         public Thread sendthread;
@@ -130,6 +131,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
             int commondrequestindex = 0;
             // _shouldStop is volatile, so a stop set from another thread is seen at the next pass.
             // A request that is already on the wire still finishes, or times out, first.
+            try
+            {
             while (!_shouldStop)
             {
                 UInt16[] registers = null;
@@ -417,6 +420,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
                                 int timeout = master.Transport.WriteTimeout;
                                 int tackleout = master.Transport.ReadTimeout;
                               
+                                try
+                                {
                                     // The port-settings write gets a fixed 1000 ms read and write
                                     // timeout. The user's own timeouts are saved beforehand and
                                     // put back once the write returns.
@@ -424,8 +429,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
                                     master.Transport.ReadTimeout = 1000;
                                     master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, writeaddress, setValues);
                                    
-                                master.Transport.WriteTimeout = timeout;
-                                master.Transport.ReadTimeout = tackleout;
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = timeout;
+                                    master.Transport.ReadTimeout = tackleout;
+                                }
                                 response.errorText = "设置成功";
                                 response.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(response));
@@ -473,6 +482,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
                                 int timeout = master.Transport.WriteTimeout;
                                 int tackleout = master.Transport.ReadTimeout;
                                
+                                try
+                                {
                                     // Same temporary 1000 ms timeouts as SET_USART, restored once
                                     // the write returns.
                                     master.Transport.WriteTimeout = 1000;
@@ -480,8 +491,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
 
                                     master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, writeaddress, setValues);
                                     
-                                master.Transport.WriteTimeout = timeout;
-                                master.Transport.ReadTimeout = tackleout;
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = timeout;
+                                    master.Transport.ReadTimeout = tackleout;
+                                }
                                 response.errorText = "设置成功";
                                 response.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(response));
@@ -576,9 +591,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
                 }
              
             }
-            // The port is closed only after a normal stop. The master created over it is never
-            // disposed here.
-            coms.Close();
+            }
+            finally
+            {
+                // The port is closed when the loop ends, normally or through an exception. The
+                // master created over it is never disposed here.
+                coms.Close();
+            }
         }
 
         /// <summary>

@@ -158,7 +158,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 			du.USHORT16_0 = wParam;
 			param.Add(du);
 			// The combo boxes are expected to be bound so that SelectedValue is a boxed int. A
-			// different type would make this unboxing cast throw.
+			// list with no selection (not read yet, or a value not in the list) sends nothing.
+			if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null
+				|| this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null
+				|| this.comboBoxUsartStopBits.SelectedValue == null)
+			{
+				MessageBox.Show("输入错误!");
+				return;
+			}
 			wParam = (ushort)((int)this.comboBoxUsartBaudrate.SelectedValue);
 			du = default(DataUnion);
 			du.USHORT16_0 = wParam;
@@ -241,8 +248,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 			try
 			{
 				// ushort.Parse rejects negatives and anything above 65535, and that sends control
-				// to the fallback.
-				int wordVal = (int)ushort.Parse(device_serNo_Str);
+				// to the fallback. The increment stays a ushort, so 65535 wraps to 0.
+				ushort wordVal = ushort.Parse(device_serNo_Str);
 				wordVal++;
 				this.textBoxDeviceSerNo.Text = wordVal.ToString();
 			}
@@ -268,26 +275,34 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 			commReq.command = 193;
 			IList<DataUnion> param = commReq.data;
 			// The date must be "year-month-day" and the time must be "hour:minute", the formats
-			// FillModInfo writes. Any other text makes Parse or the array index throw here,
-			// because nothing catches it.
-			string manuf_date = this.textBoxDeviceManuDate.Text.Trim();
-			string[] splitStrArray = manuf_date.Split(new char[]
+			// FillModInfo writes. Any other text shows a message and nothing is sent.
+			ushort wordValHi, wordValMidHi, wordValMidLO, wordValLOHi, wordValLOLo, wordValLO;
+			try
 			{
-				'-'
-			});
-			ushort wordValHi = ushort.Parse(splitStrArray[0]);
-			ushort wordValMidHi = ushort.Parse(splitStrArray[1]);
-			ushort wordValMidLO = ushort.Parse(splitStrArray[2]);
-			string manuf_time = this.textBoxDeviceManuTime.Text.Trim();
-			splitStrArray = manuf_time.Split(new char[]
+				string manuf_date = this.textBoxDeviceManuDate.Text.Trim();
+				string[] splitStrArray = manuf_date.Split(new char[]
+				{
+					'-'
+				});
+				wordValHi = ushort.Parse(splitStrArray[0]);
+				wordValMidHi = ushort.Parse(splitStrArray[1]);
+				wordValMidLO = ushort.Parse(splitStrArray[2]);
+				string manuf_time = this.textBoxDeviceManuTime.Text.Trim();
+				splitStrArray = manuf_time.Split(new char[]
+				{
+					':'
+				});
+				wordValLOHi = ushort.Parse(splitStrArray[0]);
+				wordValLOLo = ushort.Parse(splitStrArray[1]);
+				// The serial number fills the fourth and last word. The words are sent in the order
+				// year, month/day, hour/minute, serial.
+				wordValLO = ushort.Parse(this.textBoxDeviceSerNo.Text.Trim());
+			}
+			catch (Exception)
 			{
-				':'
-			});
-			ushort wordValLOHi = ushort.Parse(splitStrArray[0]);
-			ushort wordValLOLo = ushort.Parse(splitStrArray[1]);
-			// The serial number fills the fourth and last word. The words are sent in the order
-			// year, month/day, hour/minute, serial.
-			ushort wordValLO = ushort.Parse(this.textBoxDeviceSerNo.Text.Trim());
+				MessageBox.Show("输入错误!");
+				return;
+			}
 			DataUnion commParams = default(DataUnion);
 			commParams.USHORT16_0 = wordValHi;
 			param.Add(commParams);
@@ -425,6 +440,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetSensorType_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetSensorType();
 		}
 
@@ -458,6 +478,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetOutputType_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetOutputType();
 		}
 
@@ -491,6 +516,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetECUpperRange_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetECUpperRange();
 		}
 
@@ -503,6 +533,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetMSUpperRange();
 		}
 
@@ -664,6 +699,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		/// </summary>
 		private void SetDacCalib(ushort dacCalibRegister, ushort value)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			CommRequest commReq = new CommRequest();
 			commReq.command = 238;
 			commReq.startReference = dacCalibRegister;
@@ -676,6 +716,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetDacCalib(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetDacCalib();
 		}
 
@@ -707,6 +752,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		/// </summary>
 		private void SetDacMode(ushort dacMode)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			CommRequest commReq = new CommRequest();
 			commReq.command = 240;
 			IList<DataUnion> param = commReq.data;
@@ -795,6 +845,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetECCalib_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetECCalib();
 		}
 
@@ -807,6 +862,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetCalibAir_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetCalibAir();
 		}
 
@@ -910,6 +970,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetCalibWater_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetCalibWater();
 		}
 
@@ -947,6 +1012,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
 		private void buttonGetAQParamType_Click(object sender, EventArgs e)
 		{
+			if (!this.IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			this.GetAQParamType();
 		}
 

@@ -178,6 +178,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             dataUnion.USHORT16_0 = ushortTemp;
             data.Add(dataUnion);
             //波特率
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                System.Windows.Forms.MessageBox.Show("输入错误!");
+                return;
+            }
             ushortTemp = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             // A new DataUnion is needed for each word. Reusing one instance would make every entry
             // in data refer to the same object.
@@ -285,11 +292,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             {
                 serialNo = textBoxDeviceSerNo.Text = "1068";
             }
-            int serialNoInt = 0;
+            ushort serialNoInt = 0;
             try
             {
                 // Parsed as ushort, so a non-numeric value or one above 65535 falls into the catch
-                // and resets the field to 1068, with no increment.
+                // and resets the field to 1068, with no increment. 65535 wraps to 0.
                 serialNoInt = ushort.Parse(serialNo);
                 serialNoInt++;
                 textBoxDeviceSerNo.Text = serialNoInt.ToString();
@@ -314,8 +321,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void SetModInfo()
         {
             // The date must be "y-m-d" and the time "h:m", as written by FillModInfo. Any other
-            // text makes ushort.Parse or the array index throw here, because these parses are not
-            // guarded.
+            // text is reported as an input error and nothing is sent.
             if (!IsRunning())
             {
                 MessageBox.Show("尚未启动通信");
@@ -326,6 +332,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             IList<DataUnion> data = commRequest.data;
 
             ushort year, month, day, hour, minute, seria;
+            try
+            {
             string strDeviceManuDate = textBoxDeviceManuDate.Text.Trim();
             string[] result = strDeviceManuDate.Split(new char[] { '-' });
             year = ushort.Parse(result[0]);
@@ -338,6 +346,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             minute = ushort.Parse(result[1]);
 
             seria = ushort.Parse(textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
             // Four words are sent in this order: year, month and day, hour and minute, serial
             // number.
@@ -505,6 +519,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         /// </summary>
         private void GetSensorType()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 231;
             commService.AddUserRequest(commRequest);
@@ -529,7 +548,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             //传感器类型
             DataUnion dataUnion = new DataUnion();
             // SelectedValue is unboxed as int and then narrowed to ushort. A combo box bound to
-            // values of another type, or with nothing selected, would throw at this cast.
+            // values of another type would throw at this cast; nothing selected is an input error.
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
             data.Add(dataUnion);
 
@@ -543,6 +567,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void GetOutputType()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 233;
             commService.AddUserRequest(commRequest);
@@ -565,6 +594,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             IList<DataUnion> data = commRequest.data;
 
             //输出类型
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
             data.Add(dataUnion);
@@ -580,6 +614,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void GetECUpperRange()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 253;
             commService.AddUserRequest(commRequest);
@@ -592,6 +631,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void GetMSUpperRange()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 235;
             commService.AddUserRequest(commRequest);
@@ -614,6 +658,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             IList<DataUnion> data = commRequest.data;
 
             //水分上限
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
             data.Add(dataUnion);
@@ -637,6 +686,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             IList<DataUnion> data = commRequest.data;
 
             //ec上限
+            if (comboBoxECUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxECUpperRange.SelectedValue;
             data.Add(dataUnion);
@@ -753,6 +807,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 238;
             commRequest.startReference = dacCalibRegister;
@@ -768,6 +827,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         #region 获取ＤＡＣ校准值
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetDacCalib();
         }
 
@@ -802,6 +866,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         /// </summary>
         private void SetDacMode(ushort dacMode)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 240;
             IList<DataUnion> data = commRequest.data;
@@ -904,6 +973,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void GetECCalib()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 245;
             commService.AddUserRequest(commRequest);
@@ -918,6 +992,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void GetCalibAir()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 227;
             commService.AddUserRequest(commRequest);
@@ -1017,6 +1096,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void buttonGetCalibWater_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibWater();
         }
 
@@ -1053,6 +1137,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void buttonGetAQParamType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetAQParamType();
         }
 
@@ -1065,6 +1154,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
 
         private void buttonGetSoilType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSoilType();
         }
 
@@ -1093,6 +1187,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             commRequest.command = 51;
             IList<DataUnion> data = commRequest.data;
 
+            if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             //高位配置 配置EC９及以下
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxAQParam0.SelectedValue;

@@ -111,6 +111,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
             dfu.USHORT16_0 = value;
             data.Add(dfu);
 
+            // A list with no selection (not read yet, or a value not in the list) sends nothing.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
+
             // 波特率
             value = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             dfu = new DataUnion();
@@ -208,13 +217,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
                 strSerNo = textBoxDeviceSerNo.Text = "1068";
             }
 
-            int serNo = 0;
+            ushort serNo = 0;
 
             try
             {
-                // The value is parsed as ushort but stored in an int. So 65535 still increments
-                // and shows 65536. On the next fill that text no longer parses as ushort and
-                // resets to 1068.
+                // The value is parsed and incremented as a ushort, so 65535 wraps to 0.
                 serNo = ushort.Parse(strSerNo);
                 serNo++;
                 textBoxDeviceSerNo.Text = serNo.ToString();
@@ -254,23 +261,30 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
             ushort dt1, dt2, dt3, dt4, dt5, dt6;
 
             // The date must have three '-' separated parts and the time two ':' separated parts.
-            // Each part must parse as a ushort. Unlike the other setters, these parses are not
-            // wrapped in try/catch.
-            string strManuDate = textBoxDeviceManuDate.Text.Trim();
+            // Each part must parse as a ushort. A bad entry shows a message and nothing is sent.
+            try
+            {
+                string strManuDate = textBoxDeviceManuDate.Text.Trim();
 
-            string[] arrValues = strManuDate.Split(new char[] { '-' });
-            // The year is sent whole in its own register, so a four-digit year fits without
-            // packing.
-            dt1 = ushort.Parse(arrValues[0]);
-            dt2 = ushort.Parse(arrValues[1]);
-            dt3 = ushort.Parse(arrValues[2]);
+                string[] arrValues = strManuDate.Split(new char[] { '-' });
+                // The year is sent whole in its own register, so a four-digit year fits without
+                // packing.
+                dt1 = ushort.Parse(arrValues[0]);
+                dt2 = ushort.Parse(arrValues[1]);
+                dt3 = ushort.Parse(arrValues[2]);
 
-            string strManuTime = textBoxDeviceManuTime.Text.Trim();
-            arrValues = strManuTime.Split(new char[] { ':' });
-            dt4 = ushort.Parse(arrValues[0]);
-            dt5 = ushort.Parse(arrValues[1]);
+                string strManuTime = textBoxDeviceManuTime.Text.Trim();
+                arrValues = strManuTime.Split(new char[] { ':' });
+                dt4 = ushort.Parse(arrValues[0]);
+                dt5 = ushort.Parse(arrValues[1]);
 
-            dt6 = ushort.Parse(textBoxDeviceSerNo.Text.Trim());
+                dt6 = ushort.Parse(textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
 
 
@@ -516,6 +530,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetCalibAir_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibAir();
         }
 
@@ -568,6 +587,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetCalibWater_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibWater();
         }
 
@@ -620,6 +644,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSensorType();
         }
 
@@ -670,6 +699,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetOutputType();
         }
 
@@ -720,6 +754,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -894,6 +933,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest userCommand = new CommRequest();
             userCommand.command = 0x00ee;
             // For this command the DAC calibration index travels in startReference rather than in
@@ -914,6 +958,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetDacCalib();
         }
 
@@ -948,10 +997,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void SetDacMode(ushort dacMode)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest userCommand = new CommRequest();
 
-            // Sends one of the CONST_DACMODE values. There is no commService check here, so
-            // communication must already be running.
+            // Sends one of the CONST_DACMODE values.
             userCommand.command = 0x00f0;
             IList<DataUnion> data = userCommand.data;
 
@@ -979,6 +1032,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetVWCCalib_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             // Queues the air reading first, then the water reading, as two separate user requests.
             GetCalibAir();
             GetCalibWater();
@@ -989,6 +1047,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetECCalib_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetECCalib();
         }
 
@@ -1082,6 +1145,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetTempCalib_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetTempCalib();
         }
 
@@ -1151,6 +1219,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetAQParamType_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetAQParamType();
         }
 
@@ -1208,6 +1281,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetECUpperRange_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetECUpperRange();
         }
 
@@ -1258,6 +1336,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetVwcEcCompensate_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetVwcEcCompensate();
         }
 
@@ -1308,6 +1391,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         /// </summary>
         private void buttonGetTempSensorSel_Click(object sender, EventArgs e)
         {
+            if (commService == null)
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetTempSensorSel();
         }
 

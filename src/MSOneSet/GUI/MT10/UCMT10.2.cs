@@ -144,7 +144,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
             data.Add(du);
 
             // SelectedValue must be a boxed int, because the cast unboxes to int before narrowing
-            // to UInt16.
+            // to UInt16. A combo left blank (at load, or after reading an unknown code) shows a
+            // message instead.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             address = (UInt16)(int)this.comboBoxUsartBaudrate.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = address;
@@ -239,9 +247,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
             try
             {
                 // The serial number is parsed as a UInt16 and then incremented. For example, 1068
-                // becomes 1069. Each press of the fill button advances it by one.
+                // becomes 1069. Each press of the fill button advances it by one; past 65535 the
+                // checked cast fails and the box is reset as below.
                 SerNoInt = UInt16.Parse(SerNo);
                 SerNoInt += 1;
+                SerNoInt = checked((UInt16)SerNoInt);
                 this.textBoxDeviceSerNo.Text = SerNoInt.ToString();
             }
             catch (Exception)
@@ -272,16 +282,24 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
             UInt16 DeviceManuDateYear,DeviceManuDateMonth,DeviceManuDateDay,DeviceManuTimeHour,DeviceManuTimeMinute,DeviceSerNo;
             // This expects the "Y-M-D" and "H:M" formats that FillModInfo writes. Each part must
             // parse as a UInt16.
-            string s = this.textBoxDeviceManuDate.Text.Trim();
-            string[] sp = s.Split('-');
-            DeviceManuDateYear = UInt16.Parse(sp[0]);
-            DeviceManuDateMonth = UInt16.Parse(sp[1]);
-            DeviceManuDateDay = UInt16.Parse(sp[2]);
-            s = this.textBoxDeviceManuTime.Text.Trim();
-            sp = s.Split(':');
-            DeviceManuTimeHour = UInt16.Parse(sp[0]);
-            DeviceManuTimeMinute = UInt16.Parse(sp[1]);
-            DeviceSerNo = UInt16.Parse(this.textBoxDeviceSerNo.Text.Trim());
+            try
+            {
+                string s = this.textBoxDeviceManuDate.Text.Trim();
+                string[] sp = s.Split('-');
+                DeviceManuDateYear = UInt16.Parse(sp[0]);
+                DeviceManuDateMonth = UInt16.Parse(sp[1]);
+                DeviceManuDateDay = UInt16.Parse(sp[2]);
+                s = this.textBoxDeviceManuTime.Text.Trim();
+                sp = s.Split(':');
+                DeviceManuTimeHour = UInt16.Parse(sp[0]);
+                DeviceManuTimeMinute = UInt16.Parse(sp[1]);
+                DeviceSerNo = UInt16.Parse(this.textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             // Date
             DataUnion du;
             // The order of the registers is year, month/day, hour/minute, then serial number. The
@@ -433,6 +451,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         // Get sensor type
         private void GetSensorType()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest cr = new CommRequest();
             cr.command = (ushort)ENUM_COMMAND_MT10.GET_SENSORTYPE;
             commService.AddUserRequest(cr);
@@ -451,13 +474,18 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             CommRequest cr = new CommRequest();
             cr.command = (ushort)ENUM_COMMAND_MT10.SET_SENSORTYPE;
             IList<DataUnion> data = cr.data;
             DataUnion du;
             du = new DataUnion();
-            // As with the other combo boxes, SelectedValue must hold an int. A null selection
-            // fails the unboxing cast.
+            // As with the other combo boxes, SelectedValue must hold an int; a blank combo is
+            // refused above.
             du.USHORT16_0 = (UInt16)(int)this.comboBoxSensorType.SelectedValue;
             data.Add(du);
             commService.AddUserRequest(cr);
@@ -465,6 +493,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetOutputType();
         }
 
@@ -489,6 +522,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             CommRequest cr = new CommRequest();
             cr.command = (ushort)ENUM_COMMAND_MT10.SET_OUTPUTTYPE;
             IList<DataUnion> data = cr.data;
@@ -501,6 +539,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetECUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetECUpperRange();
         }
 
@@ -513,6 +556,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -535,6 +583,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             CommRequest cr = new CommRequest();
             cr.command = (ushort)ENUM_COMMAND_MT10.SET_MSUPPERRANGE;
             IList<DataUnion> data = cr.data;
@@ -555,6 +608,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
             if (!IsRunning())
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+            if (comboBoxECUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
             CommRequest cr = new CommRequest();
@@ -670,6 +728,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         // Set DAC calib
         private void SetDacCalib(UInt16 dacCalibRegister, UInt16 value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest cr = new CommRequest();
             cr.command = (ushort)ENUM_COMMAND_MT10.SET_DACCALIB;
             // startReference selects which calibration register receives the single value. The
@@ -686,6 +749,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetDacCalib();
         }
 
@@ -715,6 +783,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
         // Set DAC Mode
         private void SetDacMode(UInt16 dacMode)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest cr = new CommRequest();
             cr.command = (ushort)ENUM_COMMAND_MT10.SET_DACMODE;
             IList<DataUnion> data = cr.data;
@@ -804,6 +877,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetECCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetECCalib();
         }
         
@@ -817,6 +895,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetCalibAir_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibAir();
         }
 
@@ -929,6 +1012,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetCalibWater_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibWater();
         }
 
@@ -969,6 +1057,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetAQParamType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetAQParamType();
         }
 
@@ -981,6 +1074,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 
         private void buttonGetSoilType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSoilType();
         }
 
@@ -1002,6 +1100,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
             if (!IsRunning())
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+            if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
 

@@ -48,7 +48,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 				else
 				{
 					// The coefficient is sent in hundredths, so 0.55 becomes 55; the fraction
-					// beyond two places is truncated by the ushort cast.
+					// beyond two places is rounded off.
 					saltCoff *= 100;
 				}
 			}
@@ -77,6 +77,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 				MessageBox.Show("TDS系数输入错误");
 				return;
 			}	
+			if(comboBoxSoilType.SelectedValue == null || comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
+			{
+				MessageBox.Show("输入错误!");
+				return;
+			}
 			
 			// 命令+6个参数
 			CommRequest request = new CommRequest();
@@ -87,9 +92,9 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 			// SelectedValue must be a boxed int; unboxing directly to ushort would throw.
 			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)(int)comboBoxSoilType.SelectedValue});
 			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue});			
-			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)ecTempCoff });
-			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)saltCoff });
-			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)tdsCoff });
+			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)Math.Round(ecTempCoff) });
+			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)Math.Round(saltCoff) });
+			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)Math.Round(tdsCoff) });
 			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)(int)comboBoxECMeasMethod.SelectedValue});
 
 			commService.AddUserRequest(request);
@@ -97,6 +102,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 		
 		void buttonGetTempCalib_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			GetTempCalib();
 		}
 		
@@ -104,7 +114,6 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 		{
 			// 命令+0个参数
 			CommRequest request = new CommRequest();
-			// This read has no IsRunning check, unlike the write commands.
 			request.command = 0xFF; // 0xff 温度校准
 			commService.AddUserRequest(request);
 		}
@@ -140,7 +149,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 			CommRequest request = new CommRequest();
 			// This command is write-only, so there is no matching read for the calibration offset.
 			request.command = 0x100; // 0x100 温度校准 只写
-			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)(short)tempCalibData});
+			request.data.Add(new DataUnion{ USHORT16_0 = (ushort)(short)Math.Round(tempCalibData)});
 			commService.AddUserRequest(request);
 		}
 		
@@ -202,6 +211,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 		// ================ 自定义VWC ==========================
 		void buttonGetVWCUDF_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			// The segment points and coefficients are queued as two separate requests, points
 			// first.
 			GetEpsilonCalibSeg();
@@ -275,9 +289,9 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 					{
 						throw new Exception("分段点数据应按照从小到大顺序排列");
 					}
-					// The value is scaled by 100 and truncated toward zero, so 12.345 is sent as
-					// 1234; at most 81.88 gives 8188.
-					ushort voff = (ushort)(value* 100d);
+					// The value is scaled by 100 and rounded to the nearest hundredth; at most 81.88
+					// gives 8188.
+					ushort voff = (ushort)Math.Round(value * 100d);
 					request.data.Add(new DataUnion{ USHORT16_0 = voff});
 				}
 				
@@ -333,6 +347,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 		
 		void buttonGetVWCCalib_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			// Air calibration is requested before water calibration.
 			GetCalibAir();
 			GetCalibWater();
@@ -340,6 +359,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 		
 		void buttonGetVwcEcCompensate_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			GetVwcEcCompensate();
 		}
 		
@@ -353,6 +377,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 			if(!IsRunning())
 			{
 				MessageBox.Show("尚未启动通信");
+				return;
+			}
+			if(comboBoxVwcEcCompensate.SelectedValue == null)
+			{
+				MessageBox.Show("输入错误!");
 				return;
 			}
 			
@@ -372,6 +401,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 		
 		void buttonGetTempSensorSel_Click(object sender, EventArgs e)
 		{
+			if(!IsRunning())
+			{
+				MessageBox.Show("尚未启动通信");
+				return;
+			}
 			GetTempSensorSel();
 		}
 		
@@ -388,6 +422,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 			if(!IsRunning())
 			{
 				MessageBox.Show("尚未启动通信");
+				return;
+			}
+			if(comboBoxTempSensorSel.SelectedValue == null)
+			{
+				MessageBox.Show("输入错误!");
 				return;
 			}
 			

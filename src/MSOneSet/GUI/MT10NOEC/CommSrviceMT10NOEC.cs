@@ -125,6 +125,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             // Position in the poll list. It persists across passes, so polling resumes where it
             // stopped after user requests have been served.
             int useindex = 0;
+            try
+            {
             while (!_shouldStop)
             {
                 UInt16[] results = null;
@@ -554,13 +556,19 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                                 // settings.
                                 modbusSerialMaster.Transport.WriteTimeout = 1000;
                                 modbusSerialMaster.Transport.ReadTimeout = 1000;
-                                modbusSerialMaster.WriteMultipleRegisters(
-                                        (byte)deviceCommParams.modbusAddress,
-                                        startAddress,
-                                        results1);
-                                //! ! ! resume original value
-                                modbusSerialMaster.Transport.WriteTimeout = old_wtimeout;
-                                modbusSerialMaster.Transport.ReadTimeout = old_rtimeout;
+                                try
+                                {
+                                    modbusSerialMaster.WriteMultipleRegisters(
+                                            (byte)deviceCommParams.modbusAddress,
+                                            startAddress,
+                                            results1);
+                                }
+                                finally
+                                {
+                                    //! ! ! resume original value
+                                    modbusSerialMaster.Transport.WriteTimeout = old_wtimeout;
+                                    modbusSerialMaster.Transport.ReadTimeout = old_rtimeout;
+                                }
                             }
                             commResponse.errorText = "设置成功";
                             commResponse.errorCode = 0;
@@ -623,16 +631,22 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                                 int old_wtimeout = modbusSerialMaster.Transport.WriteTimeout;
                                 int old_rtimeout = modbusSerialMaster.Transport.ReadTimeout;
                                 // The same 1 s timeout window as SET_USART applies, and the
-                                // previous values are restored after a successful write.
+                                // previous values are restored after the write, even if it fails.
                                 modbusSerialMaster.Transport.WriteTimeout = 1000;
                                 modbusSerialMaster.Transport.ReadTimeout = 1000;
-                                modbusSerialMaster.WriteMultipleRegisters(
-                                        (byte)deviceCommParams.modbusAddress,
-                                        startAddress,
-                                        results1);
-                                //! ! ! resume original value
-                                modbusSerialMaster.Transport.WriteTimeout = old_wtimeout;
-                                modbusSerialMaster.Transport.ReadTimeout = old_rtimeout;
+                                try
+                                {
+                                    modbusSerialMaster.WriteMultipleRegisters(
+                                            (byte)deviceCommParams.modbusAddress,
+                                            startAddress,
+                                            results1);
+                                }
+                                finally
+                                {
+                                    //! ! ! resume original value
+                                    modbusSerialMaster.Transport.WriteTimeout = old_wtimeout;
+                                    modbusSerialMaster.Transport.ReadTimeout = old_rtimeout;
+                                }
                             }
                             commResponse.errorText = "设置成功";
                             commResponse.errorCode = 0;
@@ -1044,9 +1058,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                     OnMessageSend(this, new MessageEventArgs(commResponse));
                 }
             }
-            // Reached only after RequestStop. Closing the port here frees it so it can be opened
-            // again.
-            serialPort.Close();
+            }
+            finally
+            {
+                // Reached when the loop ends, after RequestStop or an exception. Closing the port
+                // here frees it so it can be opened again.
+                serialPort.Close();
+            }
         }
 
         /// <summary>

@@ -148,7 +148,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             pData.Add(du);
 
             // SelectedValue must be a boxed int. Unboxing straight to ushort would throw, so it is
-            // unboxed to int first and then narrowed.
+            // unboxed to int first and then narrowed. A combo left blank (at load, or after reading
+            // an unknown code) shows a message instead.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             uValue = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = uValue;
@@ -236,10 +244,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             int serialNo;
             try
             {
-                // The number is parsed as a ushort but incremented as an int. 65535 therefore
-                // becomes 65536, which SetModInfo's ushort.Parse will not accept.
+                // The number is parsed as a ushort but incremented as an int. A result above
+                // 65535 overflows the checked cast and the field is reset to 1068.
                 serialNo = ushort.Parse(serialText);
                 serialNo++;
+                serialNo = checked((ushort)serialNo);
                 textBoxDeviceSerNo.Text = serialNo.ToString();
             }
             catch (Exception)
@@ -265,9 +274,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
             ushort manuYear, manuMonth, manuDay, manuHour, manuMinute, serialno;
             String manufactureDate = textBoxDeviceManuDate.Text.Trim();
-            // The date and time are split on '-' and ':' with no try block. Text not in
-            // FillModInfo's format, or with too few parts, throws out of this handler instead of
-            // showing a message.
+            // The date and time are split on '-' and ':'. Text not in FillModInfo's format, or
+            // with too few parts, shows a message and nothing is sent.
+            try
+            {
             String[] toks = manufactureDate.Split('-');
             manuYear = ushort.Parse(toks[0]);
             manuMonth  = ushort.Parse(toks[1]);
@@ -277,6 +287,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             manuHour = ushort.Parse(toks[0]);
             manuMinute = ushort.Parse(toks[1]);
             serialno = ushort.Parse(textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
             DataUnion du;
             du = new DataUnion();
@@ -419,6 +435,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void GetSensorType()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_SENSORTYPE;
             commService.AddUserRequest(commRequest);
@@ -435,6 +456,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
             CommRequest commRequest = new CommRequest();
             commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_SENSORTYPE;
@@ -448,6 +474,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetOutputType();
         }
         private void GetOutputType()
@@ -467,6 +498,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
             CommRequest commRequest = new CommRequest();
             commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_OUTPUTTYPE;
@@ -480,6 +516,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void buttonGetECUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetECUpperRange();
         }
         private void GetECUpperRange()
@@ -490,6 +531,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetMSUpperRange();
         }
         private void GetMSUpperRange()
@@ -508,6 +554,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             if (!IsRunning())
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
 
@@ -532,6 +583,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             if (!IsRunning())
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+            if (comboBoxECUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
 
@@ -646,6 +702,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister,ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_DACCALIB;
             commRequest.startReference = dacCalibRegister;
@@ -663,6 +724,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void GetDacCalib()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_DACCALIB;
 
@@ -685,6 +751,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void SetDacMode(ushort dacMode)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_DACMODE;
             IList<DataUnion> pData = commRequest.data;
@@ -772,6 +843,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void GetECCalib()
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.GET_ECCALIB;//应该一下读完
             commService.AddUserRequest(commRequest);
@@ -779,6 +855,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
         private void buttonGetCalibAir_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibAir();
         }
         private void GetCalibAir()
@@ -877,6 +958,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void buttonGetCalibWater_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibWater();
         }
 
@@ -911,6 +997,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
         private void buttonGetAQParamType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetAQParamType();
         }
 
@@ -922,6 +1013,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         }
         private void buttonGetSoilType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSoilType();
         }
         private void GetSoilType()
@@ -940,6 +1036,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             if (!IsRunning())
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+            if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
             CommRequest commRequest = new CommRequest();
@@ -968,6 +1069,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxSoilType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (ushort)ENUM_COMMAND_MT10NOEC.SET_SOILTYPE;
             IList<DataUnion> pData = commRequest.data;
@@ -981,6 +1087,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
         private void buttonGetTempCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetTempCalib();
         }
         private void GetTempCalib()

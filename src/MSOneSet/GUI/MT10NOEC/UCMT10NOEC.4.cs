@@ -32,7 +32,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             CommRequest cmdSetCalib = new CommRequest();
             cmdSetCalib.command = 256;
             // The offset travels as a signed word: -0.5 becomes -50 and is stored as 65486.
-            cmdSetCalib.data.Add(new DataUnion() { USHORT16_0 = (ushort)(short)calib });
+            cmdSetCalib.data.Add(new DataUnion() { USHORT16_0 = (ushort)(short)Math.Round(calib) });
             commService.AddUserRequest(cmdSetCalib);
         }
 
@@ -91,8 +91,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
         private void buttonGetVWCUDF_Click(object sender, EventArgs e)
         {
-            // Read requests are queued without an IsRunning check; they go to the queue regardless
-            // of link state.
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetEpsilonCalibSeg();
 
             GetEpsilonCalibSegCoff();
@@ -162,8 +165,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                     }
 
                     // Breakpoints go out as hundredths in a ushort, so 12.34 is sent as 1234 and
-                    // 81.88 as 8188; the fractional part beyond two decimals is truncated.
-                    ushort calibSegUShort = (ushort)(calibSeg * 100d);
+                    // 81.88 as 8188; the value is rounded to the nearest hundredth.
+                    ushort calibSegUShort = (ushort)Math.Round(calibSeg * 100d);
                     cmdSetEpCalibSeg.data.Add(new DataUnion() { USHORT16_0 = calibSegUShort });
                 }
 
@@ -221,6 +224,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
         private void buttonGetVWCCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibAir();
 
             GetCalibWater();
@@ -228,6 +236,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
         private void buttonGetVwcEcCompensate_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetVwcEcCompensate();
         }
 
@@ -243,11 +256,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxVwcEcCompensate.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
             CommRequest cmdSetVwcEcCompensateSel = new CommRequest();
             cmdSetVwcEcCompensateSel.command = 274;
-            // SelectedValue must be a boxed int; a null selection or another value type makes the
-            // cast throw.
+            // SelectedValue must be a boxed int; a blank combo is refused above.
             cmdSetVwcEcCompensateSel.data.Add(new DataUnion() {USHORT16_0 = (ushort)(int)comboBoxVwcEcCompensate.SelectedValue });
             commService.AddUserRequest(cmdSetVwcEcCompensateSel);
         }
@@ -261,6 +278,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
 
         private void buttonGetTempSensorSel_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetTempSensorSel();
         }
 
@@ -276,6 +298,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             if (!IsRunning())
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+            if (comboBoxTempSensorSel.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
 

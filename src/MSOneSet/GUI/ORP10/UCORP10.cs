@@ -752,6 +752,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
                         int nArraySize = (int)ORP10DataModel.MBR_DACCALIBIDX_NUM;
 
+                        IsSpinProcessed = false;//禁用旋钮事件
+
                         #region 处理返回数据
 
                         IList<DataUnion> receivedData = response.data;
@@ -992,8 +994,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
             du.USHORT16_0 = address;
             _sendList.Add(du);
 
-            // The double cast unboxes the combo value as int before narrowing. With no selection,
-            // SelectedValue is null and the unbox throws.
+            // The double cast unboxes the combo value as int before narrowing. A combo with no
+            // selection (cleared at load, or an unknown code was read) shows a message instead.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             ushort baudrate = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = baudrate;
@@ -1076,10 +1085,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
             int serNo;
             try
             {
-                // Parsed as ushort, so text outside 0..65535 or non-numeric falls into the catch.
-                // That path resets the field to 1068 with no increment.
+                // Parsed as ushort, so text outside 0..65535 or non-numeric falls into the catch,
+                // as does 65535, whose increment fails the checked cast. That path resets the
+                // field to 1068 with no increment.
                 serNo = ushort.Parse(deviceSerString);
                 serNo++;
+                serNo = checked((ushort)serNo);
                 this.textBoxDeviceSerNo.Text = serNo.ToString();
             }
             catch (System.Exception)
@@ -1290,8 +1301,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void buttonGetCalibPH4_Click(object sender, EventArgs e)
         {
-            // Unlike the button handlers above, this has no IsRunning check, so a click before
-            // starting communication dereferences a null commService.
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibPH4();
         }
 
@@ -1331,6 +1345,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void buttonGetCalibPH7_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibPH7();
         }
 
@@ -1380,6 +1399,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void buttonGetCalibPH10_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibPH10();
         }
 
@@ -1414,6 +1438,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSensorType();
         }
 
@@ -1444,6 +1473,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
             #region 取值生成数据
             DataUnion du = new DataUnion();
+            if (this.comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             du.USHORT16_0 = (ushort)(int)this.comboBoxSensorType.SelectedValue;
             _sendList.Add(du);
             #endregion
@@ -1454,6 +1488,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetOutputType();
         }
 
@@ -1484,6 +1523,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
             #region 取值生成数据
             DataUnion du = new DataUnion();
+            if (this.comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             du.USHORT16_0 = (ushort)(int)this.comboBoxOutputType.SelectedValue;
             _sendList.Add(du);
             #endregion
@@ -1493,6 +1537,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -1523,6 +1572,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
             #region 取值生成数据
             DataUnion du = new DataUnion();
+            if (this.comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             du.USHORT16_0 = (ushort)(int)this.comboBoxMSUpperRange.SelectedValue;
             _sendList.Add(du);
             #endregion
@@ -1598,6 +1652,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest request = new CommRequest();
             request.command = (ushort)ENUM_COMMAND_ORP10.SET_DACCALIB;
             // startReference picks which DAC calibration register gets the single word, using the
@@ -1618,6 +1677,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetDacCalib();
         }
 
@@ -1650,6 +1714,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
         /// </summary>
         private void SetDacMode(ushort dacMode)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest request = new CommRequest();
             request.command = (ushort)ENUM_COMMAND_ORP10.SET_DACMODE;
             IList<DataUnion> _sendList = request.data;
@@ -1675,6 +1744,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
         private void buttonGetTempCompensateEnable_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetTempCompensateEnable();
         }
         private void GetTempCompensateEnable()
@@ -1703,6 +1777,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
 
             #region 取值生成数据
             DataUnion du = new DataUnion();
+            if (this.comboBoxTempCompensate.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             du.USHORT16_0 = (ushort)(int)this.comboBoxTempCompensate.SelectedValue;
             _sendList.Add(du);
             #endregion

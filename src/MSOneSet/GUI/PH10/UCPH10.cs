@@ -700,14 +700,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
                     int size = PH10DataModel.MBR_DACCALIBIDX_NUM;
                     this.SetCurrentStatus("读取输出校准数据成功" + "\t" + response.errorText);
                     IList<DataUnion> dacCalibData = response.data;
+                    IsSpinProcessed = false;
                     for (int i1 = 0; i1 < dacCalibData.Count; i1++)
                      {
                         DataUnion du = dacCalibData[i1];
                          arrayNudDacCalib[i1].Value = du.USHORT16_0;
                      }
                     // Re-arms the spin handlers. Setting Value above raises ValueChanged for every
-                    // box whose value changed. Whichever handler runs first while the flag is true
-                    // queues a SET_DACCALIB and clears the flag.
+                    // box whose value changed; with the flag cleared first, none of them writes.
                     IsSpinProcessed = true;
                     break;
 
@@ -911,7 +911,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
             data.Add(du);
 
             // Each of these combos needs a selection. With SelectedIndex -1, SelectedValue is null
-            // and the unboxing cast throws.
+            // and a message is shown instead of the unboxing cast.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             val = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = val;
@@ -982,8 +989,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
             textBoxDeviceManuTime.Text = String.Format("{0}:{1}", currentTime.Hour, currentTime.Minute);
 
             // An empty serial becomes 1068 and is then incremented to 1069. Text that is not a
-            // UInt16, or that equals 65535, fails Parse and resets the field to 1068 without
-            // incrementing.
+            // UInt16 fails Parse, and 65535 fails the checked cast after the increment; both
+            // reset the field to 1068 without incrementing.
             string serno = textBoxDeviceSerNo.Text.Trim();
             if(serno.Equals(""))
             {
@@ -994,6 +1001,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
             {
                 val = UInt16.Parse(serno);
                 val++;
+                val = checked((UInt16)val);
                 textBoxDeviceSerNo.Text = val.ToString();
             }
             catch (Exception)
@@ -1175,12 +1183,17 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
 
         private void buttonGetCalibPH4_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibPH4();
         }
 
         /// <summary>
-        /// Like the other Get helpers, this has no IsRunning check. Called from a button before
-        /// Start, it dereferences a null commService.
+        /// Like the other Get helpers, this has no IsRunning check. The button handlers check
+        /// it before calling.
         /// </summary>
         private void GetCalibPH4()
         {
@@ -1218,6 +1231,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
 
         private void buttonGetCalibPH7_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibPH7();
         }
 
@@ -1259,6 +1277,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
 
         private void buttonGetCalibPH10_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetCalibPH10();
         }
 
@@ -1286,6 +1309,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetSensorType();
         }
 
@@ -1308,6 +1336,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             CommRequest req = new CommRequest();
             req.command = (UInt16)(ENUM_COMMAND_PH10.SET_SENSORTYPE);
             IList<DataUnion> data = req.data;
@@ -1320,6 +1353,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetOutputType();
         }
 
@@ -1342,6 +1380,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             CommRequest req = new CommRequest();
             req.command = (UInt16)(ENUM_COMMAND_PH10.SET_OUTPUTTYPE);
             IList<DataUnion> data = req.data;
@@ -1354,6 +1397,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -1376,6 +1424,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
                 MessageBox.Show("尚未启动通信");
                 return;
             }
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             CommRequest req = new CommRequest();
             req.command = (UInt16)(ENUM_COMMAND_PH10.SET_PHRANGE);
             IList<DataUnion> data = req.data;
@@ -1388,7 +1441,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
 
         /// <summary>
         /// Queues three separate requests in this order. Each gets its own reply and message box,
-        /// and each may throw if its combo has no selection.
+        /// and each shows a message if its combo has no selection.
         /// </summary>
         private void buttonSetAll1_Click(object sender, EventArgs e)
         {
@@ -1497,6 +1550,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister,ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest req = new CommRequest();
             req.command = (UInt16)(ENUM_COMMAND_PH10.SET_DACCALIB);
             req.startReference = dacCalibRegister;
@@ -1510,6 +1568,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetDacCalib();
         }
 
@@ -1541,6 +1604,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
         /// </summary>
         private void SetDacMode(ushort dacMode)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest req = new CommRequest();
             req.command = (UInt16)(ENUM_COMMAND_PH10.SET_DACMODE);
             IList<DataUnion> data = req.data;
@@ -1558,6 +1626,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
         }
         private void buttonGetTempCompensateEnable_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             GetTempCompensateEnable();
         }
 
@@ -1578,6 +1651,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
             if (!IsRunning())
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+            if (comboBoxTempCompensate.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
             CommRequest req = new CommRequest();

@@ -1241,17 +1241,31 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
         /// <summary>
         /// Runs on the communication thread, so the response is marshalled to the UI thread with
-        /// Invoke before any control is touched; any exception is swallowed, so a response that
-        /// arrives while or after the control is torn down is silently lost.
+        /// Invoke before any control is touched; an error while handling the response is shown in
+        /// the status box, while a failed Invoke is swallowed, so a response that arrives while or
+        /// after the control is torn down is silently lost.
         /// </summary>
         private void _subthread_MessageSend(object sender, MessageEventArgs e)
         {
             try
             {
-                MessageHandler method = new MessageHandler(Message);
+                MessageHandler method = new MessageHandler(HandleMessage);
                 this.Invoke(method, new object[] { e });
             }
             catch (Exception) { /* 目前发现,可能引起本异常的原因是在完成Invoke执行之前整个控件就退出了 */ }
+        }
+
+        private void HandleMessage(MessageEventArgs e)
+        {
+            try
+            {
+                Message(e);
+            }
+            catch (Exception ex)
+            {
+                textBoxCurrentStatus.BackColor = Color.Red;
+                SetCurrentStatus("处理响应失败" + "\t" + ex.Message);
+            }
         }
 
         // 在线程内通过invoke的方式进行功能调用
@@ -1772,13 +1786,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
                             int tnum = SR10DataModel.MBR_DACCALIBIDX_NUM;
                             IList<DataUnion> dataList = commResponse.data;
                             int index = 0;
+                            this.IsSpinProcessed = false;
                             foreach (DataUnion data in dataList)
                             {
                                 // The index walks arrayNudDacCalib, which holds four controls, so
                                 // a response with more than four items throws. Setting Value here
-                                // raises ValueChanged; with IsSpinProcessed still false from the
-                                // last user edit, the handlers skip those events instead of
-                                // writing each value back to the device.
+                                // raises ValueChanged; with IsSpinProcessed cleared above, the
+                                // handlers skip those events instead of writing each value back
+                                // to the device.
                                 this.arrayNudDacCalib[index++].Value = (decimal)data.USHORT16_0;
                             }
                             // Re-arms the spin handlers only after all four values are loaded, so
@@ -2010,8 +2025,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
             }
 
             // Registers are added in the order the device expects, the same order GET_USART reads.
-            // A bad number in any text box returns before anything is sent. Casting SelectedValue
-            // throws when a combo box has no selection.
+            // A bad number in any text box, or a combo box with no selection, returns before
+            // anything is sent.
             CommRequest commRequest = new CommRequest();
             commRequest.command = (byte)ENUM_COMMAND_SR10.SET_USART;
 
@@ -2029,6 +2044,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
             DataUnion de = new DataUnion();
             de.USHORT16_0 = usv;
             dataList.Add(de);
+
+            if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null
+                || this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null
+                || this.comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!"); return;
+            }
 
             usv = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
             de = new DataUnion();
@@ -2307,12 +2329,13 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
         }
 
 
-        /// <summary>
-        /// This handler and the other factory-panel GET handlers do not check IsRunning, so
-        /// clicking them before start hits a null commService.
-        /// </summary>
         private void buttonGetCalibAir_Click(object sender, EventArgs e)
         {
+            if (!(IsRunning()))
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             this.GetCalibAir();
         }
         private void GetCalibAir()
@@ -2380,6 +2403,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
         private void buttonGetCalibWater_Click(object sender, EventArgs e)
         {
+            if (!(IsRunning()))
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             this.GetCalibWater();
         }
         private void GetCalibWater()
@@ -2445,6 +2473,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!(IsRunning()))
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             this.GetSensorType();
         }
         private void GetSensorType()
@@ -2471,6 +2504,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
             IList<DataUnion> dataList = commRequest.data;
             DataUnion de = new DataUnion();
+            if (this.comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!"); return;
+            }
             de.USHORT16_0 = (ushort)(int)(this.comboBoxSensorType.SelectedValue);
             dataList.Add(de);
             commService.AddUserRequest(commRequest);
@@ -2478,6 +2515,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!(IsRunning()))
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             this.GetOutputType();
         }
         private void GetOutputType()
@@ -2504,6 +2546,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
             IList<DataUnion> dataList = commRequest.data;
             DataUnion de = new DataUnion();
+            if (this.comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!"); return;
+            }
             de.USHORT16_0 = (ushort)(int)(this.comboBoxOutputType.SelectedValue);
             dataList.Add(de);
             commService.AddUserRequest(commRequest);
@@ -2511,6 +2557,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!(IsRunning()))
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             this.GetMSUpperRange();
         }
         private void GetMSUpperRange()
@@ -2537,6 +2588,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
             IList<DataUnion> dataList = commRequest.data;
             DataUnion de = new DataUnion();
+            if (this.comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!"); return;
+            }
             de.USHORT16_0 = (ushort)(int)(this.comboBoxMSUpperRange.SelectedValue);
             dataList.Add(de);
             commService.AddUserRequest(commRequest);
@@ -2611,6 +2666,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!(IsRunning()))
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (byte)ENUM_COMMAND_SR10.SET_DACCALIB;
             commRequest.startReference = dacCalibRegister;
@@ -2623,6 +2683,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!(IsRunning()))
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             this.GetDacCalib();
         }
 
@@ -2652,6 +2717,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.SR10
 
         private void SetDacMode(ushort dacMode)
         {
+            if (!(IsRunning()))
+            {
+                MessageBox.Show("尚未启动通信");
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (byte)ENUM_COMMAND_SR10.SET_DACMODE;
             IList<DataUnion> dataList = commRequest.data;

@@ -27,6 +27,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
         /// the words in a GET_DACCALIB reply, so reply word i is written into element i.
         /// </summary>
         private NumericUpDown[] arrayNudDacCalib;
+        private bool updatingDacCalib = false;
 
         /// <summary>
         /// InitializeComponent must run first so the controls exist. The control then registers
@@ -888,13 +889,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
                         IList<DataUnion> rsp = cr.data;
                         // Assigning Value raises that box's ValueChanged handler whenever the
-                        // number actually changes, and that handler queues a SET_DACCALIB write
-                        // for the register. NumericUpDown throws if a word lies outside the box's
-                        // Minimum..Maximum range; here Maximum is 4095.
+                        // number actually changes, and SetDacCalib sends nothing while
+                        // updatingDacCalib is set. NumericUpDown throws if a word lies outside the
+                        // box's Minimum..Maximum range; here Maximum is 4095.
                         for (int i = 0; i < rsp.Count; i++)
                         {
                             DataUnion du = rsp[i];
-                            arrayNudDacCalib[i].Value = du.USHORT16_0;
+                            updatingDacCalib = true;
+                            try
+                            {
+                                arrayNudDacCalib[i].Value = du.USHORT16_0;
+                            }
+                            finally
+                            {
+                                updatingDacCalib = false;
+                            }
                         }
                     }
                     break;
@@ -1221,6 +1230,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             du = new DataUnion();
             du.USHORT16_0 = val;
             req.Add(du);
+
+            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
 
             val = (ushort)((int)comboBoxUsartParity.SelectedValue);
             du = new DataUnion();
@@ -1557,9 +1572,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             commRequest.command = ((int)ENUM_COMMAND_ALS10.SET_ENGCALIB_ACTUALVALUELO);
             IList<DataUnion> req = commRequest.data;
 
-            // UInt32.Parse throws on text that is not a number in 0..4294967295, and this method
-            // does not catch it.
-            UInt32 val = UInt32.Parse(textBoxActualLo.Text);
+            // Text that is not a number in 0..4294967295 shows the input-error message and nothing
+            // is sent.
+            UInt32 val;
+            if (!UInt32.TryParse(textBoxActualLo.Text, out val))
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
 
             DataUnion du;
 
@@ -1608,7 +1628,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             commRequest.command = ((int)ENUM_COMMAND_ALS10.SET_ENGCALIB_EXPECTEDVALUELO);
             IList<DataUnion> req = commRequest.data;
 
-            UInt32 val = UInt32.Parse(textBoxExpectedLo.Text);
+            UInt32 val;
+            if (!UInt32.TryParse(textBoxExpectedLo.Text, out val))
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
 
             DataUnion du;
 
@@ -1662,6 +1687,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
             DataUnion du;
 
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (ushort)((int)comboBoxSensorType.SelectedValue);
             req.Add(du);
@@ -1705,6 +1735,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
             DataUnion du;
 
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (ushort)((int)comboBoxOutputType.SelectedValue);
             req.Add(du);
@@ -1748,6 +1783,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
             DataUnion du;
 
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (ushort)((int)comboBoxMSUpperRange.SelectedValue);
             req.Add(du);
@@ -1772,8 +1812,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
         /// <summary>
         /// Each calibration box sends its new value straight to its own register as soon as it
-        /// changes. The decimal is truncated to ushort, and the designer limits the range to
-        /// 0..4095.
+        /// changes; values set by the GET_DACCALIB branch send nothing. The decimal is truncated
+        /// to ushort, and the designer limits the range to 0..4095.
         /// </summary>
         private void nudVLOT_ValueChanged(object sender, EventArgs e)
         {
@@ -1823,6 +1863,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (updatingDacCalib)
+            {
+                return;
+            }
+            if (!IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
+
             CommRequest commRequest = new CommRequest();
             commRequest.command = ((int)ENUM_COMMAND_ALS10.SET_DACCALIB);
             commRequest.startReference = dacCalibRegister;
@@ -1950,6 +2000,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 
             DataUnion du;
 
+            if (comboBoxLuxAmp.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (ushort)((int)comboBoxLuxAmp.SelectedValue);
             req.Add(du);
@@ -1995,7 +2050,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             commRequest.command = ((int)ENUM_COMMAND_ALS10.SET_ENGCALIB_ACTUALVALUEHI);
             IList<DataUnion> req = commRequest.data;
 
-            UInt32 val = UInt32.Parse(textBoxActualHi.Text);
+            UInt32 val;
+            if (!UInt32.TryParse(textBoxActualHi.Text, out val))
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
 
             DataUnion du;
 
@@ -2048,7 +2108,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             commRequest.command = ((int)ENUM_COMMAND_ALS10.SET_ENGCALIB_EXPECTEDVALUEHI);
             IList<DataUnion> req = commRequest.data;
 
-            UInt32 val = UInt32.Parse(textBoxExpectedHi.Text);
+            UInt32 val;
+            if (!UInt32.TryParse(textBoxExpectedHi.Text, out val))
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
 
             DataUnion du;
 

@@ -149,6 +149,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.CD10
             // If Open throws, for example because the port is missing or in use, the exception
             // leaves DoWork before any request is served and no event is raised.
             port.Open();
+            try
+            {
 
             //建立实例
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(port);
@@ -494,9 +496,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.CD10
                                 int oldReadTimeOut = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;   //通讯配置，写入时要超长时间
                                 master.Transport.ReadTimeout = 1000;   //通讯配置，写入时要超长时间
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, writeReg);
-                                master.Transport.WriteTimeout = oldWriteTimeOut;
-                                master.Transport.ReadTimeout = oldReadTimeOut;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, writeReg);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = oldWriteTimeOut;
+                                    master.Transport.ReadTimeout = oldReadTimeOut;
+                                }
 
                                 commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = (int)CommResponse.ErrorCode.None;
@@ -553,9 +561,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.CD10
                                 int oldReadTimeOut = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;   //通讯配置，写入时要超长时间
                                 master.Transport.ReadTimeout = 1000;   //通讯配置，写入时要超长时间
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, writeReg);
-                                master.Transport.WriteTimeout = oldWriteTimeOut;
-                                master.Transport.ReadTimeout = oldReadTimeOut;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, writeReg);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = oldWriteTimeOut;
+                                    master.Transport.ReadTimeout = oldReadTimeOut;
+                                }
 
                                 commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = (int)CommResponse.ErrorCode.None;
@@ -677,9 +691,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.CD10
 
                 }
             }
-            // Reached only after RequestStop, because every exception from a single request is
-            // caught inside the loop.
-            port.Close();
+            }
+            finally
+            {
+                // Reached after RequestStop, or when an exception leaves the loop, such as one
+                // thrown by a handler called from a catch block.
+                port.Close();
+            }
         }
 
         /// <summary>

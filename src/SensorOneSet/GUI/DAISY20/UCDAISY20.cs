@@ -452,12 +452,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         private void _subthread_MessageSend(object sender, MessageEventArgs e)
         {
             // Control.Invoke is synchronous, so the worker thread waits until Message has finished
-            // on the UI thread, including any modal message box it opens. Any exception raised
-            // while invoking or handling is caught here and goes no further.
+            // on the UI thread, including any modal message box it opens. Errors while handling a
+            // reply are shown in the status box; any exception raised while invoking is caught
+            // here and goes no further.
             try
             {
                 // 转换为主线程处理消息
-                MessageHandler handler = new MessageHandler(Message);
+                MessageHandler handler = new MessageHandler(HandleMessage);
               this.Invoke(handler, new Object[] { e });
             }
             catch (Exception)
@@ -486,6 +487,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         {
             // Updates only the status line, without a dialog; the read replies use this form.
             textBoxCurrentStatus.Text = DateTime.Now + ": " + message;
+        }
+
+        private void HandleMessage(MessageEventArgs e)
+        {
+            try
+            {
+                Message(e);
+            }
+            catch (Exception ex)
+            {
+                textBoxCurrentStatus.BackColor = Color.Red;
+                SetCurrentStatus(ex.Message);
+            }
         }
         /// <summary>
         /// 通讯 消息处理
@@ -1139,8 +1153,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             dataUnion.USHORT16_0 = usartAddress;
             data.Add(dataUnion);
 
-            // Each combo box must have a selection, because unboxing a null SelectedValue with
-            // (int) throws.
+            // A combo box with no selection is refused, because a null SelectedValue cannot be
+            // unboxed with (int).
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR")
+                    );
+                return;
+            }
             usartAddress = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = usartAddress;
@@ -1527,8 +1547,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         }
 
         /// <summary>
-        /// No running check is made on this path, and GetMeasParamCfg dereferences commService, so
-        /// a session must be active.
+        /// GetMeasParamCfg dereferences commService, so the request is only queued while a
+        /// session is active.
         /// </summary>
         private void buttonGetMeasParamCfg_Click(object sender, EventArgs e)
         {
@@ -1592,7 +1612,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         }
 
         /// <summary>
-        /// No running check is made on this path; commService must be set.
+        /// The request is only queued while a session is running.
         /// </summary>
         private void buttonGetParamTypes_Click(object sender, EventArgs e)
         {
@@ -1656,7 +1676,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         }
 
         /// <summary>
-        /// No running check is made on this path; commService must be set.
+        /// The request is only queued while a session is running.
         /// </summary>
         private void buttonGetRadioCfg_Click(object sender, EventArgs e)
         {
@@ -1703,7 +1723,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             IList<DataUnion> data = commandSetInfo.data;
 
             // The order is sync word, address, RF frequency, RF power, SF, BW, CR, preamble
-            // length. Each box needs a selection, because a null SelectedValue cannot be unboxed.
+            // length. A box with no selection is refused, because a null SelectedValue cannot be
+            // unboxed.
+            if (comboBoxRadioSyncWord.SelectedValue == null || comboBoxRadioAddress.SelectedValue == null || comboBoxRadioRfFreq.SelectedValue == null || comboBoxRadioRfPower.SelectedValue == null || comboBoxRadioModemSF.SelectedValue == null || comboBoxRadioModemBW.SelectedValue == null || comboBoxRadioModemCR.SelectedValue == null || comboBoxRadioPktPreambleLen.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR")
+                    );
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxRadioSyncWord.SelectedValue;
             data.Add(dataUnion);
@@ -1734,7 +1761,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         }
         
         /// <summary>
-        /// No running check is made on this path; commService must be set.
+        /// The request is only queued while a session is running.
         /// </summary>
         private void buttonGetCO2Config_Click(object sender, EventArgs e)
         {
@@ -1825,6 +1852,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
 
             // Mode, period and warm-up time are sent in the order the GET_CO2CONFIG branch reads
             // them; the mode box must have a selection.
+            if (comboBoxCO2ConfigWorkMode.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR")
+                    );
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxCO2ConfigWorkMode.SelectedValue;
             data.Add(dataUnion);

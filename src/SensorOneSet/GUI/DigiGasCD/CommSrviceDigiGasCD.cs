@@ -136,6 +136,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
             _SerialPort.StopBits = deviceCommParams.commStopbits;
 
             _SerialPort.Open();
+            try
+            {
 
             // Creates one RTU master on the open port; every register read and write below goes
             // through it, one exchange at a time.
@@ -455,9 +457,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
                                     int beforReadTimeout = master.Transport.ReadTimeout;
                                     master.Transport.WriteTimeout = 1000;
                                     master.Transport.ReadTimeout = 1000;
-                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, sendData);
-                                    master.Transport.WriteTimeout = beforWriteTimeout;
-                                    master.Transport.ReadTimeout = beforReadTimeout;
+                                    try
+                                    {
+                                        master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, sendData);
+                                    }
+                                    finally
+                                    {
+                                        master.Transport.WriteTimeout = beforWriteTimeout;
+                                        master.Transport.ReadTimeout = beforReadTimeout;
+                                    }
                                     commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                     commResponse.errorCode = 0;
                                     OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -518,9 +526,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
                                     int beforReadTimeout = master.Transport.ReadTimeout;
                                     master.Transport.WriteTimeout = 1000;
                                     master.Transport.ReadTimeout = 1000;
-                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, sendData);
-                                    master.Transport.WriteTimeout = beforWriteTimeout;
-                                    master.Transport.ReadTimeout = beforReadTimeout;
+                                    try
+                                    {
+                                        master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, sendData);
+                                    }
+                                    finally
+                                    {
+                                        master.Transport.WriteTimeout = beforWriteTimeout;
+                                        master.Transport.ReadTimeout = beforReadTimeout;
+                                    }
                                     commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                     commResponse.errorCode = 0;
                                     OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -561,9 +575,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
                                     int beforReadTimeout = master.Transport.ReadTimeout;
                                     master.Transport.WriteTimeout = 1000;
                                     master.Transport.ReadTimeout = 1000;
-                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, sendData);
-                                    master.Transport.WriteTimeout = beforWriteTimeout;
-                                    master.Transport.ReadTimeout = beforReadTimeout;
+                                    try
+                                    {
+                                        master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, sendData);
+                                    }
+                                    finally
+                                    {
+                                        master.Transport.WriteTimeout = beforWriteTimeout;
+                                        master.Transport.ReadTimeout = beforReadTimeout;
+                                    }
                                     commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                     commResponse.errorCode = 0;
                                     OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -614,9 +634,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
                     }
                 }
             }
-            // Reached only after RequestStop, once the current request has finished; closing the
-            // port releases it so that another instance can open it.
-            _SerialPort.Close();
+            }
+            finally
+            {
+                // Reached after RequestStop, once the current request has finished, or when an
+                // exception leaves the loop; closing the port releases it so that another
+                // instance can open it.
+                _SerialPort.Close();
+            }
 
         }
         /// <summary>

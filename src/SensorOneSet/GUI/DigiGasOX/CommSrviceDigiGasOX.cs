@@ -136,6 +136,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
                 , deviceCommParams.commStopbits
                 );
             pc.Open();
+            try
+            {
 
             // RTU framing over the open port. A failed exchange is tried again up to
             // commRetryCount times, with a 50 ms pause between attempts.
@@ -382,13 +384,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
 
-                            master.WriteMultipleRegisters(
-                                (byte)deviceCommParams.modbusAddress,
-                                writeStartAddress_6,
-                                uValues_6);
-
-                            master.Transport.WriteTimeout = writeTimeout_6;
-                            master.Transport.ReadTimeout = readTimeout_6;
+                            try
+                            {
+                                master.WriteMultipleRegisters(
+                                    (byte)deviceCommParams.modbusAddress,
+                                    writeStartAddress_6,
+                                    uValues_6);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout_6;
+                                master.Transport.ReadTimeout = readTimeout_6;
+                            }
 
                             commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -455,13 +462,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
 
-                            master.WriteMultipleRegisters(
-                                (byte)deviceCommParams.modbusAddress,
-                                writeStartAddress_9,
-                                uValues_9);
-
-                            master.Transport.WriteTimeout = writeTimeout_9;
-                            master.Transport.ReadTimeout = readTimeout_9;
+                            try
+                            {
+                                master.WriteMultipleRegisters(
+                                    (byte)deviceCommParams.modbusAddress,
+                                    writeStartAddress_9,
+                                    uValues_9);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout_9;
+                                master.Transport.ReadTimeout = readTimeout_9;
+                            }
 
                             commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -510,13 +522,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
 
-                            master.WriteMultipleRegisters(
-                                (byte)deviceCommParams.modbusAddress,
-                                writeStartAddress, 
-                                uValues);
-
-                            master.Transport.WriteTimeout = writeTimeout;
-                            master.Transport.ReadTimeout = readTimeout;
+                            try
+                            {
+                                master.WriteMultipleRegisters(
+                                    (byte)deviceCommParams.modbusAddress,
+                                    writeStartAddress, 
+                                    uValues);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout;
+                                master.Transport.ReadTimeout = readTimeout;
+                            }
 
                             commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -569,9 +586,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
 
                 }
             }
-            // Reached only when the loop ends through the stop flag. It frees the port so another
-            // session can open it.
-            pc.Close();
+            }
+            finally
+            {
+                // Reached when the loop ends through the stop flag or an exception leaves it. It
+                // frees the port so another session can open it.
+                pc.Close();
+            }
         }
 
 

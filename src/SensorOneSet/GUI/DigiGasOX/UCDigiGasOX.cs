@@ -856,6 +856,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
             // GET_USART reply is read into val[0..7].
             dataUnion.USHORT16_0 = (ushort)u16Val;
             dataList.Add(dataUnion);
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             //baudrate
             u16Val = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             dataUnion = new DataUnion();
@@ -1198,6 +1203,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
             commRequest.command = (byte)ENUM_COMMAND_DigiGasOX.SET_SENSORFACTORYCONFIG;
             IList<DataUnion> dataList = commRequest.data;
 
+            if (comboBoxSensorType.SelectedValue == null || comboBoxTempSensorSel.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             //sensortype
             DataUnion dataUnion;
             dataUnion = new DataUnion();
@@ -1289,6 +1299,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
                 return;
             }
 
+            if (comboBoxTempUnit.SelectedValue == null || comboBoxFloatByteOrder.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (byte)ENUM_COMMAND_DigiGasOX.SET_SENSORUSERCONFIG;
             IList<DataUnion> dataList = commRequest.data;

@@ -1024,6 +1024,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
             dataUnion.USHORT16_0 = s;
             dataList.Add(dataUnion);
 
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             // [波特率]
             s = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             dataUnion = new DataUnion();
@@ -1372,6 +1377,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
             IList<DataUnion> dataList = c.data;
             DataUnion dataUnion;
 
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             //  [传感器类型]
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
@@ -1434,6 +1444,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
                 return;
             }
 
+            if (comboBoxTempUnit.SelectedValue == null || comboBoxFloatByteOrder.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             CommRequest c = new CommRequest();
             c.command = (ushort)ENUM_COMMAND_DigiGasVNI.SET_SENSORUSERCONFIG;
             IList<DataUnion> returnList = c.data;

@@ -887,6 +887,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLTN
             // bits, stop bits, response delay, output interval. GET_USART reads the same indices
             // back, so reordering either side swaps fields. Every combo must hold a selection;
             // after Load they stay empty until GET_USART fills them.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             tempUS = (ushort)((int)(comboBoxUsartBaudrate.SelectedValue));
             temp = new DataUnion();
             temp.USHORT16_0 = tempUS;
@@ -1203,6 +1208,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLTN
             IList<DataUnion> dataList = request.data;
 
             DataUnion temp;
+            if (comboBoxSensorType.SelectedValue == null || comboBoxIntPinSignal.SelectedValue == null || comboBoxLCOAdjust.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             temp = new DataUnion();
             temp.USHORT16_0 = (ushort)((int)(comboBoxSensorType.SelectedValue));
             dataList.Add(temp);
@@ -1259,6 +1269,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLTN
 
             DataUnion temp;
 
+            if (comboBoxAnalogFrontEnd.SelectedValue == null || comboBoxNoiseFloorLevel.SelectedValue == null || comboBoxWDTThreshold.SelectedValue == null || comboBoxMinNumLtnStrike.SelectedValue == null || comboBoxSpikeRejection.SelectedValue == null || comboBoxFloatByteOrder.SelectedValue == null || comboBoxRegClearConfig.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             temp = new DataUnion();
             // Register order must match the indices read in GET_SENSORUSERCONFIG. Each combo needs
             // a selection, normally filled by an earlier read.

@@ -1114,6 +1114,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 			du = new DataUnion();
 			du.USHORT16_0 = data;
 			rData.Add(du);
+			if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+			{
+				MessageBox.Show(global::Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			data = (ushort)(int)comboBoxUsartParity.SelectedValue;
 			du = new DataUnion();
 			du.USHORT16_0 = data;
@@ -1507,6 +1512,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 			commRequest.command = (int)ENUM_COMMAND_DigiPH.SET_SENSORTYPE;
 			IList<DataUnion> data = commRequest.data;
 			DataUnion dataUnion;
+			if (comboBoxSensorType.SelectedValue == null)
+			{
+				MessageBox.Show(global::Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
 			data.Add(dataUnion);
@@ -1546,6 +1556,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 			commRequest.command = (int)ENUM_COMMAND_DigiPH.SET_TEMPSENSOR;
 			IList<DataUnion> data = commRequest.data;
 			DataUnion dataUnion;
+			if (comboBoxTempSensor.SelectedValue == null)
+			{
+				MessageBox.Show(global::Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxTempSensor.SelectedValue;
 			data.Add(dataUnion);
@@ -1633,6 +1648,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 			commRequest.command = (int)ENUM_COMMAND_DigiPH.SET_USERCONFIG;
 			IList<DataUnion> data = commRequest.data;
 			DataUnion dataUnion;
+			if (comboBoxTempUnit.SelectedValue == null || comboBoxTempCompensateEn.SelectedValue == null || comboBoxFloatByteOrder.SelectedValue == null)
+			{
+				MessageBox.Show(global::Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
 			data.Add(dataUnion);
@@ -2275,6 +2295,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 			commRequest.command = (int)ENUM_COMMAND_DigiPH.SET_PHCALIBGROUP;
 			IList<DataUnion> data = commRequest.data;
 			DataUnion dataUnion;
+			if (comboBoxPHCalibGroup.SelectedValue == null)
+			{
+				MessageBox.Show(global::Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxPHCalibGroup.SelectedValue;
 			data.Add(dataUnion);

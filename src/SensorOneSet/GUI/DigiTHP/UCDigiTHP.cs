@@ -38,6 +38,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
         /// device's register order.
         /// </summary>
         private NumericUpDown[] arrayNudDacCalib;
+        private bool updatingDacCalib = false;
 
         /// <summary>
         /// Has the same signature as Message, so Message can be wrapped and passed to
@@ -725,9 +726,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
                         for (int i = 0; i < mbRegValues.Count; i++)
                         {
                             DataUnion regValue = mbRegValues[i];
-                            // Setting Value from a reply goes through the same spinner whose
-                            // ValueChanged handler queues SET_DACCALIB when the value differs.
-                            arrayNudDacCalib[i].Value = (decimal)regValue.USHORT16_0;
+                            // Setting Value from a reply raises the spinner's ValueChanged when
+                            // the value differs, and SetDacCalib sends nothing while
+                            // updatingDacCalib is set.
+                            updatingDacCalib = true;
+                            try
+                            {
+                                arrayNudDacCalib[i].Value = (decimal)regValue.USHORT16_0;
+                            }
+                            finally
+                            {
+                                updatingDacCalib = false;
+                            }
                         }
 
                     }
@@ -1058,6 +1068,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
             mbRegValue = new DataUnion();
             mbRegValue.USHORT16_0 = value;
             regValues.Add(mbRegValue);
+
+            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
 
             value = (ushort)(int)comboBoxUsartParity.SelectedValue;
             mbRegValue = new DataUnion();
@@ -1404,6 +1420,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
             IList<DataUnion> regValues = commRequest.data;
 
             DataUnion mbRegValue;
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             mbRegValue = new DataUnion();
             // Unboxes SelectedValue as int, so a type must be selected.
             mbRegValue.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
@@ -1451,6 +1472,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
             IList<DataUnion> regValues = commRequest.data;
 
             DataUnion mbRegValue;
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             mbRegValue = new DataUnion();
             mbRegValue.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
             regValues.Add(mbRegValue);
@@ -1501,6 +1527,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
             IList<DataUnion> regValues = commRequest.data;
 
             DataUnion mbRegValue;
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             mbRegValue = new DataUnion();
             mbRegValue.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
             regValues.Add(mbRegValue);
@@ -1526,8 +1557,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
 
         /// <summary>
         /// Each change of a spinner immediately writes that one register, so stepping by arrows
-        /// sends one write per step; the decimal value is truncated to UInt16 and the designer caps
-        /// it at 4095.
+        /// sends one write per step; values set by the GET_DACCALIB reply send nothing. The
+        /// decimal value is truncated to UInt16 and the designer caps it at 4095.
         /// </summary>
         private void nudVLOT_ValueChanged(object sender, EventArgs e)
         {
@@ -1583,6 +1614,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
         /// </summary>
         private void SetDacCalib(UInt16 dacCalibRegister, UInt16 value)
         { 
+            if (updatingDacCalib)
+            {
+                return;
+            }
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_DigiTHP.SET_DACCALIB;
             // The register to write is chosen by this index, not by the position in the data list.
@@ -1685,6 +1725,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
         /// </summary>
         private void buttonSetAll2_Click(object sender, EventArgs e)
         {
+            if (comboBoxAQParamType0.SelectedValue == null || comboBoxAQParamType1.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             int value = (int)comboBoxAQParamType0.SelectedValue;
             this.SetAQParamType(0, value);
 
@@ -1715,6 +1760,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
 
         private void buttonSetAqParamType0_Click(object sender, EventArgs e)
         {
+            if (comboBoxAQParamType0.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             int value = (int)comboBoxAQParamType0.SelectedValue;
             SetAQParamType(0, value);
         }
@@ -1731,6 +1781,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
 
         private void buttonSetAqParamType1_Click(object sender, EventArgs e)
         {
+            if (comboBoxAQParamType1.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             int value = (int)comboBoxAQParamType1.SelectedValue;
             SetAQParamType(1, value);
         }

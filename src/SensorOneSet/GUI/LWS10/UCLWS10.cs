@@ -101,6 +101,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 					return;
 				}
 			}
+			IsSpinProcessed = true;
 			// A new worker is created for each session. The handler added next carries its replies
 			// to Message on the UI thread.
 			commService = new CommSrviceLWS10(deviceCommParams);
@@ -768,12 +769,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 						// applied.
 						ushort[] ushortArray = new ushort[LWS10DataModel.MBR_DACCALIBIDX_NUM];
 						IList<DataUnion> data = commRespose.data;
-						for(int i=0;i<data.Count;i++){
-							DataUnion dataUnion = data[i];
-							arrayNudDacCalib[i].Value = dataUnion.USHORT16_0;
-							arrayNudDacCalib[i].Update();
+						IsSpinProcessed = false;
+						try {
+							for(int i=0;i<data.Count;i++){
+								DataUnion dataUnion = data[i];
+								arrayNudDacCalib[i].Value = dataUnion.USHORT16_0;
+								arrayNudDacCalib[i].Update();
+							}
+						} finally {
+							IsSpinProcessed = true;
 						}
-						IsSpinProcessed = true;
 					}
 					break;
 				case ENUM_COMMAND_LWS10.SET_DACCALIB:
@@ -1008,6 +1013,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = value;
 			data.Add(dataUnion);
+
+			if(comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null){
+				MessageBox.Show(Resources.INFO_INPUT_ERROR);
+				return;
+			}
 
 			value = (ushort)(int)comboBoxUsartParity.SelectedValue;
 			dataUnion = new DataUnion();
@@ -1414,6 +1424,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			request.command = 232;
 			
 			IList<DataUnion> data = request.data;
+			if(comboBoxSensorType.SelectedValue == null){
+				MessageBox.Show(Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			DataUnion dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
 			data.Add(dataUnion);
@@ -1456,6 +1470,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			request.command = 234;
 			
 			IList<DataUnion> data = request.data;
+			if(comboBoxOutputType.SelectedValue == null){
+				MessageBox.Show(Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			DataUnion dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
 			data.Add(dataUnion);
@@ -1493,6 +1511,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			request.command = 236;
 			
 			IList<DataUnion> data = request.data;
+			if(comboBoxMSUpperRange.SelectedValue == null){
+				MessageBox.Show(Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			DataUnion dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
 			data.Add(dataUnion);
@@ -1585,6 +1607,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		/// </summary>
 		void SetDacCalib(ushort dacCalibRegister, ushort value)
 		{
+			if(!IsRunning()){
+				MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
+				return;
+			}
 			CommRequest request = new CommRequest();
 			
 			request.command = 238;
@@ -1718,6 +1744,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			IList<DataUnion> data = request.data;
 			DataUnion dataUnion;
 			
+			if(comboBoxTempUnit.SelectedValue == null){
+				MessageBox.Show(Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
 			data.Add(dataUnion);

@@ -141,6 +141,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC10
                 }
             }
            
+            IsSpinProcessed = true;
             // A new service is created on every start. Its MessageSend event is raised from the
             // worker thread, which is why the handler passes each reply to the UI thread instead
             // of touching controls itself.
@@ -1432,15 +1433,22 @@ nudIHIC.Enabled = false;
 
                                IList<DataUnion> dataList = commResponse.data;
                                // Setting Value raises ValueChanged. Any write this could trigger
-                               // is gated by IsSpinProcessed, which is set true only after the
-                               // whole batch has been applied.
-                               for (int index = 0; index < dataList.Count; index++)
+                               // is gated by IsSpinProcessed, which stays false until the whole
+                               // batch has been applied.
+                               IsSpinProcessed = false;
+                               try
                                {
-                                   DataUnion dataItem = dataList[index];
-                                   arrayNudDacCalib[index].Value = dataItem.USHORT16_0;
-                                   arrayNudDacCalib[index].Text = dataItem.USHORT16_0.ToString();
+                                   for (int index = 0; index < dataList.Count; index++)
+                                   {
+                                       DataUnion dataItem = dataList[index];
+                                       arrayNudDacCalib[index].Value = dataItem.USHORT16_0;
+                                       arrayNudDacCalib[index].Text = dataItem.USHORT16_0.ToString();
+                                   }
                                }
-                               IsSpinProcessed = true;
+                               finally
+                               {
+                                   IsSpinProcessed = true;
+                               }
                            }
                     break;
 
@@ -1455,13 +1463,20 @@ nudIHIC.Enabled = false;
                                SetCurrentStatus("读取输出校准数据成功" + "\t" + commResponse.errorText);
 
                                IList<DataUnion> dataList = commResponse.data;
-                               for (int index = 0; index < dataList.Count; index++)
+                               IsSpinProcessed = false;
+                               try
                                {
-                                   DataUnion dataItem = dataList[index];
-                                   arrayNudDacCalib2[index].Value = dataItem.USHORT16_0;
-                                   arrayNudDacCalib2[index].Text = dataItem.USHORT16_0.ToString();
+                                   for (int index = 0; index < dataList.Count; index++)
+                                   {
+                                       DataUnion dataItem = dataList[index];
+                                       arrayNudDacCalib2[index].Value = dataItem.USHORT16_0;
+                                       arrayNudDacCalib2[index].Text = dataItem.USHORT16_0.ToString();
+                                   }
                                }
-                               IsSpinProcessed = true;
+                               finally
+                               {
+                                   IsSpinProcessed = true;
+                               }
                            }
                     break;
                
@@ -1730,6 +1745,12 @@ nudIHIC.Enabled = false;
             dataItem.USHORT16_0 = value;
             dataList.Add(dataItem);
 
+
+            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
 
             value = (ushort)(int)comboBoxUsartParity.SelectedValue;
 
@@ -2067,6 +2088,11 @@ nudIHIC.Enabled = false;
             commRequest.command = 232;
 
             IList<DataUnion> dataList = commRequest.data;
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion dataUnion=new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
             dataList.Add(dataUnion);
@@ -2111,6 +2137,11 @@ nudIHIC.Enabled = false;
             commRequest.command = 234;
 
             IList<DataUnion> dataList = commRequest.data;
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
             dataList.Add(dataUnion);
@@ -2173,6 +2204,11 @@ nudIHIC.Enabled = false;
             commRequest.command = 236;
 
             IList<DataUnion> dataList = commRequest.data;
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
             dataList.Add(dataUnion);
@@ -2200,6 +2236,11 @@ nudIHIC.Enabled = false;
              commRequest.command = 254;
             
             IList<DataUnion> dataList=commRequest.data;           
+            if (comboBoxECUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion dataUnion=new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxECUpperRange.SelectedValue;
             dataList.Add(dataUnion);
@@ -2314,6 +2355,11 @@ nudIHIC.Enabled = false;
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = 238;
             commRequest.startReference = dacCalibRegister;
@@ -2715,6 +2761,11 @@ nudIHIC.Enabled = false;
             CommRequest commRequest = new CommRequest();
             commRequest.command = 51;
             IList<DataUnion> dataList = commRequest.data;
+            if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxAQParam0.SelectedValue;
             dataList.Add(dataUnion);
@@ -2735,6 +2786,11 @@ nudIHIC.Enabled = false;
             CommRequest commRequest = new CommRequest();
             commRequest.command = 53;
             IList<DataUnion> dataList = commRequest.data;
+            if (comboBoxAQParam2.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxAQParam2.SelectedValue;
             dataList.Add(dataUnion);
@@ -2814,6 +2870,11 @@ nudIHIC.Enabled = false;
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxSoilType.SelectedValue;
             dataList.Add(dataUnion);
+            if (comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
             dataList.Add(dataUnion);
@@ -3127,6 +3188,11 @@ nudIHIC.Enabled = false;
             commRequest.command = 274;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion;
+            if (comboBoxVwcEcCompensate.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxVwcEcCompensate.SelectedValue;
             dataList.Add(dataUnion);
@@ -3172,6 +3238,11 @@ nudIHIC.Enabled = false;
             commRequest.command = 276;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion;
+            if (comboBoxTempSensorSel.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxTempSensorSel.SelectedValue;
             dataList.Add(dataUnion);

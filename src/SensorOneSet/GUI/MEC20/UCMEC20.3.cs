@@ -213,6 +213,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             d3.USHORT16_0 = (protocol);
             data.Add(d3);
 
+            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
+
             //奇偶性
             UInt16 parity = (UInt16)(int)comboBoxUsartParity.SelectedValue;
             DataUnion d4 = new DataUnion();
@@ -550,6 +556,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             request.command = 0xE8;
             IList<DataUnion> data = request.data;
 
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion d1 = new DataUnion();
             d1.USHORT16_0 = (UInt16)(int)comboBoxSensorType.SelectedValue;
             data.Add(d1);
@@ -590,6 +601,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             request.command = 0xEA;
             IList<DataUnion> data = request.data;
 
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion d1 = new DataUnion();
             d1.USHORT16_0 = (UInt16)(int)comboBoxOutputType.SelectedValue;
 
@@ -648,6 +664,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             request.command = 0xEC;
             IList<DataUnion> data = request.data;
 
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion d1 = new DataUnion();
             d1.USHORT16_0 = (UInt16)(int)comboBoxMSUpperRange.SelectedValue;
             data.Add(d1);
@@ -671,6 +692,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             request.command = 0xFE;
             IList<DataUnion> data = request.data;
 
+            if (comboBoxECUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion d1 = new DataUnion();
             d1.USHORT16_0 = (UInt16)(int)comboBoxECUpperRange.SelectedValue;
             data.Add(d1);
@@ -790,6 +816,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         /// </summary>
         private void SetDacCalib(UInt16 dacCalibRegister, UInt16 value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             CommRequest request = new CommRequest();
             request.command = 0xEE;
             request.startReference = dacCalibRegister;

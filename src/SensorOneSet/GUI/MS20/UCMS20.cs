@@ -94,6 +94,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                 }
             }
             
+            IsSpinProcessed = true;
             // A new service is built for every start. The reply handler is attached before the
             // thread runs, so DoWork cannot raise MessageSend before a listener exists.
             commService = new CommSrviceMS20(deviceCommParams);
@@ -1161,14 +1162,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                         // write only if IsSpinProcessed is true at that moment.
                         ushort[] regValues = new ushort[MS20DataModel.MBR_DACCALIBIDX_NUM];
                         IList<DataUnion> dataList = response.data;
-                        for (int i = 0; i < dataList.Count; i++)
+                        IsSpinProcessed = false;
+                        try
                         {
-                            DataUnion element = dataList[i];
-                            arrayNudDacCalib[i].Value = element.USHORT16_0;
+                            for (int i = 0; i < dataList.Count; i++)
+                            {
+                                DataUnion element = dataList[i];
+                                arrayNudDacCalib[i].Value = element.USHORT16_0;
+                            }
                         }
-
-                        // The spinner gate reopens only after the fresh values are on screen.
-                        IsSpinProcessed = true;
+                        finally
+                        {
+                            // The spinner gate reopens only after the fresh values are on screen.
+                            IsSpinProcessed = true;
+                        }
                     }
                     break;
                 #endregion //#region ENUM_COMMAND_MS20.GET_DACCALIB
@@ -1452,6 +1459,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             element = new DataUnion();
             element.USHORT16_0 = usRegValue;
             dataList.Add(element);
+
+            if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
 
             usRegValue = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
             element = new DataUnion();
@@ -1763,6 +1776,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             request.command = (byte)ENUM_COMMAND_MS20.SET_SOILTYPE;
             IList<DataUnion> dataList = request.data;
 
+            if (comboBoxSoilType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion element = new DataUnion();
             element.USHORT16_0 = (ushort)(int)comboBoxSoilType.SelectedValue;
             dataList.Add(element);
@@ -1932,6 +1950,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             request.command = (byte)ENUM_COMMAND_MS20.SET_SENSORTYPE;
             IList<DataUnion> dataList = request.data;
 
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion element = new DataUnion();
             element.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
             dataList.Add(element);
@@ -1978,6 +2001,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             request.command = (byte)ENUM_COMMAND_MS20.SET_OUTPUTTYPE;
             IList<DataUnion> dataList = request.data;
 
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion element = new DataUnion();
             element.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
             dataList.Add(element);
@@ -2023,6 +2051,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             request.command = (byte)ENUM_COMMAND_MS20.SET_MSUPPERRANGE;
             IList<DataUnion> dataList = request.data;
 
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion element = new DataUnion();
             element.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
             dataList.Add(element);
@@ -2154,6 +2187,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             CommRequest request = new CommRequest();
             request.command = (byte)ENUM_COMMAND_MS20.SET_DACCALIB;
             request.startReference = (ushort)dacCalibRegister;
@@ -2350,6 +2388,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             request.command = (byte)ENUM_COMMAND_MS20.SET_AQPARAMTYPE;
             IList<DataUnion> dataList = request.data;
 
+            if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             DataUnion element = new DataUnion();
             element.USHORT16_0 = (ushort)(int)comboBoxAQParam0.SelectedValue;
             dataList.Add(element);

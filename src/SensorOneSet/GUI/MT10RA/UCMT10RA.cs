@@ -159,6 +159,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 }
             }
 
+            IsSpinProcessed = true;
             //子线程
             commService = new CommSrviceMT10RA(deviceCommParams);
             //注册事件
@@ -1485,17 +1486,23 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                         // The ushort array is never filled; values go straight into the spinners.
                         ushort[] values = new ushort[MT10RADataModel.MBR_DACCALIBIDX_NUM];
                         IList<DataUnion> arryDataUnion = commResponse.data;
-                        for (int i = 0; i < arryDataUnion.Count; i++)
+                        IsSpinProcessed = false;
+                        try
                         {
-                            DataUnion du = arryDataUnion[i];
-                            // Setting Value raises each spinner's ValueChanged handler whenever
-                            // the value actually changes, and that handler sends a write if
-                            // IsSpinProcessed is true at that moment.
-                            this.arrayNudDacCalib[i].Value = du.USHORT16_0;
+                            for (int i = 0; i < arryDataUnion.Count; i++)
+                            {
+                                DataUnion du = arryDataUnion[i];
+                                // Setting Value raises each spinner's ValueChanged handler whenever
+                                // the value actually changes, and that handler sends a write if
+                                // IsSpinProcessed is true at that moment.
+                                this.arrayNudDacCalib[i].Value = du.USHORT16_0;
+                            }
                         }
-
-                        // Re-arms the spinners so the next user change is sent.
-                        IsSpinProcessed = true;
+                        finally
+                        {
+                            // Re-arms the spinners so the next user change is sent.
+                            IsSpinProcessed = true;
+                        }
                     }
                     break;
 
@@ -1772,6 +1779,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 du = new DataUnion();
                 du.USHORT16_0 = (ushort)shortValue;
                 list.Add(du);
+
+                if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+                {
+                    MessageBox.Show(
+                        Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
 
                 shortValue = (ushort)(int)comboBoxUsartParity.SelectedValue;
                 du = new DataUnion();
@@ -2131,6 +2145,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 IList<DataUnion> list = commRequest.data;
 
                 DataUnion du;
+                if (comboBoxSensorType.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 du = new DataUnion();
                 // The cast expects a selection in the combo box, as SelectedValue is null
                 // otherwise.
@@ -2179,6 +2198,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 IList<DataUnion> list = commRequest.data;
 
                 DataUnion du;
+                if (comboBoxOutputType.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 du = new DataUnion();
                 du.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
                 list.Add(du);
@@ -2240,6 +2264,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 IList<DataUnion> list = commRequest.data;
 
                 DataUnion du;
+                if (comboBoxMSUpperRange.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 du = new DataUnion();
                 du.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
                 list.Add(du);
@@ -2267,6 +2296,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 IList<DataUnion> list = commRequest.data;
 
                 DataUnion du;
+                if (comboBoxECUpperRange.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 du = new DataUnion();
                 du.USHORT16_0 = (ushort)(int)comboBoxECUpperRange.SelectedValue;
                 list.Add(du);
@@ -2382,6 +2416,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             // Writes a single register: startReference selects which calibration point, taken from
             // the MBR_DACCALIBIDX constants that the spinner handlers pass in.
             CommRequest commRequest = new CommRequest();
@@ -2785,6 +2824,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 IList<DataUnion> list = commRequest.data;
 
                 DataUnion du;
+                if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 du = new DataUnion();
                 du.USHORT16_0 = (ushort)(int)comboBoxAQParam0.SelectedValue;
                 list.Add(du);
@@ -2888,6 +2932,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 du.USHORT16_0 = (ushort)(int)comboBoxSoilType.SelectedValue;
                 list.Add(du);
 
+                if (comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 du = new DataUnion();
                 du.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
                 list.Add(du);
@@ -3237,6 +3286,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 IList<DataUnion> list = commRequest.data;
 
                 DataUnion du;
+                if (comboBoxVwcEcCompensate.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 du = new DataUnion();
                 // One register holding the selected compensation value; the response handler reads
                 // it back.
@@ -3285,6 +3339,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 IList<DataUnion> list = commRequest.data;
 
                 DataUnion du;
+                if (comboBoxTempSensorSel.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 du = new DataUnion();
                 // One register holding the selected temperature sensor; a selection is expected in
                 // the combo box, since SelectedValue is null otherwise.

@@ -57,9 +57,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
         private CommSrviceORP10 commService = null;
         /// <summary>
         /// Gate for the DAC trim spinners: true means the next value change may be sent. Each
-        /// spinner handler clears it after queuing one write. Only a successful SET_DACCALIB reply
-        /// or a successful GET_DACCALIB reply sets it again, so at most one trim write is pending
-        /// and spins made meanwhile are not sent.
+        /// spinner handler clears it after queuing one write. Only a successful SET_DACCALIB reply,
+        /// a successful GET_DACCALIB reply or a new start sets it again, so at most one trim write
+        /// is pending and spins made meanwhile are not sent.
         /// </summary>
         private Boolean IsSpinProcessed = true;
         #endregion
@@ -104,6 +104,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
                 else return;
             }
 
+            IsSpinProcessed = true;
             // The reply handler is attached before the thread starts, so no reply raised by DoWork
             // is raised with no subscriber.
             commService = new CommSrviceORP10(deviceCommParams);//创建实例对象
@@ -788,15 +789,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
 
                         ushort[] ushortArrayData = new ushort[ORP10DataModel.MBR_DACCALIBIDX_NUM];
                         IList<DataUnion> dataItems = commResponse.data;
-                        for (int i = 0; i < dataItems.Count; i++)
+                        IsSpinProcessed = false;
+                        try
                         {
-                            DataUnion dataItem = dataItems[i];
-                            arrayNudDacCalib[i].Value = dataItem.USHORT16_0;
+                            for (int i = 0; i < dataItems.Count; i++)
+                            {
+                                DataUnion dataItem = dataItems[i];
+                                arrayNudDacCalib[i].Value = dataItem.USHORT16_0;
+                            }
                         }
-
-                        // Opens the trim gate again once the spinners hold the device's values, so
-                        // the next user edit is sent.
-                        IsSpinProcessed = true;
+                        finally
+                        {
+                            // Opens the trim gate again once the spinners hold the device's values,
+                            // so the next user edit is sent.
+                            IsSpinProcessed = true;
+                        }
                     }
                     break;
                 case ENUM_COMMAND_ORP10.SET_DACCALIB:
@@ -1028,6 +1035,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
             data = new DataUnion();
             data.USHORT16_0 = value;
             dataUnions.Add(data);
+            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             value = (ushort)(int)comboBoxUsartParity.SelectedValue;
             data = new DataUnion();
             data.USHORT16_0 = value;
@@ -1453,6 +1465,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
             IList<DataUnion> dataUnions = commRequest.data;
             DataUnion data;
 
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             data = new DataUnion();
             data.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
             dataUnions.Add(data);
@@ -1495,6 +1512,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
             IList<DataUnion> dataUnions = commRequest.data;
             DataUnion data;
 
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             data = new DataUnion();
             data.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
             dataUnions.Add(data);
@@ -1536,6 +1558,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
             IList<DataUnion> dataUnions = commRequest.data;
             DataUnion data;
 
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             data = new DataUnion();
             data.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
             dataUnions.Add(data);
@@ -1605,6 +1632,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
 
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             // Writes one word at the register given by startReference, the MBR_DACCALIBIDX index
             // of the spinner. The reply reopens the gate on success and always rereads all four
             // values.

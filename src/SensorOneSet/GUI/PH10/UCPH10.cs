@@ -107,6 +107,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
                 }
             }
 
+            this.IsSpinProcessed = true;
             // A new service is built for every start, and its MessageSend event is wired before
             // the thread starts. Replies raised right after Start therefore already have a
             // handler.
@@ -832,17 +833,23 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
                         SetCurrentStatus("读取输出校准数据成功" + "\t" + commResponse.errorText);
                         //按照协议第4章，构造数据
                         ushort[] val = new ushort[PH10DataModel.MBR_DACCALIBIDX_NUM];
-                        for (int i = 0; i < commResponse.data.Count; i++)
+                        this.IsSpinProcessed = false;
+                        try
                         {
-                            // Reply word i goes to arrayNudDacCalib[i], in VLOT, VHIT, ILOT, IHIT
-                            // order. Setting Value raises ValueChanged when the number changes.
-                            // That handler writes the value back to the device only if
-                            // IsSpinProcessed is true at that moment.
-                            arrayNudDacCalib[i].Value = commResponse.data[i].USHORT16_0;
+                            for (int i = 0; i < commResponse.data.Count; i++)
+                            {
+                                // Reply word i goes to arrayNudDacCalib[i], in VLOT, VHIT, ILOT,
+                                // IHIT order. Setting Value raises ValueChanged when the number
+                                // changes. That handler writes the value back to the device only if
+                                // IsSpinProcessed is true at that moment.
+                                arrayNudDacCalib[i].Value = commResponse.data[i].USHORT16_0;
+                            }
                         }
-                        // Reopens the gate that the ValueChanged handlers closed, so the next spin
-                        // step is sent.
-                        this.IsSpinProcessed = true;
+                        finally
+                        {
+                            // Reopens the gate, so the next spin step is sent.
+                            this.IsSpinProcessed = true;
+                        }
                     }
 
                     break;
@@ -1104,6 +1111,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
             data.Add(d);
 
             
+            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             // Parity comes before data bits here, matching words 3 and 4 on the read side.
             val = (ushort)(int)comboBoxUsartParity.SelectedValue;
             d = new DataUnion();
@@ -1591,6 +1603,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
             IList<DataUnion> data = commRequestModel.data;
 
             DataUnion datatemp;
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             datatemp = new DataUnion();
             datatemp.USHORT16_0 = (ushort)(int)comboBoxSensorType.SelectedValue;
             data.Add(datatemp);
@@ -1644,6 +1661,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
             IList<DataUnion> data = commRequestModel.data;
 
             DataUnion datatemp;
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             datatemp = new DataUnion();
             datatemp.USHORT16_0 = (ushort)(int)comboBoxOutputType.SelectedValue;
             data.Add(datatemp);
@@ -1695,6 +1717,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
             IList<DataUnion> data = commRequestModel.data;
 
             DataUnion datatemp;
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             datatemp = new DataUnion();
             datatemp.USHORT16_0 = (ushort)(int)comboBoxMSUpperRange.SelectedValue;
             data.Add(datatemp);
@@ -1782,6 +1809,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (this.IsRunning() == false)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             CommRequest commRequestModel = new CommRequest();
             commRequestModel.command = (ushort)ENUM_COMMAND_PH10.SET_DACCALIB;
             commRequestModel.startReference = (ushort)dacCalibRegister;
@@ -1920,6 +1952,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
             IList<DataUnion> data = commRequestModel.data;
 
             DataUnion datatemp;
+            if (comboBoxTempCompensate.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             datatemp = new DataUnion();
             datatemp.USHORT16_0 = (ushort)(int)comboBoxTempCompensate.SelectedValue;
             data.Add(datatemp);

@@ -1293,7 +1293,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 		/// Gate for DAC calibration writes. While false, the ValueChanged handlers send nothing, so
 		/// the next spin is ignored until the device answers. Value updates made from a read during
 		/// that window are not echoed back as writes. It is set true again only by a successful
-		/// GET_DACCALIB or SET_DACCALIB response.
+		/// GET_DACCALIB or SET_DACCALIB response, or by a new start.
 		/// </summary>
 		private bool IsSpinProcessed = true;
         private Button buttonSetFloatByteOrder;
@@ -1334,6 +1334,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 				else
 						return;
 			}
+			IsSpinProcessed = true;
 			commService = new CommSrvicePHORP10(deviceCommParams);
 			commService.MessageSend += new BaseCommService.MessageEventHandler(_subthread_MessageSend);
 			Thread sub = new Thread(commService.DoWork);
@@ -2200,16 +2201,23 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 					SetCurrentStatus("读取输出校准数据成功" + "\t" + response.errorText);
 					ushort[] values = new ushort[PHORP10DataModel.MBR_DACCALIBIDX_NUM];
 					IList<DataUnion> unionList = response.data;
-					for (int i = 0; i < unionList.Count; i++)
+					IsSpinProcessed = false;
+					try
 					{
-						DataUnion union = unionList[i];
-                        // Register i goes to arrayNudDacCalib[i], so the order VLOT, VHIT, ILOT,
-                        // IHIT set in Load decides which box shows which register.
-                        arrayNudDacCalib[i].Value = union.USHORT16_0;
+						for (int i = 0; i < unionList.Count; i++)
+						{
+							DataUnion union = unionList[i];
+                            // Register i goes to arrayNudDacCalib[i], so the order VLOT, VHIT,
+                            // ILOT, IHIT set in Load decides which box shows which register.
+                            arrayNudDacCalib[i].Value = union.USHORT16_0;
+						}
 					}
-                    // Re-enabled after the boxes are filled, so the Value assignments above run
-                    // with the gate in whatever state the preceding request left it.
-                    IsSpinProcessed = true;
+					finally
+					{
+                        // Re-enabled after the boxes are filled; the Value assignments above run
+                        // with the gate closed, so they send nothing.
+                        IsSpinProcessed = true;
+					}
 				}
 				break;
 
@@ -2530,6 +2538,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 			union = new DataUnion();
 			union.USHORT16_0 = value;
 			unionList.Add(union);
+
+			if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+				return;
+			}
 
 			value = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
 			union = new DataUnion();
@@ -2932,6 +2946,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 			request.command = (int)ENUM_COMMAND_PHORP10.SET_SENSORTYPE;
 			IList<DataUnion> unionList = request.data;
 			DataUnion union;
+			if (this.comboBoxSensorType.SelectedValue == null)
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+				return;
+			}
 			union = new DataUnion();
 			union.USHORT16_0 = (ushort)(int)this.comboBoxSensorType.SelectedValue;
 			unionList.Add(union);
@@ -2970,6 +2989,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 			request.command = (int)ENUM_COMMAND_PHORP10.SET_OUTPUTTYPE;
 			IList<DataUnion> unionList = request.data;
 			DataUnion union;
+			if (this.comboBoxOutputType.SelectedValue == null)
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+				return;
+			}
 			union = new DataUnion();
 			union.USHORT16_0 = (ushort)(int)this.comboBoxOutputType.SelectedValue;
 			unionList.Add(union);
@@ -3009,6 +3033,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 			request.command = (int)ENUM_COMMAND_PHORP10.SET_PHRANGE;
 			IList<DataUnion> unionList = request.data;
 			DataUnion union;
+			if (this.comboBoxMSUpperRange.SelectedValue == null)
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+				return;
+			}
 			union = new DataUnion();
 			union.USHORT16_0 = (ushort)(int)this.comboBoxMSUpperRange.SelectedValue;
 			unionList.Add(union);
@@ -3073,6 +3102,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             CommRequest request = new CommRequest();
             request.command = (int)ENUM_COMMAND_PHORP10.SET_DACCALIB;
 			// Only one register is written, at the address given by startReference, so each spin
@@ -3184,6 +3218,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
             request.command = (int)ENUM_COMMAND_PHORP10.SET_TEMPCOMPENSATE;
             IList<DataUnion> unionList = request.data;
             DataUnion union;
+            if (this.comboBoxTempCompensate.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             union = new DataUnion();
             union.USHORT16_0 = (ushort)(int)this.comboBoxTempCompensate.SelectedValue;
             unionList.Add(union);
@@ -3315,6 +3354,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
             request.command = (int)ENUM_COMMAND_PHORP10.SET_ANALOGOUTPUTSEL;
             IList<DataUnion> unionList = request.data;
             DataUnion union;
+            if (this.comboBoxAnalogOutputSel.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             union = new DataUnion();
             union.USHORT16_0 = (ushort)(int)this.comboBoxAnalogOutputSel.SelectedValue;
             unionList.Add(union);
@@ -3714,6 +3758,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
             request.command = (int)ENUM_COMMAND_PHORP10.SET_FLOATBYTEORDER;
             IList<DataUnion> unionList = request.data;
             DataUnion union;
+            if (this.comboBoxFloatByteOrder.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             union = new DataUnion();
             union.USHORT16_0 = (ushort)(int)this.comboBoxFloatByteOrder.SelectedValue;
             unionList.Add(union);

@@ -104,6 +104,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
                     return;
                 }
             }
+            IsSpinProcessed = true;
             // A new service and event subscription are created on every start; the previous
             // service was already asked to stop by StopAllCommController.
             commService = new CommSrviceSR10(deviceCommParams);
@@ -666,14 +667,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
                         // the spinner's Minimum and Maximum, which stay at 1023 until the name and
                         // version reply has raised the limit to 4095.
                         IList<DataUnion> rst = commResponse.data;
-                        for (int i = 0; i < rst.Count; i++)
+                        IsSpinProcessed = false;
+                        try
                         {
-                            DataUnion di = rst[i];
-                            arrayNudDacCalib[i].Value = di.USHORT16_0;
+                            for (int i = 0; i < rst.Count; i++)
+                            {
+                                DataUnion di = rst[i];
+                                arrayNudDacCalib[i].Value = di.USHORT16_0;
+                            }
                         }
-                        // Reopens the gate only after all four spinners have been updated from the
-                        // device.
-                        IsSpinProcessed = true;
+                        finally
+                        {
+                            // Reopens the gate only after all four spinners have been updated from
+                            // the device.
+                            IsSpinProcessed = true;
+                        }
                     }
                     break;
                 case ENUM_COMMAND_PYR20.SET_DACCALIB: //20170415 add
@@ -936,6 +944,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
             du = new DataUnion();
             du.USHORT16_0 = uv;
             data.Add(du);
+            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             uv = (UInt16)(int)comboBoxUsartParity.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = uv;
@@ -1252,6 +1265,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
             CR.command = (int)ENUM_COMMAND_PYR20.SET_SENSORTYPE;
             IList<DataUnion> data = CR.data;
             DataUnion du;
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (UInt16)(int)comboBoxSensorType.SelectedValue;
             data.Add(du);
@@ -1297,6 +1315,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
             CR.command = (int)ENUM_COMMAND_PYR20.SET_OUTPUTTYPE;
             IList<DataUnion> data = CR.data;
             DataUnion du;
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (UInt16)(int)comboBoxOutputType.SelectedValue;
             data.Add(du);
@@ -1340,6 +1363,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
             CR.command = (int)ENUM_COMMAND_PYR20.SET_MSUPPERRANGE;
             IList<DataUnion> data = CR.data;
             DataUnion du;
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             du = new DataUnion();
             du.USHORT16_0 = (UInt16)(int)comboBoxMSUpperRange.SelectedValue;
             data.Add(du);
@@ -1418,6 +1446,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
         /// </summary>
         private void SetDacCalib(UInt16 dacCalibRegister, UInt16 value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             CommRequest CR = new CommRequest();
             CR.command = (int)ENUM_COMMAND_PYR20.SET_DACCALIB;
             // The register index comes from the caller rather than the command, so one command

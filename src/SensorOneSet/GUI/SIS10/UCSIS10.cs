@@ -1431,8 +1431,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				DataUnion dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = num;
 				data.Add(dataUnion);
-				// Each combo box must have a selection; a null SelectedValue makes the int
-				// unboxing cast throw, and nothing in this handler catches that.
+				// Each combo box must have a selection for the int unboxing casts; the boxes that
+				// Load leaves blank are checked first and show the input-error message.
 				num = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
 				dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = num;
@@ -1441,6 +1441,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = num;
 				data.Add(dataUnion);
+				if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+				{
+					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+					return;
+				}
 				num = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
 				dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = num;
@@ -1771,6 +1776,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				commRequest.command = 232;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
+				if (this.comboBoxSensorType.SelectedValue == null)
+				{
+					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+					return;
+				}
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxSensorType.SelectedValue;
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
@@ -1815,6 +1825,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				commRequest.command = 234;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
+				if (this.comboBoxOutputType.SelectedValue == null)
+				{
+					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+					return;
+				}
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxOutputType.SelectedValue;
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
@@ -1876,6 +1891,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				commRequest.command = 236;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
+				if (this.comboBoxMSUpperRange.SelectedValue == null)
+				{
+					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+					return;
+				}
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxMSUpperRange.SelectedValue;
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
@@ -1903,6 +1923,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				commRequest.command = 254;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
+				if (this.comboBoxECUpperRange.SelectedValue == null)
+				{
+					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+					return;
+				}
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxECUpperRange.SelectedValue;
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
@@ -2221,6 +2246,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				DataUnion dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxSoilType.SelectedValue;
 				data.Add(dataUnion);
+				if (this.comboBoxTempUnit.SelectedValue == null)
+				{
+					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+					return;
+				}
 				dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxTempUnit.SelectedValue;
 				data.Add(dataUnion);
@@ -2546,6 +2576,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				commRequest.command = 274;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
+				if (this.comboBoxVwcEcCompensate.SelectedValue == null)
+				{
+					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+					return;
+				}
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxVwcEcCompensate.SelectedValue;
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
@@ -2592,6 +2627,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				commRequest.command = 276;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
+				if (this.comboBoxTempSensorSel.SelectedValue == null)
+				{
+					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+					return;
+				}
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxTempSensorSel.SelectedValue;
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
