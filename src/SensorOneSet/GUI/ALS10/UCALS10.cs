@@ -892,18 +892,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
                         // number actually changes, and SetDacCalib sends nothing while
                         // updatingDacCalib is set. NumericUpDown throws if a word lies outside the
                         // box's Minimum..Maximum range; here Maximum is 4095.
-                        for (int i = 0; i < rsp.Count; i++)
+                        updatingDacCalib = true;
+                        try
                         {
-                            DataUnion du = rsp[i];
-                            updatingDacCalib = true;
-                            try
+                            for (int i = 0; i < rsp.Count; i++)
                             {
+                                DataUnion du = rsp[i];
                                 arrayNudDacCalib[i].Value = du.USHORT16_0;
                             }
-                            finally
-                            {
-                                updatingDacCalib = false;
-                            }
+                        }
+                        finally
+                        {
+                            updatingDacCalib = false;
                         }
                     }
                     break;

@@ -795,18 +795,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 						// SetDacCalib sends nothing while updatingDacCalib is set. Each box has a
 						// Maximum of 4095; a larger word makes the Value setter throw, and the
 						// catch in _subthread_MessageSend absorbs it.
-						for(int i = 0; i < list.Count; i++)
+						updatingDacCalib = true;
+						try
 						{
-							DataUnion du1 = (DataUnion)list[i];
-							updatingDacCalib = true;
-							try
+							for(int i = 0; i < list.Count; i++)
 							{
+								DataUnion du1 = (DataUnion)list[i];
 								arrayNudDacCalib[i].Value = du1.USHORT16_0;
 							}
-							finally
-							{
-								updatingDacCalib = false;
-							}
+						}
+						finally
+						{
+							updatingDacCalib = false;
 						}
 					}
 					break;

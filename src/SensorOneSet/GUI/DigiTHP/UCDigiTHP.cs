@@ -722,22 +722,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
                         IList<DataUnion> mbRegValues = commRespose.data;
 
                         // Reply register i goes to arrayNudDacCalib[i], so the reply must not
-                        // carry more registers than the array holds.
-                        for (int i = 0; i < mbRegValues.Count; i++)
+                        // carry more registers than the array holds. Setting Value from a reply
+                        // raises the spinner's ValueChanged when the value differs, and
+                        // SetDacCalib sends nothing while updatingDacCalib is set.
+                        updatingDacCalib = true;
+                        try
                         {
-                            DataUnion regValue = mbRegValues[i];
-                            // Setting Value from a reply raises the spinner's ValueChanged when
-                            // the value differs, and SetDacCalib sends nothing while
-                            // updatingDacCalib is set.
-                            updatingDacCalib = true;
-                            try
+                            for (int i = 0; i < mbRegValues.Count; i++)
                             {
+                                DataUnion regValue = mbRegValues[i];
                                 arrayNudDacCalib[i].Value = (decimal)regValue.USHORT16_0;
                             }
-                            finally
-                            {
-                                updatingDacCalib = false;
-                            }
+                        }
+                        finally
+                        {
+                            updatingDacCalib = false;
                         }
 
                     }
