@@ -342,12 +342,17 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
                                 int j = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, regStartAddress_30, value_30);
-                                // These two lines run only when the write returns normally. After
-                                // an exception they are skipped, so the 1000 ms timeouts stay in
-                                // effect for later requests.
-                                master.Transport.WriteTimeout = i;
-                                master.Transport.ReadTimeout = j;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, regStartAddress_30, value_30);
+                                }
+                                finally
+                                {
+                                    // These two lines run whether the write returns normally or
+                                    // throws, so later requests use the configured timeouts.
+                                    master.Transport.WriteTimeout = i;
+                                    master.Transport.ReadTimeout = j;
+                                }
                             }
                             commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
