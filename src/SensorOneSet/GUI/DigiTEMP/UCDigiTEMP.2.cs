@@ -913,7 +913,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP {
             dataUnion = new DataUnion();
             // The (UInt16) cast passes the scaled offset in one 16-bit register;
             // GET_USERCONFIG_TEMPUNIT reads it back as Int16.
-            dataUnion.USHORT16_0 = (UInt16)temp;
+            dataUnion.USHORT16_0 = (UInt16)(Int16)Math.Round(temp);
             data.Add(dataUnion);
             
             commService.AddUserRequest(r);
