@@ -166,6 +166,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTH
                     }
                 }
 
+                if (commRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
+                }
+
                 CommResponse commRespose = new CommResponse();
                 commRespose.command = commRequest.command;
                 // -1 marks failure. It is replaced by 0 only after the Modbus call returns without
@@ -321,9 +327,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTH
                             // All serial settings go out in one Write Multiple Registers frame,
                             // starting at MBR_USART_ADDRESS. The registers are not written one at
                             // a time.
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, reg_SET_USART, data_SET_USART);
-                            master.Transport.WriteTimeout = saveWriteTime_SET_USART;
-                            master.Transport.ReadTimeout = saveReadTime_SET_USART;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, reg_SET_USART, data_SET_USART);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = saveWriteTime_SET_USART;
+                                master.Transport.ReadTimeout = saveReadTime_SET_USART;
+                            }
                             commRespose.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_WRITE_SUCCESS;
                             commRespose.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commRespose));
@@ -387,9 +399,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTH
                             int saveReadTime_SET_MODINFO = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, reg_SET_MODINFO, data_SET_D_MODINFO);
-                            master.Transport.WriteTimeout = saveWriteTime_SET_MODINFO;
-                            master.Transport.ReadTimeout = saveReadTime_SET_MODINFO;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, reg_SET_MODINFO, data_SET_D_MODINFO);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = saveWriteTime_SET_MODINFO;
+                                master.Transport.ReadTimeout = saveReadTime_SET_MODINFO;
+                            }
                             commRespose.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_WRITE_SUCCESS;
                             commRespose.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commRespose));
