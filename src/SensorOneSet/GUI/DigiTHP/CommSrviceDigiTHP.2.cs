@@ -320,9 +320,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
                                 // later polling keeps the user-configured timeout.
                                 modbusMaster.Transport.WriteTimeout = 1000;
                                 modbusMaster.Transport.ReadTimeout = 1000;
-                                modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, REG_START, pwrite);
-                                modbusMaster.Transport.WriteTimeout = writeTimeout_backup;
-                                modbusMaster.Transport.ReadTimeout = readTimeout_backup;
+                                try
+                                {
+                                    modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, REG_START, pwrite);
+                                }
+                                finally
+                                {
+                                    modbusMaster.Transport.WriteTimeout = writeTimeout_backup;
+                                    modbusMaster.Transport.ReadTimeout = readTimeout_backup;
+                                }
                                 commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -389,9 +395,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
                                 // s for this block write, then put back to the configured values.
                                 modbusMaster.Transport.WriteTimeout = 1000;
                                 modbusMaster.Transport.ReadTimeout = 1000;
-                                modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, REG_START, pwrite);
-                                modbusMaster.Transport.WriteTimeout = writeTimeout_backup;
-                                modbusMaster.Transport.ReadTimeout = readTimeout_backup;
+                                try
+                                {
+                                    modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, REG_START, pwrite);
+                                }
+                                finally
+                                {
+                                    modbusMaster.Transport.WriteTimeout = writeTimeout_backup;
+                                    modbusMaster.Transport.ReadTimeout = readTimeout_backup;
+                                }
                                 commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
