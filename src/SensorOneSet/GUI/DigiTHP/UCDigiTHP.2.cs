@@ -483,7 +483,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
                         textBoxDeviceManuDate.Text = dateStr;
                         dateStr = string.Format("{0}:{1}", (ret[2]/256), (ret[2]%256));
                         textBoxDeviceManuTime.Text = dateStr;
-                        short serial = ret[3];
+                        ushort serial = (ushort)ret[3];
                         textBoxDeviceSerNo.Text = serial.ToString();
                     }
                     break;
@@ -833,6 +833,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
             dataList.Add(du);            
             // The combo boxes hold int values. They must be unboxed as int before narrowing to
             // ushort, because a direct cast to ushort from object would throw.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             temp = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = temp;
@@ -960,18 +967,26 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
             ushort year, month, day;
             ushort hour, minute;
             ushort serial;
-            String strTime = textBoxDeviceManuDate.Text.Trim();
-            // The text must contain at least three '-' separated parts, and the time below at
-            // least two ':' separated parts. Otherwise the indexing or the parsing throws.
-            string[] sections = strTime.Split('-');
-            year = Convert.ToUInt16(sections[0]);
-            month = Convert.ToUInt16(sections[1]);
-            day = Convert.ToUInt16(sections[2]);
-            strTime = textBoxDeviceManuTime.Text.Trim();
-            sections = strTime.Split(':');
-            hour = Convert.ToUInt16(sections[0]);
-            minute = Convert.ToUInt16(sections[1]);
-            serial = Convert.ToUInt16(textBoxDeviceSerNo.Text.Trim());
+            try
+            {
+                String strTime = textBoxDeviceManuDate.Text.Trim();
+                // The text must contain at least three '-' separated parts, and the time below at
+                // least two ':' separated parts. Otherwise the indexing or the parsing throws.
+                string[] sections = strTime.Split('-');
+                year = Convert.ToUInt16(sections[0]);
+                month = Convert.ToUInt16(sections[1]);
+                day = Convert.ToUInt16(sections[2]);
+                strTime = textBoxDeviceManuTime.Text.Trim();
+                sections = strTime.Split(':');
+                hour = Convert.ToUInt16(sections[0]);
+                minute = Convert.ToUInt16(sections[1]);
+                serial = Convert.ToUInt16(textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception ex4)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             DataUnion du;
             du = new DataUnion();
             du.USHORT16_0 = year;
@@ -1116,6 +1131,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
        
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorType();
         }
         
@@ -1148,6 +1168,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
             IList<DataUnion> dataList = commReq.data;
             DataUnion du;
             du = new DataUnion();
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             du.USHORT16_0 = (ushort)((int)comboBoxSensorType.SelectedValue);
             dataList.Add(du);
             
@@ -1308,6 +1333,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
         /// </summary>
         private void SetDacCalib(ushort dacCalibRegister, ushort value)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             CommRequest commReq = new CommRequest();
             commReq.command = (int)ENUM_COMMAND_DigiTHP.SET_DACCALIB;
             commReq.startReference = dacCalibRegister;
@@ -1355,6 +1385,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
         /// </summary>
         private void SetDacMode(ushort dacMode)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             CommRequest commReq = new CommRequest();
             commReq.command = (int)ENUM_COMMAND_DigiTHP.SET_DACMODE;
             IList<DataUnion> dataList = commReq.data;
