@@ -125,6 +125,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
             serialPort.Parity = deviceCommParams.commParity;
             serialPort.StopBits = deviceCommParams.commStopbits;
             serialPort.Open();
+            try
+            {
 
             // One RTU master wraps the open port, and every request passes through it on this
             // thread, so transactions on the line never overlap.
@@ -176,6 +178,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                     }
                 }
 
+
+                if (commRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
+                }
 
                 //初始化返回处理请求值
                 CommResponse commResponse = new CommResponse();
@@ -397,13 +405,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                             // 1000 ms.
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
+                            try
+                            {
                             master.WriteMultipleRegisters(
                                     (byte)deviceCommParams.modbusAddress,
                                     write_addr_usart, data);
+                            }
+                            finally
+                            {
                             // Restores the timeouts, so later requests and polling use the
                             // configured values again.
                             master.Transport.WriteTimeout = orgBaudRateWriteTimeOut1;
                             master.Transport.ReadTimeout = orgBaudRateReadTimeOut1;
+                            }
 
 
                             commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
@@ -447,11 +461,17 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                             int readOrgTimeout = (int)master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
+                            try
+                            {
                             master.WriteMultipleRegisters(
                                     (byte)deviceCommParams.modbusAddress,
                                     write_addr_usertag, data1);
+                            }
+                            finally
+                            {
                             master.Transport.WriteTimeout = writeOrgTimeout;
                             master.Transport.ReadTimeout = readOrgTimeout;
+                            }
 
                             commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -512,11 +532,17 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                             int orgBaudRateReadTimeOut2 = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
+                            try
+                            {
                             master.WriteMultipleRegisters(
                                     (byte)deviceCommParams.modbusAddress,
                                     write_addr_modinfo, data2);
+                            }
+                            finally
+                            {
                             master.Transport.WriteTimeout = orgBaudRateWriteTimeOut2;
                             master.Transport.ReadTimeout = orgBaudRateReadTimeOut2;
+                            }
 
                             commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -570,9 +596,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                 }
             }
 
-            // Reached only after RequestStop, so the port stays open for the whole life of the
-            // loop.
+            }
+            finally
+            {
+            // Reached after RequestStop or when an exception leaves the loop, so the port stays
+            // open for the whole life of the loop.
             serialPort.Close();
+            }
 
         }
 
