@@ -1090,7 +1090,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
             // The offset is sent in hundredths as a two's-complement 16-bit value. Example: -1.25
             // becomes -125, which travels as 0xFF83 and is read back through the (short) cast in
             // the GET_USERCONFIG_TEMPUNIT handler.
-            du.USHORT16_0 = (ushort)t1;
+            du.USHORT16_0 = (ushort)(short)Math.Round(t1);
             data.Add(du);     //温度校准
 
             this.commService.AddUserRequest(req);
@@ -1158,11 +1158,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
         }
 
         /// <summary>
-        /// There is no IsRunning check here, so with communication stopped commService is null and
-        /// this throws.
+        /// With communication stopped commService is null, so only a notice is shown.
         /// </summary>
         private void ButtonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorType();
         }
 
@@ -1200,6 +1204,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
 
         private void ButtonGetTempSensor_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetTempSensor();
         }
 
