@@ -44,7 +44,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ECTDS10
         {
             lock (((System.Collections.ICollection)listCommonRequest).SyncRoot)
             {
-                System.Collections.IList items = listCommonRequest.Where(p => p.command == commRequest.command) as System.Collections.IList;
+                System.Collections.IList items = listCommonRequest.Where(p => p.command == commRequest.command).ToList();
 
                 if (items == null || items.Count == 0)
                 {
@@ -131,6 +131,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ECTDS10
                             }
                         }
                     }
+                }
+                if (commRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
                 }
                 // A new response for every pass. It carries the request's command so the handler
                 // can tell which request it answers.
@@ -461,9 +466,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ECTDS10
                                 // before and put back after.
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addr, usartSetting);
-                                master.Transport.WriteTimeout = writeTimeout;
-                                master.Transport.ReadTimeout = readTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addr, usartSetting);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = writeTimeout;
+                                    master.Transport.ReadTimeout = readTimeout;
+                                }
                     
                                 commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -519,9 +530,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ECTDS10
 
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addr, modInfo);
-                                master.Transport.WriteTimeout = writeTimeout;
-                                master.Transport.ReadTimeout = readTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, addr, modInfo);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = writeTimeout;
+                                    master.Transport.ReadTimeout = readTimeout;
+                                }
 
                                 commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
