@@ -114,6 +114,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
             master.Transport.Retries = deviceCommParams.commRetryCount;
             master.Transport.WaitToRetryMilliseconds = 50;
             int nextCommonPos = 0;
+            try
+            {
             // The stop flag is checked only between exchanges. A request in progress finishes, or
             // times out after its retries, before the loop exits and the port is closed.
             while (!_shouldStop)
@@ -158,6 +160,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
                     }
                 }
 
+
+                if (commSetting == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
+                }
 
                 commRespose = new CommResponse();
                 commRespose.command = commSetting.command;
@@ -230,15 +238,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
                             // than the fixed 1000 ms used for this write.
                             int writeTimeoutUart = master.Transport.WriteTimeout;
                             int readTimeoutUart = master.Transport.ReadTimeout;
-                            // If the write throws, the restore lines below are skipped. The 1000
-                            // ms timeouts then stay in force for later commands until another such
-                            // write restores them.
+                            // The restore lines below run in a finally block, so the configured
+                            // timeouts return even if the write throws.
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
+                            try
+                            {
                             master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, modbusAddressUart,
                                 writeUsartBuffer);
+                            }
+                            finally
+                            {
                             master.Transport.WriteTimeout = writeTimeoutUart;
                             master.Transport.ReadTimeout = readTimeoutUart;
+                            }
 
                             commRespose.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commRespose.errorCode = 0;
@@ -302,16 +315,22 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 
                             ushort modbusAddressModinfo = Flex1000THDataModel.MBR_D_MODINFO_YYYY;
                             // The save, override and restore steps follow the same pattern as the
-                            // serial settings write. An exception in the write likewise leaves the
-                            // 1000 ms timeouts in place.
+                            // serial settings write. The timeouts are likewise restored if the
+                            // write throws.
                             int writeTimeoutModinfo = master.Transport.WriteTimeout;
                             int readTimeoutModinfo = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
+                            try
+                            {
                             master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, modbusAddressModinfo,
                                 writebufferModinfo);
+                            }
+                            finally
+                            {
                             master.Transport.WriteTimeout = writeTimeoutModinfo;
                             master.Transport.ReadTimeout = readTimeoutModinfo;
+                            }
 
                             commRespose.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commRespose.errorCode = 0;
@@ -469,7 +488,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 
 
             }
-            serialport.Close();
+            }
+            finally
+            {
+                serialport.Close();
+            }
         }
 
 
