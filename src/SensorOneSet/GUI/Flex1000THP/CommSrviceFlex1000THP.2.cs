@@ -66,10 +66,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
 
         public void OnMessageSend(object sender, MessageEventArgs e)
         {
-            // The handler is read twice. If it is unsubscribed between the check and the call, the
-            // call can meet null.
-            if (MessageSend != null)
-                MessageSend(sender, e);
+            // The handler is read once into a local, so an unsubscribe between the check and the
+            // call cannot make the call meet null.
+            MessageEventHandler handler = MessageSend;
+            if (handler != null)
+                handler(sender, e);
         }
 
         public void DoWork()
@@ -84,6 +85,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
             sp.Parity = deviceCommParams.commParity;
             sp.StopBits = deviceCommParams.commStopbits;
             sp.Open();
+            try
+            {
 
             // create modbus master
             Modbus.Device.IModbusSerialMaster master = Modbus.Device.ModbusSerialMaster.CreateRtu(sp);
@@ -128,9 +131,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
                     }
                 }
 
+                if (commRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
+                }
                 CommResponse commResponse = new CommResponse();
-                // Only a user request or a recurring request reaches here, so this line needs at
-                // least one queued request before the loop starts.
+                // Only a user request or a recurring request reaches here; a pass with both
+                // queues empty goes round the loop again.
                 commResponse.command = commRequest.command;
                 // Every response starts as a failure, so when an exception skips the success
                 // lines, the reported errorCode is still -1.
@@ -200,15 +208,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
                             }
                             ushort usStartAddress = Flex1000THPDataModel.MBR_USART_ADDRESS;
                             // The write gets fixed 1000 ms timeouts and then the configured values
-                            // are restored. If the write throws, the restore lines never run, and
-                            // the 1000 ms timeouts stay for all later requests.
+                            // are restored, also when the write throws.
                             int oldwriteTimeout = master.Transport.WriteTimeout;
                             int oldreadTimeout = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, usStartAddress, values);
-                            master.Transport.WriteTimeout = oldwriteTimeout;
-                            master.Transport.ReadTimeout = oldreadTimeout;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, usStartAddress, values);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = oldwriteTimeout;
+                                master.Transport.ReadTimeout = oldreadTimeout;
+                            }
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -262,9 +275,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
                             oldreadTimeout = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, usStartAddress, values);
-                            master.Transport.WriteTimeout = oldwriteTimeout;
-                            master.Transport.ReadTimeout = oldreadTimeout;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, usStartAddress, values);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = oldwriteTimeout;
+                                master.Transport.ReadTimeout = oldreadTimeout;
+                            }
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -372,9 +391,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
                 {
                 }
             }
-            // The port is closed only when the loop ends after RequestStop. An exception thrown
-            // outside the try, such as when opening the port or a null request, leaves it open.
-            sp.Close();
+            }
+            finally
+            {
+                // The port is closed when the loop ends after RequestStop, or when an exception
+                // leaves the loop. If opening the port throws, there is no open port to close.
+                sp.Close();
+            }
         }
         /// <summary>
         /// This only sets the flag. The loop exits after the request in progress finishes, which
