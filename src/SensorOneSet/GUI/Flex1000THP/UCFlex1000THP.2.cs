@@ -688,6 +688,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
 
             // SelectedValue is boxed int from the bound list, so it is unboxed to int before
             // narrowing.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             data = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = data;
@@ -970,10 +976,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
             IList<DataUnion> list = commRequest.data;
             DataUnion du;
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)t;
+            du.USHORT16_0 = (ushort)(short)Math.Round(t);
             list.Add(du);
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)h;
+            du.USHORT16_0 = (ushort)(short)Math.Round(h);
             list.Add(du);
             commService.AddUserRequest(commRequest);
         }
