@@ -753,6 +753,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
             du.USHORT16_0 = tempValue;
             data.Add(du);
 
+            if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null || this.comboBoxUsartParity.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
+
             // The combos' Values are boxed ints, so each is unboxed to int before being narrowed
             // to the 16-bit register.
             tempValue = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
@@ -764,12 +770,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000THP
             du = new DataUnion();
             du.USHORT16_0 = tempValue;
             data.Add(du);
-
-            if (this.comboBoxUsartParity.SelectedValue == null)
-            {
-                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
-                return;
-            }
 
             tempValue = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
             du = new DataUnion();
