@@ -104,6 +104,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
             // Open throws before the loop starts if the port is missing or already in use. In that
             // case no event is raised and the exception reaches whoever called DoWork.
             serialPort.Open();
+            try
+            {
 
             // 使用Modbus库
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(serialPort);
@@ -151,6 +153,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
                             }
                         }
                     }
+                }
+
+                if (var_req == null)
+                {
+                    Thread.Sleep(master.Transport.WaitToRetryMilliseconds);
+                    continue;
                 }
 
                 CommResponse commResponse = new CommResponse();
@@ -465,9 +473,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
                                 // requests still use deviceCommParams. They will reach the device
                                 // only after the caller reopens the session with matching
                                 // settings.
-                                master.WriteMultipleRegisters(deviceCommParams.modbusAddress, tempStartReference, tempSetBuffers);
-                                master.Transport.WriteTimeout = oldWriteTimeOut;
-                                master.Transport.ReadTimeout = oldReadTimeOut;
+                                try
+                                {
+                                    master.WriteMultipleRegisters(deviceCommParams.modbusAddress, tempStartReference, tempSetBuffers);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = oldWriteTimeOut;
+                                    master.Transport.ReadTimeout = oldReadTimeOut;
+                                }
                                 commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -529,9 +543,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
                                 int oldReadTimeOut = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters(deviceCommParams.modbusAddress, tempStartReference, tempSetBuffers);
-                                master.Transport.WriteTimeout = oldWriteTimeOut;
-                                master.Transport.ReadTimeout = oldReadTimeOut;
+                                try
+                                {
+                                    master.WriteMultipleRegisters(deviceCommParams.modbusAddress, tempStartReference, tempSetBuffers);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = oldWriteTimeOut;
+                                    master.Transport.ReadTimeout = oldReadTimeOut;
+                                }
                                 commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -643,8 +663,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
                     OnMessageSend(this, new MessageEventArgs(commResponse));
                 }
             }
-            // The port is closed only when the loop ends through RequestStop.
-            serialPort.Close();
+            }
+            finally
+            {
+                // The port is closed whenever the loop ends, through RequestStop or an exception.
+                serialPort.Close();
+            }
         }
 
         /// <summary>
