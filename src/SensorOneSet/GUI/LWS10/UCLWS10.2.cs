@@ -327,7 +327,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 
                     // After any write reply, success or failure, the value is read back so the
                     // screen shows what the device now holds.
-                    GetSensorType();
+                    GetSoilType();
                     break;
                 case ENUM_COMMAND_LWS10.GET_SENSORTYPE:
                     if (response.errorCode != 0)
@@ -956,7 +956,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
             d.USHORT16_0 = c;
             data.Add(d);
 
-            // A blank combo box has a null SelectedValue, and the unboxing cast throws.
+            // A blank combo box has a null SelectedValue, so the write is abandoned before the casts.
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
+                || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
+                || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             c = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             d = new DataUnion();
             d.USHORT16_0 = c;
@@ -1683,7 +1690,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
             data.Add(d);
 
             d = new DataUnion();
-            d.USHORT16_0 = (ushort)temptransfer;
+            d.USHORT16_0 = (ushort)(short)Math.Round(temptransfer);
             data.Add(d);
 
             commService.AddUserRequest(f);
