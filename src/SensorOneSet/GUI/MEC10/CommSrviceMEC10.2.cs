@@ -55,7 +55,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC10
         {
             lock (((System.Collections.ICollection)listCommonRequest).SyncRoot)
             {
-                var obj = listCommonRequest.Where(p => p.command == commRequest.command) as IList<CommRequest>;
+                var obj = listCommonRequest.Where(p => p.command == commRequest.command).ToList();
                 if (obj == null || obj.Count == 0)
                 {
                     this.listCommonRequest.Add(commRequest);
@@ -270,8 +270,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC10
                                 // 2000 ms applies only to this write.
                                 master.Transport.ReadTimeout = 2000;    //计算串口的sensor确实会慢
                                 ushort startAddress = MEC10DataModel.MBR_VWCUDF_COFF00;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, nums);
-                                master.Transport.ReadTimeout = olddelay1;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, nums);
+                                }
+                                finally
+                                {
+                                    master.Transport.ReadTimeout = olddelay1;
+                                }
                                 response.errorText = Resources.INFO_WRITE_SUCCESS;
                                 response.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(response));
@@ -750,12 +756,17 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC10
                                 // After the device accepts new port settings, later requests on
                                 // this open port use the unchanged local settings from
                                 // deviceCommParams.
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, nums);
-
-                                // Restoring the timeouts means the next queued request runs with
-                                // the configured timeouts again.
-                                master.Transport.WriteTimeout = oldw;
-                                master.Transport.ReadTimeout = oldr;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, nums);
+                                }
+                                finally
+                                {
+                                    // Restoring the timeouts means the next queued request runs with
+                                    // the configured timeouts again.
+                                    master.Transport.WriteTimeout = oldw;
+                                    master.Transport.ReadTimeout = oldr;
+                                }
 
                                 response.errorText = Resources.INFO_WRITE_SUCCESS;
                                 response.errorCode = 0;
@@ -812,10 +823,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC10
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
 
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, nums);
-
-                                master.Transport.WriteTimeout = oldw;
-                                master.Transport.ReadTimeout = oldr;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, nums);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = oldw;
+                                    master.Transport.ReadTimeout = oldr;
+                                }
 
                                 response.errorText = Resources.INFO_WRITE_SUCCESS;
                                 response.errorCode = 0;
