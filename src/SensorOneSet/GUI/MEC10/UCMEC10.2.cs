@@ -436,6 +436,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC10
 
         private void buttonGetVWCUDF_Click(object sender, EventArgs e)
         {
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             this.GetEpsilonCalibSeg();
             this.GetEpsilonCalibSegCoff();
         }
@@ -753,10 +758,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC10
             }
             try
             {
-                // Parsed as ushort, so 65535 + 1 gives 65536 in the int. That value would fail
-                // ushort.Parse when SetModInfo runs.
-                int num = ushort.Parse(serNo);
-                num++;
+                // Incremented as a checked ushort, so 65535 overflows and restarts at the
+                // default like an unparsable serial.
+                int num = checked((ushort)(ushort.Parse(serNo) + 1));
                 this.textBoxDeviceSerNo.Text = num.ToString();
             }
             catch (Exception)
