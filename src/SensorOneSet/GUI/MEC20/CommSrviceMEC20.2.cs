@@ -116,6 +116,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             int commonRequestIndex = 0;
             // The flag is checked only at the top of a pass. A request already in progress
             // finishes, and its response is still sent, before the loop ends.
+            try
+            {
             while (!_shouldStop)
             {
                 try
@@ -153,6 +155,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                                 }
                             }
                         }
+                    }
+
+                    // With both queues empty there is nothing to send on this pass.
+                    if (request == null)
+                    {
+                        Thread.Sleep(100);
+                        continue;
                     }
 
                     //取配置列表中的第一条配置请求来处理，若无用户请求则循环请求
@@ -287,10 +296,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                                 // configured one.
                                 master.Transport.ReadTimeout = 2000;
                                 start_ref = MEC20DataModel.MBR_VWCUDF_COFF00;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, start_ref, value);
-                                // The saved timeout is restored, so later requests use the
-                                // configured value again.
-                                master.Transport.ReadTimeout = timeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, start_ref, value);
+                                }
+                                finally
+                                {
+                                    // The saved timeout is restored, so later requests use the
+                                    // configured value again.
+                                    master.Transport.ReadTimeout = timeout;
+                                }
 
                                 response.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                                 response.errorCode = 0;
@@ -705,11 +720,17 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                                 // are set to 1000 ms.
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, start_ref, value);
-                                // Both timeouts are restored, so later requests use the configured
-                                // values again.
-                                master.Transport.WriteTimeout = writeOutTimer;
-                                master.Transport.ReadTimeout = readOutTimer;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, start_ref, value);
+                                }
+                                finally
+                                {
+                                    // Both timeouts are restored, so later requests use the configured
+                                    // values again.
+                                    master.Transport.WriteTimeout = writeOutTimer;
+                                    master.Transport.ReadTimeout = readOutTimer;
+                                }
 
                                 response.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                                 response.errorCode = 0;
@@ -767,9 +788,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                                 // timeouts as the serial-settings write.
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, start_ref, value);
-                                master.Transport.WriteTimeout = writeOutTimer;
-                                master.Transport.ReadTimeout = readOutTimer;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, start_ref, value);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = writeOutTimer;
+                                    master.Transport.ReadTimeout = readOutTimer;
+                                }
 
                                 response.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                                 response.errorCode = 0;
@@ -873,8 +900,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                 }
                 finally { }
             }
-            // The port is closed when the loop ends, so the next DoWork can open it again.
-            port.Close();
+            }
+            finally
+            {
+                // The port is closed when the loop ends, so the next DoWork can open it again.
+                port.Close();
+            }
         }
 
         /// <summary>
