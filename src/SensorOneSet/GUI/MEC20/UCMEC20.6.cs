@@ -1295,8 +1295,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                         ushort[] glbLstDac;
                         glbLstDac = new ushort[MEC20DataModel.MBR_DACCALIBIDX_NUM];
                         // Assigning Value raises ValueChanged on each box. IsSpinProcessed is
-                        // still false at this point after a failed set, so those events do not
-                        // send writes; the flag is set true only once all eight boxes are filled.
+                        // cleared first, so those events do not send writes; the flag is set
+                        // true only once all eight boxes are filled.
+                        IsSpinProcessed = false;
                         for (int i = 0; i < response.data.Count; ++i)
                         {
                             DataUnion du = response.data[i];
@@ -1793,11 +1794,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         }
 
         /// <summary>
-        /// Unlike the setters, the plain read handlers here skip the IsRunning check and use
+        /// Unlike the setters, most plain read handlers here skip the IsRunning check and use
         /// commService directly, which is null before a start.
         /// </summary>
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorType();
         }
 
