@@ -359,11 +359,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                             mbSerialMaster.Transport.ReadTimeout = 2000;
 
                             ushort setEpSegCoffAddress = MS10DataModel.MBR_VWCUDF_COFF00;
-                            mbSerialMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, setEpSegCoffAddress, setDataEpSegCoff);
-
-                            // This restore runs only when the write returns. Every later request
-                            // depends on the timeout being back at the user's value.
-                            mbSerialMaster.Transport.ReadTimeout = nTimeout;
+                            try
+                            {
+                                mbSerialMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, setEpSegCoffAddress, setDataEpSegCoff);
+                            }
+                            finally
+                            {
+                                // This restore runs whether or not the write succeeds. Every later request
+                                // depends on the timeout being back at the user's value.
+                                mbSerialMaster.Transport.ReadTimeout = nTimeout;
+                            }
 
                             response.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS"); response.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(response));
@@ -724,9 +729,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                             // device.
                             mbSerialMaster.Transport.WriteTimeout = 1000;
                             mbSerialMaster.Transport.ReadTimeout = 1000;
-                            mbSerialMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, setUsartAddress, setDataUsart);
-                            mbSerialMaster.Transport.WriteTimeout = nWriteTimeout;
-                            mbSerialMaster.Transport.ReadTimeout = nReadTimeout;
+                            try
+                            {
+                                mbSerialMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, setUsartAddress, setDataUsart);
+                            }
+                            finally
+                            {
+                                mbSerialMaster.Transport.WriteTimeout = nWriteTimeout;
+                                mbSerialMaster.Transport.ReadTimeout = nReadTimeout;
+                            }
 
 
                             response.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS"); response.errorCode = 0;
@@ -777,13 +788,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
 
                             int nWriteTimeout2 = mbSerialMaster.Transport.WriteTimeout;
                             int nReadTimeout2 = mbSerialMaster.Transport.ReadTimeout;
-                            // Same temporary 1000 ms timeouts as SET_USART, restored only when the
-                            // write returns.
+                            // Same temporary 1000 ms timeouts as SET_USART, restored once the
+                            // write ends.
                             mbSerialMaster.Transport.WriteTimeout = 1000;
                             mbSerialMaster.Transport.ReadTimeout = 1000;
-                            mbSerialMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, setModInfoAddress, setDataModInfo);
-                            mbSerialMaster.Transport.WriteTimeout = nWriteTimeout2;
-                            mbSerialMaster.Transport.ReadTimeout = nReadTimeout2;
+                            try
+                            {
+                                mbSerialMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, setModInfoAddress, setDataModInfo);
+                            }
+                            finally
+                            {
+                                mbSerialMaster.Transport.WriteTimeout = nWriteTimeout2;
+                                mbSerialMaster.Transport.ReadTimeout = nReadTimeout2;
+                            }
 
                             response.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS"); response.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(response));
