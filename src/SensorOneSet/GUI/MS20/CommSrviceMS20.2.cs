@@ -371,11 +371,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                                 int oldTimeout = master.Transport.ReadTimeout;
                                 master.Transport.ReadTimeout = 2000;
                                 ushort startAddress = MS20DataModel.MBR_VWCUDF_COFF00;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
-                                // This restore line is reached only on success. If the write
-                                // throws, the 2000 ms timeout stays in effect for every later
-                                // request.
-                                master.Transport.ReadTimeout = oldTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
+                                }
+                                finally
+                                {
+                                    // This restore runs whether the write succeeds or throws, so
+                                    // the 2000 ms timeout applies to this request only.
+                                    master.Transport.ReadTimeout = oldTimeout;
+                                }
 
                                 response.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 response.errorCode = 0;
@@ -671,8 +676,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                                 }
                                 ushort startAddress = MS20DataModel.MBR_USART_ADDRESS;
                                 // Both the write and read timeouts are saved and set to 1000 ms
-                                // for this write, then put back afterwards. As with the
-                                // coefficient write, an exception skips the restore.
+                                // for this write, then put back afterwards, even if the write
+                                // throws.
                                 int writeOver = master.Transport.WriteTimeout;
                                 int readOver = master.Transport.ReadTimeout;
 
@@ -682,9 +687,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                                 // address register this master uses. Later requests still use
                                 // deviceCommParams, so they reach the device only if those
                                 // parameters match the new settings.
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
-                                master.Transport.WriteTimeout = writeOver;
-                                master.Transport.ReadTimeout = readOver;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = writeOver;
+                                    master.Transport.ReadTimeout = readOver;
+                                }
                                 response.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 response.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(response));
@@ -745,9 +756,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
 
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
-                                master.Transport.WriteTimeout = writeOver;
-                                master.Transport.ReadTimeout = readOver;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = writeOver;
+                                    master.Transport.ReadTimeout = readOver;
+                                }
                                 response.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 response.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(response));
