@@ -1060,6 +1060,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                         this.SetCurrentStatus("读取输出校准数据成功" + "\t" + commResponse.errorText);
                         ushort[] sign16 = new ushort[MS20DataModel.MBR_DACCALIBIDX_NUM];
                         IList<DataUnion> duList = commResponse.data;
+                        this.IsSpinProcessed = false;
                         // Assigning Value raises ValueChanged on each spinner. Entry i goes to
                         // arrayNudDacCalib[i], so the reply length must not exceed eight.
                         for (int i = 0; i < duList.Count; i++)
@@ -1289,6 +1290,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             du.USHORT16_0 = ushort16;
             duList.Add(du);
 
+            if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null
+                || this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null
+                || this.comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             // Combo values are stored as int and narrowed to ushort for the register.
             ushort16 = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
             du = new DataUnion();
@@ -1538,6 +1546,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
 
         private void buttonGetSoilType_Click(object sender, EventArgs e)
         {
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             this.GetSoilType();
         }
         private void GetSoilType()
@@ -2007,7 +2020,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                 IList<DataUnion> duList = commRequest.data;
                 DataUnion du;
                 du = new DataUnion();
-                du.USHORT16_0 = (ushort)(f);
+                du.USHORT16_0 = (ushort)(short)Math.Round(f);
                 duList.Add(du);
                 this.commService.AddUserRequest(commRequest);
             }
