@@ -87,6 +87,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
             commPort.StopBits = deviceCommParams.commStopbits;
 
             commPort.Open();
+            try
+            {
 
             // RTU framing is used over the opened port. Every request below is addressed to
             // deviceCommParams.modbusAddress, truncated to a byte.
@@ -135,6 +137,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                         }
                     }
                 }
+
+                if (commRequest == null) { System.Threading.Thread.Sleep(100); continue; }
 
                 CommResponse commResponse = new CommResponse();
                 commResponse.command = commRequest.command;
@@ -270,9 +274,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                                 master.Transport.ReadTimeout = 2000;
 
                                 ushort add = MT10RADataModel.MBR_VWCUDF_COFF00;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, add, regs);
-
-                                master.Transport.ReadTimeout = timeoutCur;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, add, regs);
+                                }
+                                finally
+                                {
+                                    master.Transport.ReadTimeout = timeoutCur;
+                                }
 
                                 commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
@@ -693,9 +702,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                                 // This write changes the device's serial settings. The port here
                                 // keeps its own settings, so replies after a change of address or
                                 // baud rate depend on deviceCommParams being updated to match.
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, add, regs);
-                                master.Transport.WriteTimeout = wt;
-                                master.Transport.ReadTimeout = rt;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, add, regs);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = wt;
+                                    master.Transport.ReadTimeout = rt;
+                                }
 
                                 commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
@@ -745,9 +760,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                                 int rt = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, add, regs);
-                                master.Transport.WriteTimeout = wt;
-                                master.Transport.ReadTimeout = rt;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, add, regs);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = wt;
+                                    master.Transport.ReadTimeout = rt;
+                                }
 
                                 commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
@@ -852,9 +873,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 }
             }
 
-            // Reached only after RequestStop. The port stays open, and held by this process, for
-            // as long as the loop runs.
-            commPort.Close();
+            }
+            finally
+            {
+                // Reached after RequestStop or when an exception leaves the loop. The port stays
+                // open, and held by this process, for as long as the loop runs.
+                commPort.Close();
+            }
         }
 
         /// <summary>
