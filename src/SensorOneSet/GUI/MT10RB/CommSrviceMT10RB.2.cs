@@ -116,7 +116,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RB
             // ModbusMasterInit
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(serialPort);
             // The timeout and retry count come from the user's connection settings. The few writes
-            // below that change the timeout put it back to this value after their call returns.
+            // below that change the timeout put it back to this value when their call ends.
             master.Transport.ReadTimeout = deviceCommParams.commTimeout;
             master.Transport.Retries = deviceCommParams.commRetryCount;
             // Between retries the transport waits 50 ms, so a failed request takes about (Retries
@@ -333,11 +333,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RB
                                 master.Transport.ReadTimeout = 2000;//如果捕捉到超时异常，master.Transport会帮助重试
 
                                 ushort startAddress = MT10RBDataModel.MBR_VWCUDF_COFF00;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
-                                    startAddress, ushortdata);
-
-                                // Later requests return to the user-set timeout from here on.
-                                master.Transport.ReadTimeout = oldTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
+                                        startAddress, ushortdata);
+                                }
+                                finally
+                                {
+                                    // Later requests return to the user-set timeout from here on.
+                                    master.Transport.ReadTimeout = oldTimeout;
+                                }
 
                                 commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -817,12 +822,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RB
                                 // case the port stalls while sending the frame.
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
-                                   startAddress, ushortdata);
-                                // The saved timeouts are restored only when the write call
-                                // returns.
-                                master.Transport.WriteTimeout = oldWriteTimeout;
-                                master.Transport.ReadTimeout = oldReadTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
+                                       startAddress, ushortdata);
+                                }
+                                finally
+                                {
+                                    // The saved timeouts are restored whether the write call
+                                    // returns or throws.
+                                    master.Transport.WriteTimeout = oldWriteTimeout;
+                                    master.Transport.ReadTimeout = oldReadTimeout;
+                                }
 
                                 commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -888,10 +899,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RB
                                 int oldReadTimeout = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
-                                   startAddress, ushortdata);
-                                master.Transport.WriteTimeout = oldWriteTimeout;
-                                master.Transport.ReadTimeout = oldReadTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress,
+                                       startAddress, ushortdata);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = oldWriteTimeout;
+                                    master.Transport.ReadTimeout = oldReadTimeout;
+                                }
 
                                 commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
