@@ -113,6 +113,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
             serialPort.Parity = deviceCommParams.commParity;
             serialPort.StopBits = deviceCommParams.commStopbits;            
             serialPort.Open();
+            try
+            {
 
             // NModbus builds RTU framing, including the CRC, on top of the open port. The
             // transport then waits up to ReadTimeout milliseconds for each reply and resends a
@@ -166,7 +168,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
                     }
                 }
 
-                // A fresh response is built on every pass. errorCode -1 marks failure and is
+                if (commRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
+                }
+
+                // A fresh response is built on every pass that has a request. errorCode -1 marks failure and is
                 // replaced by 0 only after the device call returns. A command with no matching
                 // case below sends no event at all.
                 CommResponse commRespose = new CommResponse();
@@ -498,12 +506,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
                             int readTimeout = modbusSerialMaster.Transport.ReadTimeout;
                             modbusSerialMaster.Transport.WriteTimeout = 1000;
                             modbusSerialMaster.Transport.ReadTimeout = 1000;
+                            try
+                            {
                             modbusSerialMaster.WriteMultipleRegisters(
                                 (byte)deviceCommParams.modbusAddress,
                                 startReference_T,
                                 registerToWritex);
+                            }
+                            finally
+                            {
                             modbusSerialMaster.Transport.WriteTimeout = writeTimeout;
                             modbusSerialMaster.Transport.ReadTimeout = readTimeout;
+                            }
                             commRespose.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commRespose.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commRespose));
@@ -562,12 +576,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
                             readTimeout = modbusSerialMaster.Transport.ReadTimeout;
                             modbusSerialMaster.Transport.WriteTimeout = 1000;
                             modbusSerialMaster.Transport.ReadTimeout = 1000;
+                            try
+                            {
                             modbusSerialMaster.WriteMultipleRegisters(
                                 (byte)deviceCommParams.modbusAddress,
                                 startRefy,
                                 registerToWritey);
+                            }
+                            finally
+                            {
                             modbusSerialMaster.Transport.WriteTimeout = writeTimeout;
                             modbusSerialMaster.Transport.ReadTimeout = readTimeout;
+                            }
                             commRespose.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commRespose.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commRespose));
@@ -682,9 +702,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
                 {
                 }
             }
-            // Reached only after the stop flag is seen. The flag is checked once per pass, so a
+            }
+            finally
+            {
+            // Reached after the stop flag is seen or an exception leaves the loop. The flag is checked once per pass, so a
             // transaction in progress, including its retries, finishes before the port is closed.
             serialPort.Close();
+            }
         }
 
         public void RequestStop()
