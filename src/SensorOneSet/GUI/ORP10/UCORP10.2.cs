@@ -211,8 +211,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
         }
         /// <summary>
         /// Runs on the worker thread. Invoke marshals the response to the UI thread and blocks
-        /// until Message returns. Any exception, such as one raised after the control is disposed,
-        /// is swallowed, and the response is dropped.
+        /// until Message returns. An exception raised after the control is disposed is swallowed,
+        /// and the response is dropped. Any other exception is shown in the status box.
         /// </summary>
         private void _subthread_MessageSend(object sender, MessageEventArgs e)
         {
@@ -221,8 +221,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
                 MessageHandler mh = new MessageHandler(Message);
                 this.Invoke(mh, new object[] { e });
             }
-            catch (Exception )
+            catch (Exception ex)
             {
+                if (!IsDisposed && !Disposing)
+                {
+                    try
+                    {
+                        this.BeginInvoke(new Action<string>(SetCurrentStatusAndShowMessage), new object[] { ex.Message });
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
             }
         }
         public delegate void MessageHandler(MessageEventArgs e);
