@@ -106,6 +106,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
             // wraps the port and does not open it. A missing or busy port throws here, outside the
             // request loop's try block, so nothing is reported through MessageSend.
             port.Open();
+            try
+            {
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(port);
             // Retries and the retry wait apply to every request. A request that keeps timing out
             // takes about (retries + 1) times the read timeout, plus 50 ms between tries.
@@ -145,6 +147,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
                             }
                         }
                     }
+                }
+
+                if (commRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
                 }
 
                 CommResponse commResult = new CommResponse();
@@ -412,9 +420,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
                             // later polling keeps its own timeouts.
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, startReferenceSET_USART, valuesSET_USART);
-                            master.Transport.WriteTimeout = writeTimeout;
-                            master.Transport.ReadTimeout = readTimeout;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, startReferenceSET_USART, valuesSET_USART);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout;
+                                master.Transport.ReadTimeout = readTimeout;
+                            }
                             commResult.errorText = Resources.INFO_WRITE_SUCCESS;
                             commResult.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResult));
@@ -461,9 +475,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
                             // write.
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, startReferenceSET_MODINFO, valuesSET_MODINFO);
-                            master.Transport.WriteTimeout = writeTimeout3;
-                            master.Transport.ReadTimeout = readTimeout3;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, startReferenceSET_MODINFO, valuesSET_MODINFO);
+                            }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout3;
+                                master.Transport.ReadTimeout = readTimeout3;
+                            }
                             commResult.errorText = Resources.INFO_WRITE_SUCCESS;
                             commResult.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResult));
@@ -549,9 +569,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
                     OnMessageSend(this, new MessageEventArgs(commResult));
                 }
             }
-            // The port is closed only after RequestStop ends the loop. The pass already under way,
-            // including its retries, finishes first.
+            }
+            finally
+            {
+            // The port is closed after RequestStop ends the loop, or when the loop exits by an
+            // exception. The pass already under way, including its retries, finishes first.
             port.Close();
+            }
         }
 
         public void RequestStop()
