@@ -136,10 +136,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
         public static UInt16 REG_SNRUSRCFG_TEMPCOMPENSATEENABLE = 0x0020;
 
         // cal
-        public static UInt16 REG_PHCALIB_NUM = 2;
+        public static UInt16 REG_PHCALIB_NUM = 3;
         /// <summary>
-        /// The calibration registers for pH 4.01, 7.00 and 10.01 run from 0x0030 to 0x0032, but
-        /// REG_PHCALIB_NUM is 2.
+        /// The calibration registers for pH 4.01, 7.00 and 10.01 run from 0x0030 to 0x0032, so
+        /// REG_PHCALIB_NUM is 3.
         /// </summary>
         public static UInt16 REG_PHCALIB_401 = 0x0030;
         public static UInt16 REG_PHCALIB_700 = 0x0031;
