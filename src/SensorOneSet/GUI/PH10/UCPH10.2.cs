@@ -191,14 +191,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
         #region communicate
         /// <summary>
         /// Runs on the worker thread. Invoke hands the response to Message on the UI thread, which
-        /// the controls require. Any exception from the invoke, for example after the control has
+        /// the controls require. An exception thrown while handling the response is shown in the
+        /// status box. Any other exception from the invoke, for example after the control has
         /// been disposed, is dropped, and so is that response.
         /// </summary>
         private void _subthread_MessageSend(object sender, MessageEventArgs e)
         {
             try
             {
-                MessageHandler msgh = new MessageHandler(Message);
+                MessageHandler msgh = new MessageHandler(MessageGuarded);
                 this.Invoke(msgh, new object[] { e });
             }
             catch (Exception)
@@ -206,6 +207,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
 
             }
         }
+        private void MessageGuarded(MessageEventArgs e)
+        {
+            try
+            {
+                Message(e);
+            }
+            catch (Exception ex)
+            {
+                this.textBoxCurrentStatus.BackColor = Color.Red;
+                this.SetCurrentStatusAndShowMessage(ex.Message);
+            }
+        }
+
         private void SetCurrentStatusAndShowMessage(string message)
         {
             this.textBoxCurrentStatus.Text = DateTime.Now + ": " + message;
@@ -710,13 +724,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
                         // Response word i goes to arrayNudDacCalib[i], so the register order must
                         // match VLOT, VHIT, ILOT, IHIT as built in UCPH10_Load. A response with
                         // more than four words throws.
+                        this.IsSpinProcessed = false;
                         for(int i = 0; i < ret1.Count; i++)
                         {
                             DataUnion du = ret1[i];
                             (arrayNudDacCalib[i]).Value = du.USHORT16_0;
                         }
-                        // Re-arms the spinners only after all values have been loaded. While this
-                        // flag is true, each Value assignment above also raises ValueChanged.
+                        // Re-arms the spinners only after all values have been loaded. The flag is
+                        // cleared while loading, so the Value assignments above send no writes.
                         this.IsSpinProcessed = true;
                     }
                     break;
