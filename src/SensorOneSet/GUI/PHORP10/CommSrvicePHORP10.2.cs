@@ -90,6 +90,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
             serialPort.StopBits = deviceCommParams.commStopbits;
             // Set your own initial SerialPort Settings before calling Open()
             serialPort.Open();
+            try
+            {
             // A single RTU master owns the port for the whole life of the loop. Every request is
             // sent through this one connection, which is faster than reopening the port for each
             // request.
@@ -143,6 +145,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
                     }
                 }
 
+                if (commRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
+                }
                 CommResponse commResponse = new CommResponse();
                 commResponse.command = commRequest.command;
                 // The response starts at -1 and is only set to 0 after the device call returns. If
@@ -567,7 +574,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
                             startDRegUSART = PHORP10DataModel.MBR_USART_ADDRESS;
                             // Before writing the communication settings, the current write and
                             // read timeouts are saved and both are set to 1000 ms. The saved
-                            // values are put back right after the write returns.
+                            // values are put back right after the write, whether it succeeds or fails.
                             int oldWriteTimeout = master.Transport.WriteTimeout;
                             int oldReadTimeOut = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
@@ -575,9 +582,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
                             // Writing the communication registers can change how the device talks
                             // on the line. The reply to this write is awaited with the 1000 ms
                             // timeouts set just above.
+                            try
+                            {
                             master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startDRegUSART, tempDataUSART);
+                            }
+                            finally
+                            {
                             master.Transport.WriteTimeout = oldWriteTimeout;
                             master.Transport.ReadTimeout = oldReadTimeOut;
+                            }
                             commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -636,9 +649,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
                             oldReadTimeOut = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
+                            try
+                            {
                             master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startDRegMODINFO, tempDataMODINFO);
+                            }
+                            finally
+                            {
                             master.Transport.WriteTimeout = oldWriteTimeout;
                             master.Transport.ReadTimeout = oldReadTimeOut;
+                            }
                             commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
@@ -747,8 +766,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
                 {
                 }
             }
-            // The port is closed only when the loop ends normally through RequestStop.
+            }
+            finally
+            {
+            // The port is closed when the loop ends, whether through RequestStop or an exception.
             serialPort.Close();
+            }
         }
         public void RequestStop()
         {
