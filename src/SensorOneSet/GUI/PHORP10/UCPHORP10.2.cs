@@ -948,6 +948,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
                         // arrayNudDacCalib[i], so more than four words would overrun the four
                         // spinners.
                         ushort[] value = new ushort[PHORP10DataModel.MBR_DACCALIBIDX_NUM];
+                        IsSpinProcessed = false;
                         IList<DataUnion> data = response.data;
                         for (int i = 0; i < data.Count; i++)
                         {
@@ -1529,12 +1530,17 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
         private void buttonGetCalibPH4_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibPH4();
         }
 
         /// <summary>
-        /// Like the other Get helpers, this has no IsRunning check, so clicking its button before
-        /// starting throws on the null commService.
+        /// Like the other Get helpers, this has no IsRunning check, so its callers must check it
+        /// first.
         /// </summary>
         private void GetCalibPH4()
         {
@@ -1572,6 +1578,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
         private void buttonGetCalibPH7_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibPH7();
         }
         private void GetCalibPH7()
@@ -1615,6 +1626,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
         }
         private void buttonGetCalibPHORP10_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibPHORP10();
         }
 
@@ -1645,6 +1661,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorType();
         }
         private void GetSensorType()
@@ -1683,6 +1704,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
         #region OUTPUT TYPE
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetOutputType();
         }
         private void GetOutputType()
@@ -1721,6 +1747,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
         #region OUTPUT TYPE
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetMSUpperRange();
         }
         private void GetMSUpperRange()
@@ -1841,6 +1872,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetDacCalib();
         }
 
@@ -1872,6 +1908,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
         /// </summary>
         private void SetDacMode(ushort dacMode)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_PHORP10.SET_DACMODE;
             IList<DataUnion> data = commRequest.data;
@@ -1892,6 +1933,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
         private void buttonGetTempCompensateEnable_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetTempCompensateEnable();
         }
 
@@ -2044,6 +2090,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
         private void ButtonGetAnalogOutputSel_Click(object sender, System.EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetAnalogOutputSel();
         }
 
@@ -2074,6 +2125,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
         private void ButtonGetCalibRawNeg1000mV_Click(object sender, System.EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibRawNeg1000mV();
         }
 
@@ -2085,6 +2141,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
         }
         private void ButtonGetCalibRaw0mV_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibRaw0mV();
         }
 
@@ -2097,6 +2158,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 
         private void ButtonGetCalibRawPos1000mV_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibRawPos1000mV();
         }
 
