@@ -78,8 +78,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
         }
 
         /// <summary>
-        /// Thread body: opens the port, then loops until RequestStop; the port is closed only after
-        /// a normal exit from the loop.
+        /// Thread body: opens the port, then loops until RequestStop; the port is closed when the
+        /// loop ends, normally or by an exception.
         /// </summary>
         public void DoWork()
         {
@@ -105,6 +105,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
             // Position in listCommonRequest for the next round-robin turn; it survives across loop
             // passes.
             int listCommonRequestNodeIdx = 0;
+            try
+            {
             while (!_shouldStop)
             {
                 ushort[] registers = null;
@@ -134,8 +136,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
                     }
                 }
                 
-                // Every pass yields a response; errorCode stays -1 unless a case finishes, so an
-                // exception or an unknown command leaves it at -1.
+                if (commRequest == null)
+                {
+                    Thread.Sleep(master.Transport.WaitToRetryMilliseconds);
+                    continue;
+                }
+
+                // Every pass with a request yields a response; errorCode stays -1 unless a case
+                // finishes, so an exception or an unknown command leaves it at -1.
                 CommResponse commResponse = new CommResponse();
                 commResponse.command = commRequest.command;
                 commResponse.errorCode = -1;
@@ -380,11 +388,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
                                 // settings may delay the device's reply.
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                // If this throws, the restore below is skipped and the 1000 ms
-                                // timeouts stay for the rest of the session.
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, values);
-                                master.Transport.WriteTimeout = writeTimeout;
-                                master.Transport.ReadTimeout = readTimeout;
+                                // The saved timeouts are restored whether or not this write throws.
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, values);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = writeTimeout;
+                                    master.Transport.ReadTimeout = readTimeout;
+                                }
 
                                 //generate a write successful string
                                 commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
@@ -445,14 +458,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
                                 startAddress = PYR20DataModel.MBR_D_MODINFO_YYYY;
 
                                 // Same save, lengthen and restore of the timeouts as SET_USART,
-                                // with the same gap if the write throws.
+                                // restored also if the write throws.
                                 int writeTimeout = master.Transport.WriteTimeout;
                                 int readTimeout = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, values);
-                                master.Transport.WriteTimeout = writeTimeout;
-                                master.Transport.ReadTimeout = readTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, values);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = writeTimeout;
+                                    master.Transport.ReadTimeout = readTimeout;
+                                }
                                 //generate a write successful string
                                 commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -566,9 +585,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
                 }
             }
 
-                // Reached only after RequestStop; an exception escaping the loop would leave the
-                // port open.
-                serialPort.Close();                 
+            }
+            finally
+            {
+                // Reached after RequestStop, or when an exception escapes the loop.
+                serialPort.Close();
+            }
         }
 
         /// <summary>
