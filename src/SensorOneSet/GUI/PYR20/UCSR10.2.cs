@@ -106,6 +106,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
             buttonStartComm.Enabled = false;
             buttonStopComm.Enabled = true;
             this.progressBar.Style = ProgressBarStyle.Marquee;
+            this.IsSpinProcessed = true;
         }
 
         /// <summary>
@@ -593,6 +594,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
                         // Assigning Value raises ValueChanged. The gate is reopened only after the
                         // loop, so values loaded while the gate is closed do not send writes back
                         // to the device.
+                        this.IsSpinProcessed = false;
                         for (int i = 0; i < all.Count; i++)
                         {
                             DataUnion dataUnion = all[i];
@@ -807,6 +809,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
 
             // Needs a selection in each box. With SelectedIndex -1, SelectedValue is null and the
             // cast throws.
+            if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null || this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             temp = (UInt16)(int)this.comboBoxUsartBaudrate.SelectedValue;
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = temp;
@@ -1097,6 +1104,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorType();
         }
 
@@ -1125,6 +1137,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
             IList<DataUnion> data = req.data;
             DataUnion dataUnion;
 
+            if (this.comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (UInt16)((int)this.comboBoxSensorType.SelectedValue);
             data.Add(dataUnion);
@@ -1134,6 +1151,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
 
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             this.GetOutputType();
         }
 
@@ -1162,6 +1184,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
             IList<DataUnion> data = req.data;
             DataUnion dataUnion;
 
+            if (this.comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (UInt16)((int)this.comboBoxOutputType.SelectedValue);
             data.Add(dataUnion);
@@ -1171,6 +1198,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
 
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetMSUpperRange();
         }
 
@@ -1199,6 +1231,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
             IList<DataUnion> data = req.data;
             DataUnion dataUnion;
 
+            if (this.comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (UInt16)((int)this.comboBoxMSUpperRange.SelectedValue);
             data.Add(dataUnion);
@@ -1277,6 +1314,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
         /// </summary>
         private void SetDacCalib(UInt16 dacCalibRegister,UInt16 value)
         {
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             CommRequest req = new CommRequest();
             req.command = (int)ENUM_COMMAND_PYR20.SET_DACCALIB;
             req.startReference = dacCalibRegister;
@@ -1292,6 +1334,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
 
         private void buttonGetDacCalib(object sender, EventArgs e)
         {
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetDacCalib();
         }
 
@@ -1323,6 +1370,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
         /// </summary>
         private void SetDacMode(UInt16 dacMode)
         {
+            if (!this.IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             CommRequest req = new CommRequest();
             req.command = (int)ENUM_COMMAND_PYR20.SET_DACMODE;
             IList<DataUnion> data = req.data;
