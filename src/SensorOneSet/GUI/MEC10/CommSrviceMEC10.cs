@@ -347,10 +347,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC10
                                 // instead of the configured timeout.
                                 master.Transport.ReadTimeout = 2000;
                                 start = MEC10DataModel.MBR_VWCUDF_COFF00;
-                                master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, start, outputreg);
-                                // Restores the configured timeout so later polls go back to their
-                                // normal reply wait.
-                                master.Transport.ReadTimeout = oldTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)this.deviceCommParams.modbusAddress, start, outputreg);
+                                }
+                                finally
+                                {
+                                    // Restores the configured timeout so later polls go back to their
+                                    // normal reply wait.
+                                    master.Transport.ReadTimeout = oldTimeout;
+                                }
                                 response.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                                 response.errorCode = 0;
                                 this.OnMessageSend(this, new MessageEventArgs(response));

@@ -344,11 +344,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                             master.Transport.ReadTimeout = 2000;
 
                             ushort calibcoffRef = MEC20DataModel.MBR_VWCUDF_COFF00;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, calibcoffRef, reqCoffValue);
-
-                            // Puts back the saved timeout, so the longer wait applies only to the
-                            // coefficient write.
-                            master.Transport.ReadTimeout = timeout;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, calibcoffRef, reqCoffValue);
+                            }
+                            finally
+                            {
+                                // Puts back the saved timeout, so the longer wait applies only to the
+                                // coefficient write.
+                                master.Transport.ReadTimeout = timeout;
+                            }
 
                             commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -761,10 +766,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                             master.Transport.ReadTimeout = 2000;
 
                             ushort ECVWCCompCoffRef = MEC20DataModel.MBR_ECVWCCOMP_COFF00;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, ECVWCCompCoffRef, reqValueECVWCCompcoff);
-
-                            // Restores the configured timeout for the requests that follow.
-                            master.Transport.ReadTimeout = timeoutECCoffRef;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, ECVWCCompCoffRef, reqValueECVWCCompcoff);
+                            }
+                            finally
+                            {
+                                // Restores the configured timeout for the requests that follow.
+                                master.Transport.ReadTimeout = timeoutECCoffRef;
+                            }
                             
                             commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;

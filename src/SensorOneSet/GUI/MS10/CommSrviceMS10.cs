@@ -373,15 +373,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                             }
 
                             // The configured reply timeout is saved so that the 2000 ms used for
-                            // this write does not carry over to later polls once the write
-                            // returns.
+                            // this write does not carry over to later polls, whether the write
+                            // returns or fails.
                             var readTimeOutEpcalibcoff = modbusMaster.Transport.ReadTimeout;
                             // This write waits up to 2000 ms for the device's acknowledgement,
                             // independent of commTimeout.
                             modbusMaster.Transport.ReadTimeout = 2000;
                             ushort startAddressSetEpcalibcoff = (UInt16)MS10DataModel.MBR_VWCUDF_COFF00;
-                            modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetEpcalibcoff, modbusDataSetEpcalibcoff);
-                            modbusMaster.Transport.ReadTimeout = readTimeOutEpcalibcoff;
+                            try
+                            {
+                                modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetEpcalibcoff, modbusDataSetEpcalibcoff);
+                            }
+                            finally
+                            {
+                                modbusMaster.Transport.ReadTimeout = readTimeOutEpcalibcoff;
+                            }
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));

@@ -377,8 +377,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                             // use the normal timeout again.
                             master.Transport.ReadTimeout = 2000;
                             startAddress = MS20DataModel.MBR_VWCUDF_COFF00;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, holdingRegistersEpCalibSegCoff);
-                            master.Transport.ReadTimeout = readtimeoutbak;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, holdingRegistersEpCalibSegCoff);
+                            }
+                            finally
+                            {
+                                master.Transport.ReadTimeout = readtimeoutbak;
+                            }
 
                             response.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             response.errorCode = 0;

@@ -330,11 +330,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                             modbusMaster.Transport.ReadTimeout = 2000;
 
                             ushort coffreg = MT10RADataModel.MBR_VWCUDF_COFF00;
-                            modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, coffreg, coffData);
-
-                            // Restores the saved timeout so that later polling requests run at
-                            // their normal speed.
-                            modbusMaster.Transport.ReadTimeout = timeout;
+                            try
+                            {
+                                modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, coffreg, coffData);
+                            }
+                            finally
+                            {
+                                // Restores the saved timeout so that later polling requests run at
+                                // their normal speed.
+                                modbusMaster.Transport.ReadTimeout = timeout;
+                            }
 
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;

@@ -355,11 +355,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RB
                             // reply instead of commTimeout milliseconds.
                             master.Transport.ReadTimeout = 2000;
                             ushort startReference8 = MT10RBDataModel.MBR_VWCUDF_COFF00;
-                            master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference8, writeEPCalibSegCof);
-
-                            // Put back right after the write returns, so later requests use the
-                            // configured timeout again.
-                            master.Transport.ReadTimeout = oldreadtimeout8;
+                            try
+                            {
+                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startReference8, writeEPCalibSegCof);
+                            }
+                            finally
+                            {
+                                // Put back once the write returns or fails, so later requests use the
+                                // configured timeout again.
+                                master.Transport.ReadTimeout = oldreadtimeout8;
+                            }
 
                             commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;

@@ -381,10 +381,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
                                 int timeout = master.Transport.ReadTimeout;
                                 master.Transport.ReadTimeout = 2000;
                                 ushort startRegAddressSetSoilEpSegCoff = SIS10DataModel.MBR_VWCUDF_COFF00;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRegAddressSetSoilEpSegCoff, recDataSetSoilEpSegCoff);
-                                // Puts back the saved timeout after a completed write, so the 2000
-                                // ms value applies to this exchange only.
-                                master.Transport.ReadTimeout = timeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startRegAddressSetSoilEpSegCoff, recDataSetSoilEpSegCoff);
+                                }
+                                finally
+                                {
+                                    // Puts back the saved timeout after the write, failed or not, so the 2000
+                                    // ms value applies to this exchange only.
+                                    master.Transport.ReadTimeout = timeout;
+                                }
                                 commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
                                 OnMessageSend(this, new MessageEventArgs(commResponse));

@@ -419,15 +419,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
                                 // The current timeout is saved and raised to 2000 ms, so the
                                 // device has longer to acknowledge this write. The saved value is
-                                // put back right after the write returns, so later requests use
+                                // put back once the write returns or fails, so later requests use
                                 // commTimeout again.
                                 int origTimeout = masterRtu.Transport.ReadTimeout;
                                 masterRtu.Transport.ReadTimeout = 2000;
 
                                 ushort startAddress = SlabSenseDataModel.MBR_VWCUDF_COFF00;
-                                masterRtu.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
-
-                                masterRtu.Transport.ReadTimeout = origTimeout;
+                                try
+                                {
+                                    masterRtu.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
+                                }
+                                finally
+                                {
+                                    masterRtu.Transport.ReadTimeout = origTimeout;
+                                }
 
                                 commResponse.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -504,14 +509,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                                 }
 
                                 // Same 2000 ms reply timeout as the VWC coefficient write,
-                                // restored once the write returns.
+                                // restored once the write returns or fails.
                                 int origTimeout = masterRtu.Transport.ReadTimeout;
                                 masterRtu.Transport.ReadTimeout = 2000;
 
                                 ushort startAddress = SlabSenseDataModel.MBR_EPUDF_COFF00;
-                                masterRtu.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
-
-                                masterRtu.Transport.ReadTimeout = origTimeout;
+                                try
+                                {
+                                    masterRtu.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
+                                }
+                                finally
+                                {
+                                    masterRtu.Transport.ReadTimeout = origTimeout;
+                                }
 
                                 commResponse.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -592,9 +602,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                                 masterRtu.Transport.ReadTimeout = 2000;
 
                                 ushort startAddress = SlabSenseDataModel.MBR_ECVWCCOMP_COFF00;
-                                masterRtu.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
-
-                                masterRtu.Transport.ReadTimeout = origTimeout;
+                                try
+                                {
+                                    masterRtu.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, data);
+                                }
+                                finally
+                                {
+                                    masterRtu.Transport.ReadTimeout = origTimeout;
+                                }
 
                                 commResponse.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;

@@ -333,8 +333,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 								int savedReadTimeout = master.Transport.ReadTimeout;
 								master.Transport.ReadTimeout = 2000;
 								address = WPS21DataModel.MBR_VWCUDF_COFF00;
-								master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address, input);
-								master.Transport.ReadTimeout = savedReadTimeout;
+								try
+								{
+									master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address, input);
+								}
+								finally
+								{
+									master.Transport.ReadTimeout = savedReadTimeout;
+								}
 							}
 
 							response.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
@@ -400,8 +406,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 								int savedReadTimeout = master.Transport.ReadTimeout;
 								master.Transport.ReadTimeout = 2000;
 								address = WPS21DataModel.MBR_EPUDF_COFF00;
-								master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address, input);
-								master.Transport.ReadTimeout = savedReadTimeout;
+								try
+								{
+									master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, address, input);
+								}
+								finally
+								{
+									master.Transport.ReadTimeout = savedReadTimeout;
+								}
 							}
 
 							response.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
