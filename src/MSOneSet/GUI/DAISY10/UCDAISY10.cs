@@ -555,7 +555,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DAISY10
                         text = string.Format("{0}:{1}", regValues[2] /256, regValues[2] % 256);
                         textBoxDeviceManuTime.Text = text;
                         //序列号
-                        short serialNo = regValues[3];
+                        ushort serialNo = (ushort)regValues[3];
                         textBoxDeviceSerNo.Text = serialNo.ToString();
                     }
                     break;

@@ -464,7 +464,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                         string currentTime = string.Format("{0}:{1}", (data_16_DevInfo[2] / 256),
                                 (data_16_DevInfo[2] % 256));
                         textBoxDeviceManuTime.Text = currentTime;
-                        Int16 val = data_16_DevInfo[3];
+                        ushort val = (ushort)data_16_DevInfo[3];
                         textBoxDeviceSerNo.Text = val.ToString();
                     }
                     

@@ -418,7 +418,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.ORP10
                          arrayModInfo[2] / 256, arrayModInfo[2] % 256);
                         this.textBoxDeviceManuTime.Text = pDateString;
 
-                        short pSerNo = arrayModInfo[3];
+                        ushort pSerNo = (ushort)arrayModInfo[3];
                         this.textBoxDeviceSerNo.Text = pSerNo.ToString();
                     }
                     break;

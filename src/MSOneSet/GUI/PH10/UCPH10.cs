@@ -353,7 +353,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
                         text = String.Format("{0}:{1}", moduleinfo[2] / 256, moduleinfo[2] % 256);
                         textBoxDeviceManuTime.Text = text;
 
-                        short temp = moduleinfo[3];
+                        ushort temp = (ushort)moduleinfo[3];
                         textBoxDeviceSerNo.Text = temp.ToString();
                     }
                     

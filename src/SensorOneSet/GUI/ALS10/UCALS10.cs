@@ -755,7 +755,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
                         s = string.Format("{0}:{1}", arrayVal[2] / 256, arrayVal[2] % 256);
                         textBoxDeviceManuTime.Text = s;
 
-                        Int16 u1 = arrayVal[3];
+                        ushort u1 = (ushort)arrayVal[3];
                         textBoxDeviceSerNo.Text = u1.ToString();
                     }
                     break;

@@ -691,7 +691,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 							temp[2] % 256);
 						textBoxDeviceManuTime.Text = deviceTime;
 
-						short sernu = temp[3];
+						ushort sernu = (ushort)temp[3];
 						textBoxDeviceSerNo.Text = sernu.ToString();
 					}
 					break;

@@ -707,9 +707,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
                             //小时:分钟
                             String tManufactruingTime = String.Format("{0}:{1}", tValues[2] / 256, tValues[2] % 256);
                             textBoxDeviceManuTime.Text = tManufactruingTime;
-                            // The serial number is read as a signed 16-bit word, while SetModInfo
-                            // writes it as unsigned.
-                            Int16 tDeviceSerialNo = tValues[3];
+                            // The serial number is shown unsigned, as SetModInfo writes it.
+                            ushort tDeviceSerialNo = (ushort)tValues[3];
                             textBoxDeviceSerNo.Text = tDeviceSerialNo.ToString();
                         }
                         break;

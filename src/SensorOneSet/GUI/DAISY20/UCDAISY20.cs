@@ -804,9 +804,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                             "{0}:{1}", datas[2] / 256, datas[2] % 256);
                         textBoxDeviceManuTime.Text = s;
 
-                        // The serial number is shown as a signed 16-bit value, while SetModInfo
-                        // writes it as ushort.
-                        textBoxDeviceSerNo.Text = datas[3].ToString();
+                        // The serial number is shown unsigned, as SetModInfo writes it.
+                        textBoxDeviceSerNo.Text = ((ushort)datas[3]).ToString();
                     }
                     break;
                 case ENUM_COMMAND_DAISY20.SET_MODINFO:

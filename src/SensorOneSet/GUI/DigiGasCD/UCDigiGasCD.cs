@@ -694,7 +694,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
                             this.textBoxDeviceManuTime.Text = date;
 
                             // 序列号
-                            short number = array_short16[3];
+                            ushort number = (ushort)array_short16[3];
                             this.textBoxDeviceSerNo.Text = number.ToString();
 
                         }

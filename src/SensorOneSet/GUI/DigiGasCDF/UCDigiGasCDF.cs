@@ -920,7 +920,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                         textBoxDeviceManuDate.Text = tmpStr;
                         tmpStr = String.Format("{0}:{1}", tmpInt16[(int)eIndexModInfo.IDX_MODINFO_MANUFACTURE_HOUR_MINUTE] / 256, tmpInt16[(int)eIndexModInfo.IDX_MODINFO_MANUFACTURE_HOUR_MINUTE] % 256);
                         textBoxDeviceManuTime.Text = tmpStr;
-                        Int16 tmpInt = tmpInt16[(int)eIndexModInfo.IDX_MODINFO_SERIAL_NUMBER];
+                        ushort tmpInt = (ushort)tmpInt16[(int)eIndexModInfo.IDX_MODINFO_SERIAL_NUMBER];
                         textBoxDeviceSerNo.Text = tmpInt.ToString();
                     }
                     break;

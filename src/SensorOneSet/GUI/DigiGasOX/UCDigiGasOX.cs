@@ -564,7 +564,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
                         string manuTime = String.Format("{0}:{1}", val[2] / 256, val[2] % 256);
                         textBoxDeviceManuTime.Text = manuTime;
 
-                        short deviceSerNo = val[3];
+                        ushort deviceSerNo = (ushort)val[3];
                         textBoxDeviceSerNo.Text = (deviceSerNo).ToString();
                     }
                     break;

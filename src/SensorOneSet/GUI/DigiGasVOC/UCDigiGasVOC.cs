@@ -410,7 +410,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
                         strTemp = string.Format("{0}:{1}", value[2] / 256, value[2] % 256);
                         this.textBoxDeviceManuTime.Text = strTemp;
 
-                        Int16 ivalue = value[3];
+                        ushort ivalue = (ushort)value[3];
                         this.textBoxDeviceSerNo.Text = ivalue.ToString();
                     }
                     break;

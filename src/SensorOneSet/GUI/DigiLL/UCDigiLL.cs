@@ -867,7 +867,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
                         textBoxDeviceManuTime.Text = s;
 
                         //设备序列号    //Device serial number
-                        textBoxDeviceSerNo.Text = rdata[3].ToString();
+                        textBoxDeviceSerNo.Text = ((ushort)rdata[3]).ToString();
                     }
                     break;
                 case ENUM_COMMAND_DigiLL.SET_MODINFO:                                   //制造信息设置应答

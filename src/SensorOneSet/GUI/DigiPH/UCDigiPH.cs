@@ -883,7 +883,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 						textBoxDeviceManuDate.Text = date;
 						date = string.Format("{0}:{1}", data[2] / 256, data[2] % 256);
 						textBoxDeviceManuTime.Text = date;
-						short serNo = data[3];
+						ushort serNo = (ushort)data[3];
 						textBoxDeviceSerNo.Text = serNo.ToString();
 					}
 					break;

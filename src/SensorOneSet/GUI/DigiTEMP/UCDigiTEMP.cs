@@ -511,7 +511,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
                         textBoxDeviceManuDate.Text = displayString;
                         displayString = String.Format("{0}:{1}", values[2] / 256, values[2] % 256);
                         textBoxDeviceManuTime.Text = displayString;
-                        Int16 serNo = values[3];
+                        ushort serNo = (ushort)values[3];
                         textBoxDeviceSerNo.Text = serNo.ToString();
                     }
                     break;

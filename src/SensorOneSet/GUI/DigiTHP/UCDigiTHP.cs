@@ -613,7 +613,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
                         deviceManufactureDate = String.Format("{0}:{1}", values[2] / 256, values[2] % 256);
                         this.textBoxDeviceManuTime.Text = deviceManufactureDate;
 
-                        short deviceSerNo = values[3];
+                        ushort deviceSerNo = (ushort)values[3];
                         this.textBoxDeviceSerNo.Text = deviceSerNo.ToString();
 
                     }

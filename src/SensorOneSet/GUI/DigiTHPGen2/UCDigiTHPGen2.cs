@@ -549,7 +549,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                         textBoxDeviceManuDate.Text = sTempStr;
                         sTempStr = string.Format("{0}:{1}", MBR_INFO_MFGTIME[2] / 256, MBR_INFO_MFGTIME[2] % 256);
                         textBoxDeviceManuTime.Text = sTempStr;
-                        short MBR_SERIALNUMBER = MBR_INFO_MFGTIME[3];
+                        ushort MBR_SERIALNUMBER = (ushort)MBR_INFO_MFGTIME[3];
                         textBoxDeviceSerNo.Text = MBR_SERIALNUMBER.ToString();
                     }
                     #endregion

@@ -639,7 +639,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 						str = String.Format("{0}:{1}", values[2]/256, values[2]%256);
 						textBoxDeviceManuTime.Text = str;
 						
-						short val = (short)values[3];
+						ushort val = (ushort)values[3];
 						textBoxDeviceSerNo.Text = val.ToString();
 					}
 					break;

@@ -698,7 +698,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 							                          );
 							textBoxDeviceManuTime.Text = dateString;
 							
-							short serialNo = shortArray[3];
+							ushort serialNo = (ushort)shortArray[3];
 							textBoxDeviceSerNo.Text = serialNo.ToString();
 							
 						}

@@ -1334,9 +1334,8 @@ nudIHIC.Enabled = false;
                         string manuTime = string.Format("{0}:{1}",modInfo[2]/256,modInfo[2]%256);
                         textBoxDeviceManuTime.Text =manuTime;
 
-                        // The serial is read as a signed value, so a stored value above 32767
-                        // shows as negative.
-                        short serialNo = modInfo[3];
+                        // The serial is shown unsigned, so a stored value above 32767 shows as it is.
+                        ushort serialNo = (ushort)modInfo[3];
                         textBoxDeviceSerNo.Text = serialNo.ToString();
 
                     }

@@ -1048,8 +1048,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                         textBoxDeviceManuTime.Text = str;
 
                         // manufacturing No.
-                        short sRegNo = regValues[3];
-                        // The serial number is register 3 and is shown as a signed short.
+                        ushort sRegNo = (ushort)regValues[3];
+                        // The serial number is register 3 and is shown unsigned.
                         textBoxDeviceSerNo.Text = sRegNo.ToString();
 
                     }//else

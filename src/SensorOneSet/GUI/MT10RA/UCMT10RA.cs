@@ -1373,9 +1373,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                             (arrayShort16[2] / 256)
                             , (arrayShort16[2] % 256));
                         this.textBoxDeviceManuTime.Text = strDate;
-                        // The serial number is shown as a signed short, so register values above
-                        // 32767 appear negative.
-                        short sn = arrayShort16[3];
+                        // The serial number is shown unsigned, so register values above 32767
+                        // appear as they are.
+                        ushort sn = (ushort)arrayShort16[3];
                         this.textBoxDeviceSerNo.Text = "" + sn;
                     }
                     break;

@@ -694,7 +694,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
                         );
                         textBoxDeviceManuTime.Text = strTemp;
 
-                        short reg16 = (short)shortArrayData[3];
+                        ushort reg16 = (ushort)shortArrayData[3];
                         textBoxDeviceSerNo.Text = reg16.ToString();
                     }
                     break;

@@ -747,7 +747,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
                         deviceInfo = string.Format("{0}:{1}", data[2] / 256, data[2] % 256);
                         textBoxDeviceManuTime.Text = deviceInfo;
 
-                        textBoxDeviceSerNo.Text = data[3].ToString();
+                        textBoxDeviceSerNo.Text = ((ushort)data[3]).ToString();
                     }
                     break;
                 // Success and failure both raise a modal box through

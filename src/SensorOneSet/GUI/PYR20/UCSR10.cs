@@ -567,9 +567,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
                         textBoxDeviceManuTime.Text = dateText;
                         //serial no
 
-                        Int16 hi = d[3];
-                        // The serial number is shown as a signed 16-bit value, the reverse of
-                        // SetModInfo, which parses it as unsigned.
+                        ushort hi = (ushort)d[3];
+                        // The serial number is shown unsigned, as SetModInfo parses it.
                         textBoxDeviceSerNo.Text = hi.ToString();
                     }
                     break;

@@ -1161,9 +1161,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 						this.textBoxDeviceManuDate.Text = text4;
 						text4 = string.Format("{0}:{1}", array2[2] / 256, array2[2] % 256);
 						this.textBoxDeviceManuTime.Text = text4;
-						short serNo = array2[3];
-						// The serial number is read as a signed short, so values above 32767 print
-						// as negative numbers.
+						ushort serNo = (ushort)array2[3];
+						// The serial number is shown unsigned, so values above 32767 print as they
+						// are.
 						this.textBoxDeviceSerNo.Text = serNo.ToString();
 					}
 					break;

@@ -1041,7 +1041,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     this.textBoxDeviceManuDate.Text = text;
                     text = string.Format("{0}:{1}", array2[2] / 256, array2[2] % 256);
                     this.textBoxDeviceManuTime.Text = text;
-                    short num = array2[3];
+                    ushort num = (ushort)array2[3];
                     this.textBoxDeviceSerNo.Text = num.ToString();
                 }
                 break;
