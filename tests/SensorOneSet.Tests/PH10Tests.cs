@@ -87,6 +87,15 @@ namespace SensorOneSet.Tests
                 Assert.Equal("2026-12-18", Text(panel, "textBoxDeviceManuDate"));
                 Assert.Equal("10:30", Text(panel, "textBoxDeviceManuTime"));
                 Assert.Equal("1234", Text(panel, "textBoxDeviceSerNo"));
+                Ui.Field<TextBox>(panel, "textBoxDeviceInfo").Text = "";
+                Ui.Field<TextBox>(panel, "textBoxDeviceSerNo").Text = "";
+                Ui.Field<Button>(panel, "buttonGetDeviceInfo").PerformClick();
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxDeviceInfo") != ""));
+                Assert.Equal("", Text(panel, "textBoxDeviceSerNo"));
+                Ui.Field<TextBox>(panel, "textBoxDeviceInfo").Text = "";
+                Ui.Field<Button>(panel, "buttonGetModInfo").PerformClick();
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxDeviceSerNo") == "1234"));
+                Assert.Equal("", Text(panel, "textBoxDeviceInfo"));
             });
         }
 

@@ -677,7 +677,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
             resources.ApplyResources(this.buttonGetDeviceInfo, "buttonGetDeviceInfo");
             this.buttonGetDeviceInfo.Name = "buttonGetDeviceInfo";
             this.buttonGetDeviceInfo.UseVisualStyleBackColor = true;
-            this.buttonGetDeviceInfo.Click += new System.EventHandler(this.buttonGetModInfo_Click);
+            this.buttonGetDeviceInfo.Click += new System.EventHandler(this.buttonGetDeviceInfo_Click);
             // 
             // textBoxDeviceInfo
             // 
@@ -690,7 +690,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
             resources.ApplyResources(this.buttonGetModInfo, "buttonGetModInfo");
             this.buttonGetModInfo.Name = "buttonGetModInfo";
             this.buttonGetModInfo.UseVisualStyleBackColor = true;
-            this.buttonGetModInfo.Click += new System.EventHandler(this.buttonGetDeviceInfo_Click);
+            this.buttonGetModInfo.Click += new System.EventHandler(this.buttonGetModInfo_Click);
             // 
             // textBoxDeviceManuDate
             // 
