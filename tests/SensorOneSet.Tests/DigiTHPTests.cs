@@ -17,9 +17,12 @@ namespace SensorOneSet.Tests
             "--hr", "0x0200=5,3,0,0,1,0,10,20", "--ir", "0=65011,4567,1234,10132",
         };
 
-        static void WithPanel(Action<UCDigiTHP, StandIn> body)
+        static void WithPanel(Action<UCDigiTHP, StandIn> body, params string[] moreSeeds)
         {
-            using (StandIn standIn = new StandIn(1, Seeds))
+            string[] seeds = new string[Seeds.Length + moreSeeds.Length];
+            Seeds.CopyTo(seeds, 0);
+            moreSeeds.CopyTo(seeds, Seeds.Length);
+            using (StandIn standIn = new StandIn(1, seeds))
             {
                 Ui.Run(() =>
                 {
@@ -97,6 +100,16 @@ namespace SensorOneSet.Tests
                 Assert.Equal("14:30", Text(panel, "textBoxDeviceManuTime"));
                 Assert.Equal("1234", Text(panel, "textBoxDeviceSerNo"));
             });
+        }
+
+        [Fact]
+        public void SerialAbove32767IsShownUnsigned()
+        {
+            WithPanel((panel, standIn) =>
+            {
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxDeviceSerNo") != ""));
+                Assert.Equal("40000", Text(panel, "textBoxDeviceSerNo"));
+            }, "--hr", "0xF003=40000");
         }
 
         [Fact]

@@ -20,9 +20,12 @@ namespace SensorOneSet.Tests
             "--ir", "0=65011,4567,1234,10132", "--ir", "0x10=2544,4577,1244,10133", "--ir", "0x20=2554,4587,1254,10134",
         };
 
-        static void WithPanel(Action<UCFlex1000THP, StandIn> body)
+        static void WithPanel(Action<UCFlex1000THP, StandIn> body, params string[] moreSeeds)
         {
-            using (StandIn standIn = new StandIn(1, Seeds))
+            string[] seeds = new string[Seeds.Length + moreSeeds.Length];
+            Seeds.CopyTo(seeds, 0);
+            moreSeeds.CopyTo(seeds, Seeds.Length);
+            using (StandIn standIn = new StandIn(1, seeds))
             {
                 Ui.Run(() =>
                 {
@@ -166,6 +169,20 @@ namespace SensorOneSet.Tests
                 Ui.Pump(500);
                 Assert.Empty(standIn.Holding());
             });
+        }
+
+        [Fact]
+        public void UnknownBaudRateCodeIsRefusedAndNotWritten()
+        {
+            WithPanel((panel, standIn) =>
+            {
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxUsartAddress") == "5"));
+                Assert.Null(Ui.Field<ComboBox>(panel, "comboBoxUsartBaudrate").SelectedValue);
+                string dialog = Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetUsart_Click"));
+                Assert.Contains(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"), dialog);
+                Ui.Pump(500);
+                Assert.Empty(standIn.Holding());
+            }, "--hr", "0x0201=99");
         }
     }
 }
