@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Com.DrasaRen.SensorOneSet.GUI.DigiTHP;
 using Com.DrasaRen.SensorOneSet.Properties;
@@ -19,10 +20,7 @@ namespace SensorOneSet.Tests
 
         static void WithPanel(Action<UCDigiTHP, StandIn> body, params string[] moreSeeds)
         {
-            string[] seeds = new string[Seeds.Length + moreSeeds.Length];
-            Seeds.CopyTo(seeds, 0);
-            moreSeeds.CopyTo(seeds, Seeds.Length);
-            using (StandIn standIn = new StandIn(1, seeds))
+            using (StandIn standIn = new StandIn(1, Seeds.Concat(moreSeeds).ToArray()))
             {
                 Ui.Run(() =>
                 {

@@ -831,8 +831,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
             du = new DataUnion();
             du.USHORT16_0 = temp;
             dataList.Add(du);            
-            // The combo boxes hold int values. They must be unboxed as int before narrowing to
-            // ushort, because a direct cast to ushort from object would throw.
             if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null
                 || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null
                 || comboBoxUsartStopBits.SelectedValue == null)
@@ -840,6 +838,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
                 MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
                 return;
             }
+            // The combo boxes hold int values. They must be unboxed as int before narrowing to
+            // ushort, because a direct cast to ushort from object would throw.
             temp = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = temp;
