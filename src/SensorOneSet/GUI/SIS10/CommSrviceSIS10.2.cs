@@ -105,6 +105,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
             serialPort.Parity = deviceCommParams.commParity;
             serialPort.StopBits = deviceCommParams.commStopbits;
             serialPort.Open();
+            try
+            {
 
             var master = ModbusSerialMaster.CreateRtu(serialPort);
             // Each transaction waits up to the configured timeout and is retried the configured
@@ -154,6 +156,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
                     }
                 }
 
+                if (commRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
+                }
                 CommResponse commResponse = new CommResponse();
                 commResponse.command = commRequest.command;
                 // The error code stays at -1 unless a case reaches its success lines. The catch
@@ -301,8 +308,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
                             startAddress = SIS10DataModel.MBR_VWCUDF_COFF00;
                             // The sensor is slow to answer this write, so the longer timeout
                             // covers the reply.
-                            master.WriteMultipleRegisters((byte)(deviceCommParams.modbusAddress), startAddress, request);
-                            master.Transport.ReadTimeout = readTimeout;
+                            try { master.WriteMultipleRegisters((byte)(deviceCommParams.modbusAddress), startAddress, request); }
+                            finally { master.Transport.ReadTimeout = readTimeout; }
 
                             commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
@@ -637,9 +644,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
                             master.Transport.ReadTimeout = 1000;
                             // After this write the sensor may switch to new serial settings. The
                             // port here keeps the old ones until it is reopened.
-                            master.WriteMultipleRegisters((byte)(deviceCommParams.modbusAddress), startAddress, request);
-                            master.Transport.WriteTimeout = writeTimeout;
-                            master.Transport.ReadTimeout = readTimeout2;
+                            try { master.WriteMultipleRegisters((byte)(deviceCommParams.modbusAddress), startAddress, request); }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout;
+                                master.Transport.ReadTimeout = readTimeout2;
+                            }
 
                             commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
@@ -693,9 +703,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
                             readTimeout3 = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
-                            master.WriteMultipleRegisters((byte)(deviceCommParams.modbusAddress), startAddress, request);
-                            master.Transport.WriteTimeout = writeTimeout3;
-                            master.Transport.ReadTimeout = readTimeout3;
+                            try { master.WriteMultipleRegisters((byte)(deviceCommParams.modbusAddress), startAddress, request); }
+                            finally
+                            {
+                                master.Transport.WriteTimeout = writeTimeout3;
+                                master.Transport.ReadTimeout = readTimeout3;
+                            }
 
                             commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
@@ -736,8 +749,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
                     OnMessageSend(this, new MessageEventArgs(commResponse));
                 }
             }
-            // The port is closed only after the loop exits normally following a stop request.
+            }
+            finally
+            {
+            // The port is closed whenever the loop exits, after a stop request or an error.
             serialPort.Close();
+            }
         }
 
         /// <summary>
