@@ -1479,6 +1479,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetSensorType();
         }
         void GetSensorType()
@@ -1513,6 +1518,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
         }
         private void buttonGetOutputType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetOutputType();
         }
         void GetOutputType()
@@ -1548,6 +1558,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
         private void buttonGetECUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetECUpperRange();
         }
         void GetECUpperRange()
@@ -1559,6 +1574,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
         }
         private void buttonGetMSUpperRange_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetMSUpperRange();
         }
         void GetMSUpperRange()
@@ -1698,6 +1718,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
         private void buttonGetECCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetECCalib();
         }
         void GetECCalib()
@@ -1709,6 +1734,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
         private void buttonGetCalibAir_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibAir();
         }
         void GetCalibAir()
@@ -1804,6 +1834,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
         }
         private void buttonGetCalibWater_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibWater();
         }
         void GetCalibWater()
@@ -1950,6 +1985,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
         private void buttonGetTempCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetTempCalib();
         }
         void GetTempCalib()
@@ -1989,7 +2029,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
             IList<DataUnion> iList = commRequest.data;
             DataUnion dataUnion;
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (UInt16)tmp;
+            dataUnion.USHORT16_0 = (UInt16)(Int16)Math.Round(tmp);
             iList.Add(dataUnion);
 
             commService.AddUserRequest(commRequest);
@@ -2201,6 +2241,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
         private void buttonGetVWCCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibAir();
             GetCalibWater();
 
@@ -2210,6 +2255,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
         private void buttonGetVwcEcCompensate_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetVwcEcCompensate();
         }
 
@@ -2242,6 +2292,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
         private void buttonGetTempSensorSel_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetTempSensorSel();
         }
         void GetTempSensorSel()
@@ -2372,6 +2427,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
         }
         void ButtonGetCoffNPK_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCoffNPK();
         }
         void GetCoffNPK()
