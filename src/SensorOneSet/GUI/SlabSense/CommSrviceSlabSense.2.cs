@@ -92,6 +92,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             port.Parity = deviceCommParams.commParity;
             port.StopBits = deviceCommParams.commStopbits;
             port.Open();
+            try
+            {
 
             // RTU framing over the opened port. Timeout and retry count come from the connection
             // parameters, with a fixed 50 ms pause between retries.
@@ -136,6 +138,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                             }
                         }
                     }
+                }
+
+                if (commRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
                 }
 
                 CommResponse commResponse = new CommResponse();
@@ -285,8 +293,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                                 int timeout = master.Transport.ReadTimeout;
                                 master.Transport.ReadTimeout = 2000;
                                 ushort startAddress = SlabSenseDataModel.MBR_VWCUDF_COFF00;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, _value);
-                                master.Transport.ReadTimeout = timeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, _value);
+                                }
+                                finally
+                                {
+                                    master.Transport.ReadTimeout = timeout;
+                                }
 
                                 commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -363,8 +377,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                                 int timeout = master.Transport.ReadTimeout;
                                 master.Transport.ReadTimeout = 2000;
                                 ushort startAddress = SlabSenseDataModel.MBR_EPUDF_COFF00;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, _value);
-                                master.Transport.ReadTimeout = timeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, _value);
+                                }
+                                finally
+                                {
+                                    master.Transport.ReadTimeout = timeout;
+                                }
 
                                 commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -441,8 +461,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                                 int timeout = master.Transport.ReadTimeout;
                                 master.Transport.ReadTimeout = 2000;
                                 ushort startAddress = SlabSenseDataModel.MBR_ECVWCCOMP_COFF00;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, _value);
-                                master.Transport.ReadTimeout = timeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, _value);
+                                }
+                                finally
+                                {
+                                    master.Transport.ReadTimeout = timeout;
+                                }
 
                                 commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -926,10 +952,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
 
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, _value);
-
-                                master.Transport.WriteTimeout = read_time;
-                                master.Transport.ReadTimeout = write_time;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, _value);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = read_time;
+                                    master.Transport.ReadTimeout = write_time;
+                                }
 
                                 commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -993,10 +1024,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
 
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, _value);
-
-                                master.Transport.WriteTimeout = read_time;
-                                master.Transport.ReadTimeout = write_time;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, _value);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = read_time;
+                                    master.Transport.ReadTimeout = write_time;
+                                }
 
                                 commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -1042,10 +1078,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
 
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, _value);
-
-                                master.Transport.WriteTimeout = read_time;
-                                master.Transport.ReadTimeout = write_time;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, _value);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = read_time;
+                                    master.Transport.ReadTimeout = write_time;
+                                }
 
                                 commResponse.errorText = Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -1087,9 +1128,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                     OnMessageSend(this, new MessageEventArgs(commResponse));
                 }
             }
-            // The port is released only after RequestStop has ended the loop. An exception thrown
-            // outside the try also leaves this line unreached.
-            port.Close();
+            }
+            finally
+            {
+                // The port is released once the loop ends, whether through RequestStop or an
+                // exception thrown outside the try.
+                port.Close();
+            }
         }
 
         /// <summary>
