@@ -315,20 +315,28 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             DataUnion tmp;
 
             //manufacture date
-            String manuDateString = this.textBoxDeviceManuDate.Text.Trim();
-            String[] dateArray = manuDateString.Split('-');
-            // The fields are taken by position after the split. With FillModInfo's format, the
-            // year goes into yearL, the month into yearH and the day into monthDay.
-            yearL = UInt16.Parse(dateArray[0]);
-            yearH = UInt16.Parse(dateArray[1]);
-            monthDay = UInt16.Parse(dateArray[2]);
-            String manuTimeString = this.textBoxDeviceManuTime.Text.Trim();
-            dateArray = manuTimeString.Split(':');
-            hour = UInt16.Parse(dateArray[0]);
-            minute = UInt16.Parse(dateArray[1]);
+            try
+            {
+                String manuDateString = this.textBoxDeviceManuDate.Text.Trim();
+                String[] dateArray = manuDateString.Split('-');
+                // The fields are taken by position after the split. With FillModInfo's format, the
+                // year goes into yearL, the month into yearH and the day into monthDay.
+                yearL = UInt16.Parse(dateArray[0]);
+                yearH = UInt16.Parse(dateArray[1]);
+                monthDay = UInt16.Parse(dateArray[2]);
+                String manuTimeString = this.textBoxDeviceManuTime.Text.Trim();
+                dateArray = manuTimeString.Split(':');
+                hour = UInt16.Parse(dateArray[0]);
+                minute = UInt16.Parse(dateArray[1]);
 
-            //serail number
-            snoInt = UInt16.Parse(this.textBoxDeviceSerNo.Text.Trim());
+                //serail number
+                snoInt = UInt16.Parse(this.textBoxDeviceSerNo.Text.Trim());
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
 
 
             tmp = new DataUnion();
@@ -481,6 +489,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetSensorType();
         }
 
@@ -699,6 +712,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
         private void buttonGetECCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetECCalib();
         }
 
@@ -711,6 +729,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
         private void buttonGetCalibAir_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetCalibAir();
         }
 
@@ -808,6 +831,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
         private void buttonGetCalibWater_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetCalibWater();
         }
 
@@ -842,6 +870,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
         private void buttonGetSoilType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetSoilType();
         }
 
@@ -956,6 +989,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
         private void buttonGetTempCalib_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetTempCalib();
         }
 
