@@ -126,17 +126,17 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         private void buttonSetVwcUdfCalib_Click(object sender, EventArgs e)
         {
             // The breakpoints are queued before the coefficients. If the breakpoint validation
-            // fails, it only shows a message, and the coefficient request is still attempted.
-            SetVwcUdfCalibDivEpsilon();
-            SetVwcUdfCalibCoff();
+            // fails, it only shows a message, and the coefficient request is not attempted.
+            if (SetVwcUdfCalibDivEpsilon())
+                SetVwcUdfCalibCoff();
         }
 
-        private void SetVwcUdfCalibDivEpsilon()
+        private bool SetVwcUdfCalibDivEpsilon()
         {
             if (!IsRunning())
             {
                 MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
-                return;
+                return false;
             }
 
                  try
@@ -181,10 +181,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                     }
 
                     commService.AddUserRequest(req);
+                    return true;
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
+                    return false;
                 }
 
         }
@@ -192,8 +194,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         private void SetVwcUdfCalibCoff()
         {
 
-            // Unlike the breakpoint setter, this method does not check IsRunning. Clicking Set
-            // while disconnected still queues the coefficient request.
+            // Unlike the breakpoint setter, this method does not check IsRunning. The Set click
+            // calls it only after the breakpoints have been queued.
             try
             {
                 CommRequest req = new CommRequest();
