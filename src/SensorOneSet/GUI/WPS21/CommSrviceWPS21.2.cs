@@ -85,6 +85,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             // leaves DoWork before the loop starts, and no reply is sent.
             serialPort.Open();
 
+            try
+            {
             IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(serialPort);
             // These transport settings apply to every request this loop sends. Individual cases
             // change the timeouts only for their own write.
@@ -133,6 +135,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                             }
                         }
                     }
+                }
+
+                if (commRequest == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
                 }
 
                 CommResponse commResponse = new CommResponse();
@@ -289,12 +297,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 
                                 //byte slaveAddress, ushort startAddress, ushort[] data
                                 ushort startAddress = WPS21DataModel.MBR_VWCUDF_COFF00;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, values);
-
-                                // The saved timeout is put back only on the normal path. When the
-                                // write throws, control goes to the catch, this line is skipped,
-                                // and the 2000 ms value stays in force for later requests.
-                                master.Transport.ReadTimeout = readTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, values);
+                                }
+                                finally
+                                {
+                                    // The saved timeout is put back whether the write returns or
+                                    // throws.
+                                    master.Transport.ReadTimeout = readTimeout;
+                                }
 
                                 commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
@@ -794,14 +806,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                                 ushort startAddress = WPS21DataModel.MBR_USART_ADDRESS;
                                 // Both write and read timeouts are set to 1000 ms around the
                                 // serial settings write. The configured values are saved first and
-                                // are put back only if the write returns normally.
+                                // are put back whether the write returns or throws.
                                 int writeTimeout = master.Transport.WriteTimeout;
                                 int readTimeout = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, values);
-                                master.Transport.WriteTimeout = writeTimeout;
-                                master.Transport.ReadTimeout = readTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, values);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = writeTimeout;
+                                    master.Transport.ReadTimeout = readTimeout;
+                                }
 
                                 commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
@@ -865,15 +883,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 
                                 ushort startAddress = WPS21DataModel.MBR_D_MODINFO_YYYY;
                                 // The same 1000 ms write and read timeouts are applied around the
-                                // module info write. The old values are restored only when the
-                                // write succeeds.
+                                // module info write. The old values are restored whether the
+                                // write succeeds or throws.
                                 int writeTimeout = master.Transport.WriteTimeout;
                                 int readTimeout = master.Transport.ReadTimeout;
                                 master.Transport.WriteTimeout = 1000;
                                 master.Transport.ReadTimeout = 1000;
-                                master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, values);
-                                master.Transport.WriteTimeout = writeTimeout;
-                                master.Transport.ReadTimeout = readTimeout;
+                                try
+                                {
+                                    master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddress, values);
+                                }
+                                finally
+                                {
+                                    master.Transport.WriteTimeout = writeTimeout;
+                                    master.Transport.ReadTimeout = readTimeout;
+                                }
 
                                 commResponse.errorText = Resources.INFO_WRITE_SUCCESS;
                                 commResponse.errorCode = 0;
@@ -999,9 +1023,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 }
             }
 
-            // The port is closed only when the loop ends through RequestStop. An exception thrown
-            // outside the try block leaves the method before this line runs.
-            serialPort.Close();
+            }
+            finally
+            {
+                // The port is closed when the loop ends through RequestStop, and also when an
+                // exception leaves the method.
+                serialPort.Close();
+            }
         }
 
         public void RequestStop()
