@@ -861,6 +861,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                             MessageBox.Show(currStatus);
                             SetCurrentStatus(currStatus);
                         }
+                        GetMSUpperRange();
                         break;
                     }
                 case ENUM_COMMAND_WPS21.GET_ECUPPERRANGE:
@@ -1714,6 +1715,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 
         private void buttonGetSensorType_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_COMM_NOT_STARTED);
+                return;
+            }
             GetSensorType();
         }
 
@@ -2446,7 +2452,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
 
             DataUnion du;
             du = new DataUnion();
-            du.USHORT16_0 = (ushort)f;
+            du.USHORT16_0 = (ushort)(short)Math.Round(f);
             lstData.Add(du);
 
             commService.AddUserRequest(cR);
