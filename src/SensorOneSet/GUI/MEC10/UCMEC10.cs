@@ -3033,8 +3033,7 @@ nudIHIC.Enabled = false;
 
         private void buttonSetVWCUDF_Click(object sender, EventArgs e)
         {
-            SetEpsilonCalibSeg();
-            if (!IsRunning()) return;
+            if (!SetEpsilonCalibSeg()) return;
             SetEpsilonCalibSegCoff();
         }
 
@@ -3043,12 +3042,12 @@ nudIHIC.Enabled = false;
         /// may be 0 because lastValue starts at -1. Any failure, including a parse error, stops the
         /// whole write and shows the exception text.
         /// </summary>
-        private void SetEpsilonCalibSeg()
+        private bool SetEpsilonCalibSeg()
         {
             if (!IsRunning())
             {
                 System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
-                return;
+                return false;
             }
             try
             {
@@ -3083,10 +3082,12 @@ nudIHIC.Enabled = false;
                     dataList.Add(dataUnion);
                 }
                 commService.AddUserRequest(commRequest);
+                return true;
             }
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                return false;
             }
         }
 

@@ -326,13 +326,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         }
 
         /// <summary>
-        /// The two writes run independently, so a rejected boundary list shows its message but the
-        /// coefficient write is still attempted.
+        /// The boundaries are written first; a rejected boundary list shows its message and the
+        /// coefficient write is not attempted.
         /// </summary>
         private void buttonSetVWCUDF_Click(object sender, EventArgs e)
         {
-            SetEpsilonCalibSeg();
-            if (!IsRunning()) return;
+            if (!SetEpsilonCalibSeg()) return;
             SetEpsilonCalibSegCoff();
         }
 
@@ -341,12 +340,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         /// it. Values are sent ×100 as one word each, so 1.5 becomes 150 and 81.88 becomes 8188,
         /// which fits a 16-bit word.
         /// </summary>
-        private void SetEpsilonCalibSeg()
+        private bool SetEpsilonCalibSeg()
         {
             if (!IsRunning())
             {
                 MessageBox.Show(Properties.Resources.INFO_COMM_NOT_STARTED);
-                return;
+                return false;
             }
             try
             {
@@ -380,12 +379,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                 // Reached only if every box passed, because any throw in the loop jumps to the
                 // catch and skips the queue step.
                 commService.AddUserRequest(cmd);
+                return true;
             }
             catch (Exception ex)
             {
                 // Shows either the validation text thrown in the loop or the parse exception's own
                 // message.
                 MessageBox.Show(ex.Message);
+                return false;
             }
         }
 

@@ -2444,14 +2444,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
 
         /// <summary>
         /// Writes the segment points, then the coefficients, as two separate requests. Each is
-        /// checked on its own: a bad segment value stops only the first request, and the
-        /// coefficients are still sent. Each reply re-reads both tables.
+        /// checked on its own: a bad segment value stops the first request, and the coefficients
+        /// are then not sent. Each reply re-reads both tables.
         /// </summary>
         private void buttonSetVWCUDF_Click(object sender, EventArgs e)
         {
             // 写分段点
-            SetEpsilonCalibSeg();
-            if (!IsRunning()) return;
+            if (!SetEpsilonCalibSeg()) return;
 
             // 写分段点系数
             SetEpsilonCalibSegCoff();
@@ -2462,12 +2461,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
         /// 81.88, and be strictly greater than the point before it. Any failed check throws a
         /// message that the catch shows, and nothing is queued.
         /// </summary>
-        private void SetEpsilonCalibSeg()
+        private bool SetEpsilonCalibSeg()
         {
             if (!IsRunning())
             {
                 MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
-                return;
+                return false;
 
             }
 
@@ -2508,12 +2507,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                 // The request is queued only after all five points pass, so a rejected table never
                 // reaches the device.
                 commService.AddUserRequest(request);
+                return true;
             }
             catch (Exception e)
             {
                 // Shows either the check's own text or the parse error from float.Parse.
                 MessageBox.Show(e.Message);
-                return;
+                return false;
             }
         }
 

@@ -3105,20 +3105,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void buttonSetVWCUDF_Click(object sender, EventArgs e)
         {
-            // Boundaries are queued before coefficients. SetEpsilonCalibSeg catches its own
-            // validation errors, so the coefficient request is still built and queued when the
-            // boundaries were rejected.
-            SetEpsilonCalibSeg();
-            if (false == this.IsRunning()) return;
+            // Boundaries are queued before coefficients. SetEpsilonCalibSeg shows its own
+            // validation errors, and when the boundaries were rejected the coefficient request is
+            // not queued.
+            if (!SetEpsilonCalibSeg()) return;
             SetEpsilonCalibSegCoff();
         }
 
-        private void SetEpsilonCalibSeg()
+        private bool SetEpsilonCalibSeg()
         {
             if (false == this.IsRunning())
             {
                 MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
-                return;
+                return false;
             }
             else
             {
@@ -3171,12 +3170,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                     // Reached only if all five boundaries passed, so the five registers are always
                     // sent together.
                     commService.AddUserRequest(commRequest);
+                    return true;
                 }
                 catch (Exception e)
                 {
                     // Parse failures and validation failures both end here and show their message;
                     // nothing has been queued at that point.
                     MessageBox.Show(e.Message);
+                    return false;
                 }
             }
         }

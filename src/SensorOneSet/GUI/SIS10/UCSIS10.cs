@@ -2413,13 +2413,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		}
 
 		/// <summary>
-		/// Builds and sends the boundaries and the coefficients as two independent requests, so a
-		/// validation failure in one does not stop the other from being sent.
+		/// Builds and sends the boundaries and then the coefficients as two requests; a rejected
+		/// boundary list stops the coefficients from being sent.
 		/// </summary>
 		private void buttonSetVWCUDF_Click(object sender, EventArgs e)
 		{
-			this.SetEpsilonCalibSeg();
-			if (!this.IsRunning()) return;
+			if (!this.SetEpsilonCalibSeg()) return;
 			this.SetEpsilonCalibSegCoff();
 		}
 
@@ -2428,12 +2427,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// thrown as exceptions, caught below and shown as the exception message, so nothing is
 		/// queued unless all five pass.
 		/// </summary>
-		private void SetEpsilonCalibSeg()
+		private bool SetEpsilonCalibSeg()
 		{
 			bool flag = !this.IsRunning();
 			if (flag)
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+				return false;
 			}
 			else
 			{
@@ -2477,10 +2477,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 						data.Add(dataUnion);
 					}
 					this.commService.AddUserRequest(commRequest);
+					return true;
 				}
 				catch (Exception ex)
 				{
 					MessageBox.Show(ex.Message);
+					return false;
 				}
 			}
 		}

@@ -213,13 +213,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         }
 
         /// <summary>
-        /// A rejected breakpoint list shows its message, but the coefficient write still runs
-        /// afterwards.
+        /// A rejected breakpoint list shows its message, and the coefficient write is not
+        /// attempted.
         /// </summary>
         private void buttonSetVwcUdfCalib_Click(object sender, EventArgs e)
         {
-            SetVwcUdfCalibDivEpsilon();
-            if (!IsRunning()) return;
+            if (!SetVwcUdfCalibDivEpsilon()) return;
             SetVwcUdfCalibCoff();
         }
 
@@ -227,12 +226,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
         /// Validates every breakpoint box before anything is queued. Each value must lie between 0
         /// and 300, and the list must be strictly increasing. Each value is sent as hundredths.
         /// </summary>
-        private void SetVwcUdfCalibDivEpsilon()
+        private bool SetVwcUdfCalibDivEpsilon()
         {
             if (!IsRunning())
             {
                 MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
-                return;
+                return false;
             }
 
             try
@@ -277,10 +276,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                 }
 
                 commService.AddUserRequest(req);
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                return false;
             }
         }
 
@@ -459,8 +460,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             commService.AddUserRequest(req);
         }
         /// <summary>
-        /// As with the moisture table, the coefficient write is still attempted after a rejected
-        /// breakpoint list.
+        /// The coefficient write is still attempted after a rejected breakpoint list.
         /// </summary>
         private void ButtonSetEpUdfCalib_Click(object sender, System.EventArgs e)
         {
