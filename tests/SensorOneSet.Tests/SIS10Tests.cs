@@ -145,9 +145,10 @@ namespace SensorOneSet.Tests
             {
                 Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxEpsilonCalibSeg1") == "10"));
                 Ui.Field<TextBox>(panel, "textBoxEpsilonCalibSeg0").Text = "15";
-                string shown = Dialogs.AnswerAll(() => Ui.Click(panel, "buttonSetVWCUDF_Click"));
+                string shown = Dialogs.AnswerAll(() => { Ui.Click(panel, "buttonSetVWCUDF_Click"); Ui.Pump(1500); });
                 Assert.Contains(ResourcesSIS10.ResourceManager.GetString("VALIDATE_SEGMENT_DISORDER"), shown);
-                Assert.Equal(500, standIn.Holding()[0x60]);
+                // Neither the refused boundaries nor the coefficients of that table are written.
+                Assert.Empty(standIn.Holding());
             });
         }
     }
