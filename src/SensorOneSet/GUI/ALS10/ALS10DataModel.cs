@@ -1,8 +1,8 @@
-using System. Collections;
-using Com. DrasaRen. SensorOneSet. Common;
-using Com. DrasaRen. SensorOneSet. Properties;
+using System.Collections;
+using Com.DrasaRen.SensorOneSet.Common;
+using Com.DrasaRen.SensorOneSet.Properties;
 
-namespace Com. DrasaRen. SensorOneSet. GUI. ALS10
+namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
 {
 	public class ALS10DataModel
 	{
@@ -267,7 +267,7 @@ namespace Com. DrasaRen. SensorOneSet. GUI. ALS10
 
 			// Language index 0 selects the Chinese labels and any other value the English ones.
 			// Only the name text differs; the stored values are the same in both branches.
-			int idx = Settings.Default. LANGUAGE_IDX;
+			int idx = Settings.Default.LANGUAGE_IDX;
 			if( idx == 0)
 			{
 				temp = new DataItem();
