@@ -12,7 +12,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
     {
         public FormAboutUs()
         {
-            bool zh = Settings.Default.LANGUAGE_IDX == 0;
+            bool zh = Settings.Default.LANGUAGE_IDX == (int)Settings.LANGUAGE.LANG_ZHCN;
             AssemblyName assemblyName = Assembly.GetExecutingAssembly().GetName();
             Text = zh ? "关于" : "About";
             FormBorderStyle = FormBorderStyle.FixedDialog;

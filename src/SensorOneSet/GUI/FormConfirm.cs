@@ -12,7 +12,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
     {
         public FormConfirm(string title, string content)
         {
-            bool zh = Settings.Default.LANGUAGE_IDX == 0;
+            bool zh = Settings.Default.LANGUAGE_IDX == (int)Settings.LANGUAGE.LANG_ZHCN;
             Text = title;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterParent;

@@ -28,7 +28,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
 
         public FormDeviceCommParams()
         {
-            bool zh = Settings.Default.LANGUAGE_IDX == 0;
+            bool zh = Settings.Default.LANGUAGE_IDX == (int)Settings.LANGUAGE.LANG_ZHCN;
             Text = zh ? "通信参数" : "Communication settings";
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterParent;

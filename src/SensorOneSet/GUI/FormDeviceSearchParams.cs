@@ -28,7 +28,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
 
         public FormDeviceSearchParams()
         {
-            bool zh = Settings.Default.LANGUAGE_IDX == 0;
+            bool zh = Settings.Default.LANGUAGE_IDX == (int)Settings.LANGUAGE.LANG_ZHCN;
             Text = zh ? "搜索参数" : "Search settings";
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterParent;

@@ -29,7 +29,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
 
             comboBoxLanguage.DropDownStyle = ComboBoxStyle.DropDownList;
             comboBoxLanguage.Items.AddRange(new object[] { "简体中文", "English" });
-            comboBoxLanguage.SelectedIndex = Settings.Default.LANGUAGE_IDX == 0 ? 0 : 1;
+            comboBoxLanguage.SelectedIndex = Settings.Default.LANGUAGE_IDX == (int)Settings.LANGUAGE.LANG_ZHCN ? 0 : 1;
             comboBoxLanguage.SetBounds(12, 12, 276, 21);
 
             checkBoxSave.Text = "记住我的选择 / Remember my choice";
@@ -50,7 +50,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
         private void buttonOK_Click(object sender, EventArgs e)
         {
             int languageIdx = comboBoxLanguage.SelectedIndex;
-            Thread.CurrentThread.CurrentUICulture = new CultureInfo(languageIdx == 0 ? "zh-CN" : "en-US");
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(languageIdx == (int)Settings.LANGUAGE.LANG_ZHCN ? "zh-CN" : "en-US");
             Settings.Default.LANGUAGE_IDX = languageIdx;
             Settings.Default.LANGUAGE_SAVE = checkBoxSave.Checked;
             Settings.Default.Save();

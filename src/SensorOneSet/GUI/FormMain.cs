@@ -70,7 +70,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
         private BackgroundWorker bkWorker = new BackgroundWorker();
         private DeviceSearchParams deviceSearchParams;
         private FormProgress notifyForm;
-        private readonly bool zh = Settings.Default.LANGUAGE_IDX == 0;
+        private readonly bool zh = Settings.Default.LANGUAGE_IDX == (int)Settings.LANGUAGE.LANG_ZHCN;
 
         public FormMain()
         {

@@ -16,7 +16,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
 
         public FormProgress()
         {
-            Text = Settings.Default.LANGUAGE_IDX == 0 ? "搜索设备" : "Search devices";
+            Text = Settings.Default.LANGUAGE_IDX == (int)Settings.LANGUAGE.LANG_ZHCN ? "搜索设备" : "Search devices";
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
@@ -25,7 +25,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI
             labelInfo.SetBounds(12, 10, 336, 20);
             progressBar.SetBounds(12, 34, 336, 20);
             Button buttonCancel = new Button();
-            buttonCancel.Text = Settings.Default.LANGUAGE_IDX == 0 ? "取消" : "Cancel";
+            buttonCancel.Text = Settings.Default.LANGUAGE_IDX == (int)Settings.LANGUAGE.LANG_ZHCN ? "取消" : "Cancel";
             buttonCancel.DialogResult = DialogResult.Cancel;
             buttonCancel.SetBounds(263, 66, 85, 24);
 
