@@ -42,10 +42,9 @@ namespace SensorOneSet
             {
                 FormLanguageSelect formLanguageSelect = new FormLanguageSelect();
                 formLanguageSelect.StartPosition = FormStartPosition.CenterParent;
-                DialogResult ret = formLanguageSelect.ShowDialog();
                 // Closing or cancelling the language dialog ends the program before the main form
                 // is built.
-                if (ret != DialogResult.OK)
+                if (formLanguageSelect.ShowDialog() != DialogResult.OK)
                 {
                     Environment.Exit(0);
                 }

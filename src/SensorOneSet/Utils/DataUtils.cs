@@ -59,8 +59,7 @@ namespace Com.DrasaRen.SensorOneSet.Utils
                 bytes[2] = Byte3;
             }
 
-            float ret = BitConverter.ToSingle(bytes, 0);
-            return ret;
+            return BitConverter.ToSingle(bytes, 0);
         }
 
         /// <summary>
@@ -112,14 +111,12 @@ namespace Com.DrasaRen.SensorOneSet.Utils
         /// </summary>
         public static UInt32 MakeUint32(UInt16 hi16, UInt16 lo16)
         {
-            UInt32 ret = (UInt32)(hi16 << 16 | lo16);
-            return ret;
+            return (UInt32)(hi16 << 16 | lo16);
         }
 
         public static UInt16 MakeUint16(byte hi8, byte lo8)
         {
-            UInt16 ret = (UInt16)(hi8 << 8 | lo8);
-            return ret;
+            return (UInt16)(hi8 << 8 | lo8);
         }
 
         /// <summary>
