@@ -725,12 +725,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
                                 ushort modbusAddress = MEC10DataModel.MBR_USART_ADDRESS;
 
-                                int readTimeout = modbusMaster.Transport.WriteTimeout;
-                                int writeTimeout = modbusMaster.Transport.ReadTimeout;
+                                int writeTimeout = modbusMaster.Transport.WriteTimeout;
+                                int readTimeout = modbusMaster.Transport.ReadTimeout;
                                 // The two locals hold the values each property had before, and the
                                 // same locals are written back to the same properties after the
-                                // write, so each timeout returns to its previous value even though
-                                // the local names are crossed.
+                                // write, so each timeout returns to its previous value.
                                 modbusMaster.Transport.WriteTimeout = 1000;
                                 modbusMaster.Transport.ReadTimeout = 1000;
                                 try
@@ -739,8 +738,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
                                 }
                                 finally
                                 {
-                                    modbusMaster.Transport.WriteTimeout = readTimeout;
-                                    modbusMaster.Transport.ReadTimeout = writeTimeout;
+                                    modbusMaster.Transport.WriteTimeout = writeTimeout;
+                                    modbusMaster.Transport.ReadTimeout = readTimeout;
                                 }
 
                                 commResponse.errorText = "设置成功";
@@ -794,8 +793,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 
                                 ushort modbusAddress = MEC10DataModel.MBR_D_MODINFO_YYYY;
 
-                                int readTimeout = modbusMaster.Transport.WriteTimeout;
-                                int writeTimeout = modbusMaster.Transport.ReadTimeout;
+                                int writeTimeout = modbusMaster.Transport.WriteTimeout;
+                                int readTimeout = modbusMaster.Transport.ReadTimeout;
                                 // Same temporary 1000 ms timeouts as the port-setting write. The
                                 // earlier values are put back right after WriteMultipleRegisters,
                                 // each to the property it was read from.
@@ -807,8 +806,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
                                 }
                                 finally
                                 {
-                                    modbusMaster.Transport.WriteTimeout = readTimeout;
-                                    modbusMaster.Transport.ReadTimeout = writeTimeout;
+                                    modbusMaster.Transport.WriteTimeout = writeTimeout;
+                                    modbusMaster.Transport.ReadTimeout = readTimeout;
                                 }
 
                                 commResponse.errorText = "设置成功";
