@@ -417,8 +417,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
                                     setValues[i] = d.USHORT16_0;
                                 }
                                 var writeaddress = LWS10DataModel.MBR_USART_ADDRESS;
-                                int timeout = master.Transport.WriteTimeout;
-                                int tackleout = master.Transport.ReadTimeout;
+                                int oldWriteTimeout = master.Transport.WriteTimeout;
+                                int oldReadTimeout = master.Transport.ReadTimeout;
                               
                                 try
                                 {
@@ -432,8 +432,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
                                 }
                                 finally
                                 {
-                                    master.Transport.WriteTimeout = timeout;
-                                    master.Transport.ReadTimeout = tackleout;
+                                    master.Transport.WriteTimeout = oldWriteTimeout;
+                                    master.Transport.ReadTimeout = oldReadTimeout;
                                 }
                                 response.errorText = "设置成功";
                                 response.errorCode = 0;
@@ -479,8 +479,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
                                     setValues[i] = d.USHORT16_0;
                                 }
                                 UInt16 writeaddress = LWS10DataModel.MBR_D_MODINFO_YYYY;
-                                int timeout = master.Transport.WriteTimeout;
-                                int tackleout = master.Transport.ReadTimeout;
+                                int oldWriteTimeout = master.Transport.WriteTimeout;
+                                int oldReadTimeout = master.Transport.ReadTimeout;
                                
                                 try
                                 {
@@ -494,8 +494,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.LWS10
                                 }
                                 finally
                                 {
-                                    master.Transport.WriteTimeout = timeout;
-                                    master.Transport.ReadTimeout = tackleout;
+                                    master.Transport.WriteTimeout = oldWriteTimeout;
+                                    master.Transport.ReadTimeout = oldReadTimeout;
                                 }
                                 response.errorText = "设置成功";
                                 response.errorCode = 0;
