@@ -326,14 +326,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
                             for (int i = 0; i < DigiTHDataModel.MBR_D_MODINFO_NUM; i++)
                                 temp5[i] = commRequest.data[i].USHORT16_0;
                             ushort startReference4 = DigiTHDataModel.MBR_D_MODINFO_YYYY;
-                            int tempA, tempB;
-                            tempA = serialMaster.Transport.WriteTimeout;
-                            tempB = serialMaster.Transport.ReadTimeout;
+                            int oldWriteTimeout, oldReadTimeout;
+                            oldWriteTimeout = serialMaster.Transport.WriteTimeout;
+                            oldReadTimeout = serialMaster.Transport.ReadTimeout;
                             serialMaster.Transport.WriteTimeout = 1000;
                             serialMaster.Transport.ReadTimeout = 1000;
                             serialMaster.WriteMultipleRegisters(slaveAddress, startReference4, temp5);
-                            serialMaster.Transport.WriteTimeout = tempA;
-                            serialMaster.Transport.ReadTimeout = tempB;
+                            serialMaster.Transport.WriteTimeout = oldWriteTimeout;
+                            serialMaster.Transport.ReadTimeout = oldReadTimeout;
                             commResponse.errorText = "设置成功";
                             commResponse.errorCode = 0;
                             OnMessageSend(this, new MessageEventArgs(commResponse));
