@@ -784,7 +784,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                             SetCurrentStatus("读取拨码开关地址成功");
                             // Exactly one word is expected. A reply with more items would overrun
                             // this array.
-                            short[] array = new short[(int)1];
+                            short[] array = new short[1];
 
 
                             IList<DataUnion> dataList = commResponse.data;

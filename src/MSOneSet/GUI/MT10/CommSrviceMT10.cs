@@ -565,7 +565,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
                             // Only the first item is written, and an empty data list throws, which
                             // is reported as a failure.
                             ushort testData71 = list71[0].USHORT16_0;
-                            ushort command71 = (ushort)(request.startReference);
+                            ushort command71 = request.startReference;
                             master.WriteSingleRegister((Byte)deviceCommParams.modbusAddress, command71, testData71);
                             response.errorText = "设置成功";
                             response.errorCode = 0;

@@ -704,7 +704,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                                 UInt16 i = commRequest.data[0].USHORT16_0;
                                 modbusSerialMaster.WriteSingleRegister(
                                         (byte)deviceCommParams.modbusAddress,
-                                        (ushort)commRequest.startReference,
+                                        commRequest.startReference,
                                         i);
                             }
                             commResponse.errorText = "设置成功";
