@@ -1089,7 +1089,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
             request.command = (byte)ENUM_COMMAND_DigiTH.SET_MODINFO;
             IList<DataUnion> dataArray = request.data;
 
-            ushort year, month, day, hour, minute, ach;
+            ushort year, month, day, hour, minute, serialNo;
             try
             {
             //生产日期
@@ -1105,7 +1105,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
             minute = UInt16.Parse(str[1]);
 
             //序列号
-            ach = UInt16.Parse(textBoxDeviceSerNo.Text.Trim());
+            serialNo = UInt16.Parse(textBoxDeviceSerNo.Text.Trim());
             }
             catch (Exception)
             {
@@ -1129,7 +1129,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
             dataArray.Add(du);
 
             du = new DataUnion();
-            du.USHORT16_0 = ach;
+            du.USHORT16_0 = serialNo;
             dataArray.Add(du);
 
             commService.AddUserRequest(request);

@@ -353,8 +353,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
                         text = String.Format("{0}:{1}", moduleinfo[2] / 256, moduleinfo[2] % 256);
                         textBoxDeviceManuTime.Text = text;
 
-                        ushort temp = (ushort)moduleinfo[3];
-                        textBoxDeviceSerNo.Text = temp.ToString();
+                        ushort serialNo = (ushort)moduleinfo[3];
+                        textBoxDeviceSerNo.Text = serialNo.ToString();
                     }
                     
                     break;
