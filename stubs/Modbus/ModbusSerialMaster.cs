@@ -36,28 +36,28 @@ namespace Modbus.Device
 
         public void WriteSingleRegister(byte slaveAddress, ushort registerAddress, ushort value)
         {
-            byte[] pdu = { slaveAddress, 0x06, Hi(registerAddress), Lo(registerAddress), Hi(value), Lo(value) };
-            CheckEcho(pdu, Transport.Request(pdu, 8));
+            byte[] request = { slaveAddress, 0x06, Hi(registerAddress), Lo(registerAddress), Hi(value), Lo(value) };
+            CheckEcho(request, Transport.Request(request, 8));
         }
 
         public void WriteMultipleRegisters(byte slaveAddress, ushort startAddress, ushort[] data)
         {
             if (data == null || data.Length < 1 || data.Length > 123)
                 throw new ArgumentException("1 to 123 registers can be written at once.", "data");
-            byte[] pdu = new byte[7 + 2 * data.Length];
-            pdu[0] = slaveAddress;
-            pdu[1] = 0x10;
-            pdu[2] = Hi(startAddress);
-            pdu[3] = Lo(startAddress);
-            pdu[4] = 0;
-            pdu[5] = (byte)data.Length;
-            pdu[6] = (byte)(2 * data.Length);
+            byte[] request = new byte[7 + 2 * data.Length];
+            request[0] = slaveAddress;
+            request[1] = 0x10;
+            request[2] = Hi(startAddress);
+            request[3] = Lo(startAddress);
+            request[4] = 0;
+            request[5] = (byte)data.Length;
+            request[6] = (byte)(2 * data.Length);
             for (int i = 0; i < data.Length; i++)
             {
-                pdu[7 + 2 * i] = Hi(data[i]);
-                pdu[8 + 2 * i] = Lo(data[i]);
+                request[7 + 2 * i] = Hi(data[i]);
+                request[8 + 2 * i] = Lo(data[i]);
             }
-            CheckEcho(pdu, Transport.Request(pdu, 8));
+            CheckEcho(request, Transport.Request(request, 8));
         }
 
         /// <summary>Nothing to release: the port belongs to the caller.</summary>
@@ -69,8 +69,8 @@ namespace Modbus.Device
         {
             if (numberOfPoints < 1 || numberOfPoints > 125)
                 throw new ArgumentException("1 to 125 registers can be read at once.", "numberOfPoints");
-            byte[] pdu = { slaveAddress, function, Hi(startAddress), Lo(startAddress), Hi(numberOfPoints), Lo(numberOfPoints) };
-            byte[] reply = Transport.Request(pdu, 5 + 2 * numberOfPoints);
+            byte[] request = { slaveAddress, function, Hi(startAddress), Lo(startAddress), Hi(numberOfPoints), Lo(numberOfPoints) };
+            byte[] reply = Transport.Request(request, 5 + 2 * numberOfPoints);
             if (reply[2] != 2 * numberOfPoints)
                 throw new IOException("Reply with a wrong byte count.");
             ushort[] registers = new ushort[numberOfPoints];

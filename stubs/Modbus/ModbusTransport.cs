@@ -45,11 +45,11 @@ namespace Modbus.IO
         /// frame, which has replyLength bytes. Timeouts and damaged replies are tried again;
         /// an exception reply throws SlaveException at once.
         /// </summary>
-        internal byte[] Request(byte[] pdu, int replyLength)
+        internal byte[] Request(byte[] request, int replyLength)
         {
-            byte[] frame = new byte[pdu.Length + 2];
-            Array.Copy(pdu, frame, pdu.Length);
-            Crc16.Append(frame, pdu.Length);
+            byte[] frame = new byte[request.Length + 2];
+            Array.Copy(request, frame, request.Length);
+            Crc16.Append(frame, request.Length);
             for (int attempt = 0; ; attempt++)
             {
                 try
