@@ -34,7 +34,7 @@ namespace SensorOneSet.Tests
                     try
                     {
                         Ui.Start(panel, standIn);
-                        Assert.True(Ui.PumpUntil(() => T(panel, "textBoxSN") == "ABCDEFGH" && T(panel, "textBoxMSVCO2") != ""));
+                        Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxSN") == "ABCDEFGH" && Text(panel, "textBoxMSVCO2") != ""));
                         body(panel, standIn);
                     }
                     finally
@@ -45,7 +45,7 @@ namespace SensorOneSet.Tests
             }
         }
 
-        static string T(Control panel, string name)
+        static string Text(Control panel, string name)
         {
             return Ui.Field<Control>(panel, name).Text;
         }
@@ -55,7 +55,7 @@ namespace SensorOneSet.Tests
             Ui.Field<Control>(panel, name).Text = text;
         }
 
-        static object V(Control panel, string name)
+        static object SelectedValue(Control panel, string name)
         {
             return Ui.Field<ComboBox>(panel, name).SelectedValue;
         }
@@ -76,14 +76,14 @@ namespace SensorOneSet.Tests
         {
             WithPanel((panel, standIn) =>
             {
-                Assert.True(Ui.PumpUntil(() => T(panel, "textBoxMSVCO2Calibed") == "4.12"));
-                Assert.Equal("4", T(panel, "textBoxMSVCO2"));
-                Assert.Equal("21", T(panel, "textBoxMSVTemp"));
-                Assert.Equal("44", T(panel, "textBoxMSVHumi"));
-                Assert.Equal("10", T(panel, "textBoxMSVDew"));
-                Assert.Equal("21.5", T(panel, "textBoxMSVTempCalibed"));
-                Assert.Equal("45", T(panel, "textBoxMSVHumiCalibed"));
-                Assert.Equal("10.2", T(panel, "textBoxMSVDewCalibed"));
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxMSVCO2Calibed") == "4.12"));
+                Assert.Equal("4", Text(panel, "textBoxMSVCO2"));
+                Assert.Equal("21", Text(panel, "textBoxMSVTemp"));
+                Assert.Equal("44", Text(panel, "textBoxMSVHumi"));
+                Assert.Equal("10", Text(panel, "textBoxMSVDew"));
+                Assert.Equal("21.5", Text(panel, "textBoxMSVTempCalibed"));
+                Assert.Equal("45", Text(panel, "textBoxMSVHumiCalibed"));
+                Assert.Equal("10.2", Text(panel, "textBoxMSVDewCalibed"));
             });
         }
 
@@ -94,10 +94,10 @@ namespace SensorOneSet.Tests
             {
                 Ui.Click(panel, "buttonGetDeviceInfo_Click");
                 Ui.Click(panel, "buttonGetModInfo_Click");
-                Assert.True(Ui.PumpUntil(() => T(panel, "textBoxDeviceSerNo") == "1234"));
-                Assert.Equal(Constant.CONST_DEVICE_DIGIGASCDF + " Ver1.2 2.3", T(panel, "textBoxDeviceInfo"));
-                Assert.Equal("2024-12-31", T(panel, "textBoxDeviceManuDate"));
-                Assert.Equal("14:5", T(panel, "textBoxDeviceManuTime"));
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxDeviceSerNo") == "1234"));
+                Assert.Equal(Constant.CONST_DEVICE_DIGIGASCDF + " Ver1.2 2.3", Text(panel, "textBoxDeviceInfo"));
+                Assert.Equal("2024-12-31", Text(panel, "textBoxDeviceManuDate"));
+                Assert.Equal("14:5", Text(panel, "textBoxDeviceManuTime"));
             });
         }
 
@@ -106,10 +106,10 @@ namespace SensorOneSet.Tests
         {
             WithPanel((panel, standIn) =>
             {
-                Assert.True(Ui.PumpUntil(() => T(panel, "textBoxUsartResponseDelay") == "10"));
-                Assert.Equal("1", T(panel, "textBoxUsartAddress"));
-                Assert.Equal(3, V(panel, "comboBoxUsartBaudrate"));
-                Assert.Equal("5", T(panel, "textBoxUsartActiveOutputInterval"));
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxUsartResponseDelay") == "10"));
+                Assert.Equal("1", Text(panel, "textBoxUsartAddress"));
+                Assert.Equal(3, SelectedValue(panel, "comboBoxUsartBaudrate"));
+                Assert.Equal("5", Text(panel, "textBoxUsartActiveOutputInterval"));
 
                 Set(panel, "textBoxUsartResponseDelay", "20");
                 Write(panel, "buttonSetUsart_Click", standIn, 518, 20);
@@ -133,10 +133,10 @@ namespace SensorOneSet.Tests
         {
             WithPanel((panel, standIn) =>
             {
-                Assert.True(Ui.PumpUntil(() => T(panel, "textBoxTempOffset") == "-0.2"));
-                Assert.Equal("0.5", T(panel, "textBoxCO2Offset"));
-                Assert.Equal("1", T(panel, "textBoxHumiOffset"));
-                Assert.Equal(1, V(panel, "comboBoxFloatByteOrder"));
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxTempOffset") == "-0.2"));
+                Assert.Equal("0.5", Text(panel, "textBoxCO2Offset"));
+                Assert.Equal("1", Text(panel, "textBoxHumiOffset"));
+                Assert.Equal(1, SelectedValue(panel, "comboBoxFloatByteOrder"));
 
                 Set(panel, "textBoxCO2Offset", "2.35");
                 Set(panel, "textBoxTempOffset", "-2.35");
@@ -152,11 +152,11 @@ namespace SensorOneSet.Tests
         {
             WithPanel((panel, standIn) =>
             {
-                Assert.True(Ui.PumpUntil(() => T(panel, "textBoxForceCalib") == "50"));
-                Assert.Equal(0, V(panel, "comboBoxAutoCalib"));
-                Assert.Equal(3, V(panel, "comboBoxGasType"));
-                Assert.Equal(2, V(panel, "comboBoxFilterType"));
-                Assert.True(Ui.PumpUntil(() => T(panel, "labelAsyncOpResultForceCalib") != T(panel, "labelAsyncOpResultAutoCalib")));
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxForceCalib") == "50"));
+                Assert.Equal(0, SelectedValue(panel, "comboBoxAutoCalib"));
+                Assert.Equal(3, SelectedValue(panel, "comboBoxGasType"));
+                Assert.Equal(2, SelectedValue(panel, "comboBoxFilterType"));
+                Assert.True(Ui.PumpUntil(() => Text(panel, "labelAsyncOpResultForceCalib") != Text(panel, "labelAsyncOpResultAutoCalib")));
 
                 Ui.Field<ComboBox>(panel, "comboBoxAutoCalib").SelectedValue = 1;
                 Write(panel, "ButtonSetAutoCalib_Click", standIn, 48, 1);

@@ -32,7 +32,7 @@ namespace SensorOneSet.Tests
                     try
                     {
                         Ui.Start(panel, standIn);
-                        Assert.True(Ui.PumpUntil(() => T(panel, "textBoxSN") == "ABCDEFGH" && T(panel, "textBoxMsvO2") != ""));
+                        Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxSN") == "ABCDEFGH" && Text(panel, "textBoxMsvO2") != ""));
                         body(panel, standIn);
                     }
                     finally
@@ -43,7 +43,7 @@ namespace SensorOneSet.Tests
             }
         }
 
-        static string T(Control panel, string name)
+        static string Text(Control panel, string name)
         {
             return Ui.Field<Control>(panel, name).Text;
         }
@@ -69,14 +69,14 @@ namespace SensorOneSet.Tests
         {
             WithPanel((panel, standIn) =>
             {
-                Assert.True(Ui.PumpUntil(() => T(panel, "textBoxMsvO2Calibed") == "212"));
-                Assert.Equal("210", T(panel, "textBoxMsvO2"));
-                Assert.Equal("21", T(panel, "textBoxMSVTemp"));
-                Assert.Equal("1010", T(panel, "textBoxMsvBaro"));
-                Assert.Equal("20.8", T(panel, "textBoxMsvO2Percent"));
-                Assert.Equal("21.5", T(panel, "textBoxMSVTempCalibed"));
-                Assert.Equal("1013.2", T(panel, "textBoxMsvBaroCalibed"));
-                Assert.Equal("20.95", T(panel, "textBoxMsvO2PercentCalibed"));
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxMsvO2Calibed") == "212"));
+                Assert.Equal("210", Text(panel, "textBoxMsvO2"));
+                Assert.Equal("21", Text(panel, "textBoxMSVTemp"));
+                Assert.Equal("1010", Text(panel, "textBoxMsvBaro"));
+                Assert.Equal("20.8", Text(panel, "textBoxMsvO2Percent"));
+                Assert.Equal("21.5", Text(panel, "textBoxMSVTempCalibed"));
+                Assert.Equal("1013.2", Text(panel, "textBoxMsvBaroCalibed"));
+                Assert.Equal("20.95", Text(panel, "textBoxMsvO2PercentCalibed"));
             });
         }
 
@@ -87,10 +87,10 @@ namespace SensorOneSet.Tests
             {
                 Ui.Click(panel, "buttonGetDeviceInfo_Click");
                 Ui.Click(panel, "buttonGetModInfo_Click");
-                Assert.True(Ui.PumpUntil(() => T(panel, "textBoxDeviceSerNo") == "1234"));
-                Assert.Equal(Constant.CONST_DEVICE_DIGIGASOX + " Ver1.2 2.3", T(panel, "textBoxDeviceInfo"));
-                Assert.Equal("2024-12-31", T(panel, "textBoxDeviceManuDate"));
-                Assert.Equal("14:5", T(panel, "textBoxDeviceManuTime"));
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxDeviceSerNo") == "1234"));
+                Assert.Equal(Constant.CONST_DEVICE_DIGIGASOX + " Ver1.2 2.3", Text(panel, "textBoxDeviceInfo"));
+                Assert.Equal("2024-12-31", Text(panel, "textBoxDeviceManuDate"));
+                Assert.Equal("14:5", Text(panel, "textBoxDeviceManuTime"));
             });
         }
 
@@ -99,10 +99,10 @@ namespace SensorOneSet.Tests
         {
             WithPanel((panel, standIn) =>
             {
-                Assert.True(Ui.PumpUntil(() => T(panel, "textBoxUsartResponseDelay") == "10"));
-                Assert.Equal("1", T(panel, "textBoxUsartAddress"));
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxUsartResponseDelay") == "10"));
+                Assert.Equal("1", Text(panel, "textBoxUsartAddress"));
                 Assert.Equal(3, Ui.Field<ComboBox>(panel, "comboBoxUsartBaudrate").SelectedValue);
-                Assert.Equal("5", T(panel, "textBoxUsartActiveOutputInterval"));
+                Assert.Equal("5", Text(panel, "textBoxUsartActiveOutputInterval"));
 
                 Set(panel, "textBoxUsartResponseDelay", "20");
                 Write(panel, "buttonSetUsart_Click", standIn, 518, 20);
@@ -126,9 +126,9 @@ namespace SensorOneSet.Tests
         {
             WithPanel((panel, standIn) =>
             {
-                Assert.True(Ui.PumpUntil(() => T(panel, "textBoxO2Offset") == "-0.2"));
-                Assert.Equal("0.5", T(panel, "textBoxTempOffset"));
-                Assert.Equal("1", T(panel, "textBoxBaroOffset"));
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxO2Offset") == "-0.2"));
+                Assert.Equal("0.5", Text(panel, "textBoxTempOffset"));
+                Assert.Equal("1", Text(panel, "textBoxBaroOffset"));
                 Assert.Equal(1, Ui.Field<ComboBox>(panel, "comboBoxFloatByteOrder").SelectedValue);
 
                 Set(panel, "textBoxTempOffset", "2.35");

@@ -33,7 +33,7 @@ namespace SensorOneSet.Tests
                     try
                     {
                         Ui.Start(panel, standIn);
-                        Assert.True(Ui.PumpUntil(() => T(panel, "textBoxSN") == "ABCDEFGH" && T(panel, "textBoxMSVVocIdx") != ""));
+                        Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxSN") == "ABCDEFGH" && Text(panel, "textBoxMSVVocIdx") != ""));
                         body(panel, standIn);
                     }
                     finally
@@ -44,7 +44,7 @@ namespace SensorOneSet.Tests
             }
         }
 
-        static string T(Control panel, string name)
+        static string Text(Control panel, string name)
         {
             return Ui.Field<Control>(panel, name).Text;
         }
@@ -70,18 +70,18 @@ namespace SensorOneSet.Tests
         {
             WithPanel((panel, standIn) =>
             {
-                Assert.True(Ui.PumpUntil(() => T(panel, "textBoxMSVVocIdxCalibed") == "120"));
-                Assert.Equal("110", T(panel, "textBoxMSVVocIdx"));
-                Assert.Equal("30", T(panel, "textBoxMSVNoxIdx"));
-                Assert.Equal("21", T(panel, "textBoxMSVTemp"));
-                Assert.Equal("44", T(panel, "textBoxMSVHumi"));
-                Assert.Equal("10", T(panel, "textBoxMSVDew"));
-                Assert.Equal("35", T(panel, "textBoxMSVNoxIdxCalibed"));
-                Assert.Equal("21.5", T(panel, "textBoxMSVTempCalibed"));
-                Assert.Equal("45", T(panel, "textBoxMSVHumiCalibed"));
-                Assert.Equal("10.2", T(panel, "textBoxMSVDewCalibed"));
-                Assert.Equal("20000", T(panel, "textBoxMSVNoxSrawCalibed"));
-                Assert.Equal("0x01", T(panel, "textBoxDeviceStatus"));
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxMSVVocIdxCalibed") == "120"));
+                Assert.Equal("110", Text(panel, "textBoxMSVVocIdx"));
+                Assert.Equal("30", Text(panel, "textBoxMSVNoxIdx"));
+                Assert.Equal("21", Text(panel, "textBoxMSVTemp"));
+                Assert.Equal("44", Text(panel, "textBoxMSVHumi"));
+                Assert.Equal("10", Text(panel, "textBoxMSVDew"));
+                Assert.Equal("35", Text(panel, "textBoxMSVNoxIdxCalibed"));
+                Assert.Equal("21.5", Text(panel, "textBoxMSVTempCalibed"));
+                Assert.Equal("45", Text(panel, "textBoxMSVHumiCalibed"));
+                Assert.Equal("10.2", Text(panel, "textBoxMSVDewCalibed"));
+                Assert.Equal("20000", Text(panel, "textBoxMSVNoxSrawCalibed"));
+                Assert.Equal("0x01", Text(panel, "textBoxDeviceStatus"));
             });
         }
 
@@ -92,10 +92,10 @@ namespace SensorOneSet.Tests
             {
                 Ui.Click(panel, "buttonGetDeviceInfo_Click");
                 Ui.Click(panel, "buttonGetModInfo_Click");
-                Assert.True(Ui.PumpUntil(() => T(panel, "textBoxDeviceSerNo") == "1234"));
-                Assert.Equal(Constant.CONST_DEVICE_DIGIGASVOC + " Ver1.2 2.3", T(panel, "textBoxDeviceInfo"));
-                Assert.Equal("2024-12-31", T(panel, "textBoxDeviceManuDate"));
-                Assert.Equal("14:5", T(panel, "textBoxDeviceManuTime"));
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxDeviceSerNo") == "1234"));
+                Assert.Equal(Constant.CONST_DEVICE_DIGIGASVOC + " Ver1.2 2.3", Text(panel, "textBoxDeviceInfo"));
+                Assert.Equal("2024-12-31", Text(panel, "textBoxDeviceManuDate"));
+                Assert.Equal("14:5", Text(panel, "textBoxDeviceManuTime"));
             });
         }
 
@@ -104,10 +104,10 @@ namespace SensorOneSet.Tests
         {
             WithPanel((panel, standIn) =>
             {
-                Assert.True(Ui.PumpUntil(() => T(panel, "textBoxUsartResponseDelay") == "10"));
-                Assert.Equal("1", T(panel, "textBoxUsartAddress"));
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxUsartResponseDelay") == "10"));
+                Assert.Equal("1", Text(panel, "textBoxUsartAddress"));
                 Assert.Equal(3, Ui.Field<ComboBox>(panel, "comboBoxUsartBaudrate").SelectedValue);
-                Assert.Equal("5", T(panel, "textBoxUsartActiveOutputInterval"));
+                Assert.Equal("5", Text(panel, "textBoxUsartActiveOutputInterval"));
 
                 Set(panel, "textBoxUsartResponseDelay", "20");
                 Write(panel, "buttonSetUsart_Click", standIn, 518, 20);
@@ -131,8 +131,8 @@ namespace SensorOneSet.Tests
         {
             WithPanel((panel, standIn) =>
             {
-                Assert.True(Ui.PumpUntil(() => T(panel, "textBoxHumiOffset") == "-0.2"));
-                Assert.Equal("0.5", T(panel, "textBoxTempOffset"));
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxHumiOffset") == "-0.2"));
+                Assert.Equal("0.5", Text(panel, "textBoxTempOffset"));
                 Assert.Equal(1, Ui.Field<ComboBox>(panel, "comboBoxOperateMode").SelectedValue);
                 Assert.Equal(1, Ui.Field<ComboBox>(panel, "comboBoxFloatByteOrder").SelectedValue);
 
