@@ -23,7 +23,7 @@ namespace SensorOneSet.Tests
     {
         static readonly string Root = FindRoot();
         static readonly string RunDir = Path.Combine(Environment.GetEnvironmentVariable("TMPDIR") ?? "/tmp", "sensoroneset-link");
-        readonly int n;
+        readonly int linkNumber;
         readonly string lockFile;
         readonly string dumpFile;
         public readonly string Port;
@@ -34,19 +34,19 @@ namespace SensorOneSet.Tests
         public StandIn(int address, params string[] seeds)
         {
             Directory.CreateDirectory(RunDir);
-            for (n = 100; ; n++)
+            for (linkNumber = 100; ; linkNumber++)
             {
-                lockFile = Path.Combine(RunDir, "test" + n + ".lock");
+                lockFile = Path.Combine(RunDir, "test" + linkNumber + ".lock");
                 // A link left up by another run keeps its number.
-                if (File.Exists(Path.Combine(RunDir, "pids" + n)) || File.Exists("/dev/ttyUSB" + n)) continue;
+                if (File.Exists(Path.Combine(RunDir, "pids" + linkNumber)) || File.Exists("/dev/ttyUSB" + linkNumber)) continue;
                 try { File.Open(lockFile, FileMode.CreateNew).Dispose(); break; }
                 catch (IOException) { }
             }
-            Port = "/dev/ttyUSB" + n;
+            Port = "/dev/ttyUSB" + linkNumber;
             Address = address;
-            dumpFile = Path.Combine(RunDir, "test" + n + ".dump");
+            dumpFile = Path.Combine(RunDir, "test" + linkNumber + ".dump");
             File.Delete(dumpFile);
-            var args = new List<string> { "up", n.ToString(), "--address", address.ToString(), "--dump", dumpFile };
+            var args = new List<string> { "up", linkNumber.ToString(), "--address", address.ToString(), "--dump", dumpFile };
             args.AddRange(seeds);
             Link(args.ToArray());
         }
@@ -100,7 +100,7 @@ namespace SensorOneSet.Tests
 
         public void Dispose()
         {
-            Link(new[] { "down", n.ToString() });
+            Link(new[] { "down", linkNumber.ToString() });
             File.Delete(dumpFile);
             File.Delete(lockFile);
         }
