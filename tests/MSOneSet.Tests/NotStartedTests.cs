@@ -9,9 +9,9 @@ namespace MSOneSet.Tests
 {
     public class NotStartedTests
     {
-        /// <summary>Buttons pressed before Start say so instead of reaching the absent worker.</summary>
+        /// <summary>On both panels, the soil-type read pressed before Start says so instead of reaching the absent worker.</summary>
         [Fact]
-        public void ButtonsBeforeStartSayCommunicationIsNotStarted()
+        public void SoilTypeReadBeforeStartSaysCommunicationIsNotStarted()
         {
             Ui.Run(() =>
             {

@@ -163,7 +163,7 @@ namespace SensorOneSet.Tests
         }
 
         [Fact]
-        public void ReadButtonsBeforeStartSayCommunicationIsNotStarted()
+        public void Co2ConfigReadBeforeStartSaysCommunicationIsNotStarted()
         {
             Ui.Run(() =>
             {
