@@ -267,7 +267,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                                 modbusDataSetTempCalib[i] = data.USHORT16_0;
                             }
 
-                            ushort startAddressSetTempCalib = (UInt16)MS10DataModel.REG_ENGCALIB_TEMP;
+                            ushort startAddressSetTempCalib = MS10DataModel.REG_ENGCALIB_TEMP;
                             // All values go out in one Write Multiple Registers frame starting at
                             // REG_ENGCALIB_TEMP, so the device receives the whole block at once.
                             modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetTempCalib, modbusDataSetTempCalib);
@@ -305,7 +305,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                                 modbusDataSetAqParamType[i] = data.USHORT16_0;
                             }
 
-                            ushort startAddressSetAqParamType = (UInt16)MS10DataModel.REG_SNRUSRCFG_AQ0PARAMTYPE;
+                            ushort startAddressSetAqParamType = MS10DataModel.REG_SNRUSRCFG_AQ0PARAMTYPE;
                             modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetAqParamType, modbusDataSetAqParamType);
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -339,7 +339,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                                 modbusDataSetEpcalibseg[i] = data.USHORT16_0;
                             }
 
-                            ushort startAddressSetEpcalibseg = (UInt16)MS10DataModel.MBR_VWCUDF_SEG0;
+                            ushort startAddressSetEpcalibseg = MS10DataModel.MBR_VWCUDF_SEG0;
                             modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetEpcalibseg, modbusDataSetEpcalibseg);
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -379,7 +379,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                             // This write waits up to 2000 ms for the device's acknowledgement,
                             // independent of commTimeout.
                             modbusMaster.Transport.ReadTimeout = 2000;
-                            ushort startAddressSetEpcalibcoff = (UInt16)MS10DataModel.MBR_VWCUDF_COFF00;
+                            ushort startAddressSetEpcalibcoff = MS10DataModel.MBR_VWCUDF_COFF00;
                             try
                             {
                                 modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetEpcalibcoff, modbusDataSetEpcalibcoff);
@@ -481,7 +481,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                                 modbusDataSetMaudCalibaircolor[i] = data.USHORT16_0;
                             }
 
-                            ushort startAddressSetMaudCalibaircolor = (UInt16)MS10DataModel.MBR_ENGCALIB_AIR;
+                            ushort startAddressSetMaudCalibaircolor = MS10DataModel.MBR_ENGCALIB_AIR;
                             modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetMaudCalibaircolor, modbusDataSetMaudCalibaircolor);
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -515,7 +515,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                                 modbusDataSetMaudCalibsettusel[i] = data.USHORT16_0;
                             }
 
-                            ushort startAddressSetMaudCalibsettusel = (UInt16)MS10DataModel.MBR_ENGCALIB_WATER;
+                            ushort startAddressSetMaudCalibsettusel = MS10DataModel.MBR_ENGCALIB_WATER;
                             modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetMaudCalibsettusel, modbusDataSetMaudCalibsettusel);
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -549,7 +549,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                                 modbusDataSetIndexLoaddefaultsensortype[i] = data.USHORT16_0;
                             }
 
-                            ushort startAddressSetIndexLoaddefaultsensortype = (ushort)MS10DataModel.MBR_SENSORDEF_SENSORTYPE;
+                            ushort startAddressSetIndexLoaddefaultsensortype = MS10DataModel.MBR_SENSORDEF_SENSORTYPE;
                             modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetIndexLoaddefaultsensortype, modbusDataSetIndexLoaddefaultsensortype);
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -583,7 +583,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                                 modbusDataSetLoaddefaultoutputtype[i] = data.USHORT16_0;
                             }
 
-                            ushort startAddressSetLoaddefaultoutputtype = (ushort)MS10DataModel.MBR_SENSORDEF_OUTPUTTYPE;
+                            ushort startAddressSetLoaddefaultoutputtype = MS10DataModel.MBR_SENSORDEF_OUTPUTTYPE;
                             modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetLoaddefaultoutputtype, modbusDataSetLoaddefaultoutputtype);
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -616,7 +616,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                                 modbusDataSetLoaddefaultmsupperrange[i] = data.USHORT16_0;
                             }
 
-                            ushort startAddressSetLoaddefaultmsupperrange = (ushort)MS10DataModel.MBR_SENSORDEF_MSUPPERRANGE;
+                            ushort startAddressSetLoaddefaultmsupperrange = MS10DataModel.MBR_SENSORDEF_MSUPPERRANGE;
                             modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetLoaddefaultmsupperrange, modbusDataSetLoaddefaultmsupperrange);
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -650,7 +650,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                                 modbusDataSetIndexLoadsoiltype[i] = data.USHORT16_0;
                             }
 
-                            ushort startAddressSetIndexLoadsoiltype = (ushort)MS10DataModel.MBR_SOILTYPE;
+                            ushort startAddressSetIndexLoadsoiltype = MS10DataModel.MBR_SOILTYPE;
                             modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetIndexLoadsoiltype, modbusDataSetIndexLoadsoiltype);
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -684,7 +684,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                                 modbusDataSetLoaddefaultecupperrange[i] = data.USHORT16_0;
                             }
 
-                            ushort startAddressSetLoaddefaultecupperrange = (ushort)MS10DataModel.MBR_SENSORDEF_ECUPPERRANGE;
+                            ushort startAddressSetLoaddefaultecupperrange = MS10DataModel.MBR_SENSORDEF_ECUPPERRANGE;
                             modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetLoaddefaultecupperrange, modbusDataSetLoaddefaultecupperrange);
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -717,7 +717,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                                 modbusDataSetVwcecCompensate[i] = data.USHORT16_0;
                             }
 
-                            ushort startAddressSetECVwcecCompensate = (ushort)(MS10DataModel.MBR_SENSORDEF_VWCECCOMPENSATE);
+                            ushort startAddressSetECVwcecCompensate = MS10DataModel.MBR_SENSORDEF_VWCECCOMPENSATE;
                             modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetECVwcecCompensate, modbusDataSetVwcecCompensate);
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -750,7 +750,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                                 modbusDataSetLoaddefaulttempsensoruselitmode[i] = data.USHORT16_0;
                             }
 
-                            ushort startAddressSetLoaddefaulttempsensoruselitmode = (ushort)MS10DataModel.MBR_SENSORDEF_TEMPSENSORSEL;
+                            ushort startAddressSetLoaddefaulttempsensoruselitmode = MS10DataModel.MBR_SENSORDEF_TEMPSENSORSEL;
                             modbusMaster.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, startAddressSetLoaddefaulttempsensoruselitmode, modbusDataSetLoaddefaulttempsensoruselitmode);
                             commResponse.errorText = Properties.Resources.INFO_WRITE_SUCCESS;
                             commResponse.errorCode = 0;
@@ -812,7 +812,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                             // Name and version are read as MBR_DEVICE_NAMEVERSION_NUM raw words in
                             // one request and stored signed. Assembling them into text is not done
                             // here.
-                            modbusData = modbusMaster.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress, MS10DataModel.MBR_DEVICE_MODULENAME1, (UInt16)MS10DataModel.MBR_DEVICE_NAMEVERSION_NUM);
+                            modbusData = modbusMaster.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress, MS10DataModel.MBR_DEVICE_MODULENAME1, MS10DataModel.MBR_DEVICE_NAMEVERSION_NUM);
                             for (int i = 0; i < MS10DataModel.MBR_DEVICE_NAMEVERSION_NUM; i++)
                             {
                                 DataUnion modbusDataUnionGetDeviceNameversion = new DataUnion();

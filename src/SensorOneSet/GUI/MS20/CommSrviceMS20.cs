@@ -205,7 +205,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                             // Reads input registers (function 04), one per sensor input channel
                             // starting at channel 0. Every other case uses holding registers.
                             holding_register = master.ReadInputRegisters((byte)deviceCommParams.modbusAddress,
-                                 (ushort)(MS20DataModel.MBR_MEASVALUE_CHN0), MS20DataModel.CHANNEL_TOTALNUM_SNRINPUT);
+                                 MS20DataModel.MBR_MEASVALUE_CHN0, MS20DataModel.CHANNEL_TOTALNUM_SNRINPUT);
 
                             // Shared by all read cases; each register gets a new instance, so no
                             // two entries in response.data are the same object.
@@ -273,7 +273,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                             // the copy loop runs to REG_AQPARAMTYPE_NUM, which has to stay within
                             // those two registers.
                             holding_register = master.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress,
-                                 (ushort)(MS20DataModel.REG_SNRUSRCFG_AQ0PARAMTYPE), (ushort)2);
+                                 MS20DataModel.REG_SNRUSRCFG_AQ0PARAMTYPE, (ushort)2);
 
                             for (int i = 0; i < MS20DataModel.REG_AQPARAMTYPE_NUM; i++)
                             {
@@ -415,7 +415,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                             // This and the single-register GET cases that follow read one holding
                             // register and return it as the only entry of response.data.
                             holding_register = master.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress,
-                                 (ushort)(MS20DataModel.MBR_ENGCALIB_AIR), (ushort)(1));
+                                 MS20DataModel.MBR_ENGCALIB_AIR, (ushort)(1));
 
                             for (int i = 0; i < 1; i++)
                             {
@@ -451,7 +451,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                         //=========================================================================
                         case ENUM_COMMAND_MS20.GET_ENGCALIBWATER:
                             holding_register = master.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress,
-                                 (ushort)(MS20DataModel.MBR_ENGCALIB_WATER), (ushort)(1));
+                                 MS20DataModel.MBR_ENGCALIB_WATER, (ushort)(1));
 
                             for (int i = 0; i < 1; i++)
                             {
@@ -486,7 +486,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                         //=========================================================================
                         case ENUM_COMMAND_MS20.GET_SENSORTYPE:
                             holding_register = master.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress,
-                                 (ushort)(MS20DataModel.MBR_SENSORDEF_SENSORTYPE), (ushort)(1));
+                                 MS20DataModel.MBR_SENSORDEF_SENSORTYPE, (ushort)(1));
 
                             for (int i = 0; i < 1; i++)
                             {
@@ -522,7 +522,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                         //=========================================================================
                         case ENUM_COMMAND_MS20.GET_OUTPUTTYPE:
                             holding_register = master.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress,
-                                 (ushort)(MS20DataModel.MBR_SENSORDEF_OUTPUTTYPE), (ushort)(1));
+                                 MS20DataModel.MBR_SENSORDEF_OUTPUTTYPE, (ushort)(1));
 
                             for (int i = 0; i < 1; i++)
                             {
@@ -557,7 +557,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                         //=========================================================================
                         case ENUM_COMMAND_MS20.GET_MSUPPERRANGE:
                             holding_register = master.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress,
-                                 (ushort)(MS20DataModel.MBR_SENSORDEF_MSUPPERRANGE), (ushort)(1));
+                                 MS20DataModel.MBR_SENSORDEF_MSUPPERRANGE, (ushort)(1));
 
                             for (int i = 0; i < 1; i++)
                             {
@@ -592,7 +592,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                         //=========================================================================
                         case ENUM_COMMAND_MS20.GET_SOILTYPE:
                             holding_register = master.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress,
-                                 (ushort)(MS20DataModel.MBR_SOILTYPE), (ushort)(1));
+                                 MS20DataModel.MBR_SOILTYPE, (ushort)(1));
 
                             for (int i = 0; i < 1; i++)
                             {
@@ -629,7 +629,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                             // 16-bit numbers, like the measurements; SET_USART writes them back
                             // through USHORT16_0.
                             holding_register = master.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress,
-                                 (ushort)(MS20DataModel.MBR_USART_ADDRESS), (ushort)(MS20DataModel.MBR_USART_NUM));
+                                 MS20DataModel.MBR_USART_ADDRESS, MS20DataModel.MBR_USART_NUM);
                             for (int i = 0; i < MS20DataModel.MBR_USART_NUM; i++)
                             {
                                 dataUnion = new DataUnion();
@@ -681,7 +681,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                         case ENUM_COMMAND_MS20.GET_DEVICE_NAMEVERSION:
                             //  SENSOR INFO
                             holding_register = master.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress,
-                                 (ushort)(MS20DataModel.MBR_DEVICE_MODULENAME1), (ushort)(MS20DataModel.MBR_DEVICE_NAMEVERSION_NUM));
+                                 MS20DataModel.MBR_DEVICE_MODULENAME1, MS20DataModel.MBR_DEVICE_NAMEVERSION_NUM);
                             // Name and version registers are returned as one signed 16-bit value
                             // per register; nothing here turns them into text.
                             for (int i = 0; i < MS20DataModel.MBR_DEVICE_NAMEVERSION_NUM; i++)
@@ -698,7 +698,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                         case ENUM_COMMAND_MS20.GET_MODINFO:
                             //  SENSOR INFO
                             holding_register = master.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress,
-                                 (ushort)(MS20DataModel.MBR_D_MODINFO_YYYY), (ushort)(MS20DataModel.MBR_D_MODINFO_NUM));
+                                 MS20DataModel.MBR_D_MODINFO_YYYY, MS20DataModel.MBR_D_MODINFO_NUM);
                             // Reads MBR_D_MODINFO_NUM signed values starting at
                             // MBR_D_MODINFO_YYYY; SET_MODINFO writes the same range back.
                             for (int i = 0; i < MS20DataModel.MBR_D_MODINFO_NUM; i++)
@@ -774,7 +774,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                             // Reads every DAC calibration register starting at
                             // MBR_DACCALIBIDX_VLOT, as unsigned values.
                             holding_register = master.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress,
-                                 (ushort)(MS20DataModel.MBR_DACCALIBIDX_VLOT), (ushort)(MS20DataModel.MBR_DACCALIBIDX_NUM));
+                                 MS20DataModel.MBR_DACCALIBIDX_VLOT, MS20DataModel.MBR_DACCALIBIDX_NUM);
                             dataUnion = new DataUnion();
                             for (int i = 0; i < MS20DataModel.MBR_DACCALIBIDX_NUM; i++)
                             {
@@ -807,7 +807,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                             // Reads the DAC mode block; SET_DACMODE writes only its first
                             // register.
                             holding_register = master.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress,
-                                 (ushort)(MS20DataModel.MBR_DACMODE), (ushort)(MS20DataModel.MBR_DACMODE_NUM));
+                                 MS20DataModel.MBR_DACMODE, MS20DataModel.MBR_DACMODE_NUM);
                             dataUnion = new DataUnion();
                             for (int i = 0; i < MS20DataModel.MBR_DACMODE_NUM; i++)
                             {

@@ -2194,7 +2194,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             }
             CommRequest request = new CommRequest();
             request.command = (byte)ENUM_COMMAND_MS20.SET_DACCALIB;
-            request.startReference = (ushort)dacCalibRegister;
+            request.startReference = dacCalibRegister;
 
             IList<DataUnion> dataList = request.data;
             DataUnion element = new DataUnion();

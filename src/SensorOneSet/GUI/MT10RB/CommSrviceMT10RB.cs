@@ -491,7 +491,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RB
                             // The address is the block start plus the channel: channel 0 writes
                             // REG_ECCALIB_EC0 and channel 3 writes REG_ECCALIB_EC0 + 3. The sum is
                             // cast back to ushort, so a total past 65535 wraps around.
-                            ushort offsetRef002 = (ushort)((ushort)MT10RBDataModel.REG_ECCALIB_EC0 + (ushort)channel002);
+                            ushort offsetRef002 = (ushort)(MT10RBDataModel.REG_ECCALIB_EC0 + (ushort)channel002);
                             // A function-6 single-register write, unlike the function-16 block
                             // writes used elsewhere.
                             master.WriteSingleRegister((byte)deviceCommParams.modbusAddress, offsetRef002, writeCmdArray002[0]);

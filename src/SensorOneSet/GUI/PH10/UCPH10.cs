@@ -1816,7 +1816,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
             }
             CommRequest commRequestModel = new CommRequest();
             commRequestModel.command = (ushort)ENUM_COMMAND_PH10.SET_DACCALIB;
-            commRequestModel.startReference = (ushort)dacCalibRegister;
+            commRequestModel.startReference = dacCalibRegister;
             IList<DataUnion> data = commRequestModel.data;
             DataUnion datatemp;
             datatemp = new DataUnion();

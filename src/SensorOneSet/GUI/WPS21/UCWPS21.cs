@@ -2164,7 +2164,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                         {
                             throw new Exception(Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("VALIDATE_VWCUDFCALIBDIVEPSILON_DISORDER"));
                         }
-                        ushort num3 = (ushort)Math.Round((double)num2 * 100.0);
+                        ushort num3 = (ushort)Math.Round(num2 * 100.0);
                         DataUnion item;
                         item = default(DataUnion);
                         item.USHORT16_0 = num3;
