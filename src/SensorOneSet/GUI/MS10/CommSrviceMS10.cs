@@ -279,7 +279,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS10
                         case ENUM_COMMAND_MS10.GET_AQPARAMTYPE:
                             // Reads exactly two holding registers starting at
                             // REG_SNRUSRCFG_AQ0PARAMTYPE and hands them on as unsigned values.
-                            modbusData = modbusMaster.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress, MS10DataModel.REG_SNRUSRCFG_AQ0PARAMTYPE, 2);
+                            modbusData = modbusMaster.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress, MS10DataModel.REG_SNRUSRCFG_AQ0PARAMTYPE, MS10DataModel.REG_AQPARAMTYPE_NUM);
                             DataUnion modbusDataUnionAqParamType;
                             modbusDataUnionAqParamType = new DataUnion();
                             for (int i = 0; i < MS10DataModel.REG_AQPARAMTYPE_NUM; i++)

@@ -273,7 +273,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
                             // the copy loop runs to REG_AQPARAMTYPE_NUM, which has to stay within
                             // those two registers.
                             holding_register = master.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress,
-                                 MS20DataModel.REG_SNRUSRCFG_AQ0PARAMTYPE, (ushort)2);
+                                 MS20DataModel.REG_SNRUSRCFG_AQ0PARAMTYPE, MS20DataModel.REG_AQPARAMTYPE_NUM);
 
                             for (int i = 0; i < MS20DataModel.REG_AQPARAMTYPE_NUM; i++)
                             {

@@ -378,10 +378,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                             OnMessageSend(this, new MessageEventArgs(commResponse));
                             break;
                         case ENUM_COMMAND_MT10RA.GET_AQPARAMTYPE:
-                            // The register count here is the literal 2, while the copy loop runs
-                            // to REG_AQPARAMTYPE_NUM. The loop indexes resData, so that constant
-                            // must not be larger than 2.
-                            resData = modbusMaster.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress, MT10RADataModel.REG_SNRUSRCFG_AQ0PARAMTYPE, 2);
+                            // The register count and the copy loop over resData both use
+                            // REG_AQPARAMTYPE_NUM (2).
+                            resData = modbusMaster.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress, MT10RADataModel.REG_SNRUSRCFG_AQ0PARAMTYPE, MT10RADataModel.REG_AQPARAMTYPE_NUM);
                             DataUnion aqsnrcfg;
                             for (int i = 0; i < MT10RADataModel.REG_AQPARAMTYPE_NUM; ++i)
                             {

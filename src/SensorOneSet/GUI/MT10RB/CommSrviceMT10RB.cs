@@ -410,7 +410,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RB
                             // Reads exactly two registers starting at REG_SNRUSRCFG_AQ0PARAMTYPE.
                             // The loop then copies REG_AQPARAMTYPE_NUM of them, so that constant
                             // must not exceed the two registers read.
-                            coils = master.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress, MT10RBDataModel.REG_SNRUSRCFG_AQ0PARAMTYPE, 2);
+                            coils = master.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress, MT10RBDataModel.REG_SNRUSRCFG_AQ0PARAMTYPE, MT10RBDataModel.REG_AQPARAMTYPE_NUM);
                             DataUnion temprptda000;
                             temprptda000 = new DataUnion();
                             for (int ii = 0; ii < MT10RBDataModel.REG_AQPARAMTYPE_NUM; ii++)
