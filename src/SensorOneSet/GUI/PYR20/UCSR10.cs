@@ -567,9 +567,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
                         textBoxDeviceManuTime.Text = dateText;
                         //serial no
 
-                        ushort hi = (ushort)d[3];
+                        ushort serialNo = (ushort)d[3];
                         // The serial number is shown unsigned, as SetModInfo parses it.
-                        textBoxDeviceSerNo.Text = hi.ToString();
+                        textBoxDeviceSerNo.Text = serialNo.ToString();
                     }
                     break;
                 case ENUM_COMMAND_PYR20.SET_MODINFO:
