@@ -91,7 +91,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		private void GetDeviceInfo()
 		{
 			CommRequest commReq = new CommRequest();
-			commReq.command = 176;
+			commReq.command = (int)ENUM_COMMAND_MEC10.GET_DEVICE_NAMEVERSION;
 			this.commService.AddUserRequest(commReq);
 		}
 
@@ -108,7 +108,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		private void GetModInfo()
 		{
 			CommRequest commReq = new CommRequest();
-			commReq.command = 192;
+			commReq.command = (int)ENUM_COMMAND_MEC10.GET_MODINFO;
 			this.commService.AddUserRequest(commReq);
 		}
 
@@ -125,7 +125,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		private void GetUsart()
 		{
 			CommRequest commReq = new CommRequest();
-			commReq.command = 208;
+			commReq.command = (int)ENUM_COMMAND_MEC10.GET_USART;
 			this.commService.AddUserRequest(commReq);
 		}
 
@@ -140,7 +140,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 			// bits, stop bits, response delay, active output interval. Changing the order changes
 			// which setting each value lands in.
 			CommRequest commReq = new CommRequest();
-			commReq.command = 209;
+			commReq.command = (int)ENUM_COMMAND_MEC10.SET_USART;
 			// param is the request's own data list, so each Add writes straight into the request
 			// that is queued at the end.
 			IList<DataUnion> param = commReq.data;
@@ -272,7 +272,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 				return;
 			}
 			CommRequest commReq = new CommRequest();
-			commReq.command = 193;
+			commReq.command = (int)ENUM_COMMAND_MEC10.SET_MODINFO;
 			IList<DataUnion> param = commReq.data;
 			// The date must be "year-month-day" and the time must be "hour:minute", the formats
 			// FillModInfo writes. Any other text shows a message and nothing is sent.
@@ -379,7 +379,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		private void GetFactoryRawAD()
 		{
 			CommRequest commReq = new CommRequest();
-			commReq.command = 225;
+			commReq.command = (int)ENUM_COMMAND_MEC10.GET_FACTORYRAWAD;
 			this.commService.AddCommonRequest(commReq);
 		}
 
@@ -396,7 +396,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		private void GetMSV()
 		{
 			CommRequest commReq = new CommRequest();
-			commReq.command = 0;
+			commReq.command = (int)ENUM_COMMAND_MEC10.GET_MEASVALUE;
 			this.commService.AddCommonRequest(commReq);
 		}
 
@@ -427,7 +427,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		private void SetDebugEnablePassword()
 		{
 			CommRequest commReq = new CommRequest();
-			commReq.command = 161;
+			commReq.command = (int)ENUM_COMMAND_MEC10.SET_DEBUGENABLE_PASSWORD;
 			IList<DataUnion> param = commReq.data;
 			DataUnion du = default(DataUnion);
 			du.USHORT16_0 = MEC10DataModel.DEBUGENABLE_PASSWORD1;
@@ -451,7 +451,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		private void GetSensorType()
 		{
 			CommRequest commReq = new CommRequest();
-			commReq.command = 231;
+			commReq.command = (int)ENUM_COMMAND_MEC10.GET_SENSORTYPE;
 			this.commService.AddUserRequest(commReq);
 		}
 
@@ -468,7 +468,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 				return;
 			}
 			CommRequest commReq = new CommRequest();
-			commReq.command = 232;
+			commReq.command = (int)ENUM_COMMAND_MEC10.SET_SENSORTYPE;
 			IList<DataUnion> param = commReq.data;
 			DataUnion du = default(DataUnion);
 			du.USHORT16_0 = (ushort)((int)this.comboBoxSensorType.SelectedValue);
@@ -489,7 +489,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		private void GetOutputType()
 		{
 			CommRequest commReq = new CommRequest();
-			commReq.command = 233;
+			commReq.command = (int)ENUM_COMMAND_MEC10.GET_OUTPUTTYPE;
 			this.commService.AddUserRequest(commReq);
 		}
 
@@ -506,7 +506,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 				return;
 			}
 			CommRequest commReq = new CommRequest();
-			commReq.command = 234;
+			commReq.command = (int)ENUM_COMMAND_MEC10.SET_OUTPUTTYPE;
 			IList<DataUnion> param = commReq.data;
 			DataUnion du = default(DataUnion);
 			du.USHORT16_0 = (ushort)((int)this.comboBoxOutputType.SelectedValue);
@@ -527,7 +527,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		private void GetECUpperRange()
 		{
 			CommRequest commReq = new CommRequest();
-			commReq.command = 253;
+			commReq.command = (int)ENUM_COMMAND_MEC10.GET_ECUPPERRANGE;
 			this.commService.AddUserRequest(commReq);
 		}
 
@@ -544,7 +544,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		private void GetMSUpperRange()
 		{
 			CommRequest commReq = new CommRequest();
-			commReq.command = 235;
+			commReq.command = (int)ENUM_COMMAND_MEC10.GET_MSUPPERRANGE;
 			this.commService.AddUserRequest(commReq);
 		}
 
@@ -561,7 +561,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 				return;
 			}
 			CommRequest commReq = new CommRequest();
-			commReq.command = 236;
+			commReq.command = (int)ENUM_COMMAND_MEC10.SET_MSUPPERRANGE;
 			IList<DataUnion> param = commReq.data;
 			DataUnion du = default(DataUnion);
 			du.USHORT16_0 = (ushort)((int)this.comboBoxMSUpperRange.SelectedValue);
@@ -582,7 +582,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 				return;
 			}
 			CommRequest commReq = new CommRequest();
-			commReq.command = 254;
+			commReq.command = (int)ENUM_COMMAND_MEC10.SET_ECUPPERRANGE;
 			IList<DataUnion> param = commReq.data;
 			DataUnion du = default(DataUnion);
 			du.USHORT16_0 = (ushort)((int)this.comboBoxECUpperRange.SelectedValue);
@@ -705,7 +705,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 				return;
 			}
 			CommRequest commReq = new CommRequest();
-			commReq.command = 238;
+			commReq.command = (int)ENUM_COMMAND_MEC10.SET_DACCALIB;
 			commReq.startReference = dacCalibRegister;
 			IList<DataUnion> param = commReq.data;
 			DataUnion du = default(DataUnion);
@@ -727,7 +727,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		private void GetDacCalib()
 		{
 			CommRequest commReq = new CommRequest();
-			commReq.command = 237;
+			commReq.command = (int)ENUM_COMMAND_MEC10.GET_DACCALIB;
 			this.commService.AddUserRequest(commReq);
 		}
 
@@ -758,7 +758,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 				return;
 			}
 			CommRequest commReq = new CommRequest();
-			commReq.command = 240;
+			commReq.command = (int)ENUM_COMMAND_MEC10.SET_DACMODE;
 			IList<DataUnion> param = commReq.data;
 			DataUnion du = default(DataUnion);
 			du.USHORT16_0 = dacMode;
@@ -769,7 +769,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		private void GetDacMode()
 		{
 			CommRequest commReq = new CommRequest();
-			commReq.command = 239;
+			commReq.command = (int)ENUM_COMMAND_MEC10.GET_DACMODE;
 			this.commService.AddUserRequest(commReq);
 		}
 
@@ -834,7 +834,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 				return;
 			}
 			CommRequest commReq = new CommRequest();
-			commReq.command = 246;
+			commReq.command = (int)ENUM_COMMAND_MEC10.SET_ECCALIB;
 			commReq.channel = ecIdx;
 			IList<DataUnion> param = commReq.data;
 			DataUnion du = default(DataUnion);
@@ -856,7 +856,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		private void GetECCalib()
 		{
 			CommRequest commReq = new CommRequest();
-			commReq.command = 245;
+			commReq.command = (int)ENUM_COMMAND_MEC10.GET_ECCALIB;
 			this.commService.AddUserRequest(commReq);
 		}
 
@@ -873,7 +873,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		private void GetCalibAir()
 		{
 			CommRequest commReq = new CommRequest();
-			commReq.command = 227;
+			commReq.command = (int)ENUM_COMMAND_MEC10.GET_ENGCALIBAIR;
 			this.commService.AddUserRequest(commReq);
 		}
 
@@ -894,7 +894,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 				return;
 			}
 			CommRequest commReq = new CommRequest();
-			commReq.command = 228;
+			commReq.command = (int)ENUM_COMMAND_MEC10.SET_ENGCALIBAIR;
 			IList<DataUnion> param = commReq.data;
 			DataUnion du = default(DataUnion);
 			du.USHORT16_0 = 65535;
@@ -929,7 +929,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 				return;
 			}
 			CommRequest commReq = new CommRequest();
-			commReq.command = 228;
+			commReq.command = (int)ENUM_COMMAND_MEC10.SET_ENGCALIBAIR;
 			IList<DataUnion> param = commReq.data;
 			DataUnion du = default(DataUnion);
 			du.USHORT16_0 = value;
@@ -960,7 +960,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 				return;
 			}
 			CommRequest commReq = new CommRequest();
-			commReq.command = 230;
+			commReq.command = (int)ENUM_COMMAND_MEC10.SET_ENGCALIBWATER;
 			IList<DataUnion> param = commReq.data;
 			DataUnion du = default(DataUnion);
 			du.USHORT16_0 = value;
@@ -981,7 +981,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		private void GetCalibWater()
 		{
 			CommRequest commReq = new CommRequest();
-			commReq.command = 229;
+			commReq.command = (int)ENUM_COMMAND_MEC10.GET_ENGCALIBWATER;
 			this.commService.AddUserRequest(commReq);
 		}
 
@@ -1002,7 +1002,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 				return;
 			}
 			CommRequest commReq = new CommRequest();
-			commReq.command = 230;
+			commReq.command = (int)ENUM_COMMAND_MEC10.SET_ENGCALIBWATER;
 			IList<DataUnion> param = commReq.data;
 			DataUnion du = default(DataUnion);
 			du.USHORT16_0 = 65535;
@@ -1023,7 +1023,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		private void GetAQParamType()
 		{
 			CommRequest commReq = new CommRequest();
-			commReq.command = 50;
+			commReq.command = (int)ENUM_COMMAND_MEC10.GET_AQPARAMTYPE;
 			this.commService.AddUserRequest(commReq);
 		}
 
@@ -1040,7 +1040,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 		private void GetSoilType()
 		{
 			CommRequest commReq = new CommRequest();
-			commReq.command = 48;
+			commReq.command = (int)ENUM_COMMAND_MEC10.GET_SOILTYPE;
 			this.commService.AddUserRequest(commReq);
 		}
 
@@ -1060,7 +1060,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 				return;
 			}
 			CommRequest commReq = new CommRequest();
-			commReq.command = 51;
+			commReq.command = (int)ENUM_COMMAND_MEC10.SET_AQPARAMTYPE;
 			IList<DataUnion> param = commReq.data;
 			DataUnion du = default(DataUnion);
 			du.USHORT16_0 = (ushort)((int)this.comboBoxAQParam0.SelectedValue);

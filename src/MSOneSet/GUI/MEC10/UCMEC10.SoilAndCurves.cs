@@ -95,7 +95,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
             // temperature coefficient, salinity coefficient, TDS coefficient, conductivity
             // measurement method.
             CommRequest request = new CommRequest();
-            request.command = 49;
+            request.command = (int)ENUM_COMMAND_MEC10.SET_SOILTYPE;
             IList<DataUnion> temp = request.data;
             DataUnion du;
             du = new DataUnion();
@@ -134,7 +134,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
         private void GetTempCalib()
         {
             CommRequest request = new CommRequest();
-            request.command = 255;
+            request.command = (int)ENUM_COMMAND_MEC10.GET_TEMPCALIB;
             commService.AddUserRequest(request);
         }
 
@@ -165,7 +165,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
             }
 
             CommRequest request = new CommRequest();
-            request.command = 256;
+            request.command = (int)ENUM_COMMAND_MEC10.SET_TEMPCALIB;
             IList<DataUnion> temp = request.data;
             DataUnion du;
             du = new DataUnion();
@@ -217,14 +217,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
         private void GetEpsilonCalibSeg()
         {
             CommRequest request = new CommRequest();
-            request.command = 269;
+            request.command = (int)ENUM_COMMAND_MEC10.GET_EPCALIBSEG;
             commService.AddUserRequest(request);
         }
 
         private void GetEpsilonCalibSegCoff()
         {
             CommRequest request = new CommRequest();
-            request.command = 271;
+            request.command = (int)ENUM_COMMAND_MEC10.GET_EPCALIBSEGCOFF;
             commService.AddUserRequest(request);
         }
 
@@ -245,7 +245,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
             try
             {
                 CommRequest request = new CommRequest();
-                request.command = 270;
+                request.command = (int)ENUM_COMMAND_MEC10.SET_EPCALIBSEG;
                 IList<DataUnion> temp = request.data;
 
                 // Starting below zero lets a first point of 0 pass. Each later point must be
@@ -285,7 +285,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
             try
             {
                 CommRequest request = new CommRequest();
-                request.command = 272;
+                request.command = (int)ENUM_COMMAND_MEC10.SET_EPCALIBSEGCOFF;
                 IList<DataUnion> temp = request.data;
 
                 // Coefficients are read row by row from a 4 by 4 grid of text boxes. That gives 16
@@ -365,7 +365,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
             }
 
             CommRequest request = new CommRequest();
-            request.command = 274;
+            request.command = (int)ENUM_COMMAND_MEC10.SET_VWCECCOMPENSATE;
             IList<DataUnion> temp = request.data;
             DataUnion du;
             du = new DataUnion();
@@ -379,7 +379,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
         private void GetVwcEcCompensate()
         {
             CommRequest request = new CommRequest();
-            request.command = 273;
+            request.command = (int)ENUM_COMMAND_MEC10.GET_VWCECCOMPENSATE;
             commService.AddUserRequest(request);
         }
 
@@ -396,7 +396,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
         private void GetTempSensorSel()
         {
             CommRequest request = new CommRequest();
-            request.command = 275;
+            request.command = (int)ENUM_COMMAND_MEC10.GET_TEMPSENSORSEL;
             commService.AddUserRequest(request);
         }
 
@@ -409,7 +409,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
             }
 
             CommRequest request = new CommRequest();
-            request.command = 276;
+            request.command = (int)ENUM_COMMAND_MEC10.SET_TEMPSENSORSEL;
             IList<DataUnion> temp = request.data;
             DataUnion du;
             du = new DataUnion();

@@ -93,7 +93,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void GetDeviceInfo()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 176;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.GET_DEVICE_NAMEVERSION;
             commService.AddUserRequest(commRequest);
         }
 
@@ -116,7 +116,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void GetModInfo()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 192;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.GET_MODINFO;
             commService.AddUserRequest(commRequest);
         }
 
@@ -139,7 +139,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void GetUsart()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 208;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.GET_USART;
             commService.AddUserRequest(commRequest);
         }
 
@@ -157,7 +157,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             // address, baud, protocol, parity, data bits, stop bits, response delay, active output
             // interval. Changing the order changes which device setting each value lands in.
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 209;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.SET_USART;
             IList<DataUnion> data = commRequest.data;
 
             ushort ushortTemp = 0;
@@ -328,7 +328,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 193;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.SET_MODINFO;
             IList<DataUnion> data = commRequest.data;
 
             ushort year, month, day, hour, minute, seria;
@@ -443,7 +443,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void GetFactoryRawAD()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 225;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.GET_FACTORYRAWAD;
             // Goes through AddCommonRequest, unlike the user commands that use AddUserRequest.
             commService.AddCommonRequest(commRequest);
         }
@@ -463,7 +463,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void GetMSV()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 0;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.GET_MEASVALUE;
             // Command 0 is queued through AddCommonRequest, like GetFactoryRawAD.
             commService.AddCommonRequest(commRequest);
         }
@@ -495,7 +495,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void SetDebugEnablePassword()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 161;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.SET_DEBUGENABLE_PASSWORD;
             IList<DataUnion> data = commRequest.data;
 
             // The unlock request carries exactly two words in this order: DEBUGENABLE_PASSWORD1,
@@ -525,7 +525,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 231;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.GET_SENSORTYPE;
             commService.AddUserRequest(commRequest);
         }
 
@@ -542,7 +542,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 232;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.SET_SENSORTYPE;
             IList<DataUnion> data = commRequest.data;
 
             //传感器类型
@@ -573,7 +573,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 233;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.GET_OUTPUTTYPE;
             commService.AddUserRequest(commRequest);
         }
 
@@ -590,7 +590,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 234;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.SET_OUTPUTTYPE;
             IList<DataUnion> data = commRequest.data;
 
             //输出类型
@@ -620,7 +620,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 253;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.GET_ECUPPERRANGE;
             commService.AddUserRequest(commRequest);
         }
 
@@ -637,7 +637,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 235;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.GET_MSUPPERRANGE;
             commService.AddUserRequest(commRequest);
         }
 
@@ -654,7 +654,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 236;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.SET_MSUPPERRANGE;
             IList<DataUnion> data = commRequest.data;
 
             //水分上限
@@ -682,7 +682,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 254;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.SET_ECUPPERRANGE;
             IList<DataUnion> data = commRequest.data;
 
             //ec上限
@@ -813,7 +813,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 238;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.SET_DACCALIB;
             commRequest.startReference = dacCalibRegister;
             IList<DataUnion> data = commRequest.data;
 
@@ -838,7 +838,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void GetDacCalib()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 237;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.GET_DACCALIB;
             commService.AddUserRequest(commRequest);
         }
         #endregion
@@ -872,7 +872,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 240;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.SET_DACMODE;
             IList<DataUnion> data = commRequest.data;
 
             DataUnion dataUnion = new DataUnion();
@@ -884,7 +884,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void GetDacMode()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 239;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.GET_DACMODE;
             commService.AddUserRequest(commRequest);
         }
         #endregion
@@ -956,7 +956,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 246;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.SET_ECCALIB;
             commRequest.channel = ecIdx;
             IList<DataUnion> data = commRequest.data;
 
@@ -979,7 +979,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 245;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.GET_ECCALIB;
             commService.AddUserRequest(commRequest);
         }
         #endregion
@@ -998,7 +998,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 227;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.GET_ENGCALIBAIR;
             commService.AddUserRequest(commRequest);
         }
 
@@ -1015,7 +1015,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 228;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.SET_ENGCALIBAIR;
             IList<DataUnion> data = commRequest.data;
 
             DataUnion dataUnion = new DataUnion();
@@ -1049,7 +1049,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 228;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.SET_ENGCALIBAIR;
             IList<DataUnion> data = commRequest.data;
 
             DataUnion dataUnion = new DataUnion();
@@ -1085,7 +1085,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 230;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.SET_ENGCALIBWATER;
             IList<DataUnion> data = commRequest.data;
 
             DataUnion dataUnion = new DataUnion();
@@ -1107,7 +1107,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void GetCalibWater()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 229;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.GET_ENGCALIBWATER;
             commService.AddUserRequest(commRequest);
         }
 
@@ -1124,7 +1124,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 230;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.SET_ENGCALIBWATER;
             IList<DataUnion> data = commRequest.data;
 
             DataUnion dataUnion = new DataUnion();
@@ -1148,7 +1148,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void GetAQParamType()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 50;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.GET_AQPARAMTYPE;
             commService.AddUserRequest(commRequest);
         }
 
@@ -1165,7 +1165,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void GetSoilType()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 48;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.GET_SOILTYPE;
             commService.AddUserRequest(commRequest);
         }
 
@@ -1184,7 +1184,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             // Sends two words in a fixed order: comboBoxAQParam0 first, then comboBoxAQParam1.
             // Swapping them swaps which group of settings each value configures.
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 51;
+            commRequest.command = (int)ENUM_COMMAND_MEC20.SET_AQPARAMTYPE;
             IList<DataUnion> data = commRequest.data;
 
             if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)

@@ -80,7 +80,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             // The six words are sent in a fixed order: soil type, temperature unit, conductivity
             // coefficient, salinity coefficient, TDS coefficient, EC method. The device reads them
             // by position.
-            request.command = 49;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_SOILTYPE;
             IList<DataUnion> data = request.data;
             // SelectedValue is unboxed to int before narrowing to ushort. This requires every
             // combo box to bind int values; any other type throws InvalidCastException here,
@@ -106,7 +106,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void GetTempCalib()
         {
             CommRequest request = new CommRequest();
-            request.command = 255;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_TEMPCALIB;
             commService.AddUserRequest(request);
         }
 
@@ -138,7 +138,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             }
 
             CommRequest request = new CommRequest();
-            request.command = 256;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_TEMPCALIB;
             IList<DataUnion> data = request.data;
             // A float-to-ushort cast truncates toward zero; for example, 1.239 becomes 123.9 and
             // is sent as 123.
@@ -215,7 +215,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void GetEpsilonCalibSeg()
         {
             CommRequest request = new CommRequest();
-            request.command = 269;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_EPCALIBSEG;
             commService.AddUserRequest(request);
         }
 
@@ -223,7 +223,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void GetEpsilonCalibSegCoff()
         {
             CommRequest request = new CommRequest();
-            request.command = 271;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_EPCALIBSEGCOFF;
             commService.AddUserRequest(request);
         }
 
@@ -246,7 +246,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             try
             {
                 CommRequest request = new CommRequest();
-                request.command = 270;
+                request.command = (int)ENUM_COMMAND_MEC20.SET_EPCALIBSEG;
                 IList<DataUnion> data = request.data;
                 // Starts below zero so that a first point of 0 passes the ascending check. Each
                 // later point must be strictly greater than the one before, so duplicates are
@@ -300,7 +300,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             try
             {
                 CommRequest request = new CommRequest();
-                request.command = 272;
+                request.command = (int)ENUM_COMMAND_MEC20.SET_EPCALIBSEGCOFF;
                 IList<DataUnion> data = request.data;
                 for (int i = 0; i < 4; i++)
                 {
@@ -369,7 +369,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             }
 
             CommRequest request = new CommRequest();
-            request.command = 274;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_VWCECCOMPENSATE;
             IList<DataUnion> data = request.data;
             if (comboBoxVwcEcCompensate.SelectedValue == null)
             {
@@ -384,7 +384,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void GetVwcEcCompensate()
         {
             CommRequest request = new CommRequest();
-            request.command = 273;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_VWCECCOMPENSATE;
             commService.AddUserRequest(request);
         }
 
@@ -401,7 +401,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
         private void GetTempSensorSel()
         {
             CommRequest request = new CommRequest();
-            request.command = 275;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_TEMPSENSORSEL;
             commService.AddUserRequest(request);
         }
 
@@ -414,7 +414,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             }
 
             CommRequest request = new CommRequest();
-            request.command = 276;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_TEMPSENSORSEL;
             IList<DataUnion> data = request.data;
             if (comboBoxTempSensorSel.SelectedValue == null)
             {

@@ -32,7 +32,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
             }
 
             CommRequest request = new CommRequest();
-            request.command = 230;
+            request.command = (int)ENUM_COMMAND_MS10.SET_ENGCALIBWATER;
             request.data.Add(new DataUnion() { USHORT16_0 = waterV });
             commService.AddUserRequest(request);
         }
@@ -53,14 +53,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
         private void GetEpsilonCalibSeg()
         {
             CommRequest request = new CommRequest();
-            request.command = 269;
+            request.command = (int)ENUM_COMMAND_MS10.GET_EPCALIBSEG;
             commService.AddUserRequest(request);
         }
 
         private void GetEpsilonCalibSegCoff()
         {
             CommRequest request = new CommRequest();
-            request.command = 271;
+            request.command = (int)ENUM_COMMAND_MS10.GET_EPCALIBSEGCOFF;
             commService.AddUserRequest(request);
         }
 
@@ -83,7 +83,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
             try
             {
                 CommRequest request = new CommRequest();
-                request.command = 270;
+                request.command = (int)ENUM_COMMAND_MS10.SET_EPCALIBSEG;
                 float upValue = -1;
                 for (int i = 0; i < this.arrayEpCalibSeg.Length; i++)
                 {
@@ -123,7 +123,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
             try
             {
                 CommRequest request = new CommRequest();
-                request.command = 272;
+                request.command = (int)ENUM_COMMAND_MS10.SET_EPCALIBSEGCOFF;
 
                 // A fixed 4 by 4 grid of coefficients. Each float takes two words, so the request
                 // always carries 32 words.

@@ -30,7 +30,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             }
 
             CommRequest cmdSetCalib = new CommRequest();
-            cmdSetCalib.command = 256;
+            cmdSetCalib.command = (int)ENUM_COMMAND_MT10NOEC.SET_TEMPCALIB;
             // The offset travels as a signed word: -0.5 becomes -50 and is stored as 65486.
             cmdSetCalib.data.Add(new DataUnion() { USHORT16_0 = (ushort)(short)Math.Round(calib) });
             commService.AddUserRequest(cmdSetCalib);
@@ -104,14 +104,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetEpsilonCalibSeg()
         {
             CommRequest cmdGetEpCalibSeg = new CommRequest();
-            cmdGetEpCalibSeg.command = 269;
+            cmdGetEpCalibSeg.command = (int)ENUM_COMMAND_MT10NOEC.GET_EPCALIBSEG;
             commService.AddUserRequest(cmdGetEpCalibSeg);
         }
 
         private void GetEpsilonCalibSegCoff()
         {
             CommRequest cmdGetEpCalibSegCoff = new CommRequest();
-            cmdGetEpCalibSegCoff.command = 271;
+            cmdGetEpCalibSegCoff.command = (int)ENUM_COMMAND_MT10NOEC.GET_EPCALIBSEGCOFF;
             commService.AddUserRequest(cmdGetEpCalibSegCoff);
         }
 
@@ -135,7 +135,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             try
             {
                 CommRequest cmdSetEpCalibSeg = new CommRequest();
-                cmdSetEpCalibSeg.command = 270;
+                cmdSetEpCalibSeg.command = (int)ENUM_COMMAND_MT10NOEC.SET_EPCALIBSEG;
 
                 // Starting at -1 lets a first breakpoint of 0 pass the strictly-increasing check;
                 // equal neighbours are rejected.
@@ -186,7 +186,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             try
             {
                 CommRequest cmdSetEpCalibSegCoff = new CommRequest();
-                cmdSetEpCalibSegCoff.command = 272;
+                cmdSetEpCalibSegCoff.command = (int)ENUM_COMMAND_MT10NOEC.SET_EPCALIBSEGCOFF;
 
                 for (int i = 0; i < 4; i++)
                 {
@@ -263,7 +263,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             }
 
             CommRequest cmdSetVwcEcCompensateSel = new CommRequest();
-            cmdSetVwcEcCompensateSel.command = 274;
+            cmdSetVwcEcCompensateSel.command = (int)ENUM_COMMAND_MT10NOEC.SET_VWCECCOMPENSATE;
             // SelectedValue must be a boxed int; a blank combo is refused above.
             cmdSetVwcEcCompensateSel.data.Add(new DataUnion() {USHORT16_0 = (ushort)(int)comboBoxVwcEcCompensate.SelectedValue });
             commService.AddUserRequest(cmdSetVwcEcCompensateSel);
@@ -272,7 +272,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetVwcEcCompensate()
         {
             CommRequest cmdReadCompensate = new CommRequest();
-            cmdReadCompensate.command = 273;
+            cmdReadCompensate.command = (int)ENUM_COMMAND_MT10NOEC.GET_VWCECCOMPENSATE;
             commService.AddUserRequest(cmdReadCompensate);
         }
 
@@ -289,7 +289,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
         private void GetTempSensorSel()
         {
             CommRequest cmdReadCompensate = new CommRequest();
-            cmdReadCompensate.command = 275;
+            cmdReadCompensate.command = (int)ENUM_COMMAND_MT10NOEC.GET_TEMPSENSORSEL;
             commService.AddUserRequest(cmdReadCompensate);
         }
 
@@ -307,7 +307,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
             }
 
             CommRequest cmdSetVwcEcCompensateSel = new CommRequest();
-            cmdSetVwcEcCompensateSel.command = 276;
+            cmdSetVwcEcCompensateSel.command = (int)ENUM_COMMAND_MT10NOEC.SET_TEMPSENSORSEL;
             cmdSetVwcEcCompensateSel.data.Add(new DataUnion() { USHORT16_0 = (ushort)(int)comboBoxTempSensorSel.SelectedValue });
             commService.AddUserRequest(cmdSetVwcEcCompensateSel);
         }

@@ -1353,7 +1353,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetDeviceInfo()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 176;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_DEVICE_NAMEVERSION;
 			this.commService.AddUserRequest(commRequest);
 		}
 
@@ -1374,7 +1374,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetModInfo()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 192;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_MODINFO;
 			this.commService.AddUserRequest(commRequest);
 		}
 
@@ -1395,7 +1395,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetUsart()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 208;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_USART;
 			this.commService.AddUserRequest(commRequest);
 		}
 
@@ -1414,7 +1414,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			else
 			{
 				CommRequest commRequest = new CommRequest();
-				commRequest.command = 209;
+				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_USART;
 				IList<DataUnion> data = commRequest.data;
 				ushort num;
 				try
@@ -1561,7 +1561,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			else
 			{
 				CommRequest commRequest = new CommRequest();
-				commRequest.command = 193;
+				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_MODINFO;
 				IList<DataUnion> data = commRequest.data;
 				string text = this.textBoxDeviceManuDate.Text.Trim();
 				string[] array = text.Split(new char[] 
@@ -1671,7 +1671,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetFactoryRawAD()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 225;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_FACTORYRAWAD;
 			this.commService.AddCommonRequest(commRequest);
 		}
 
@@ -1693,7 +1693,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetMSV()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 0;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_MEASVALUE;
 			this.commService.AddCommonRequest(commRequest);
 		}
 
@@ -1726,7 +1726,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void SetDebugEnablePassword()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 161;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.SET_DEBUGENABLE_PASSWORD;
 			IList<DataUnion> data = commRequest.data;
 			DataUnion dataUnion = default(DataUnion);
 			dataUnion.USHORT16_0 = SIS10DataModel.DEBUGENABLE_PASSWORD1;
@@ -1750,7 +1750,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetSensorType()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 231;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_SENSORTYPE;
 			this.commService.AddUserRequest(commRequest);
 		}
 
@@ -1773,7 +1773,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			else
 			{
 				CommRequest commRequest = new CommRequest();
-				commRequest.command = 232;
+				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_SENSORTYPE;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
 				if (this.comboBoxSensorType.SelectedValue == null)
@@ -1800,7 +1800,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetOutputType()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 233;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_OUTPUTTYPE;
 			this.commService.AddUserRequest(commRequest);
 		}
 
@@ -1822,7 +1822,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			else
 			{
 				CommRequest commRequest = new CommRequest();
-				commRequest.command = 234;
+				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_OUTPUTTYPE;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
 				if (this.comboBoxOutputType.SelectedValue == null)
@@ -1849,7 +1849,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetECUpperRange()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 253;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_ECUPPERRANGE;
 			this.commService.AddUserRequest(commRequest);
 		}
 
@@ -1866,7 +1866,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetMSUpperRange()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 235;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_MSUPPERRANGE;
 			this.commService.AddUserRequest(commRequest);
 		}
 
@@ -1888,7 +1888,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			else
 			{
 				CommRequest commRequest = new CommRequest();
-				commRequest.command = 236;
+				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_MSUPPERRANGE;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
 				if (this.comboBoxMSUpperRange.SelectedValue == null)
@@ -1920,7 +1920,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			else
 			{
 				CommRequest commRequest = new CommRequest();
-				commRequest.command = 254;
+				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_ECUPPERRANGE;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
 				if (this.comboBoxECUpperRange.SelectedValue == null)
@@ -2021,7 +2021,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			else
 			{
 				CommRequest commRequest = new CommRequest();
-				commRequest.command = 246;
+				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_ECCALIB;
 				commRequest.channel = ecIdx;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
@@ -2047,7 +2047,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetECCalib()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 245;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_ECCALIB;
 			this.commService.AddUserRequest(commRequest);
 		}
 
@@ -2059,7 +2059,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetCalibAir()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 227;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_ENGCALIBAIR;
 			this.commService.AddUserRequest(commRequest);
 		}
 
@@ -2082,7 +2082,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			else
 			{
 				CommRequest commRequest = new CommRequest();
-				commRequest.command = 228;
+				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_ENGCALIBAIR;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = 65535;
@@ -2120,7 +2120,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					return;
 				}
 				CommRequest commRequest = new CommRequest();
-				commRequest.command = 228;
+				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_ENGCALIBAIR;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = calibValue;
@@ -2158,7 +2158,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					return;
 				}
 				CommRequest commRequest = new CommRequest();
-				commRequest.command = 230;
+				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_ENGCALIBWATER;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = calibValue;
@@ -2175,7 +2175,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetCalibWater()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 229;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_ENGCALIBWATER;
 			this.commService.AddUserRequest(commRequest);
 		}
 
@@ -2197,7 +2197,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			else
 			{
 				CommRequest commRequest = new CommRequest();
-				commRequest.command = 230;
+				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_ENGCALIBWATER;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = 65535;
@@ -2219,7 +2219,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetSoilType()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 48;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_SOILTYPE;
 			this.commService.AddUserRequest(commRequest);
 		}
 
@@ -2241,7 +2241,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			else
 			{
 				CommRequest commRequest = new CommRequest();
-				commRequest.command = 49;
+				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_SOILTYPE;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxSoilType.SelectedValue;
@@ -2272,7 +2272,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetTempCalib()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 255;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_TEMPCALIB;
 			this.commService.AddUserRequest(commRequest);
 		}
 
@@ -2306,7 +2306,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					return;
 				}
 				CommRequest commRequest = new CommRequest();
-				commRequest.command = 256;
+				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_TEMPCALIB;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = (ushort)(short)Math.Round(num);
@@ -2401,14 +2401,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetEpsilonCalibSeg()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 269;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_EPCALIBSEG;
 			this.commService.AddUserRequest(commRequest);
 		}
 
 		private void GetEpsilonCalibSegCoff()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 271;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_EPCALIBSEGCOFF;
 			this.commService.AddUserRequest(commRequest);
 		}
 
@@ -2440,7 +2440,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				try
 				{
 					CommRequest commRequest = new CommRequest();
-					commRequest.command = 270;
+					commRequest.command = (int)ENUM_COMMAND_SIS10.SET_EPCALIBSEG;
 					IList<DataUnion> data = commRequest.data;
 					// Starts below any allowed value, so the first boundary only has to be at
 					// least 0.
@@ -2496,7 +2496,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			try
 			{
 				CommRequest commRequest = new CommRequest();
-				commRequest.command = 272;
+				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_EPCALIBSEGCOFF;
 				IList<DataUnion> data = commRequest.data;
 				for (int i = 0; i < 4; i++)
 				{
@@ -2575,7 +2575,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			else
 			{
 				CommRequest commRequest = new CommRequest();
-				commRequest.command = 274;
+				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_VWCECCOMPENSATE;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
 				if (this.comboBoxVwcEcCompensate.SelectedValue == null)
@@ -2592,7 +2592,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetVwcEcCompensate()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 273;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_VWCECCOMPENSATE;
 			this.commService.AddUserRequest(commRequest);
 		}
 
@@ -2609,7 +2609,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetTempSensorSel()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 275;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_TEMPSENSORSEL;
 			this.commService.AddUserRequest(commRequest);
 		}
 
@@ -2626,7 +2626,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			else
 			{
 				CommRequest commRequest = new CommRequest();
-				commRequest.command = 276;
+				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_TEMPSENSORSEL;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
 				if (this.comboBoxTempSensorSel.SelectedValue == null)
@@ -2730,7 +2730,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					return;
 				}
 				CommRequest commRequest = new CommRequest();
-				commRequest.command = 278;
+				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_COFF_NPK;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = coffN;
@@ -2766,7 +2766,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		private void GetCoffNPK()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 277;
+			commRequest.command = (int)ENUM_COMMAND_SIS10.GET_COFF_NPK;
 			this.commService.AddUserRequest(commRequest);
 		}
 

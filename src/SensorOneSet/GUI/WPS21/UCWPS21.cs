@@ -1253,7 +1253,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetDeviceInfo()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 176;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_DEVICE_NAMEVERSION;
             this.commService.AddUserRequest(commRequest);
         }
 
@@ -1270,7 +1270,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetModInfo()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 192;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_MODINFO;
             this.commService.AddUserRequest(commRequest);
         }
 
@@ -1287,7 +1287,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetUsart()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 208;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_USART;
             this.commService.AddUserRequest(commRequest);
         }
 
@@ -1305,7 +1305,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             else
             {
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 209;
+                commRequest.command = (int)ENUM_COMMAND_WPS21.SET_USART;
                 IList<DataUnion> data = commRequest.data;
 
                 ushort num;
@@ -1452,7 +1452,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             else
             {
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 193;
+                commRequest.command = (int)ENUM_COMMAND_WPS21.SET_MODINFO;
                 IList<DataUnion> data = commRequest.data;
                 string text = this.textBoxDeviceManuDate.Text.Trim();
                 string[] parts = text.Split(new char[] { '-' });
@@ -1559,7 +1559,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetFactoryRawAD()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 225;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_FACTORYRAWAD;
             this.commService.AddCommonRequest(commRequest);
         }
 
@@ -1579,7 +1579,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetMSV()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 0;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_MEASVALUE;
             this.commService.AddCommonRequest(commRequest);
         }
 
@@ -1609,7 +1609,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void SetDebugEnablePassword()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 161;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.SET_DEBUGENABLE_PASSWORD;
             IList<DataUnion> data = commRequest.data;
             DataUnion item;
             item = default(DataUnion);
@@ -1634,7 +1634,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetSensorType()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 231;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_SENSORTYPE;
             this.commService.AddUserRequest(commRequest);
         }
 
@@ -1655,7 +1655,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             else
             {
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 232;
+                commRequest.command = (int)ENUM_COMMAND_WPS21.SET_SENSORTYPE;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
                 if (comboBoxSensorType.SelectedValue == null)
@@ -1684,7 +1684,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetOutputType()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 233;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_OUTPUTTYPE;
             this.commService.AddUserRequest(commRequest);
         }
 
@@ -1702,7 +1702,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             else
             {
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 234;
+                commRequest.command = (int)ENUM_COMMAND_WPS21.SET_OUTPUTTYPE;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
                 if (comboBoxOutputType.SelectedValue == null)
@@ -1731,7 +1731,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetECUpperRange()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 253;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_ECUPPERRANGE;
             this.commService.AddUserRequest(commRequest);
         }
 
@@ -1748,7 +1748,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetMSUpperRange()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 235;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_MSUPPERRANGE;
             this.commService.AddUserRequest(commRequest);
         }
 
@@ -1766,7 +1766,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             else
             {
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 236;
+                commRequest.command = (int)ENUM_COMMAND_WPS21.SET_MSUPPERRANGE;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
                 if (comboBoxMSUpperRange.SelectedValue == null)
@@ -1796,7 +1796,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             else
             {
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 254;
+                commRequest.command = (int)ENUM_COMMAND_WPS21.SET_ECUPPERRANGE;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
                 if (comboBoxECUpperRange.SelectedValue == null)
@@ -1836,7 +1836,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetCalibAir()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 227;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_ENGCALIBAIR;
             this.commService.AddUserRequest(commRequest);
         }
 
@@ -1858,7 +1858,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             else
             {
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 228;
+                commRequest.command = (int)ENUM_COMMAND_WPS21.SET_ENGCALIBAIR;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
                 item = default(DataUnion);
@@ -1897,7 +1897,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 }
 
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 228;
+                commRequest.command = (int)ENUM_COMMAND_WPS21.SET_ENGCALIBAIR;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
                 item = default(DataUnion);
@@ -1936,7 +1936,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 }
 
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 230;
+                commRequest.command = (int)ENUM_COMMAND_WPS21.SET_ENGCALIBWATER;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
                 item = default(DataUnion);
@@ -1954,7 +1954,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetCalibWater()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 229;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_ENGCALIBWATER;
             this.commService.AddUserRequest(commRequest);
         }
 
@@ -1975,7 +1975,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             else
             {
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 230;
+                commRequest.command = (int)ENUM_COMMAND_WPS21.SET_ENGCALIBWATER;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
                 item = default(DataUnion);
@@ -1998,7 +1998,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetUserConfig()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 48;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_USERCONFIG;
             this.commService.AddUserRequest(commRequest);
         }
 
@@ -2059,7 +2059,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 }
 
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 49;
+                commRequest.command = (int)ENUM_COMMAND_WPS21.SET_USERCONFIG;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
                 if (this.comboBoxTempUnit.SelectedValue == null || this.comboBoxMeasMethod.SelectedValue == null)
@@ -2105,14 +2105,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetVwcUdfCalibDivEpsilon()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 269;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_VWCUDFCALIBDIVEPSILON;
             this.commService.AddUserRequest(commRequest);
         }
 
         private void GetVwcUdfCalibCoff()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 271;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_VWCUDFCALIBCOFF;
             this.commService.AddUserRequest(commRequest);
         }
 
@@ -2140,7 +2140,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 try
                 {
                     CommRequest commRequest = new CommRequest();
-                    commRequest.command = 270;
+                    commRequest.command = (int)ENUM_COMMAND_WPS21.SET_VWCUDFCALIBDIVEPSILON;
                     IList<DataUnion> data = commRequest.data;
                     // Starts below the smallest allowed value, so the first breakpoint always
                     // passes the order check.
@@ -2190,7 +2190,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             try
             {
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 272;
+                commRequest.command = (int)ENUM_COMMAND_WPS21.SET_VWCUDFCALIBCOFF;
                 IList<DataUnion> data = commRequest.data;
                 for (int i = 0; i < 4; i++)
                 {
@@ -2269,7 +2269,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             else
             {
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 274;
+                commRequest.command = (int)ENUM_COMMAND_WPS21.SET_VWCECCOMPENSATE;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
                 if (comboBoxVwcEcCompensate.SelectedValue == null)
@@ -2287,7 +2287,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetVwcEcCompensate()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 273;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_VWCECCOMPENSATE;
             this.commService.AddUserRequest(commRequest);
         }
 
@@ -2304,7 +2304,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetTempSensorSel()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 275;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_TEMPSENSORSEL;
             this.commService.AddUserRequest(commRequest);
         }
 
@@ -2317,7 +2317,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             else
             {
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 276;
+                commRequest.command = (int)ENUM_COMMAND_WPS21.SET_TEMPSENSORSEL;
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
                 if (comboBoxTempSensorSel.SelectedValue == null)
@@ -2357,14 +2357,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetEpUdfCalibDivRawAD()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 277;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_EPUDFCALIBDIVRAWAD;
             this.commService.AddUserRequest(commRequest);
         }
 
         private void GetEpUdfCalibCoff()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 279;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_EPUDFCALIBCOFF;
             this.commService.AddUserRequest(commRequest);
         }
 
@@ -2390,7 +2390,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 try
                 {
                     CommRequest commRequest = new CommRequest();
-                    commRequest.command = 278;
+                    commRequest.command = (int)ENUM_COMMAND_WPS21.SET_EPUDFCALIBDIVRAWAD;
                     IList<DataUnion> data = commRequest.data;
                     float num = -1f;
                     for (int i = 0; i < this.arrayEpUdfCalibDivRawAD.Length; i++)
@@ -2435,7 +2435,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             try
             {
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 280;
+                commRequest.command = (int)ENUM_COMMAND_WPS21.SET_EPUDFCALIBCOFF;
                 IList<DataUnion> data = commRequest.data;
                 for (int i = 0; i < 4; i++)
                 {
@@ -2481,7 +2481,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetSN()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 285;
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_USERTAG;
             this.commService.AddUserRequest(commRequest);
         }
 
@@ -2518,7 +2518,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     array[3] = (short)((byte)array2[6] * 256 + (byte)array2[7]);
 
                     CommRequest commRequest = new CommRequest();
-                    commRequest.command = 286;
+                    commRequest.command = (int)ENUM_COMMAND_WPS21.SET_USERTAG;
                     IList<DataUnion> data = commRequest.data;
                     DataUnion item;
                     for (int i = 0; i < 4; i++)
@@ -2546,7 +2546,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void GetEpUdfCalibMethod()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 287;// read
+            commRequest.command = (int)ENUM_COMMAND_WPS21.GET_EPUDFCALIBMETHOD;// read
             this.commService.AddUserRequest(commRequest);
         }
 
@@ -2568,7 +2568,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             else
             {
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 288;
+                commRequest.command = (int)ENUM_COMMAND_WPS21.SET_EPUDFCALIBMETHOD;
 
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
