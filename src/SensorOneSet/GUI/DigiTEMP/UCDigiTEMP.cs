@@ -729,7 +729,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
         private void GetDeviceInfo()
         {
             var commRequest = new CommRequest();
-            commRequest.command = 176;
+            commRequest.command = (int)ENUM_COMMAND_DigiTEMP.GET_DEVICE_NAMEVERSION;
             commService.AddUserRequest(commRequest);
         }
 
@@ -746,7 +746,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
         private void GetModInfo()
         {
             var commRequest = new CommRequest();
-            commRequest.command = 192;
+            commRequest.command = (int)ENUM_COMMAND_DigiTEMP.GET_MODINFO;
             commService.AddUserRequest(commRequest);
         }
 
@@ -763,7 +763,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
         private void GetUsart()
         {
             var commRequest = new CommRequest();
-            commRequest.command = 208;
+            commRequest.command = (int)ENUM_COMMAND_DigiTEMP.GET_USART;
             commService.AddUserRequest(commRequest);
         }
 
@@ -781,7 +781,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
             }
 
             var commRequest = new CommRequest();
-            commRequest.command = 209;
+            commRequest.command = (int)ENUM_COMMAND_DigiTEMP.SET_USART;
             IList<DataUnion> wsTCPData = commRequest.data;
             UInt16 usTemp;
 
@@ -927,7 +927,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
                 return;
             }
             var commRequest = new CommRequest();
-            commRequest.command = 193;
+            commRequest.command = (int)ENUM_COMMAND_DigiTEMP.SET_MODINFO;
             IList<DataUnion> wsTCPData = commRequest.data;
 
             //textBoxDeviceManuDate的输入校验
@@ -1055,7 +1055,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
         private void GetMSV()
         {
             var commRequest = new CommRequest();
-            commRequest.command = 0;
+            commRequest.command = (int)ENUM_COMMAND_DigiTEMP.GET_MEASVALUE;
             commService.AddCommonRequest(commRequest);
         }
 
@@ -1066,7 +1066,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
         private void GetFactoryRawAD()
         {
             var commRequest = new CommRequest();
-            commRequest.command = 225;
+            commRequest.command = (int)ENUM_COMMAND_DigiTEMP.GET_FACTORYRAWAD;
             commService.AddCommonRequest(commRequest);
         }
 
@@ -1098,7 +1098,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
         private void SetDebugEnablePassword()
         {
             var commRequest = new CommRequest();
-            commRequest.command = 161;
+            commRequest.command = (int)ENUM_COMMAND_DigiTEMP.SET_DEBUGENABLE_PASSWORD;
             IList<DataUnion> wsTCPData = commRequest.data;
             DataUnion tempdataunion;
 
@@ -1135,7 +1135,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
         private void GetUserConfig()
         {
             var commRequest = new CommRequest();
-            commRequest.command = 48;
+            commRequest.command = (int)ENUM_COMMAND_DigiTEMP.GET_USERCONFIG_TEMPUNIT;
             commService.AddUserRequest(commRequest);
         }
 
@@ -1178,7 +1178,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 49;
+            commRequest.command = (int)ENUM_COMMAND_DigiTEMP.SET_USERCONFIG_TEMPUNIT;
             IList<DataUnion> wsTCPData = commRequest.data;
 
             DataUnion tempDataunion;
@@ -1214,7 +1214,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
         private void GetSensorType()
         {
             var commRequest = new CommRequest();
-            commRequest.command = 231;
+            commRequest.command = (int)ENUM_COMMAND_DigiTEMP.GET_SENSORTYPE;
             commService.AddUserRequest(commRequest);
         }
 
@@ -1236,7 +1236,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 232;
+            commRequest.command = (int)ENUM_COMMAND_DigiTEMP.SET_SENSORTYPE;
             IList<DataUnion> wsTCPData = commRequest.data;
 
             DataUnion tempDataunion;
@@ -1265,7 +1265,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
         private void GetTempSensor()
         {
             var commRequest = new CommRequest();
-            commRequest.command = 233;
+            commRequest.command = (int)ENUM_COMMAND_DigiTEMP.GET_TEMPSENSOR;
             commService.AddUserRequest(commRequest);
         }
 
@@ -1286,7 +1286,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 234;
+            commRequest.command = (int)ENUM_COMMAND_DigiTEMP.SET_TEMPSENSOR;
             IList<DataUnion> wsTCPData = commRequest.data;
 
             DataUnion tempDataunion;
@@ -1315,7 +1315,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
         private void GetSN()
         {
             var commRequest = new CommRequest();
-            commRequest.command = 235;
+            commRequest.command = (int)ENUM_COMMAND_DigiTEMP.GET_USERTAG;
             commService.AddUserRequest(commRequest);
         }
 
@@ -1352,7 +1352,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
             int16u[3]=(Int16)((byte)characters[6] * 256 + (byte)characters[7]);
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 236;
+            commRequest.command = (int)ENUM_COMMAND_DigiTEMP.SET_USERTAG;
             IList<DataUnion> wsTCPData = commRequest.data;
 
             DataUnion tempDataunion;
