@@ -927,7 +927,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		{
 			CommRequest request = new CommRequest();
 			
-			request.command = 176;
+			request.command = (int)ENUM_COMMAND_LWS10.GET_DEVICE_NAMEVERSION;
 			
 			commService.AddUserRequest(request);
 		}
@@ -947,7 +947,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		{
 			CommRequest request = new CommRequest();
 			
-			request.command = 192;
+			request.command = (int)ENUM_COMMAND_LWS10.GET_MODINFO;
 			
 			commService.AddUserRequest(request);
 		}
@@ -967,7 +967,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		{
 			CommRequest request = new CommRequest();
 			
-			request.command = 208;
+			request.command = (int)ENUM_COMMAND_LWS10.GET_USART;
 			
 			commService.AddUserRequest(request);
 		}
@@ -986,7 +986,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			}
 			
 			CommRequest request = new CommRequest();
-			request.command = 209;
+			request.command = (int)ENUM_COMMAND_LWS10.SET_USART;
 			IList<DataUnion> data = request.data;
 			
 			ushort value;
@@ -1124,7 +1124,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			}
 			
 			CommRequest request = new CommRequest();
-			request.command = 193;
+			request.command = (int)ENUM_COMMAND_LWS10.SET_MODINFO;
 			IList<DataUnion> data = request.data;
 			
 			ushort value;
@@ -1246,7 +1246,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		void GetMSV()
 		{
 			CommRequest request = new CommRequest();
-			request.command = 0;
+			request.command = (int)ENUM_COMMAND_LWS10.GET_MEASVALUE;
 			commService.AddCommonRequest(request);
 		}
 
@@ -1256,7 +1256,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		void GetFactoryRawAD()
 		{
 			CommRequest request = new CommRequest();
-			request.command = 225;
+			request.command = (int)ENUM_COMMAND_LWS10.GET_FACTORYRAWAD;
 			commService.AddCommonRequest(request);
 		}
 		
@@ -1287,7 +1287,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		{
 			CommRequest request = new CommRequest();
 			
-			request.command = 161;
+			request.command = (int)ENUM_COMMAND_LWS10.SET_DEBUGENABLE_PASSWORD;
 			
 			IList<DataUnion> data = request.data;
 			DataUnion dataUnion = new DataUnion();
@@ -1314,7 +1314,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		void GetCalibAir()
 		{
 			CommRequest request = new CommRequest();
-			request.command = 227;
+			request.command = (int)ENUM_COMMAND_LWS10.GET_ENGCALIBAIR;
 			commService.AddUserRequest(request);
 		}
 
@@ -1338,7 +1338,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		{
 			CommRequest request = new CommRequest();
 			
-			request.command = 228;
+			request.command = (int)ENUM_COMMAND_LWS10.SET_ENGCALIBAIR;
 			
 			IList<DataUnion> data = request.data;
 			DataUnion dataUnion = new DataUnion();
@@ -1361,7 +1361,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		void GetCalibWater()
 		{
 			CommRequest request = new CommRequest();
-			request.command = 229;
+			request.command = (int)ENUM_COMMAND_LWS10.GET_ENGCALIBWATER;
 			commService.AddUserRequest(request);
 		}
 
@@ -1380,7 +1380,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		void SetCalibWater(ushort value)
 		{
 			CommRequest request = new CommRequest();
-			request.command = 230;
+			request.command = (int)ENUM_COMMAND_LWS10.SET_ENGCALIBWATER;
 			
 			IList<DataUnion> data = request.data;
 			DataUnion dataUnion = new DataUnion();
@@ -1401,7 +1401,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		void GetSensorType()
 		{
 			CommRequest request = new CommRequest();
-			request.command = 231;
+			request.command = (int)ENUM_COMMAND_LWS10.GET_SENSORTYPE;
 			commService.AddUserRequest(request);
 		}
 		void buttonSetSensorType_Click(object sender, EventArgs e)
@@ -1421,7 +1421,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			
 			CommRequest request = new CommRequest();
 			
-			request.command = 232;
+			request.command = (int)ENUM_COMMAND_LWS10.SET_SENSORTYPE;
 			
 			IList<DataUnion> data = request.data;
 			if(comboBoxSensorType.SelectedValue == null){
@@ -1447,7 +1447,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		void GetOutputType()
 		{
 			CommRequest request = new CommRequest();
-			request.command = 233;
+			request.command = (int)ENUM_COMMAND_LWS10.GET_OUTPUTTYPE;
 			commService.AddUserRequest(request);
 		}
 		void buttonSetOutputType_Click(object sender, EventArgs e)
@@ -1467,7 +1467,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			
 			CommRequest request = new CommRequest();
 			
-			request.command = 234;
+			request.command = (int)ENUM_COMMAND_LWS10.SET_OUTPUTTYPE;
 			
 			IList<DataUnion> data = request.data;
 			if(comboBoxOutputType.SelectedValue == null){
@@ -1492,7 +1492,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		void GetMSUpperRange()
 		{
 			CommRequest request = new CommRequest();
-			request.command = 235;
+			request.command = (int)ENUM_COMMAND_LWS10.GET_MSUPPERRANGE;
 			commService.AddUserRequest(request);
 		}
 		void buttonSetMSUpperRange_Click(object sender, EventArgs e)
@@ -1508,7 +1508,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			
 			CommRequest request = new CommRequest();
 			
-			request.command = 236;
+			request.command = (int)ENUM_COMMAND_LWS10.SET_MSUPPERRANGE;
 			
 			IList<DataUnion> data = request.data;
 			if(comboBoxMSUpperRange.SelectedValue == null){
@@ -1613,7 +1613,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			}
 			CommRequest request = new CommRequest();
 			
-			request.command = 238;
+			request.command = (int)ENUM_COMMAND_LWS10.SET_DACCALIB;
 			request.startReference = dacCalibRegister;
 			
 			IList<DataUnion> data = request.data;
@@ -1637,7 +1637,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		void GetDacCalib()
 		{
 			CommRequest request = new CommRequest();
-			request.command = 237;
+			request.command = (int)ENUM_COMMAND_LWS10.GET_DACCALIB;
 			commService.AddUserRequest(request);
 		}
 
@@ -1673,7 +1673,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		{
 			CommRequest request = new CommRequest();
 			
-			request.command = 240;
+			request.command = (int)ENUM_COMMAND_LWS10.SET_DACMODE;
 			
 			IList<DataUnion> data = request.data;
 			DataUnion dataUnion = new DataUnion();
@@ -1685,7 +1685,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		void GetDacMode()
 		{
 			CommRequest request = new CommRequest();
-			request.command = 239;
+			request.command = (int)ENUM_COMMAND_LWS10.GET_DACMODE;
 			commService.AddUserRequest(request);
 		}
 
@@ -1704,7 +1704,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 		void GetUserConfig()
 		{
 			CommRequest request = new CommRequest();
-			request.command = 48;
+			request.command = (int)ENUM_COMMAND_LWS10.GET_USERCONFIG;
 			commService.AddUserRequest(request);
 		}
 		void buttonSetSoilType_Click(object sender, EventArgs e)
@@ -1740,7 +1740,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			}
 			
 			CommRequest request = new CommRequest();
-			request.command = 49;
+			request.command = (int)ENUM_COMMAND_LWS10.SET_USERCONFIG;
 			IList<DataUnion> data = request.data;
 			DataUnion dataUnion;
 			
