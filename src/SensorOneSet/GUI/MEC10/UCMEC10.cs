@@ -1653,7 +1653,7 @@ nudIHIC.Enabled = false;
         private void GetDeviceInfo()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 176;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_DEVICE_NAMEVERSION;
             commService.AddUserRequest(commRequest);
         }
 
@@ -1670,7 +1670,7 @@ nudIHIC.Enabled = false;
         private void GetModInfo()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 192;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_MODINFO;
 
             commService.AddUserRequest(commRequest);
         }
@@ -1688,7 +1688,7 @@ nudIHIC.Enabled = false;
         private void GetUsart()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 208;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_USART;
 
             commService.AddUserRequest(commRequest);
         }
@@ -1707,7 +1707,7 @@ nudIHIC.Enabled = false;
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 209;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_USART;
             IList<DataUnion> dataList = commRequest.data;
             ushort value;
             DataUnion dataItem;
@@ -1877,7 +1877,7 @@ nudIHIC.Enabled = false;
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 193;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_MODINFO;
 
             IList<DataUnion> dataList=commRequest.data;
             ushort year, month, date, hour, minute, serNo;
@@ -1982,7 +1982,7 @@ nudIHIC.Enabled = false;
         private void GetFactoryRawAD()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 225;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_FACTORYRAWAD;
             commService.AddCommonRequest(commRequest);
         }
 
@@ -2003,7 +2003,7 @@ nudIHIC.Enabled = false;
         private void GetMSV()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 0;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_MEASVALUE;
             commService.AddCommonRequest(commRequest);
         }
 
@@ -2034,7 +2034,7 @@ nudIHIC.Enabled = false;
         private void SetDebugEnablePassword()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 161;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_DEBUGENABLE_PASSWORD;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion;
 
@@ -2062,7 +2062,7 @@ nudIHIC.Enabled = false;
         private void GetSensorType()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 231;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_SENSORTYPE;
             commService.AddUserRequest(commRequest);
         }
 
@@ -2084,7 +2084,7 @@ nudIHIC.Enabled = false;
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 232;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_SENSORTYPE;
 
             IList<DataUnion> dataList = commRequest.data;
             if (comboBoxSensorType.SelectedValue == null)
@@ -2111,7 +2111,7 @@ nudIHIC.Enabled = false;
         private void GetOutputType()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 233;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_OUTPUTTYPE;
             commService.AddUserRequest(commRequest);
         }
 
@@ -2133,7 +2133,7 @@ nudIHIC.Enabled = false;
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 234;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_OUTPUTTYPE;
 
             IList<DataUnion> dataList = commRequest.data;
             if (comboBoxOutputType.SelectedValue == null)
@@ -2160,7 +2160,7 @@ nudIHIC.Enabled = false;
         private void GetECUpperRange()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 253;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_ECUPPERRANGE;
             commService.AddUserRequest(commRequest);
         }
 
@@ -2177,7 +2177,7 @@ nudIHIC.Enabled = false;
         private void GetMSUpperRange()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 235;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_MSUPPERRANGE;
             commService.AddUserRequest(commRequest);
         }
 
@@ -2200,7 +2200,7 @@ nudIHIC.Enabled = false;
 
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 236;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_MSUPPERRANGE;
 
             IList<DataUnion> dataList = commRequest.data;
             if (comboBoxMSUpperRange.SelectedValue == null)
@@ -2232,7 +2232,7 @@ nudIHIC.Enabled = false;
             }
 
              CommRequest commRequest = new CommRequest();
-             commRequest.command = 254;
+             commRequest.command = (int)ENUM_COMMAND_MEC10.SET_ECUPPERRANGE;
             
             IList<DataUnion> dataList=commRequest.data;           
             if (comboBoxECUpperRange.SelectedValue == null)
@@ -2360,7 +2360,7 @@ nudIHIC.Enabled = false;
                 return;
             }
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 238;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_DACCALIB;
             commRequest.startReference = dacCalibRegister;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion;
@@ -2390,14 +2390,14 @@ nudIHIC.Enabled = false;
         private void GetDacCalib()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 237;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_DACCALIB;
             commService.AddUserRequest(commRequest);
         }
 
         private void GetDacCalib2()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 277;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_DACCALIB2;
             commService.AddUserRequest(commRequest);
         }
 
@@ -2438,7 +2438,7 @@ nudIHIC.Enabled = false;
         private void SetDacMode(ushort dacMode)
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 240;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_DACMODE;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion;
 
@@ -2452,7 +2452,7 @@ nudIHIC.Enabled = false;
         private void GetDacMode()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 239;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_DACMODE;
             commService.AddUserRequest(commRequest);
         }
 
@@ -2522,7 +2522,7 @@ nudIHIC.Enabled = false;
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 246;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_ECCALIB;
             commRequest.channel = ecIdx;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion = new DataUnion();
@@ -2544,7 +2544,7 @@ nudIHIC.Enabled = false;
         private void GetECCalib()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 245;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_ECCALIB;
             commService.AddUserRequest(commRequest);
         }
 
@@ -2556,7 +2556,7 @@ nudIHIC.Enabled = false;
         private void GetCalibAir()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 227;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_ENGCALIBAIR;
             commService.AddUserRequest(commRequest);
         }
 
@@ -2577,7 +2577,7 @@ nudIHIC.Enabled = false;
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 228;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_ENGCALIBAIR;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = 0xffff;
@@ -2614,7 +2614,7 @@ nudIHIC.Enabled = false;
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 228;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_ENGCALIBAIR;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = value;
@@ -2650,7 +2650,7 @@ nudIHIC.Enabled = false;
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 230;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_ENGCALIBWATER;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = value;
@@ -2666,7 +2666,7 @@ nudIHIC.Enabled = false;
         private void GetCalibWater()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 229;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_ENGCALIBWATER;
             commService.AddUserRequest(commRequest);
         }
 
@@ -2684,7 +2684,7 @@ nudIHIC.Enabled = false;
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 230;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_ENGCALIBWATER;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = 0xffff;
@@ -2711,13 +2711,13 @@ nudIHIC.Enabled = false;
         private void GetAQParamType()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 50;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_AQPARAMTYPE;
             commService.AddUserRequest(commRequest);
         }
         private void GetAQParamType2()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 52;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_AQPARAMTYPE2;
             commService.AddUserRequest(commRequest);
         }
 
@@ -2735,7 +2735,7 @@ nudIHIC.Enabled = false;
         private void GetSoilType()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 48;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_SOILTYPE;
             commService.AddUserRequest(commRequest);
         }
 
@@ -2758,7 +2758,7 @@ nudIHIC.Enabled = false;
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 51;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_AQPARAMTYPE;
             IList<DataUnion> dataList = commRequest.data;
             if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
             {
@@ -2783,7 +2783,7 @@ nudIHIC.Enabled = false;
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 53;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_AQPARAMTYPE2;
             IList<DataUnion> dataList = commRequest.data;
             if (comboBoxAQParam2.SelectedValue == null)
             {
@@ -2864,7 +2864,7 @@ nudIHIC.Enabled = false;
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 49;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_SOILTYPE;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxSoilType.SelectedValue;
@@ -2907,7 +2907,7 @@ nudIHIC.Enabled = false;
         private void GetTempCalib()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 255;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_TEMPCALIB;
             commService.AddUserRequest(commRequest);
         }
 
@@ -2941,7 +2941,7 @@ nudIHIC.Enabled = false;
 
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 256;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_TEMPCALIB;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(short)Math.Round(fvalue);
@@ -3020,14 +3020,14 @@ nudIHIC.Enabled = false;
         private void GetEpsilonCalibSeg()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 269;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_EPCALIBSEG;
             commService.AddUserRequest(commRequest);
         }
 
         private void GetEpsilonCalibSegCoff()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 271;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_EPCALIBSEGCOFF;
             commService.AddUserRequest(commRequest);
         }
 
@@ -3053,7 +3053,7 @@ nudIHIC.Enabled = false;
             {
 
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 270;
+                commRequest.command = (int)ENUM_COMMAND_MEC10.SET_EPCALIBSEG;
                 IList<DataUnion> dataList = commRequest.data;
                 float lastValue = -1;
                 for (int i = 0; i < arrayEpCalibSeg.Length; i++)
@@ -3101,7 +3101,7 @@ nudIHIC.Enabled = false;
             try
             {
                 CommRequest commRequest = new CommRequest();
-                commRequest.command = 272;
+                commRequest.command = (int)ENUM_COMMAND_MEC10.SET_EPCALIBSEGCOFF;
                 IList<DataUnion> dataList = commRequest.data;
 
 
@@ -3185,7 +3185,7 @@ nudIHIC.Enabled = false;
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 274;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_VWCECCOMPENSATE;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion;
             if (comboBoxVwcEcCompensate.SelectedValue == null)
@@ -3202,7 +3202,7 @@ nudIHIC.Enabled = false;
         private void GetVwcEcCompensate()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 273;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_VWCECCOMPENSATE;
             commService.AddUserRequest(commRequest);
         }
 
@@ -3219,7 +3219,7 @@ nudIHIC.Enabled = false;
         private void GetTempSensorSel()
         {
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 275;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.GET_TEMPSENSORSEL;
             commService.AddUserRequest(commRequest);
         }
 
@@ -3235,7 +3235,7 @@ nudIHIC.Enabled = false;
             }
 
             CommRequest commRequest = new CommRequest();
-            commRequest.command = 276;
+            commRequest.command = (int)ENUM_COMMAND_MEC10.SET_TEMPSENSORSEL;
             IList<DataUnion> dataList = commRequest.data;
             DataUnion dataUnion;
             if (comboBoxTempSensorSel.SelectedValue == null)
