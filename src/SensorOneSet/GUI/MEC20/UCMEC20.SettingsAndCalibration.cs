@@ -126,7 +126,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetDeviceInfo()
         {
             CommRequest request = new CommRequest();
-            request.command = 0xB0;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_DEVICE_NAMEVERSION;
             commService.AddUserRequest(request);
         }
 
@@ -143,7 +143,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetModInfo()
         {
             CommRequest request = new CommRequest();
-            request.command = 0xC0;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_MODINFO;
             commService.AddUserRequest(request);
         }
 
@@ -160,7 +160,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetUsart()
         {
             CommRequest request = new CommRequest();
-            request.command = 0xD0;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_USART;
             commService.AddUserRequest(request);
         }
 
@@ -176,7 +176,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             // before the request is queued at the end, so any validation failure returns early and
             // nothing reaches the device.
             CommRequest request = new CommRequest();
-            request.command = 0xD1;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_USART;
             // The combo boxes' SelectedValue is unboxed as int before being narrowed to UInt16.
             // Their data sources must therefore bind int values, because unboxing a different type
             // throws InvalidCastException.
@@ -343,7 +343,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             }
 
             CommRequest request = new CommRequest();
-            request.command = 0xC1;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_MODINFO;
             IList<DataUnion> data = request.data;
 
             ushort year, month, day, hour, min, sn;
@@ -449,7 +449,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetFactoryRawAD()
         {
             CommRequest request = new CommRequest();
-            request.command = 0xE1;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_FACTORYRAWAD;
             commService.AddCommonRequest(request);
         }
 
@@ -469,7 +469,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetMSV()
         {
             CommRequest request = new CommRequest();
-            request.command = 0x00;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_MEASVALUE;
             commService.AddCommonRequest(request);
         }
 
@@ -500,7 +500,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             // Sends the two MEC20DataModel password constants as two consecutive words under
             // command 0xA1, in the order PASSWORD1 then PASSWORD2.
             CommRequest request = new CommRequest();
-            request.command = 0xA1;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_DEBUGENABLE_PASSWORD;
             IList<DataUnion> data = request.data;
 
             DataUnion d1 = new DataUnion();
@@ -531,7 +531,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetSensorType()
         {
             CommRequest request = new CommRequest();
-            request.command = 0xE7;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_SENSORTYPE;
             commService.AddUserRequest(request);
         }
 
@@ -553,7 +553,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             }
 
             CommRequest request = new CommRequest();
-            request.command = 0xE8;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_SENSORTYPE;
             IList<DataUnion> data = request.data;
 
             if (comboBoxSensorType.SelectedValue == null)
@@ -580,7 +580,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetOutputType()
         {
             CommRequest request = new CommRequest();
-            request.command = 0xE9;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_OUTPUTTYPE;
             commService.AddUserRequest(request);
         }
 
@@ -598,7 +598,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             }
 
             CommRequest request = new CommRequest();
-            request.command = 0xEA;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_OUTPUTTYPE;
             IList<DataUnion> data = request.data;
 
             if (comboBoxOutputType.SelectedValue == null)
@@ -626,7 +626,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetECUpperRange()
         {
             CommRequest request = new CommRequest();
-            request.command = 0xFD;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_ECUPPERRANGE;
             commService.AddUserRequest(request);
         }
 
@@ -643,7 +643,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetMSUpperRange()
         {
             CommRequest request = new CommRequest();
-            request.command = 0xEB;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_MSUPPERRANGE;
             commService.AddUserRequest(request);
         }
 
@@ -661,7 +661,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             }
 
             CommRequest request = new CommRequest();
-            request.command = 0xEC;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_MSUPPERRANGE;
             IList<DataUnion> data = request.data;
 
             if (comboBoxMSUpperRange.SelectedValue == null)
@@ -689,7 +689,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             }
 
             CommRequest request = new CommRequest();
-            request.command = 0xFE;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_ECUPPERRANGE;
             IList<DataUnion> data = request.data;
 
             if (comboBoxECUpperRange.SelectedValue == null)
@@ -822,7 +822,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                 return;
             }
             CommRequest request = new CommRequest();
-            request.command = 0xEE;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_DACCALIB;
             request.startReference = dacCalibRegister;
             IList<DataUnion> data = request.data;
 
@@ -845,7 +845,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetDacCalib()
         {
             CommRequest request = new CommRequest();
-            request.command = 0xED;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_DACCALIB;
             commService.AddUserRequest(request);
         }
 
@@ -885,7 +885,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void SetDacMode(UInt16 dacMode)
         {
             CommRequest request = new CommRequest();
-            request.command = 0xF0;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_DACMODE;
             IList<DataUnion> data = request.data;
 
             DataUnion d1 = new DataUnion();
@@ -897,7 +897,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetDacMode()
         {
             CommRequest request = new CommRequest();
-            request.command = 0xEF;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_DACMODE;
             commService.AddUserRequest(request);
         }
 
@@ -967,7 +967,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             }
 
             CommRequest request = new CommRequest();
-            request.command = 0xF6;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_ECCALIB;
             request.channel = ecIdx;
             IList<DataUnion> data = request.data;
 
@@ -990,7 +990,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetECCalib()
         {
             CommRequest request = new CommRequest();
-            request.command = 0xF5;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_ECCALIB;
             commService.AddUserRequest(request);
         }
 
@@ -1002,7 +1002,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetCalibAir()
         {
             CommRequest request = new CommRequest();
-            request.command = 0xE3;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_ENGCALIBAIR;
             commService.AddUserRequest(request);
         }
 
@@ -1024,7 +1024,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             }
 
             CommRequest request = new CommRequest();
-            request.command = 0xE4;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_ENGCALIBAIR;
             IList<DataUnion> data = request.data;
 
             DataUnion d1 = new DataUnion();
@@ -1062,7 +1062,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             }
 
             CommRequest request = new CommRequest();
-            request.command = 0xE4;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_ENGCALIBAIR;
             IList<DataUnion> data = request.data;
 
             DataUnion d1 = new DataUnion();
@@ -1096,7 +1096,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             }
 
             CommRequest request = new CommRequest();
-            request.command = 0xE6;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_ENGCALIBWATER;
             IList<DataUnion> data = request.data;
 
             DataUnion d1 = new DataUnion();
@@ -1113,7 +1113,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetCalibWater()
         {
             CommRequest request = new CommRequest();
-            request.command = 0xE5;
+            request.command = (int)ENUM_COMMAND_MEC20.GET_ENGCALIBWATER;
             commService.AddUserRequest(request);
         }
 
@@ -1134,7 +1134,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             }
 
             CommRequest request = new CommRequest();
-            request.command = 0xE6;
+            request.command = (int)ENUM_COMMAND_MEC20.SET_ENGCALIBWATER;
             IList<DataUnion> data = request.data;
 
             DataUnion d1 = new DataUnion();

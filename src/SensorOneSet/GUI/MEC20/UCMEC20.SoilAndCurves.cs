@@ -21,7 +21,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             // Read requests carry no data words and skip the IsRunning check that the write paths
             // make.
             CommRequest cmd = new CommRequest();
-            cmd.command = 50;
+            cmd.command = (int)ENUM_COMMAND_MEC20.GET_AQPARAMTYPE;
             commService.AddUserRequest(cmd);
         }
 
@@ -38,7 +38,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetSoilType()
         {
             CommRequest cmd = new CommRequest();
-            cmd.command = 48;
+            cmd.command = (int)ENUM_COMMAND_MEC20.GET_SOILTYPE;
             commService.AddUserRequest(cmd);
         }
 
@@ -61,7 +61,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                 return;
             }
             CommRequest cmd = new CommRequest();
-            cmd.command = 51;
+            cmd.command = (int)ENUM_COMMAND_MEC20.SET_AQPARAMTYPE;
             // The order of the Add calls sets each word's position in the request's data list.
             IList<DataUnion> dataBytes = cmd.data;
             DataUnion du;
@@ -160,7 +160,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             // The request is built only after all three checks pass, so rejected input never
             // leaves a partial request in the queue.
             CommRequest cmd = new CommRequest();
-            cmd.command = 49;
+            cmd.command = (int)ENUM_COMMAND_MEC20.SET_SOILTYPE;
             IList<DataUnion> dataBytes = cmd.data;
             DataUnion du;
 
@@ -209,7 +209,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetTempCalib()
         {
             CommRequest cmd = new CommRequest();
-            cmd.command = 255;
+            cmd.command = (int)ENUM_COMMAND_MEC20.GET_TEMPCALIB;
             commService.AddUserRequest(cmd);
         }
 
@@ -244,7 +244,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             }
 
             CommRequest cmd = new CommRequest();
-            cmd.command = 256;
+            cmd.command = (int)ENUM_COMMAND_MEC20.SET_TEMPCALIB;
             IList<DataUnion> dataBytes = cmd.data;
             DataUnion du;
 
@@ -314,14 +314,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetEpsilonCalibSeg()
         {
             CommRequest cmd = new CommRequest();
-            cmd.command = 269;
+            cmd.command = (int)ENUM_COMMAND_MEC20.GET_EPCALIBSEG;
             commService.AddUserRequest(cmd);
         }
 
         private void GetEpsilonCalibSegCoff()
         {
             CommRequest cmd = new CommRequest();
-            cmd.command = 271;
+            cmd.command = (int)ENUM_COMMAND_MEC20.GET_EPCALIBSEGCOFF;
             commService.AddUserRequest(cmd);
         }
 
@@ -350,7 +350,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             try
             {
                 CommRequest cmd = new CommRequest();
-                cmd.command = 270;
+                cmd.command = (int)ENUM_COMMAND_MEC20.SET_EPCALIBSEG;
                 IList<DataUnion> dataBytes = cmd.data;
 
                 // Starting at -1 lets the first boundary pass the order check with any value from
@@ -399,7 +399,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             try
             {
                 CommRequest cmd = new CommRequest();
-                cmd.command = 272;
+                cmd.command = (int)ENUM_COMMAND_MEC20.SET_EPCALIBSEGCOFF;
                 IList<DataUnion> dataBytes = cmd.data;
                 DataUnion du;
 
@@ -482,7 +482,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                 return;
             }
             CommRequest cmd = new CommRequest();
-            cmd.command = 274;
+            cmd.command = (int)ENUM_COMMAND_MEC20.SET_VWCECCOMPENSATE;
             IList<DataUnion> dataBytes = cmd.data;
             DataUnion du;
 
@@ -501,7 +501,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetVwcEcCompensate()
         {
             CommRequest cmd = new CommRequest();
-            cmd.command = 273;
+            cmd.command = (int)ENUM_COMMAND_MEC20.GET_VWCECCOMPENSATE;
             commService.AddUserRequest(cmd);
         }
 
@@ -519,7 +519,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetTempSensorSel()
         {
             CommRequest cmd = new CommRequest();
-            cmd.command = 275;
+            cmd.command = (int)ENUM_COMMAND_MEC20.GET_TEMPSENSORSEL;
             commService.AddUserRequest(cmd);
         }
 
@@ -535,7 +535,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                 return;
             }
             CommRequest cmd = new CommRequest();
-            cmd.command = 276;
+            cmd.command = (int)ENUM_COMMAND_MEC20.SET_TEMPSENSORSEL;
             IList<DataUnion> dataBytes = cmd.data;
             DataUnion du;
 
@@ -575,7 +575,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetEcVwcCompDivEC()
         {
             CommRequest cmd = new CommRequest();
-            cmd.command = 281;
+            cmd.command = (int)ENUM_COMMAND_MEC20.GET_ECVWCCOMPDIVEC;
             commService.AddUserRequest(cmd);
         }
 
@@ -583,7 +583,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetEcVwcCompCoff()
         {
             CommRequest cmd = new CommRequest();
-            cmd.command = 283;
+            cmd.command = (int)ENUM_COMMAND_MEC20.GET_ECVWCCOMPCOFF;
             commService.AddUserRequest(cmd);
         }
 
@@ -610,7 +610,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             try
             {
                 CommRequest cmd = new CommRequest();
-                cmd.command = 282;
+                cmd.command = (int)ENUM_COMMAND_MEC20.SET_ECVWCCOMPDIVEC;
                 IList<DataUnion> dataBytes = cmd.data;
 
                 float fPrevValue = -1;
@@ -652,7 +652,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             try
             {
                 CommRequest cmd = new CommRequest();
-                cmd.command = 284;
+                cmd.command = (int)ENUM_COMMAND_MEC20.SET_ECVWCCOMPCOFF;
                 IList<DataUnion> dataBytes = cmd.data;
                 DataUnion du;
 
@@ -699,7 +699,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void GetSensorName()
         {
             CommRequest cmd = new CommRequest();
-            cmd.command = 277;
+            cmd.command = (int)ENUM_COMMAND_MEC20.GET_SENSORNAME;
             commService.AddUserRequest(cmd);
         }
 
@@ -724,7 +724,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
         private void SetSensorName()
         {
             CommRequest cmd = new CommRequest();
-            cmd.command = 278;
+            cmd.command = (int)ENUM_COMMAND_MEC20.SET_SENSORNAME;
             IList<DataUnion> dataBytes = cmd.data;
             DataUnion du;
 
