@@ -823,7 +823,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 						{
 							switch ((ushort)formatType)
 							{
-								case 10:
+								case DigiPHDataModel.MODULEINFO_PRODUCT_NUMBER_PH:
 									deviceName = Constant.CONST_DEVICE_DIGIPH;
 									break;
 								default:
@@ -835,7 +835,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 						{
 							switch ((ushort)formatType)
 							{
-								case 10:
+								case DigiPHDataModel.MODULEINFO_PRODUCT_NUMBER_ORP:
 									deviceName = Constant.CONST_DEVICE_DIGIORP;
 									break;
 								default:

@@ -493,7 +493,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                         {
                             switch ((ushort)MBR_PRODUCT_SERIES)
                             {
-                                case 10:
+                                case DigiTHPGen2DataModel.MODULEINFO_PRODUCT_NUMBER:
                                     info = Constant.CONST_DEVICE_DIGITHPGen2;
                                     break;
                                 default:

@@ -581,7 +581,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 						{
 							switch ((ushort)a2)
 							{
-								case 1000:
+								case Flex1000THDataModel.MODULEINFO_PRODUCT_NUMBER:
 									str = Constant.CONST_DEVICE_FLEX1000TH;
 									break;
 								

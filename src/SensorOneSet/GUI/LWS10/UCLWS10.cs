@@ -624,7 +624,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 							// versions are still appended.
 							if(productSeries == LWS10DataModel.MODULEINFO_PRODUCT_SERIES){
 								switch((ushort)productID) {
-										case 10:
+										case LWS10DataModel.MODULEINFO_PRODUCT_NUMBER:
 											productName = Constant.CONST_DEVICE_LWS10;
 											break;
 										default:

@@ -1245,7 +1245,7 @@ nudIHIC.Enabled = false;
                         {
                             switch ((ushort)series)
                             {
-                                case 10:
+                                case MEC10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                     deviceDesc = Common.Constant.CONST_DEVICE_MEC10;
                                     break;                                
                                 default:
