@@ -482,16 +482,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                             MBR_INFO_NAMEVERSION[index] = d.SHORT16_0;
                             index++;
                         }
-                        short MBR_MODEL = MBR_INFO_NAMEVERSION[0];
-                        short MBR_PRODUCT_SERIES = MBR_INFO_NAMEVERSION[1];
+                        short productSeries = MBR_INFO_NAMEVERSION[0];
+                        short productNumber = MBR_INFO_NAMEVERSION[1];
                         short MBR_VER_HW = MBR_INFO_NAMEVERSION[2];
                         short MBR_VER_SW = MBR_INFO_NAMEVERSION[3];
                         string info;
-                        // Only a matching model with product series 10 is named as this device;
+                        // Only a matching series with product number 10 is named as this device;
                         // every other combination is reported as an unknown device.
-                        if (MBR_MODEL == DigiTHPGen2DataModel.MODULEINFO_PRODUCT_SERIES)
+                        if (productSeries == DigiTHPGen2DataModel.MODULEINFO_PRODUCT_SERIES)
                         {
-                            switch ((ushort)MBR_PRODUCT_SERIES)
+                            switch ((ushort)productNumber)
                             {
                                 case DigiTHPGen2DataModel.MODULEINFO_PRODUCT_NUMBER:
                                     info = Constant.CONST_DEVICE_DIGITHPGen2;

@@ -570,16 +570,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 							values[i] = (short)d.SHORT16_0;
 						}
 
-						short a1 = values[0];
-						short a2 = values[1];
+						short productSeries = values[0];
+						short productNumber = values[1];
 						short a3 = values[2];
 						short a4 = values[3];
 
 						String str;
 
-						if (a1 == Flex1000THDataModel.MODULEINFO_PRODUCT_SERIES)
+						if (productSeries == Flex1000THDataModel.MODULEINFO_PRODUCT_SERIES)
 						{
-							switch ((ushort)a2)
+							switch ((ushort)productNumber)
 							{
 								case Flex1000THDataModel.MODULEINFO_PRODUCT_NUMBER:
 									str = Constant.CONST_DEVICE_FLEX1000TH;

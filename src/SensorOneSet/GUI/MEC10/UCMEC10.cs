@@ -1223,8 +1223,8 @@ nudIHIC.Enabled = false;
                         SetCurrentStatus(Resources.ResourceManager.GetString("INFO_GET_DEVICE_NAMEVERSION_OK")
                             + "\t" + commResponse.errorText);
 
-                        // Layout: [0] a status flag, [1] the series, [2] and [3] two versions,
-                        // each packed as high byte and low byte.
+                        // Layout: [0] the product series, [1] the product number,
+                        // [2] and [3] two versions, each packed as high byte and low byte.
                         short[] deviceInfo = new short[MEC10DataModel.MBR_DEVICE_NAMEVERSION_NUM];
 
                         IList<DataUnion> dataList = commResponse.data;
@@ -1235,15 +1235,15 @@ nudIHIC.Enabled = false;
                         }
 
                         string deviceDesc;                       
-                        short statusFlag = deviceInfo[0];
-                        short series = deviceInfo[1];
+                        short productSeries = deviceInfo[0];
+                        short productNumber = deviceInfo[1];
                         
-                        // The known device name is used only when the flag equals
-                        // MODULEINFO_PRODUCT_SERIES and the series is 10. Anything else is
+                        // The known device name is used only when the product series equals
+                        // MODULEINFO_PRODUCT_SERIES and the product number is 10. Anything else is
                         // labelled unknown, but both versions are still appended.
-                        if (statusFlag == MEC10DataModel.MODULEINFO_PRODUCT_SERIES)
+                        if (productSeries == MEC10DataModel.MODULEINFO_PRODUCT_SERIES)
                         {
-                            switch ((ushort)series)
+                            switch ((ushort)productNumber)
                             {
                                 case MEC10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                     deviceDesc = Common.Constant.CONST_DEVICE_MEC10;

@@ -952,8 +952,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                             DataUnion mb = data[i];
                             values[i] = mb.SHORT16_0;
                         }
-                        short mi = values[0];
-                        short mii = values[1];
+                        short productSeries = values[0];
+                        short productNumber = values[1];
                         short hw = values[2];
                         short sw = values[3];
 
@@ -962,9 +962,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                         // The device constant is chosen only when the first register equals
                         // MODULEINFO_PRODUCT_SERIES and the second equals 20. Every other
                         // combination shows the unknown-device text.
-                        if (mi == MEC20DataModel.MODULEINFO_PRODUCT_SERIES)
+                        if (productSeries == MEC20DataModel.MODULEINFO_PRODUCT_SERIES)
                         {
-                            switch (mii)
+                            switch (productNumber)
                             {
                                 case 20:
                                     strInfo = Common.Constant.CONST_DEVICE_MEC20;
