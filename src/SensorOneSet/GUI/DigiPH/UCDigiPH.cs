@@ -804,7 +804,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 						IList<DataUnion> rData = commResponse.data;
 						for (int i = 0; i < rData.Count; i++)
 						{
-							DataUnion du = (DataUnion)rData[i];
+							DataUnion du = rData[i];
 							data[i] = du.SHORT16_0;
 						}
 
@@ -873,7 +873,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 						IList<DataUnion> rData = commResponse.data;
 						for (int i = 0; i < rData.Count; i++)
 						{
-							DataUnion du = (DataUnion)rData[i];
+							DataUnion du = rData[i];
 							data[i] = du.SHORT16_0;
 						}
 						// Word 0 is the year as it stands. Words 1 and 2 pack month/day and
@@ -913,7 +913,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 						IList<DataUnion> rData = commResponse.data;
 						for (int i = 0; i < rData.Count; i++)
 						{
-							DataUnion du = (DataUnion)rData[i];
+							DataUnion du = rData[i];
 							data[i] = du.SHORT16_0;
 						}
 						textBoxUsartAddress.Text = data[0].ToString();

@@ -245,7 +245,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
                                     DataUnion _data = list1[i1];
                                     writeData[i1] = _data.USHORT16_0;
                                 }
-                                writeStartAddress = (ushort)DigiTHPDataModel.MBR_SENSORDEF_SENSORTYPE;
+                                writeStartAddress = DigiTHPDataModel.MBR_SENSORDEF_SENSORTYPE;
                                 // Function code 16 (write multiple registers) is used even for a
                                 // single register.
                                 master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, writeStartAddress, writeData);
@@ -287,7 +287,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
                                     DataUnion _data = list1[i1];
                                     writeData[i1] = _data.USHORT16_0;
                                 }
-                                writeStartAddress = (ushort)DigiTHPDataModel.MBR_SENSORDEF_OUTPUTTYPE;
+                                writeStartAddress = DigiTHPDataModel.MBR_SENSORDEF_OUTPUTTYPE;
                                 master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, writeStartAddress, writeData);
                                 commResponse.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -328,7 +328,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
                                     writeData[i1] = _data.USHORT16_0;
                                 }
 
-                                writeStartAddress = (ushort)DigiTHPDataModel.MBR_SENSORDEF_TEMPRANGE;
+                                writeStartAddress = DigiTHPDataModel.MBR_SENSORDEF_TEMPRANGE;
                                 master.WriteMultipleRegisters((byte)deviceCommParams.modbusAddress, writeStartAddress, writeData);
                                 commResponse.errorText = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                                 commResponse.errorCode = 0;
@@ -367,7 +367,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
                                 for (int i1 = 0; i1 < DigiTHPDataModel.MBR_USART_NUM; i1++)
                                 {
                                     DataUnion _data = list1[i1];
-                                    writeData[i1] =(ushort) _data.USHORT16_0;
+                                    writeData[i1] = _data.USHORT16_0;
                                 }
                                 writeStartAddress = DigiTHPDataModel.MBR_USART_ADDRESS;
                                 // Saves the configured timeouts so they can be put back after this
@@ -464,7 +464,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
                                 for (int i1 = 0; i1 < DigiTHPDataModel.MBR_D_MODINFO_NUM; i1++)
                                 {
                                     DataUnion _data = list1[i1];
-                                    writeData[i1] = (ushort)_data.USHORT16_0;
+                                    writeData[i1] = _data.USHORT16_0;
                                 }
                                 writeStartAddress = DigiTHPDataModel.MBR_D_MODINFO_YYYY;
                                 // Timeouts are raised to 1000 ms around this block write and put

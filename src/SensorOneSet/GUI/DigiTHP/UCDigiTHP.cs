@@ -731,7 +731,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
                             for (int i = 0; i < mbRegValues.Count; i++)
                             {
                                 DataUnion regValue = mbRegValues[i];
-                                arrayNudDacCalib[i].Value = (decimal)regValue.USHORT16_0;
+                                arrayNudDacCalib[i].Value = regValue.USHORT16_0;
                             }
                         }
                         finally

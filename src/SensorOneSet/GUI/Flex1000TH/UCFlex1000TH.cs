@@ -561,13 +561,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 						// the product series constant, the second picks the model name (only 1000
 						// is known), and the last two are versions with the major part in the high
 						// byte and the minor part in the low byte.
-						short[] values = new short[(int)Flex1000THDataModel.MBR_DEVICE_NAMEVERSION_NUM];
+						short[] values = new short[Flex1000THDataModel.MBR_DEVICE_NAMEVERSION_NUM];
 						
 						IList<DataUnion> datas = commResponse.data;
 						for(int i=0; i< datas.Count; i++)
 						{
-							DataUnion d = (DataUnion)datas[i];
-							values[i] = (short)d.SHORT16_0;
+							DataUnion d = datas[i];
+							values[i] = d.SHORT16_0;
 						}
 
 						short productSeries = values[0];
@@ -624,8 +624,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 						IList<DataUnion> datas = commResponse.data;
 						for(int i=0; i< datas.Count; i++)
 						{
-							DataUnion d = (DataUnion)datas[i];
-							values[i] = (short)d.SHORT16_0;
+							DataUnion d = datas[i];
+							values[i] = d.SHORT16_0;
 						}
 						
 						String str;
@@ -665,13 +665,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 					{
 						SetCurrentStatus(Resources.ResourceManager.GetString("INFO_GET_USART_OK") + "\t" + commResponse.errorText);
 						
-						short[] values = new short[(int)Flex1000THDataModel.MBR_USART_NUM];
+						short[] values = new short[Flex1000THDataModel.MBR_USART_NUM];
 						
 						IList<DataUnion> datas = commResponse.data;
 						for(int i=0; i< datas.Count; i++)
 						{
-							DataUnion d = (DataUnion)datas[i];
-							values[i] = (short)d.SHORT16_0;
+							DataUnion d = datas[i];
+							values[i] = d.SHORT16_0;
 						}
 						
 						// Register order is address, baud rate code, protocol code, parity code,

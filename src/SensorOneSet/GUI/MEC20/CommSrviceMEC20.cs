@@ -397,11 +397,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                             OnMessageSend(this, new MessageEventArgs(commResponse));
                             break; 
 
-                        // Reads REG_AQPARAMTYPE_NUM registers from REG_SNRUSRCFG_AQ0PARAMTYPE. The
-                        // count is cast to ushort here and to int for the write array below.
+                        // Reads REG_AQPARAMTYPE_NUM registers from REG_SNRUSRCFG_AQ0PARAMTYPE.
                         case ENUM_COMMAND_MEC20.GET_AQPARAMTYPE:
                             registers = master.ReadHoldingRegisters((byte)deviceCommParams.modbusAddress, MEC20DataModel.REG_SNRUSRCFG_AQ0PARAMTYPE,
-                                (ushort)MEC20DataModel.REG_AQPARAMTYPE_NUM);
+                                MEC20DataModel.REG_AQPARAMTYPE_NUM);
                             DataUnion HCHODataCalib;
                             for (int i = 0; i < MEC20DataModel.REG_AQPARAMTYPE_NUM; i++)
                             {
@@ -417,7 +416,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
                             // Builds the write for the same block that GET_AQPARAMTYPE reads, with
                             // the usual fill rule: short data leaves zeros and long data fails
                             // before the write.
-                            ushort[] reqHCHOCalib = new ushort[(int)MEC20DataModel.REG_AQPARAMTYPE_NUM];
+                            ushort[] reqHCHOCalib = new ushort[MEC20DataModel.REG_AQPARAMTYPE_NUM];
                             for (int i = 0; i < commRequest.data.Count; i++)
                             {
                                 reqHCHOCalib[i] = commRequest.data[i].USHORT16_0;
