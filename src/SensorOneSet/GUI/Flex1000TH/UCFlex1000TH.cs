@@ -561,27 +561,27 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 						// the product series constant, the second picks the model name (only 1000
 						// is known), and the last two are versions with the major part in the high
 						// byte and the minor part in the low byte.
-						short[] values = new short[(int)Flex1000THDataModel.MBR_DEVICE_NAMEVERSION_NUM];
+						short[] values = new short[Flex1000THDataModel.MBR_DEVICE_NAMEVERSION_NUM];
 						
 						IList<DataUnion> datas = commResponse.data;
 						for(int i=0; i< datas.Count; i++)
 						{
-							DataUnion d = (DataUnion)datas[i];
-							values[i] = (short)d.SHORT16_0;
+							DataUnion d = datas[i];
+							values[i] = d.SHORT16_0;
 						}
 
-						short a1 = values[0];
-						short a2 = values[1];
+						short productSeries = values[0];
+						short productNumber = values[1];
 						short a3 = values[2];
 						short a4 = values[3];
 
 						String str;
 
-						if (a1 == Flex1000THDataModel.MODULEINFO_PRODUCT_SERIES)
+						if (productSeries == Flex1000THDataModel.MODULEINFO_PRODUCT_SERIES)
 						{
-							switch ((ushort)a2)
+							switch ((ushort)productNumber)
 							{
-								case 1000:
+								case Flex1000THDataModel.MODULEINFO_PRODUCT_NUMBER:
 									str = Constant.CONST_DEVICE_FLEX1000TH;
 									break;
 								
@@ -624,8 +624,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 						IList<DataUnion> datas = commResponse.data;
 						for(int i=0; i< datas.Count; i++)
 						{
-							DataUnion d = (DataUnion)datas[i];
-							values[i] = (short)d.SHORT16_0;
+							DataUnion d = datas[i];
+							values[i] = d.SHORT16_0;
 						}
 						
 						String str;
@@ -665,13 +665,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 					{
 						SetCurrentStatus(Resources.ResourceManager.GetString("INFO_GET_USART_OK") + "\t" + commResponse.errorText);
 						
-						short[] values = new short[(int)Flex1000THDataModel.MBR_USART_NUM];
+						short[] values = new short[Flex1000THDataModel.MBR_USART_NUM];
 						
 						IList<DataUnion> datas = commResponse.data;
 						for(int i=0; i< datas.Count; i++)
 						{
-							DataUnion d = (DataUnion)datas[i];
-							values[i] = (short)d.SHORT16_0;
+							DataUnion d = datas[i];
+							values[i] = d.SHORT16_0;
 						}
 						
 						// Register order is address, baud rate code, protocol code, parity code,
