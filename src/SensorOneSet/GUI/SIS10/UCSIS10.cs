@@ -122,15 +122,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			// start does not reuse the same selection without it being chosen again.
 			this.deviceCommParams = GlobalData.SelectedDeviceCommParams;
 			GlobalData.SelectedDeviceCommParams = null;
-			bool flag = this.deviceCommParams == null;
 			// With no preselection the user must pick the parameters; cancelling the dialog
 			// returns before anything is created, and the buttons stay in the stopped state.
-			if (flag)
+			if (this.deviceCommParams == null)
 			{
 				FormDeviceCommParams formDeviceCommParams = new FormDeviceCommParams();
 				DialogResult dialogResult = formDeviceCommParams.ShowDialog();
-				bool flag2 = dialogResult != DialogResult.OK;
-				if (flag2)
+				if (dialogResult != DialogResult.OK)
 				{
 					return;
 				}
@@ -148,8 +146,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			// on the worker thread, so resource lookups made on that thread follow the chosen
 			// language.
 			int languageIdx = Com.DrasaRen.SensorOneSet.Properties.Settings.Default.LANGUAGE_IDX;
-			bool flag3 = languageIdx == 0;
-			if (flag3)
+			if (languageIdx == 0)
 			{
 				thread.CurrentUICulture = new CultureInfo("zh-CN");
 			}
@@ -361,8 +358,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			// The reply's integer command is cast to ENUM_COMMAND_SIS10; values without a case
 			// fall through the switch and only affect the colour.
 			ENUM_COMMAND_SIS10 command = (ENUM_COMMAND_SIS10)commResponse.command;
-			bool flag = commResponse.errorCode != 0;
-			if (flag)
+			if (commResponse.errorCode != 0)
 			{
 				this.textBoxCurrentStatus.BackColor = Color.Red;
 			}
@@ -376,8 +372,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// conductivity, salinity, N, P, K and permittivity.
 				case ENUM_COMMAND_SIS10.GET_MEASVALUE:
 				{
-					bool flag4 = commResponse.errorCode != 0;
-					if (flag4)
+					if (commResponse.errorCode != 0)
 					{
 						string str = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_MEASVALUE_FAIL");
 						this.SetCurrentStatus(str + "\t" + commResponse.errorText);
@@ -397,21 +392,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 						// unit label is rewritten together with the value, so label and number
 						// always match.
 						float num = (float)rawValue;
-						bool flag5 = this.ecUnit == SIS10DataModel.ECUNIT_US_CM;
-						if (flag5)
+						if (this.ecUnit == SIS10DataModel.ECUNIT_US_CM)
 						{
 							this.textBoxECTempCalibed.Text = num.ToString("0");
 							this.labelECUnit.Text = "uS/cm";
 						}
-						bool flag6 = this.ecUnit == SIS10DataModel.ECUNIT_DS_M;
-						if (flag6)
+						if (this.ecUnit == SIS10DataModel.ECUNIT_DS_M)
 						{
 							num /= 1000f;
 							this.textBoxECTempCalibed.Text = num.ToString("0.000");
 							this.labelECUnit.Text = "dS/m";
 						}
-						bool flag7 = this.ecUnit == SIS10DataModel.ECUNIT_MS_CM;
-						if (flag7)
+						if (this.ecUnit == SIS10DataModel.ECUNIT_MS_CM)
 						{
 							num /= 1000f;
 							this.textBoxECTempCalibed.Text = num.ToString("0.000");
@@ -422,22 +414,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 						rawValue = commResponse.data[3].SHORT16_0;
 						float num2 = (float)rawValue;
 
-						bool flag8 = this.saltUnit == SIS10DataModel.SALTUNIT_MG_L;
-						if (flag8)
+						if (this.saltUnit == SIS10DataModel.SALTUNIT_MG_L)
 						{
 							this.textBoxSalt.Text = num2.ToString("0");
 							this.labelSaltUnit.Text = "mg/L";
 						}
-						bool flag9 = this.saltUnit == SIS10DataModel.SALTUNIT_PPM;
-						if (flag9)
+						if (this.saltUnit == SIS10DataModel.SALTUNIT_PPM)
 						{
 							// The ppm branch formats the unscaled raw value with three decimals,
 							// so raw 420 appears as "420.000".
 							this.textBoxSalt.Text = num2.ToString("0.000");
 							this.labelSaltUnit.Text = "ppm";
 						}
-						bool flag10 = this.saltUnit == SIS10DataModel.SALTUNIT_PPT;
-						if (flag10)
+						if (this.saltUnit == SIS10DataModel.SALTUNIT_PPT)
 						{
 							// The ppt branch divides by 1000, so raw 420 appears as "0.420".
 							num2 /= 1000f;
@@ -463,8 +452,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// both are selected by value in their combo boxes.
 				case ENUM_COMMAND_SIS10.GET_SOILTYPE:
 				{
-					bool flag12 = commResponse.errorCode != 0;
-					if (flag12)
+					if (commResponse.errorCode != 0)
 					{
 						string str2 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_SOILTYPE_FAIL");
 						string text = str2 + "\t" + commResponse.errorText;
@@ -498,8 +486,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// soil type is then re-read either way.
 				case ENUM_COMMAND_SIS10.SET_SOILTYPE:
 				{
-					bool flag15 = commResponse.errorCode != 0;
-					if (flag15)
+					if (commResponse.errorCode != 0)
 					{
 						string str4 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_SOILTYPE_FAIL");
 						string text3 = str4 + "\t" + commResponse.errorText;
@@ -519,8 +506,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// Coefficient reply: four unsigned units for N, P, K and salt, shown unscaled.
 				case ENUM_COMMAND_SIS10.GET_COFF_NPK:
 				{
-					bool flag18 = commResponse.errorCode != 0;
-					if (flag18)
+					if (commResponse.errorCode != 0)
 					{
 						string str6 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_COFFNPK_FAIL");
 						string text5 = str6 + "\t" + commResponse.errorText;
@@ -545,8 +531,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				}
 				case ENUM_COMMAND_SIS10.SET_COFF_NPK:
 				{
-					bool flag21 = commResponse.errorCode != 0;
-					if (flag21)
+					if (commResponse.errorCode != 0)
 					{
 						string str8 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_COFFNPK_FAIL");
 						string text7 = str8 + "\t" + commResponse.errorText;
@@ -567,8 +552,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// decimals; raw -50 is shown as "-0.50".
 				case ENUM_COMMAND_SIS10.GET_TEMPCALIB:
 				{
-					bool flag24 = commResponse.errorCode != 0;
-					if (flag24)
+					if (commResponse.errorCode != 0)
 					{
 						this.SetCurrentStatus("读取温度校准失败\t" + commResponse.errorText);
 					}
@@ -583,8 +567,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				}
 				case ENUM_COMMAND_SIS10.SET_TEMPCALIB:
 				{
-					bool flag25 = commResponse.errorCode != 0;
-					if (flag25)
+					if (commResponse.errorCode != 0)
 					{
 						string text9 = "设置温度校准失败\t" + commResponse.errorText;
 						MessageBox.Show(text9);
@@ -605,8 +588,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// arrayEpCalibSeg[i], so the reply must not contain more than five units.
 				case ENUM_COMMAND_SIS10.GET_EPCALIBSEG:
 				{
-					bool flag26 = commResponse.errorCode != 0;
-					if (flag26)
+					if (commResponse.errorCode != 0)
 					{
 						string str10 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEG_FAIL");
 						string text11 = str10 + "\t" + commResponse.errorText;
@@ -620,8 +602,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 						// When "keep coefficients" is checked, the reply is acknowledged in the
 						// status line but the table is left as typed, and a locked-table message
 						// box is shown instead.
-						bool flag27 = !this.checkBoxKeepCoffs.Checked;
-						if (flag27)
+						if (!this.checkBoxKeepCoffs.Checked)
 						{
 							for (int i = 0; i < commResponse.data.Count; i++)
 							{
@@ -640,8 +621,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				}
 				case ENUM_COMMAND_SIS10.SET_EPCALIBSEG:
 				{
-					bool flag30 = commResponse.errorCode != 0;
-					if (flag30)
+					if (commResponse.errorCode != 0)
 					{
 						string str12 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEG_FAIL");
 						string text13 = str12 + "\t" + commResponse.errorText;
@@ -665,8 +645,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// The keep-coefficients check works as it does for the boundaries.
 				case ENUM_COMMAND_SIS10.GET_EPCALIBSEGCOFF:
 				{
-					bool flag32 = commResponse.errorCode != 0;
-					if (flag32)
+					if (commResponse.errorCode != 0)
 					{
 						string str14 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEGCOFF_FAIL");
 						string text15 = str14 + "\t" + commResponse.errorText;
@@ -677,8 +656,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 						string str15 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEGCOFF_OK");
 						string text16 = str15 + "\t" + commResponse.errorText;
 						this.SetCurrentStatus(text16);
-						bool flag33 = !this.checkBoxKeepCoffs.Checked;
-						if (flag33)
+						if (!this.checkBoxKeepCoffs.Checked)
 						{
 							for (int j = 0; j < commResponse.data.Count; j += 2)
 							{
@@ -707,8 +685,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				}
 				case ENUM_COMMAND_SIS10.SET_EPCALIBSEGCOFF:
 				{
-					bool flag36 = commResponse.errorCode != 0;
-					if (flag36)
+					if (commResponse.errorCode != 0)
 					{
 						string str16 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEGCOFF_FAIL");
 						string text17 = str16 + "\t" + commResponse.errorText;
@@ -732,8 +709,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// themselves count as in range.
 				case ENUM_COMMAND_SIS10.GET_ENGCALIBAIR:
 				{
-					bool flag38 = commResponse.errorCode != 0;
-					if (flag38)
+					if (commResponse.errorCode != 0)
 					{
 						this.SetCurrentStatus("读取空气标定失败\t" + commResponse.errorText);
 					}
@@ -741,8 +717,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					{
 						ushort rawValue = commResponse.data[0].USHORT16_0;
 						this.textBoxCalibAir.Text = rawValue.ToString();
-						bool flag39 = rawValue > SIS10DataModel.FACTORY_AD_AIR_HIGH || rawValue < SIS10DataModel.FACTORY_AD_AIR_LOW;
-						if (flag39)
+						if (rawValue > SIS10DataModel.FACTORY_AD_AIR_HIGH || rawValue < SIS10DataModel.FACTORY_AD_AIR_LOW)
 						{
 							this.textBoxCalibAir.BackColor = Color.Yellow;
 						}
@@ -756,8 +731,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				}
 				case ENUM_COMMAND_SIS10.SET_ENGCALIBAIR:
 				{
-					bool flag40 = commResponse.errorCode != 0;
-					if (flag40)
+					if (commResponse.errorCode != 0)
 					{
 						string text19 = "设置空气标定失败\t" + commResponse.errorText;
 						MessageBox.Show(text19);
@@ -778,8 +752,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// FACTORY_AD_WATER_LOW..FACTORY_AD_WATER_HIGH the same way as the air value.
 				case ENUM_COMMAND_SIS10.GET_ENGCALIBWATER:
 				{
-					bool flag41 = commResponse.errorCode != 0;
-					if (flag41)
+					if (commResponse.errorCode != 0)
 					{
 						this.SetCurrentStatus("读取纯水标定失败\t" + commResponse.errorText);
 					}
@@ -787,8 +760,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					{
 						ushort rawValue = commResponse.data[0].USHORT16_0;
 						this.textBoxCalibWater.Text = rawValue.ToString();
-						bool flag42 = rawValue > SIS10DataModel.FACTORY_AD_WATER_HIGH || rawValue < SIS10DataModel.FACTORY_AD_WATER_LOW;
-						if (flag42)
+						if (rawValue > SIS10DataModel.FACTORY_AD_WATER_HIGH || rawValue < SIS10DataModel.FACTORY_AD_WATER_LOW)
 						{
 							this.textBoxCalibWater.BackColor = Color.Yellow;
 						}
@@ -802,8 +774,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				}
 				case ENUM_COMMAND_SIS10.SET_ENGCALIBWATER:
 				{
-					bool flag43 = commResponse.errorCode != 0;
-					if (flag43)
+					if (commResponse.errorCode != 0)
 					{
 						string text21 = "设置纯水标定失败\t" + commResponse.errorText;
 						MessageBox.Show(text21);
@@ -823,8 +794,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// Value members.
 				case ENUM_COMMAND_SIS10.GET_SENSORTYPE:
 				{
-					bool flag44 = commResponse.errorCode != 0;
-					if (flag44)
+					if (commResponse.errorCode != 0)
 					{
 						this.SetCurrentStatus("读取传感器类型失败\t" + commResponse.errorText);
 					}
@@ -838,8 +808,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				}
 				case ENUM_COMMAND_SIS10.SET_SENSORTYPE:
 				{
-					bool flag45 = commResponse.errorCode != 0;
-					if (flag45)
+					if (commResponse.errorCode != 0)
 					{
 						string text23 = "设置传感器类型失败\t" + commResponse.errorText;
 						MessageBox.Show(text23);
@@ -857,8 +826,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// Output type is selected by value in the same way.
 				case ENUM_COMMAND_SIS10.GET_OUTPUTTYPE:
 				{
-					bool flag46 = commResponse.errorCode != 0;
-					if (flag46)
+					if (commResponse.errorCode != 0)
 					{
 						this.SetCurrentStatus("读取输出类型失败\t" + commResponse.errorText);
 					}
@@ -872,8 +840,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				}
 				case ENUM_COMMAND_SIS10.SET_OUTPUTTYPE:
 				{
-					bool flag47 = commResponse.errorCode != 0;
-					if (flag47)
+					if (commResponse.errorCode != 0)
 					{
 						string text25 = "设置输出类型失败\t" + commResponse.errorText;
 						MessageBox.Show(text25);
@@ -890,8 +857,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				}
 				case ENUM_COMMAND_SIS10.GET_MSUPPERRANGE:
 				{
-					bool flag48 = commResponse.errorCode != 0;
-					if (flag48)
+					if (commResponse.errorCode != 0)
 					{
 						this.SetCurrentStatus("读取最大含水量失败\t" + commResponse.errorText);
 					}
@@ -907,8 +873,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// and must be refreshed with its Get button.
 				case ENUM_COMMAND_SIS10.SET_MSUPPERRANGE:
 				{
-					bool flag49 = commResponse.errorCode != 0;
-					if (flag49)
+					if (commResponse.errorCode != 0)
 					{
 						string text27 = "设置最大含水量失败\t" + commResponse.errorText;
 						MessageBox.Show(text27);
@@ -925,8 +890,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// EC upper range is selected by value in comboBoxECUpperRange.
 				case ENUM_COMMAND_SIS10.GET_ECUPPERRANGE:
 				{
-					bool flag50 = commResponse.errorCode != 0;
-					if (flag50)
+					if (commResponse.errorCode != 0)
 					{
 						this.SetCurrentStatus("读取最大电导率失败\t" + commResponse.errorText);
 					}
@@ -940,8 +904,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				}
 				case ENUM_COMMAND_SIS10.SET_ECUPPERRANGE:
 				{
-					bool flag51 = commResponse.errorCode != 0;
-					if (flag51)
+					if (commResponse.errorCode != 0)
 					{
 						string text29 = "设置最大电导率失败\t" + commResponse.errorText;
 						MessageBox.Show(text29);
@@ -959,8 +922,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// Compensation setting is selected by value; the write reply below re-reads it.
 				case ENUM_COMMAND_SIS10.GET_VWCECCOMPENSATE:
 				{
-					bool flag52 = commResponse.errorCode != 0;
-					if (flag52)
+					if (commResponse.errorCode != 0)
 					{
 						this.SetCurrentStatus("读取水分电导率补偿失败\t" + commResponse.errorText);
 					}
@@ -974,8 +936,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				}
 				case ENUM_COMMAND_SIS10.SET_VWCECCOMPENSATE:
 				{
-					bool flag53 = commResponse.errorCode != 0;
-					if (flag53)
+					if (commResponse.errorCode != 0)
 					{
 						string text31 = "设置水分电导率补偿失败\t" + commResponse.errorText;
 						MessageBox.Show(text31);
@@ -994,8 +955,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// re-reads it.
 				case ENUM_COMMAND_SIS10.GET_TEMPSENSORSEL:
 				{
-					bool flag54 = commResponse.errorCode != 0;
-					if (flag54)
+					if (commResponse.errorCode != 0)
 					{
 						this.SetCurrentStatus("读取温度传感器选择失败\t" + commResponse.errorText);
 					}
@@ -1009,8 +969,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				}
 				case ENUM_COMMAND_SIS10.SET_TEMPSENSORSEL:
 				{
-					bool flag55 = commResponse.errorCode != 0;
-					if (flag55)
+					if (commResponse.errorCode != 0)
 					{
 						string text33 = "设置温度传感器选择失败\t" + commResponse.errorText;
 						MessageBox.Show(text33);
@@ -1029,8 +988,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// box, both unscaled.
 				case ENUM_COMMAND_SIS10.GET_FACTORYRAWAD:
 				{
-					bool flag56 = commResponse.errorCode != 0;
-					if (flag56)
+					if (commResponse.errorCode != 0)
 					{
 						this.SetCurrentStatus("读取工厂原始AD失败\t" + commResponse.errorText);
 					}
@@ -1050,8 +1008,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// re-read both values.
 				case ENUM_COMMAND_SIS10.SET_ECCALIB:
 				{
-					bool flag60 = commResponse.errorCode != 0;
-					if (flag60)
+					if (commResponse.errorCode != 0)
 					{
 						string text35 = "设置EC标定失败\t" + commResponse.errorText;
 						MessageBox.Show(text35);
@@ -1070,8 +1027,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// data[1] the box for index 1, matching the channel numbers that SetECCalib sends.
 				case ENUM_COMMAND_SIS10.GET_ECCALIB:
 				{
-					bool flag61 = commResponse.errorCode != 0;
-					if (flag61)
+					if (commResponse.errorCode != 0)
 					{
 						this.SetCurrentStatus("读取EC校准值失败\t" + commResponse.errorText);
 					}
@@ -1090,8 +1046,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// are each shown as a high-byte.low-byte version.
 				case ENUM_COMMAND_SIS10.GET_DEVICE_NAMEVERSION:
 				{
-					bool flag63 = commResponse.errorCode != 0;
-					if (flag63)
+					if (commResponse.errorCode != 0)
 					{
 						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_DEVICE_NAMEVERSION_FAIL") + "\t" + commResponse.errorText);
 					}
@@ -1112,8 +1067,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 						short num3 = array[2];
 						short num4 = array[3];
 						string text37;
-						bool flag64 = num == SIS10DataModel.MODULEINFO_PRODUCT_SERIES && (ushort)num2 == 10;
-						if (flag64)
+						if (num == SIS10DataModel.MODULEINFO_PRODUCT_SERIES && (ushort)num2 == 10)
 						{
 							text37 = Constant.CONST_DEVICE_SIS10;
 						}
@@ -1139,8 +1093,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// the serial number.
 				case ENUM_COMMAND_SIS10.GET_MODINFO:
 				{
-					bool flag65 = commResponse.errorCode != 0;
-					if (flag65)
+					if (commResponse.errorCode != 0)
 					{
 						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_MODINFO_FAIL") + "\t" + commResponse.errorText);
 					}
@@ -1172,8 +1125,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// re-reads the module info.
 				case ENUM_COMMAND_SIS10.SET_MODINFO:
 				{
-					bool flag66 = commResponse.errorCode != 0;
-					if (flag66)
+					if (commResponse.errorCode != 0)
 					{
 						this.SetCurrentStatusAndShowMessage(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_SET_MODINFO_FAIL") + "\t" + commResponse.errorText);
 					}
@@ -1189,8 +1141,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// buttonSetUsart_Click sends them in this same order.
 				case ENUM_COMMAND_SIS10.GET_USART:
 				{
-					bool flag67 = commResponse.errorCode != 0;
-					if (flag67)
+					if (commResponse.errorCode != 0)
 					{
 						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_USART_FAIL") + "\t" + commResponse.errorText);
 					}
@@ -1221,8 +1172,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// session's own port parameters in deviceCommParams are not updated here.
 				case ENUM_COMMAND_SIS10.SET_USART:
 				{
-					bool flag68 = commResponse.errorCode != 0;
-					if (flag68)
+					if (commResponse.errorCode != 0)
 					{
 						this.SetCurrentStatusAndShowMessage(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_SET_USART_FAIL") + "\t" + commResponse.errorText);
 					}
@@ -1237,8 +1187,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				// parameter is re-read whatever the result.
 				case ENUM_COMMAND_SIS10.SET_DEBUGENABLE_PASSWORD:
 				{
-					bool flag69 = commResponse.errorCode != 0;
-					if (flag69)
+					if (commResponse.errorCode != 0)
 					{
 						string text38 = "设置解锁失败\t" + commResponse.errorText;
 						this.SetCurrentStatus(text38);
@@ -1268,8 +1217,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			for (int i = 0; i < Constant.commBaudrate.Count; i++)
 			{
 				dataItem = (DataItem)Constant.commBaudrate[i];
-				bool flag = dataItem.value == this.deviceCommParams.commBaudrate;
-				if (flag)
+				if (dataItem.value == this.deviceCommParams.commBaudrate)
 				{
 					break;
 				}
@@ -1278,8 +1226,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			for (int j = 0; j < Constant.commProtocol.Count; j++)
 			{
 				dataItem = (DataItem)Constant.commProtocol[j];
-				bool flag2 = dataItem.value == this.deviceCommParams.commProtocol;
-				if (flag2)
+				if (dataItem.value == this.deviceCommParams.commProtocol)
 				{
 					break;
 				}
@@ -1288,8 +1235,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			for (int k = 0; k < Constant.commDatabits.Count; k++)
 			{
 				dataItem = (DataItem)Constant.commDatabits[k];
-				bool flag3 = dataItem.value == this.deviceCommParams.commDatabits;
-				if (flag3)
+				if (dataItem.value == this.deviceCommParams.commDatabits)
 				{
 					break;
 				}
@@ -1298,8 +1244,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			for (int l = 0; l < Constant.commParity.Count; l++)
 			{
 				dataItem = (DataItem)Constant.commParity[l];
-				bool flag4 = dataItem.value == (int)this.deviceCommParams.commParity;
-				if (flag4)
+				if (dataItem.value == (int)this.deviceCommParams.commParity)
 				{
 					break;
 				}
@@ -1308,8 +1253,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			for (int m = 0; m < Constant.commStopbits.Count; m++)
 			{
 				dataItem = (DataItem)Constant.commStopbits[m];
-				bool flag5 = dataItem.value == (int)this.deviceCommParams.commStopbits;
-				if (flag5)
+				if (dataItem.value == (int)this.deviceCommParams.commStopbits)
 				{
 					break;
 				}
@@ -1337,8 +1281,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void buttonGetDeviceInfo_Click(object sender, EventArgs e)
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -1359,8 +1302,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 		private void buttonGetModInfo_Click(object sender, EventArgs e)
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -1380,8 +1322,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 		private void buttonGetUsart_Click(object sender, EventArgs e)
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -1406,8 +1347,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void buttonSetUsart_Click(object sender, EventArgs e)
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -1463,8 +1403,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					num = ushort.Parse(this.textBoxUsartResponseDelay.Text.Trim());
 					// Response delay is limited to 0..250; 251 shows the range message and nothing
 					// is sent.
-					bool flag2 = num > 250;
-					if (flag2)
+					if (num > 250)
 					{
 						MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("VALIDATE_RESPONSEDELAY"));
 						return;
@@ -1482,8 +1421,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					num = ushort.Parse(this.textBoxUsartActiveOutputInterval.Text.Trim());
 					// Active-output interval uses the same 0..250 limit.
-					bool flag3 = num > 250;
-					if (flag3)
+					if (num > 250)
 					{
 						MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("VALIDATE_ACTIVEOUTPUTINTERVAL"));
 						return;
@@ -1517,8 +1455,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			string text = this.textBoxDeviceSerNo.Text.Trim();
 			// An empty serial box falls back to the literal "1068", which is then incremented like
 			// any other value, giving 1069.
-			bool flag = text.Equals("");
-			if (flag)
+			if (text.Equals(""))
 			{
 				string text2;
 				this.textBoxDeviceSerNo.Text = text2 = "1068";
@@ -1553,8 +1490,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void SetModInfo()
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -1600,8 +1536,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 		private void buttonGetChnlParams_Click(object sender, EventArgs e)
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -1616,8 +1551,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		public void Stop()
 		{
-			bool flag = this.commService != null;
-			if (flag)
+			if (this.commService != null)
 			{
 				// RequestStop is only called when a service exists, so Stop can be called again
 				// safely after the session has ended.
@@ -1657,8 +1591,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		{
 			Control result = null;
 			IntPtr focus = UCSIS10.GetFocus();
-			bool flag = focus != IntPtr.Zero;
-			if (flag)
+			if (focus != IntPtr.Zero)
 			{
 				result = Control.FromHandle(focus);
 			}
@@ -1677,8 +1610,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 		private void buttonGetMSV_Click(object sender, EventArgs e)
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -1699,8 +1631,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 		private void buttonRefreshAllParams_Click(object sender, EventArgs e)
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -1710,8 +1641,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 		private void buttonUnlock_Click(object sender, EventArgs e)
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -1765,8 +1695,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void SetSensorType()
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -1814,8 +1743,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void SetOutputType()
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -1880,8 +1808,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void SetMSUpperRange()
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -1912,8 +1839,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void SetECUpperRange()
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -2013,8 +1939,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void SetECCalib(short ecIdx, ushort value)
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -2074,8 +1999,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void SetCalibAir()
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -2102,8 +2026,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void SetAir()
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -2140,8 +2063,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void SetWater()
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -2189,8 +2111,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void SetCalibWater()
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -2233,8 +2154,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void SetSoilType()
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -2287,8 +2207,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void SetTempCalib()
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -2429,8 +2348,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private bool SetEpsilonCalibSeg()
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 				return false;
@@ -2448,21 +2366,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					for (int i = 0; i < this.arrayEpCalibSeg.Length; i++)
 					{
 						float num2 = float.Parse(this.arrayEpCalibSeg[i].Text.Trim());
-						bool flag2 = num2 < 0f;
-						if (flag2)
+						if (num2 < 0f)
 						{
 							throw new Exception(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_SEGMENT_GT_0Pt88"));
 						}
 						// The upper limit is 81.88; a boundary equal to it is accepted.
-						bool flag3 = num2 > 81.88;
-						if (flag3)
+						if (num2 > 81.88)
 						{
 							throw new Exception(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_SEGMENT_LT_81Pt88"));
 						}
 						// Boundaries must strictly increase: 5, 10, 10 fails at the third value
 						// with the disorder message.
-						bool flag4 = num2 > num;
-						if (flag4)
+						if (num2 > num)
 						{
 							num = num2;
 						}
@@ -2567,8 +2482,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void SetVwcEcCompensate()
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -2618,8 +2532,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void SetTempSensorSel()
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -2658,8 +2571,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private void SetCoffNPK()
 		{
-			bool flag = !this.IsRunning();
-			if (flag)
+			if (!this.IsRunning())
 			{
 				MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
 			}
@@ -2669,8 +2581,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				try
 				{
 					coffN = ushort.Parse(this.textBoxCoffN.Text.Trim());
-					bool flag2 = coffN < 1 || coffN > 100;
-					if (flag2)
+					if (coffN < 1 || coffN > 100)
 					{
 						MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_COFF_N_RANGE"));
 						return;
@@ -2685,8 +2596,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				try
 				{
 					coffP = ushort.Parse(this.textBoxCoffP.Text.Trim());
-					bool flag3 = coffP < 1 || coffP > 100;
-					if (flag3)
+					if (coffP < 1 || coffP > 100)
 					{
 						MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_COFF_P_RANGE"));
 						return;
@@ -2701,8 +2611,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				try
 				{
 					coffK = ushort.Parse(this.textBoxCoffK.Text.Trim());
-					bool flag4 = coffK < 1 || coffK > 100;
-					if (flag4)
+					if (coffK < 1 || coffK > 100)
 					{
 						MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_COFF_K_RANGE"));
 						return;
@@ -2717,8 +2626,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				try
 				{
 					coffSalt = ushort.Parse(this.textBoxCoffSALT.Text.Trim());
-					bool flag5 = coffSalt < 20 || coffSalt > 100;
-					if (flag5)
+					if (coffSalt < 20 || coffSalt > 100)
 					{
 						MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_COFF_SALT_RANGE"));
 						return;
