@@ -1,7 +1,9 @@
 using Com.DrasaRen.MSOneSet.Common;
 using Com.DrasaRen.MSOneSet.GUI.Flex2100;
 using Com.DrasaRen.MSOneSet.GUI.MEC10;
+using Com.DrasaRen.MSOneSet.GUI.MEC20;
 using Com.DrasaRen.MSOneSet.GUI.MS10;
+using Com.DrasaRen.MSOneSet.GUI.MS20;
 using Com.DrasaRen.MSOneSet.GUI.MT10;
 using Com.DrasaRen.MSOneSet.GUI.MT10NOEC;
 using Com.DrasaRen.MSOneSet.GUI.LWS10;
@@ -179,10 +181,10 @@ namespace Com.DrasaRen.MSOneSet.GUI
                                             {
                                                 switch (msProductType)
                                                 {
-                                                    case 10:
+                                                    case MS10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                                         deviceCommParams.deviceName = Constant.CONST_DEVICE_MS10;
                                                         break;
-                                                    case 20:
+                                                    case MS20DataModel.MODULEINFO_PRODUCT_NUMBER:
                                                         deviceCommParams.deviceName = Constant.CONST_DEVICE_MS20;
                                                         break;
                                                     default:
@@ -194,10 +196,10 @@ namespace Com.DrasaRen.MSOneSet.GUI
                                             {
                                                 switch (msProductType)
                                                 {
-                                                    case 10:
+                                                    case MEC10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                                         deviceCommParams.deviceName = Constant.CONST_DEVICE_MEC10;
                                                         break;
-                                                    case 20:
+                                                    case MEC20DataModel.MODULEINFO_PRODUCT_NUMBER:
                                                         deviceCommParams.deviceName = Constant.CONST_DEVICE_MEC20;
                                                         break;
                                                     default:
@@ -209,7 +211,7 @@ namespace Com.DrasaRen.MSOneSet.GUI
                                             {
                                                 switch (msProductType)
                                                 {
-                                                    case 2100:
+                                                    case Flex2100DataModel.MODULEINFO_PRODUCT_NUMBER:
                                                         deviceCommParams.deviceName = Constant.CONST_DEVICE_ALS10;
                                                         break;
                                                     default:
@@ -221,7 +223,7 @@ namespace Com.DrasaRen.MSOneSet.GUI
                                             {
                                                 switch (msProductType)
                                                 {
-                                                    case 10:
+                                                    case MT10NOECDataModel.MODULEINFO_PRODUCT_NUMBER:
                                                         deviceCommParams.deviceName = Constant.CONST_DEVICE_MT10NOEC;
                                                         break;
                                                     default:
@@ -233,7 +235,7 @@ namespace Com.DrasaRen.MSOneSet.GUI
                                             {
                                                 switch (msProductType)
                                                 {
-                                                    case 10:
+                                                    case MT10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                                         deviceCommParams.deviceName = Constant.CONST_DEVICE_MT10;
                                                         break;
                                                     default:
@@ -245,7 +247,7 @@ namespace Com.DrasaRen.MSOneSet.GUI
                                             {
                                                 switch (msProductType)
                                                 {
-                                                    case 10:
+                                                    case DigiTHPDataModel.MODULEINFO_PRODUCT_NUMBER:
                                                         deviceCommParams.deviceName = Constant.CONST_DEVICE_DIGITHP;
                                                         break;
                                                     default:
@@ -257,7 +259,7 @@ namespace Com.DrasaRen.MSOneSet.GUI
                                             {
                                                 switch (msProductType)
                                                 {
-                                                    case 10:
+                                                    case LWS10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                                         deviceCommParams.deviceName = Constant.CONST_DEVICE_LWS10;
                                                         break;
                                                     default:
@@ -269,7 +271,7 @@ namespace Com.DrasaRen.MSOneSet.GUI
                                             {
                                                 switch (msProductType)
                                                 {
-                                                    case 10:
+                                                    case CD10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                                         deviceCommParams.deviceName = Constant.CONST_DEVICE_CD10;
                                                         break;
                                                     default:
@@ -281,7 +283,7 @@ namespace Com.DrasaRen.MSOneSet.GUI
                                             {
                                                 switch (msProductType)
                                                 {
-                                                    case 10:
+                                                    case DigiTHDataModel.MODULEINFO_PRODUCT_NUMBER:
                                                         deviceCommParams.deviceName = Constant.CONST_DEVICE_DIGITH;
                                                         break;
                                                     default:
@@ -293,7 +295,7 @@ namespace Com.DrasaRen.MSOneSet.GUI
                                             {
                                                 switch (msProductType)
                                                 {
-                                                    case 10:
+                                                    case DAISY10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                                         deviceCommParams.deviceName = Constant.CONST_DEVICE_DAISY10;
                                                         break;
                                                     default:
@@ -305,7 +307,7 @@ namespace Com.DrasaRen.MSOneSet.GUI
                                             {
                                                 switch (msProductType)
                                                 {
-                                                    case 10:
+                                                    case PH10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                                         deviceCommParams.deviceName = Constant.CONST_DEVICE_PH10;
                                                         break;
                                                     default:
@@ -317,7 +319,7 @@ namespace Com.DrasaRen.MSOneSet.GUI
                                             {
                                                 switch (msProductType)
                                                 {
-                                                    case 10:
+                                                    case SR10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                                         deviceCommParams.deviceName = Constant.CONST_DEVICE_SR10;
                                                         break;
                                                     default:
@@ -329,7 +331,7 @@ namespace Com.DrasaRen.MSOneSet.GUI
                                             {
                                                 switch (msProductType)
                                                 {
-                                                    case 10:
+                                                    case ORP10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                                         deviceCommParams.deviceName = Constant.CONST_DEVICE_ORP10;
                                                         break;
                                                     default:
