@@ -289,8 +289,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                             // Saves the configured timeouts, uses 1000 ms for this one write, and
                             // puts the saved values back afterwards so later passes use the
                             // configured timeout again.
-                            int io = master.Transport.WriteTimeout;
-                            int ii = master.Transport.ReadTimeout;
+                            int savedWriteTimeout = master.Transport.WriteTimeout;
+                            int savedReadTimeout = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
 
@@ -300,8 +300,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                             }
                             finally
                             {
-                                master.Transport.WriteTimeout = io;
-                                master.Transport.ReadTimeout = ii;
+                                master.Transport.WriteTimeout = savedWriteTimeout;
+                                master.Transport.ReadTimeout = savedReadTimeout;
                             }
 
                             commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
@@ -349,8 +349,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
 
                             // Same swap as the serial write: 1000 ms for this write only, then the
                             // saved timeouts are put back.
-                            io = master.Transport.WriteTimeout;
-                            ii = master.Transport.ReadTimeout;
+                            savedWriteTimeout = master.Transport.WriteTimeout;
+                            savedReadTimeout = master.Transport.ReadTimeout;
                             master.Transport.WriteTimeout = 1000;
                             master.Transport.ReadTimeout = 1000;
                             try
@@ -359,8 +359,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                             }
                             finally
                             {
-                                master.Transport.WriteTimeout = io;
-                                master.Transport.ReadTimeout = ii;
+                                master.Transport.WriteTimeout = savedWriteTimeout;
+                                master.Transport.ReadTimeout = savedReadTimeout;
                             }
                             commResponse.errorText = Resources.ResourceManager.GetString("INFO_WRITE_SUCCESS");
                             commResponse.errorCode = 0;
