@@ -1881,7 +1881,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             DataUnion du;
 
             du = new DataUnion();
-            du.USHORT16_0 = (UInt16)value;
+            du.USHORT16_0 = value;
             req.Add(du);
 
             commService.AddUserRequest(commRequest);
@@ -1950,7 +1950,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             DataUnion du;
 
             du = new DataUnion();
-            du.USHORT16_0 = (UInt16)dacMode;
+            du.USHORT16_0 = dacMode;
             req.Add(du);
 
             commService.AddUserRequest(commRequest);

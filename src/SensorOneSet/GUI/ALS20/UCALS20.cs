@@ -609,7 +609,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 
 						for(int i = 0; i < list.Count; i++)
 						{
-							DataUnion du1 = (DataUnion)list[i];
+							DataUnion du1 = list[i];
 							temp[i] = du1.SHORT16_0;
 						}
 						// Word 0 is the product series and word 1 the sub-series. Only a product
@@ -800,7 +800,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 						{
 							for(int i = 0; i < list.Count; i++)
 							{
-								DataUnion du1 = (DataUnion)list[i];
+								DataUnion du1 = list[i];
 								arrayNudDacCalib[i].Value = du1.USHORT16_0;
 							}
 						}
@@ -836,7 +836,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 					{
 						SetCurrentStatus("读取DAC输出模式成功" + "\t" + commResponse.errorText);
 						IList<DataUnion> list = commResponse.data;
-						DataUnion du1 = (DataUnion)list[0];
+						DataUnion du1 = list[0];
 						ushort mode = du1.USHORT16_0;
 						// Any mode other than the MAX or MIN constant lights the Normal button.
 						if(mode == ALS20DataModel.CONST_DACMODE_MAX)

@@ -235,7 +235,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
                                 // The whole block is always written, and any item not supplied
                                 // stays 0. Example: with a block of 6 and 2 items, registers 3 to
                                 // 6 are written as zero.
-                                ushort[] data = new ushort[(int)DAISY10DataModel.MBR_LORACFG_NUM];
+                                ushort[] data = new ushort[DAISY10DataModel.MBR_LORACFG_NUM];
                                 for (int i = 0; i < commRequest.data.Count; i++)
                                 {
                                     data[i] = commRequest.data[i].USHORT16_0;
@@ -271,7 +271,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
                             {
                                 // Same pattern as the radio write: any item not supplied is
                                 // written as zero.
-                                ushort[] data = new ushort[(int)DAISY10DataModel.REG_MBR_PARAMTYPE_NUM];
+                                ushort[] data = new ushort[DAISY10DataModel.REG_MBR_PARAMTYPE_NUM];
                                 for (int i = 0; i < commRequest.data.Count; i++)
                                 {
                                     data[i] = commRequest.data[i].USHORT16_0;
@@ -302,7 +302,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
                             break;
                         case ENUM_COMMAND_DAISY10.SET_USART:
                             {
-                                ushort[] data = new ushort[(int)DAISY10DataModel.MBR_USART_NUM];
+                                ushort[] data = new ushort[DAISY10DataModel.MBR_USART_NUM];
                                 // Unlike the writes above, this loop walks the full block, so the
                                 // request must carry at least MBR_USART_NUM items.
                                 for (int i = 0; i < DAISY10DataModel.MBR_USART_NUM; i++)
@@ -368,7 +368,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
                             break;
                         case ENUM_COMMAND_DAISY10.SET_MODINFO:
                             {
-                                ushort[] data = new ushort[(int)DAISY10DataModel.MBR_D_MODINFO_NUM];
+                                ushort[] data = new ushort[DAISY10DataModel.MBR_D_MODINFO_NUM];
                                 // The request must supply the full block, as with the serial
                                 // write.
                                 for (int i = 0; i < DAISY10DataModel.MBR_D_MODINFO_NUM; i++)
@@ -402,7 +402,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
                         case ENUM_COMMAND_DAISY10.SET_DEBUGENABLE_PASSWORD:
                             {
                                 // Any item not supplied is written as zero.
-                                ushort[] data = new ushort[(int)DAISY10DataModel.MBR_D_DEBUGENABLE_PASSWORD_NUM];
+                                ushort[] data = new ushort[DAISY10DataModel.MBR_D_DEBUGENABLE_PASSWORD_NUM];
                                 for (int i = 0; i < commRequest.data.Count; i++)
                                 {
                                     data[i] = commRequest.data[i].USHORT16_0;
@@ -432,7 +432,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
                             break;
                         case ENUM_COMMAND_DAISY10.SET_MEASPARAMCFG:
                             {
-                                ushort[] data = new ushort[(int)DAISY10DataModel.MBR_MEASUREPARAMCFG_NUM];
+                                ushort[] data = new ushort[DAISY10DataModel.MBR_MEASUREPARAMCFG_NUM];
                                 // The request must supply the full block, as with the serial
                                 // write.
                                 for (int i = 0; i < DAISY10DataModel.MBR_MEASUREPARAMCFG_NUM; i++)

@@ -850,11 +850,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                         SetCurrentStatus(Resources.ResourceManager.GetString("INFO_GET_DEVICE_NAMEVERSION_OK") + "\t" + cr.errorText);
 
                         //获取从地址0开始共8个寄存器数据
-                        Int16[] tmpInt16 = new Int16[(int)DigiGasCDFDataModel.MBR_DEVICE_NAMEVERSION_NUM];
+                        Int16[] tmpInt16 = new Int16[DigiGasCDFDataModel.MBR_DEVICE_NAMEVERSION_NUM];
                         IList<DataUnion> dataList = cr.data;
                         for (int i = 0; i < dataList.Count; i++)
                         {
-                            DataUnion dataUnion = (DataUnion)dataList[i];
+                            DataUnion dataUnion = dataList[i];
                             tmpInt16[i] = dataUnion.SHORT16_0;
                         }
 
@@ -908,7 +908,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                         IList<DataUnion> dataList = cr.data;
                         for (int i = 0; i < dataList.Count; i++)
                         {
-                            DataUnion dataUnion = (DataUnion)dataList[i];
+                            DataUnion dataUnion = dataList[i];
                             tmpInt16[i] = dataUnion.SHORT16_0;
                         }
                         String tmpStr;
@@ -955,7 +955,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                         IList<DataUnion> dataList = cr.data;
                         for (int i = 0; i < dataList.Count; i++)
                         {
-                            DataUnion dataUnion = (DataUnion)dataList[i];
+                            DataUnion dataUnion = dataList[i];
                             tmpInt16[i] = dataUnion.SHORT16_0;
                         }
                         textBoxUsartAddress.Text = tmpInt16[(int)eIndexUsart.IDX_USART_ADDR].ToString();
@@ -1003,7 +1003,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                         //从0开始赋予这8个值
                         for (int i = 0; i < dataList.Count; i++)
                         {
-                            DataUnion dataUnion = (DataUnion)dataList[i];
+                            DataUnion dataUnion = dataList[i];
                             tmpUInt16[i] = (UInt16)dataUnion.SHORT16_0;
                         }
                         // A zero byte becomes a '\0' character in the text rather than ending the

@@ -854,7 +854,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
             // Registers are added in the order address, baud rate, protocol, parity, data bits,
             // stop bits, response delay and output interval. This matches the order in which the
             // GET_USART reply is read into val[0..7].
-            dataUnion.USHORT16_0 = (ushort)u16Val;
+            dataUnion.USHORT16_0 = u16Val;
             dataList.Add(dataUnion);
             if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
             {
@@ -864,27 +864,27 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
             //baudrate
             u16Val = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)u16Val;
+            dataUnion.USHORT16_0 = u16Val;
             dataList.Add(dataUnion);
             //protocol
             u16Val = (ushort)(int)comboBoxUsartProtocol.SelectedValue;
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)u16Val;
+            dataUnion.USHORT16_0 = u16Val;
             dataList.Add(dataUnion);
             //parity
             u16Val = (ushort)(int)comboBoxUsartParity.SelectedValue;
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)u16Val;
+            dataUnion.USHORT16_0 = u16Val;
             dataList.Add(dataUnion);
             //databits
             u16Val = (ushort)(int)comboBoxUsartDataBits.SelectedValue;
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)u16Val;
+            dataUnion.USHORT16_0 = u16Val;
             dataList.Add(dataUnion);
             //stopbits
             u16Val = (ushort)(int)comboBoxUsartStopBits.SelectedValue;
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)u16Val;
+            dataUnion.USHORT16_0 = u16Val;
             dataList.Add(dataUnion);
 
             try
@@ -904,7 +904,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
                 return;
             }
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)u16Val;
+            dataUnion.USHORT16_0 = u16Val;
             dataList.Add(dataUnion);
 
             try
@@ -922,7 +922,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
                 return;
             }
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)u16Val;
+            dataUnion.USHORT16_0 = u16Val;
             dataList.Add(dataUnion);
 
             commService.AddUserRequest(commRequest);

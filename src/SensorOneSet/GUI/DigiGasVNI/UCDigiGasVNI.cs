@@ -629,7 +629,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
                         IList<DataUnion> returnList = r.data;
                         for (index = 0; index < returnList.Count; index++)
                         {
-                            DataUnion d = (DataUnion)returnList[index];
+                            DataUnion d = returnList[index];
                             str[index] = d.SHORT16_0;
                         }
 
@@ -694,7 +694,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
                         IList<DataUnion> returnList = r.data;
                         for (index = 0; index < returnList.Count; index++)
                         {
-                            DataUnion d = (DataUnion)returnList[index];
+                            DataUnion d = returnList[index];
                             str[index] = d.SHORT16_0;
                         }
 
@@ -747,7 +747,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
                         IList<DataUnion> returnList = r.data;
                         for (index = 0; index < returnList.Count; index++)
                         {
-                            DataUnion d = (DataUnion)returnList[index];
+                            DataUnion d = returnList[index];
                             str[index] = d.SHORT16_0;
                         }
 
@@ -804,7 +804,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
                         IList<DataUnion> returnList = r.data;
                         for (index = 0; index < returnList.Count; index++)
                         {
-                            DataUnion d = (DataUnion)returnList[index];
+                            DataUnion d = returnList[index];
                             // The cast to ushort keeps the bytes non-negative, so /256 and %256
                             // split a register such as 0x8141 into 0x81 and 0x41.
                             str[index] = (ushort)d.SHORT16_0;
@@ -1032,31 +1032,31 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
             // [波特率]
             s = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)s;
+            dataUnion.USHORT16_0 = s;
             dataList.Add(dataUnion);
 
             // [通信协议]
             s = (ushort)(int)comboBoxUsartProtocol.SelectedValue;
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)s;
+            dataUnion.USHORT16_0 = s;
             dataList.Add(dataUnion);
 
             // [校验方式]
             s = (ushort)(int)comboBoxUsartParity.SelectedValue;
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)s;
+            dataUnion.USHORT16_0 = s;
             dataList.Add(dataUnion);
 
             // [数据位数]
             s = (ushort)(int)comboBoxUsartDataBits.SelectedValue;
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)s;
+            dataUnion.USHORT16_0 = s;
             dataList.Add(dataUnion);
 
             // [停止位数]
             s = (ushort)(int)comboBoxUsartStopBits.SelectedValue;
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)s;
+            dataUnion.USHORT16_0 = s;
             dataList.Add(dataUnion);
 
             // [应答延时]
