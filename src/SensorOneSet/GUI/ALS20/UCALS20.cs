@@ -977,7 +977,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 		private void GetDeviceInfo()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 176;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.GET_DEVICE_NAMEVERSION;
 			commService.AddUserRequest(commRequest);
 		}
 
@@ -996,7 +996,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 		private void GetModInfo()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 192;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.GET_MODINFO;
 			commService.AddUserRequest(commRequest);
 		}
 
@@ -1014,7 +1014,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 		private void GetUsart()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 208;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.GET_USART;
 			commService.AddUserRequest(commRequest);
 		}
 
@@ -1030,7 +1030,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 			// request is queued only after every field has passed, so an early return discards the
 			// partly built request.
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 209;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.SET_USART;
 			IList<DataUnion> list = commRequest.data;
 			
 			ushort temp;
@@ -1183,7 +1183,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 			}
 
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 193;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.SET_MODINFO;
 			IList<DataUnion> list = commRequest.data;
 
 			ushort year, mth, day, hour, min, sernu;
@@ -1323,7 +1323,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 			CommRequest commRequest = null;
 
 			commRequest = new CommRequest();
-			commRequest.command = 0;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.GET_MEASVALUE;
 			commService.AddCommonRequest(commRequest);
 		}
 		
@@ -1336,7 +1336,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 			CommRequest commRequest = null;
 
 			commRequest = new CommRequest();
-			commRequest.command = 225;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.GET_FACTORYRAWAD;
 			commService.AddCommonRequest(commRequest);
 		}
 
@@ -1371,7 +1371,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 		private void SetDebugEnablePassword()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 161;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.SET_DEBUGENABLE_PASSWORD;
 			IList<DataUnion> list = commRequest.data;
 			DataUnion du;
 			du = new DataUnion();
@@ -1396,7 +1396,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 		private void GetSensorType()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 231;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.GET_SENSORTYPE;
 			commService.AddUserRequest(commRequest);
 			
 		}
@@ -1419,7 +1419,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 			}
 
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 232;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.SET_SENSORTYPE;
 			IList<DataUnion> list = commRequest.data;
 			DataUnion du;
 			if (comboBoxSensorType.SelectedValue == null)
@@ -1447,7 +1447,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 		private void GetOutputType()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 233;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.GET_OUTPUTTYPE;
 			commService.AddUserRequest(commRequest);
 		}
 
@@ -1465,7 +1465,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 			}
 
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 234;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.SET_OUTPUTTYPE;
 			IList<DataUnion> list = commRequest.data;
 			DataUnion du;
 			if (comboBoxOutputType.SelectedValue == null)
@@ -1493,7 +1493,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 		private void GetMSUpperRange()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 235;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.GET_MSUPPERRANGE;
 			commService.AddUserRequest(commRequest);
 			
 		}
@@ -1512,7 +1512,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 			}
 
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 236;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.SET_MSUPPERRANGE;
 			IList<DataUnion> list = commRequest.data;
 			DataUnion du;
 			if (comboBoxMSUpperRange.SelectedValue == null)
@@ -1589,7 +1589,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 				return;
 			}
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 238;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.SET_DACCALIB;
 			commRequest.startReference = dacCalibRegister;
 			IList<DataUnion> list = commRequest.data;
 			DataUnion du;
@@ -1614,7 +1614,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 		private void GetDacCalib()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 237;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.GET_DACCALIB;
 			commService.AddUserRequest(commRequest);
 			
 		}
@@ -1658,7 +1658,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 		private void SetDacMode(ushort dacMode)
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 240;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.SET_DACMODE;
 			IList<DataUnion> list = commRequest.data;
 			DataUnion du;
 			du = new DataUnion();
@@ -1671,7 +1671,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 		private void GetDacMode()
 		{
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 239;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.GET_DACMODE;
 			commService.AddUserRequest(commRequest);
 		}
 
@@ -1689,7 +1689,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 			}
 			
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 32;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.GET_ENGCALIB;
 			IList<DataUnion> list = commRequest.data;
 			// sende command get_engcalib
 			commService.AddUserRequest(commRequest);
@@ -1713,7 +1713,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS20
 			}
 			
 			CommRequest commRequest = new CommRequest();
-			commRequest.command = 33;
+			commRequest.command = (int)ENUM_COMMAND_ALS20.SET_ENGCALIB;
 			IList<DataUnion> list = commRequest.data;
 			try
 			{

@@ -1050,7 +1050,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             // Queues command 176 with no data words; the GET_DEVICE_NAMEVERSION branch of Message
             // shows the reply.
             CommRequest commandSetInfo = new CommRequest();
-            commandSetInfo.command = 176;
+            commandSetInfo.command = (int)ENUM_COMMAND_DAISY20.GET_DEVICE_NAMEVERSION;
             commService.AddUserRequest(commandSetInfo);
         }
 
@@ -1079,7 +1079,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             // Queues command 192 with no data words; the GET_MODINFO branch decodes the packed
             // date, time and serial number.
             CommRequest commandSetInfo = new CommRequest();
-            commandSetInfo.command = 192;
+            commandSetInfo.command = (int)ENUM_COMMAND_DAISY20.GET_MODINFO;
             commService.AddUserRequest(commandSetInfo);
         }
 
@@ -1108,7 +1108,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             // Queues command 208 with no data words; the GET_USART branch fills the
             // serial-settings controls.
             CommRequest commandSetInfo = new CommRequest();
-            commandSetInfo.command = 208;
+            commandSetInfo.command = (int)ENUM_COMMAND_DAISY20.GET_USART;
             commService.AddUserRequest(commandSetInfo);
         }
 
@@ -1131,7 +1131,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
 
             // 产生命令
             CommRequest commandSetInfo = new CommRequest();
-            commandSetInfo.command = 209;
+            commandSetInfo.command = (int)ENUM_COMMAND_DAISY20.SET_USART;
             IList<DataUnion> data = commandSetInfo.data;
 
             // 从用户界面拿到要设置的参数
@@ -1310,7 +1310,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             // Command 193 carries four words: year, month*256+day, hour*256+minute and serial
             // number, the inverse of the GET_MODINFO decoding.
             CommRequest commandSetInfo = new CommRequest();
-            commandSetInfo.command = 193;
+            commandSetInfo.command = (int)ENUM_COMMAND_DAISY20.SET_MODINFO;
             IList<DataUnion> data = commandSetInfo.data;
 
 
@@ -1460,7 +1460,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         {
             // Command 0 has no data words; the GET_MEASVALUE branch scales one word per grid row.
             CommRequest commandGetMSV = new CommRequest();
-            commandGetMSV.command = 0;
+            commandGetMSV.command = (int)ENUM_COMMAND_DAISY20.GET_MEASVALUE;
             commService.AddCommonRequest(commandGetMSV);
         }
 
@@ -1469,7 +1469,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             // Command 268 has no data words; the GET_DEVICESTATUS branch shows the two
             // link-quality words.
             CommRequest commandGetMSV = new CommRequest();
-            commandGetMSV.command = 268;
+            commandGetMSV.command = (int)ENUM_COMMAND_DAISY20.GET_DEVICESTATUS;
             commService.AddCommonRequest(commandGetMSV);
         }
 
@@ -1521,7 +1521,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             // Command 161 carries the two words DEBUGENABLE_PASSWORD1 and DEBUGENABLE_PASSWORD2 in
             // that order.
             CommRequest commandSetInfo = new CommRequest();
-            commandSetInfo.command = 161;
+            commandSetInfo.command = (int)ENUM_COMMAND_DAISY20.SET_DEBUGENABLE_PASSWORD;
             IList<DataUnion> data = commandSetInfo.data;
 
             DataUnion dataUnion = new DataUnion();
@@ -1567,7 +1567,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         private void GetMeasParamCfg()
         {
             CommRequest commandGet = new CommRequest();
-            commandGet.command = 266;
+            commandGet.command = (int)ENUM_COMMAND_DAISY20.GET_MEASPARAMCFG;
             commService.AddUserRequest(commandGet);
         }
 
@@ -1584,7 +1584,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             }
 
             CommRequest commandSetInfo = new CommRequest();
-            commandSetInfo.command = 267;
+            commandSetInfo.command = (int)ENUM_COMMAND_DAISY20.SET_MEASPARAMCFG;
             IList<DataUnion> data = commandSetInfo.data;
 
             for (int i = 0; i < arrayCheckBoxMeasParamCfg.Length; i++)
@@ -1637,7 +1637,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         private void GetParamTypes()
         {
             CommRequest commandGet = new CommRequest();
-            commandGet.command = 269;
+            commandGet.command = (int)ENUM_COMMAND_DAISY20.GET_PARAMTYPES;
             commService.AddUserRequest(commandGet);
         }
 
@@ -1658,7 +1658,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             if (dataGridView.EditingControl is ComboBox)
                 dataGridView.CurrentCell.Value = ((ComboBox)dataGridView.EditingControl).SelectedValue;
             CommRequest commandSetInfo = new CommRequest();
-            commandSetInfo.command = 270;
+            commandSetInfo.command = (int)ENUM_COMMAND_DAISY20.SET_PARAMTYPES;
             IList<DataUnion> data = commandSetInfo.data;
 
             for (int i = 0; i < DAISY20DataModel.REG_MBR_PARAMTYPE_NUM; i++)
@@ -1695,7 +1695,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         private void GetRadioCfg()
         {
             CommRequest commandGet = new CommRequest();
-            commandGet.command = 264;
+            commandGet.command = (int)ENUM_COMMAND_DAISY20.GET_RADIOCFG;
             commService.AddUserRequest(commandGet);
         }
 
@@ -1718,7 +1718,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             }
 
             CommRequest commandSetInfo = new CommRequest();
-            commandSetInfo.command = 265;
+            commandSetInfo.command = (int)ENUM_COMMAND_DAISY20.SET_RADIOCFG;
             IList<DataUnion> data = commandSetInfo.data;
 
             // The order is sync word, address, RF frequency, RF power, SF, BW, CR, preamble
@@ -1780,7 +1780,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
         private void GetCO2Cfg()
         {
             CommRequest commandGet = new CommRequest();
-            commandGet.command = 271;
+            commandGet.command = (int)ENUM_COMMAND_DAISY20.GET_CO2CONFIG;
             commService.AddUserRequest(commandGet);
         }
 
@@ -1846,7 +1846,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                 return;
             }
             CommRequest commandSetInfo = new CommRequest();
-            commandSetInfo.command = 272;
+            commandSetInfo.command = (int)ENUM_COMMAND_DAISY20.SET_CO2CONFIG;
             IList<DataUnion> data = commandSetInfo.data;
 
             // Mode, period and warm-up time are sent in the order the GET_CO2CONFIG branch reads

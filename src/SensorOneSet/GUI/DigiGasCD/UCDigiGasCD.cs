@@ -1329,7 +1329,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
         private void GetSensorFactoryConfig()
         {
             CommRequest req = new CommRequest();
-            req.command = 231;
+            req.command = (int)ENUM_COMMAND_DigiGasCD.GET_SENSORFACTORYCONFIG;
 
             commService.AddUserRequest(req);
         }
@@ -1348,7 +1348,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
             else
             {
                 CommRequest req = new CommRequest();
-                req.command = 232;
+                req.command = (int)ENUM_COMMAND_DigiGasCD.SET_SENSORFACTORYCONFIG;
 
                 IList<DataUnion> data = req.data;
                 
@@ -1457,7 +1457,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
 
 
                 CommRequest req = new CommRequest();
-                req.command = 49;
+                req.command = (int)ENUM_COMMAND_DigiGasCD.SET_SENSORUSERCONFIG;
 
                 IList<DataUnion> data = req.data;
 
@@ -1514,7 +1514,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
         private void GetSN()
         {
             CommRequest req = new CommRequest();
-            req.command = 285;
+            req.command = (int)ENUM_COMMAND_DigiGasCD.GET_USERTAG;
 
             commService.AddUserRequest(req);
         }
@@ -1554,7 +1554,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
                     SN[3] = (short)((byte)STag[6] * 256 + (byte)STag[7]);
 
                     CommRequest req = new CommRequest();
-                    req.command = 286;
+                    req.command = (int)ENUM_COMMAND_DigiGasCD.SET_USERTAG;
 
                     IList<DataUnion> data = req.data;
                     DataUnion usertag;
@@ -1587,7 +1587,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
         private void GetSensorUserConfig()
         {
             CommRequest req = new CommRequest();
-            req.command = 48;
+            req.command = (int)ENUM_COMMAND_DigiGasCD.GET_SENSORUSERCONFIG;
 
             commService.AddUserRequest(req);
         }
@@ -1605,7 +1605,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
         private void GetAutoCalib()
         {
             CommRequest req = new CommRequest();
-            req.command = 287;
+            req.command = (int)ENUM_COMMAND_DigiGasCD.GET_AUTOCALIB;
 
             commService.AddUserRequest(req);
         }
@@ -1624,7 +1624,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
             else
             {
                 CommRequest req = new CommRequest();
-                req.command = 288;
+                req.command = (int)ENUM_COMMAND_DigiGasCD.SET_AUTOCALIB;
 
                 IList<DataUnion> data = req.data;
 
@@ -1675,7 +1675,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
                 }
 
                 CommRequest req = new CommRequest();
-                req.command = 289;
+                req.command = (int)ENUM_COMMAND_DigiGasCD.SET_FORCECALIB;
 
                 IList<DataUnion> data = req.data;
 
@@ -1707,7 +1707,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
         private void SetResetCalib()
         {
             CommRequest req = new CommRequest();
-            req.command = 290;
+            req.command = (int)ENUM_COMMAND_DigiGasCD.SET_RESETCALIB;
 
             IList<DataUnion> data = req.data;
 
