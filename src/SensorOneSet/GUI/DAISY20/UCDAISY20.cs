@@ -1135,12 +1135,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
             IList<DataUnion> data = commandSetInfo.data;
 
             // 从用户界面拿到要设置的参数
-            ushort usartAddress;
+            ushort usartValue;
             try
             {
                 // ushort.Parse rejects empty, negative, non-numeric and over-65535 text; no
                 // narrower range is checked for the address.
-                usartAddress = ushort.Parse(textBoxUsartAddress.Text.Trim());
+                usartValue = ushort.Parse(textBoxUsartAddress.Text.Trim());
             }
             catch (Exception)
             {
@@ -1149,7 +1149,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                 return;
             }
             DataUnion dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = usartAddress;
+            dataUnion.USHORT16_0 = usartValue;
             data.Add(dataUnion);
 
             // A combo box with no selection is refused, because a null SelectedValue cannot be
@@ -1160,38 +1160,38 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                     );
                 return;
             }
-            usartAddress = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
+            usartValue = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = usartAddress;
+            dataUnion.USHORT16_0 = usartValue;
             data.Add(dataUnion);
 
-            usartAddress = (ushort)(int)comboBoxUsartProtocol.SelectedValue;
+            usartValue = (ushort)(int)comboBoxUsartProtocol.SelectedValue;
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = usartAddress;
+            dataUnion.USHORT16_0 = usartValue;
             data.Add(dataUnion);
 
-            usartAddress = (ushort)(int)comboBoxUsartParity.SelectedValue;
+            usartValue = (ushort)(int)comboBoxUsartParity.SelectedValue;
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = usartAddress;
+            dataUnion.USHORT16_0 = usartValue;
             data.Add(dataUnion);
 
-            usartAddress = (ushort)(int)comboBoxUsartDataBits.SelectedValue;
+            usartValue = (ushort)(int)comboBoxUsartDataBits.SelectedValue;
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = usartAddress;
+            dataUnion.USHORT16_0 = usartValue;
             data.Add(dataUnion);
 
-            usartAddress = (ushort)(int)comboBoxUsartStopBits.SelectedValue;
+            usartValue = (ushort)(int)comboBoxUsartStopBits.SelectedValue;
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = usartAddress;
+            dataUnion.USHORT16_0 = usartValue;
             data.Add(dataUnion);
             
             try
             {
-                usartAddress = ushort.Parse(textBoxUsartResponseDelay.Text.Trim());
+                usartValue = ushort.Parse(textBoxUsartResponseDelay.Text.Trim());
 
                 // Values up to 250 are accepted, so 250 is sent and 251 is refused with its own
                 // validation message; text that does not parse gets the general input error.
-                if (usartAddress > 250)
+                if (usartValue > 250)
                 {
                     MessageBox.Show(Properties.Resources.ResourceManager.GetString("VALIDATE_RESPONSEDELAY"));
                     return;
@@ -1204,15 +1204,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                 return;
             }
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = usartAddress;
+            dataUnion.USHORT16_0 = usartValue;
             data.Add(dataUnion);
             try
             {
                 // The output interval follows the same rules as the response delay: a ushort no
                 // greater than 250.
-                usartAddress = ushort.Parse(textBoxUsartActiveOutputInterval.Text.Trim());
+                usartValue = ushort.Parse(textBoxUsartActiveOutputInterval.Text.Trim());
 
-                if (usartAddress > 250)
+                if (usartValue > 250)
                 {
                     MessageBox.Show(Properties.Resources.ResourceManager.GetString("VALIDATE_ACTIVEOUTPUTINTERVAL"));
                     return;
@@ -1225,7 +1225,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                 return;
             }
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = usartAddress;
+            dataUnion.USHORT16_0 = usartValue;
             data.Add(dataUnion);
 
             // 发送到串口

@@ -867,14 +867,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
             CommRequest request = new CommRequest();
             request.command = (byte)ENUM_COMMAND_DigiGasVOC.SET_USART;
             IList<DataUnion> values = request.data;
-            UInt16 address = 0;
+            UInt16 usartValue = 0;
             DataUnion dataUnion;
 
 
             try
             {
                 // A non-numeric address, or one outside 0-65535, aborts before anything is queued.
-                address = UInt16.Parse(this.textBoxUsartAddress.Text.Trim());
+                usartValue = UInt16.Parse(this.textBoxUsartAddress.Text.Trim());
             }
             catch (Exception)
             {
@@ -883,7 +883,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
             }
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = address;
+            dataUnion.USHORT16_0 = usartValue;
             values.Add(dataUnion);
 
             // Combo values are sent as raw codes. Each combo needs a selected item, which a
@@ -893,42 +893,42 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
                 System.Windows.Forms.MessageBox.Show("输入错误!");
                 return;
             }
-            address = (UInt16)(int)this.comboBoxUsartBaudrate.SelectedValue;
+            usartValue = (UInt16)(int)this.comboBoxUsartBaudrate.SelectedValue;
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = address;
+            dataUnion.USHORT16_0 = usartValue;
             values.Add(dataUnion);
 
-            address = (UInt16)(int)this.comboBoxUsartProtocol.SelectedValue;
+            usartValue = (UInt16)(int)this.comboBoxUsartProtocol.SelectedValue;
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = address;
+            dataUnion.USHORT16_0 = usartValue;
             values.Add(dataUnion);
 
-            address = (UInt16)(int)this.comboBoxUsartParity.SelectedValue;
+            usartValue = (UInt16)(int)this.comboBoxUsartParity.SelectedValue;
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = address;
+            dataUnion.USHORT16_0 = usartValue;
             values.Add(dataUnion);
 
-            address = (UInt16)(int)this.comboBoxUsartDataBits.SelectedValue;
+            usartValue = (UInt16)(int)this.comboBoxUsartDataBits.SelectedValue;
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = address;
+            dataUnion.USHORT16_0 = usartValue;
             values.Add(dataUnion);
 
-            address = (UInt16)(int)this.comboBoxUsartStopBits.SelectedValue;
+            usartValue = (UInt16)(int)this.comboBoxUsartStopBits.SelectedValue;
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = address;
+            dataUnion.USHORT16_0 = usartValue;
             values.Add(dataUnion);
 
             try
             {
-                address = UInt16.Parse(this.textBoxUsartResponseDelay.Text.Trim());
+                usartValue = UInt16.Parse(this.textBoxUsartResponseDelay.Text.Trim());
                 // Response delay and active output interval are each limited to 0-250. A larger
                 // value in either aborts the whole write.
-                if (address > 250)
+                if (usartValue > 250)
                 {
                     System.Windows.Forms.MessageBox.Show(Properties.Resources.ResourceManager.GetString("VALIDATE_RESPONSEDELAY"));
                     return;
@@ -941,14 +941,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
             }
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = address;
+            dataUnion.USHORT16_0 = usartValue;
             values.Add(dataUnion);
 
 
             try
             {
-                address = UInt16.Parse(this.textBoxUsartActiveOutputInterval.Text.Trim());
-                if (address > 250)
+                usartValue = UInt16.Parse(this.textBoxUsartActiveOutputInterval.Text.Trim());
+                if (usartValue > 250)
                 {
                     System.Windows.Forms.MessageBox.Show(Properties.Resources.ResourceManager.GetString("VALIDATE_ACTIVEOUTPUTINTERVAL"));
                     return;
@@ -961,7 +961,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
             }
 
             dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = address;
+            dataUnion.USHORT16_0 = usartValue;
             values.Add(dataUnion);
 
             // The request is queued only after all eight values pass. Their order must match the

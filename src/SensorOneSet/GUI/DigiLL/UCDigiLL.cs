@@ -1464,12 +1464,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
             //the value to be written to the device is loaded into the structure unit and added to the collection
 
             //Modbus地址     Modbus address
-            ushort modbusAddress;
+            ushort usartValue;
             try
             {
                 // ushort.Parse rejects signs, decimals and values over 65535; surrounding spaces
                 // are trimmed first.
-                modbusAddress = ushort.Parse(textBoxUsartAddress.Text.Trim());
+                usartValue = ushort.Parse(textBoxUsartAddress.Text.Trim());
             }
             catch (Exception)
             {
@@ -1477,19 +1477,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
                 return;
             }
             DataUnion du1 = new DataUnion();
-            du1.USHORT16_0 = modbusAddress;
+            du1.USHORT16_0 = usartValue;
             commData.Add(du1);
 
             //波特率          baud rate
-            modbusAddress = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
+            usartValue = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             du1 = new DataUnion();
-            du1.USHORT16_0 = modbusAddress;
+            du1.USHORT16_0 = usartValue;
             commData.Add(du1);
 
             //协议           Agreement
-            modbusAddress = (ushort)(int)comboBoxUsartProtocol.SelectedValue;
+            usartValue = (ushort)(int)comboBoxUsartProtocol.SelectedValue;
             du1 = new DataUnion();
-            du1.USHORT16_0 = modbusAddress;
+            du1.USHORT16_0 = usartValue;
             commData.Add(du1);
 
             if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
@@ -1499,30 +1499,30 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
             }
 
             //检验方式        Check mode
-            modbusAddress = (ushort)(int)comboBoxUsartParity.SelectedValue;
+            usartValue = (ushort)(int)comboBoxUsartParity.SelectedValue;
             du1 = new DataUnion();
-            du1.USHORT16_0 = modbusAddress;
+            du1.USHORT16_0 = usartValue;
             commData.Add(du1);
 
             //数据位          Data bits
-            modbusAddress = (ushort)(int)comboBoxUsartDataBits.SelectedValue;
+            usartValue = (ushort)(int)comboBoxUsartDataBits.SelectedValue;
             du1 = new DataUnion();
-            du1.USHORT16_0 = modbusAddress;
+            du1.USHORT16_0 = usartValue;
             commData.Add(du1);
 
             //停止位          Stop bit
-            modbusAddress = (ushort)(int)comboBoxUsartStopBits.SelectedValue;
+            usartValue = (ushort)(int)comboBoxUsartStopBits.SelectedValue;
             du1 = new DataUnion();
-            du1.USHORT16_0 = modbusAddress;
+            du1.USHORT16_0 = usartValue;
             commData.Add(du1);
 
             //响应延时         Response delay
             try
             {
-                modbusAddress = ushort.Parse(textBoxUsartResponseDelay.Text.Trim());
+                usartValue = ushort.Parse(textBoxUsartResponseDelay.Text.Trim());
                 // Response delay and active output interval are limited to 0..250 here; the lower
                 // bound comes from ushort.
-                if (modbusAddress > 250)
+                if (usartValue > 250)
                 {
                     MessageBox.Show(Properties.Resources.VALIDATE_RESPONSEDELAY);
                     return;
@@ -1534,14 +1534,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
                 return;
             }
             du1 = new DataUnion();
-            du1.USHORT16_0 = modbusAddress;
+            du1.USHORT16_0 = usartValue;
             commData.Add(du1);
 
             //主动输出间隔     Active output interval
             try
             {
-                modbusAddress = ushort.Parse(textBoxUsartActiveOutputInterval.Text.Trim());
-                if (modbusAddress > 250)
+                usartValue = ushort.Parse(textBoxUsartActiveOutputInterval.Text.Trim());
+                if (usartValue > 250)
                 {
                     MessageBox.Show(Properties.Resources.VALIDATE_ACTIVEOUTPUTINTERVAL);
                     return;
@@ -1553,7 +1553,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
                 return;
             }
             du1 = new DataUnion();
-            du1.USHORT16_0 = modbusAddress;
+            du1.USHORT16_0 = usartValue;
             commData.Add(du1);
 
             //发送请求
