@@ -127,21 +127,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
         /// </summary>
         public void DoWork()
         {
-            SerialPort pc = null;
-            pc = new SerialPort(
+            SerialPort serialPort = null;
+            serialPort = new SerialPort(
                 deviceCommParams.commPort
                 , deviceCommParams.commBaudrate
                 , deviceCommParams.commParity
                 , deviceCommParams.commDatabits
                 , deviceCommParams.commStopbits
                 );
-            pc.Open();
+            serialPort.Open();
             try
             {
 
             // RTU framing over the open port. A failed exchange is tried again up to
             // commRetryCount times, with a 50 ms pause between attempts.
-            IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(pc);
+            IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(serialPort);
             master.Transport.ReadTimeout = deviceCommParams.commTimeout;
             master.Transport.Retries = deviceCommParams.commRetryCount;
             master.Transport.WaitToRetryMilliseconds = 50;
@@ -591,7 +591,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasOX
             {
                 // Reached when the loop ends through the stop flag or an exception leaves it. It
                 // frees the port so another session can open it.
-                pc.Close();
+                serialPort.Close();
             }
         }
 
