@@ -287,7 +287,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
                     {
                         switch ((ushort)productModel)
                         {
-                            case 10:
+                            case CD10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                 name = Constant.CONST_DEVICE_CD10;
                                 break;                          
                             default:

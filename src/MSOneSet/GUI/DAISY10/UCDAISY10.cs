@@ -395,7 +395,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DAISY10
                         {
                             switch (deviceProdSeriesKeyword2)
                             {
-                                case 10: displayTextDeviceName = Constant.CONST_DEVICE_DAISY10; break;
+                                case DAISY10DataModel.MODULEINFO_PRODUCT_NUMBER: displayTextDeviceName = Constant.CONST_DEVICE_DAISY10; break;
                                
                                 default: displayTextDeviceName = "不可识别的设备"; break;
                             }

@@ -298,7 +298,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.DigiTH
                         {
                             switch ((ushort)moduleInfoProductModel)
                             {
-                                case 10:
+                                case DigiTHDataModel.MODULEINFO_PRODUCT_NUMBER:
                                     {
                                         str = Com.DrasaRen.MSOneSet.Common.Constant.CONST_DEVICE_DIGITH;
                                     }

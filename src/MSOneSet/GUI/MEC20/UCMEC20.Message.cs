@@ -416,7 +416,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                                 // unrecognised.
                                 switch ((ushort)needDeviceSeries)
                                 {
-                                    case 20:
+                                    case MEC20DataModel.MODULEINFO_PRODUCT_NUMBER:
                                         toShow = Constant.CONST_DEVICE_MEC20;
                                         break;
                                     default:

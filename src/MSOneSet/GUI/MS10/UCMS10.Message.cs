@@ -177,7 +177,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
                             // above 32767 do not turn negative before the case test.
                             switch ((UInt16)hwid)
                             {
-                                case 10:
+                                case MS10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                     strText = Constant.CONST_DEVICE_MS10;
                                     break;
                                 default:

@@ -632,7 +632,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS20
                         if (productSeries == MS20DataModel.MODULEINFO_PRODUCT_SERIES)
                         {
                             switch((ushort)productModel){
-                                case 20:
+                                case MS20DataModel.MODULEINFO_PRODUCT_NUMBER:
                                     sDevice = Constant.CONST_DEVICE_MS20;
                                     break;
                                 default:

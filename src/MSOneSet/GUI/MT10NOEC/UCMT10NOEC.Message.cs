@@ -404,7 +404,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                     {
                         switch ((ushort)deviceSetType)
                         {
-                            case 10:
+                            case MT10NOECDataModel.MODULEINFO_PRODUCT_NUMBER:
                                 textDevice = Constant.CONST_DEVICE_MT10NOEC;
                                 break;
                             default:

@@ -294,7 +294,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
                             ushort uu = (ushort)u;
                             switch (uu)
                             {
-                                case 10:
+                                case PH10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                     text = Constant.CONST_DEVICE_PH10;
                                     break;
                                 default:

@@ -653,7 +653,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY10
                             {
                                 switch ((UInt16)product)
                                 {
-                                    case 10:
+                                    case DAISY10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                         msg = Common.Constant.CONST_DEVICE_DAISY10;
                                         break;
                                     default:

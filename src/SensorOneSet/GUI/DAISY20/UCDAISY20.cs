@@ -749,7 +749,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                         {
                             switch ((ushort)func1)
                             {
-                                case 20:
+                                case DAISY20DataModel.MODULEINFO_PRODUCT_NUMBER:
                                     deviceInfo = Constant.CONST_DEVICE_DAISY20;
                                     break;
                                 default:

@@ -630,7 +630,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
                             {
                                 switch ((ushort)project)
                                 {
-                                    case 10:
+                                    case DigiGasCDDataModel.MODULEINFO_PRODUCT_NUMBER:
                                         name = Constant.CONST_DEVICE_DIGIGASCD;
                                         break;
                                     default:

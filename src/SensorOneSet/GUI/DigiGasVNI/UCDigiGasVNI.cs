@@ -646,7 +646,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
                             switch ((ushort)model)
                             {
                                 // 模块型号 
-                                case 10:
+                                case DigiGasVNIDataModel.MODULEINFO_PRODUCT_NUMBER:
                                     s = Constant.CONST_DEVICE_DIGIGASVNI;
                                     break;
                                 default:

@@ -349,7 +349,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
                         {
                             switch ((UInt16)(sdata1))
                             {
-                                case 10:
+                                case DigiGasVOCDataModel.MODULEINFO_PRODUCT_NUMBER:
                                     result = Constant.CONST_DEVICE_DIGIGASVOC;
                                     break;
                                 default:

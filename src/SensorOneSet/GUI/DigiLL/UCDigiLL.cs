@@ -799,7 +799,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
                             // by the version text.
                             switch ((UInt16)productType)
                             {
-                                case 10:
+                                case DigiLLDataModel.MODULEINFO_PRODUCT_NUMBER:
                                     {
                                         devInfo = Common.Constant.CONST_DEVICE_DIGIWL;
 

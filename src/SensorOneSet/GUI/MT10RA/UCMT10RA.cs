@@ -1288,7 +1288,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                         {
                             switch ((UInt16)deviceRes)
                             {
-                                case 10:
+                                case MT10RADataModel.MODULEINFO_PRODUCT_NUMBER:
                                     strResult = Common.Constant.CONST_DEVICE_MT10RA;
                                     break;
                                 default:

@@ -617,7 +617,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
                         {
                             switch ((ushort)deviceSeries)
                             {
-                                case 10:
+                                case ORP10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                     strDeviceInfo = Common.Constant.CONST_DEVICE_ORP10;
                                     break;
                                 default:

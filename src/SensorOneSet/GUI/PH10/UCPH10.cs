@@ -680,7 +680,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
                         {
                             switch ((ushort)sensorType)
                             {
-                                case 10: deviceInfo = Com.DrasaRen.SensorOneSet.Common.Constant.CONST_DEVICE_PH10; break;
+                                case PH10DataModel.MODULEINFO_PRODUCT_NUMBER: deviceInfo = Com.DrasaRen.SensorOneSet.Common.Constant.CONST_DEVICE_PH10; break;
                                 default: deviceInfo = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_UNKNOWN_DEVICE"); break;
                             }
                         }

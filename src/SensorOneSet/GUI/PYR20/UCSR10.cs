@@ -497,7 +497,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
                         {
                             switch ((UInt16)d[1])
                             {
-                                    case 20:
+                                    case PYR20DataModel.MODULEINFO_PRODUCT_NUMBER:
                                         name = Constant.CONST_DEVICE_SR10;
                                         break;
                                     default:
