@@ -277,15 +277,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.CD10
                         }
 
                     }
-                    short productType = nameversion[0];
-                    short productModel = nameversion[1];
+                    short productSeries = nameversion[0];
+                    short productNumber = nameversion[1];
                     ushort hardwareVersion = (ushort)nameversion[2];
                     ushort firmwareVersion = (ushort)nameversion[3];
                     string name;
                     //identifying the model of probe
-                    if (productType == CD10DataModel.MODULEINFO_PRODUCT_SERIES)
+                    if (productSeries == CD10DataModel.MODULEINFO_PRODUCT_SERIES)
                     {
-                        switch ((ushort)productModel)
+                        switch ((ushort)productNumber)
                         {
                             case CD10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                 name = Constant.CONST_DEVICE_CD10;

@@ -483,16 +483,16 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
                             vars[i] = du.SHORT16_0;
                         }
                         // 拔配
-                        Int16 TDevice = vars[0];
-                        Int16 MDevice = vars[1];
+                        Int16 productSeries = vars[0];
+                        Int16 productNumber = vars[1];
                         Int16 SWVer = vars[2];
                         Int16 HWVer = vars[3];
 
                         string sdevInfo;
                         // 设备型号识别
-                        if (TDevice == MEC10DataModel.MODULEINFO_PRODUCT_SERIES)  // Soil Tester
+                        if (productSeries == MEC10DataModel.MODULEINFO_PRODUCT_SERIES)  // Soil Tester
                         {
-                            switch (MDevice)
+                            switch (productNumber)
                             {
                                 case 10:
                                     sdevInfo = Constant.CONST_DEVICE_MEC10;
@@ -565,8 +565,8 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
                         textBoxDeviceManuDate.Text = sa;
                         sa = string.Format("{0}:{1}", vars[2] / 256, vars[2] % 256);
                         textBoxDeviceManuTime.Text = sa;
-                        UInt16 TDevice = (UInt16)vars[3];
-                        textBoxDeviceSerNo.Text = TDevice.ToString();
+                        UInt16 serialNo = (UInt16)vars[3];
+                        textBoxDeviceSerNo.Text = serialNo.ToString();
                     }
                     break;
                 case ENUM_COMMAND_MEC10.SET_MODINFO:

@@ -406,15 +406,15 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
                             v16s[i] = v16U_1.SHORT16_0;
                         }
                         string toShow;
-                        short needDeviceType = v16s[0];
-                        short needDeviceSeries = v16s[1];
-                        switch ((ushort)needDeviceType)
+                        short productSeries = v16s[0];
+                        short productNumber = v16s[1];
+                        switch ((ushort)productSeries)
                         {
                             case MEC20DataModel.MODULEINFO_PRODUCT_SERIES:
-                                // The series is compared as unsigned. Only series 20 under the
-                                // product-series type is recognised; everything else is labelled
+                                // The product number is compared as unsigned. Only number 20 under the
+                                // product series is recognised; everything else is labelled
                                 // unrecognised.
-                                switch ((ushort)needDeviceSeries)
+                                switch ((ushort)productNumber)
                                 {
                                     case MEC20DataModel.MODULEINFO_PRODUCT_NUMBER:
                                         toShow = Constant.CONST_DEVICE_MEC20;

@@ -164,18 +164,18 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
                             }
                         }
 
-                        Int16 pid = arrData[0];
-                        Int16 hwid = arrData[1];
+                        Int16 productSeries = arrData[0];
+                        Int16 productNumber = arrData[1];
 
                         string strText;
                         // A device name is shown only when the product series matches and the
-                        // hardware id is 10. Any other combination is labelled as unrecognised,
+                        // product number is 10. Any other combination is labelled as unrecognised,
                         // but its version is still appended.
-                        if (pid == MS10DataModel.MODULEINFO_PRODUCT_SERIES)
+                        if (productSeries == MS10DataModel.MODULEINFO_PRODUCT_SERIES)
                         {
-                            // The hardware id is compared as unsigned so that register values
+                            // The product number is compared as unsigned so that register values
                             // above 32767 do not turn negative before the case test.
-                            switch ((UInt16)hwid)
+                            switch ((UInt16)productNumber)
                             {
                                 case MS10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                     strText = Constant.CONST_DEVICE_MS10;

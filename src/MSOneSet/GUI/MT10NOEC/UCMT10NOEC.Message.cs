@@ -388,21 +388,21 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10NOEC
                         DataUnion dataUnion = lst[i];
                         values[i] = dataUnion.SHORT16_0;
                     }
-                    short deviceCode;
-                    short deviceSetType;
+                    short productSeries;
+                    short productNumber;
                     short hardwareVer;
                     short softwareVer;
-                    deviceCode = values[0];
-                    deviceSetType = values[1];
+                    productSeries = values[0];
+                    productNumber = values[1];
                     hardwareVer = values[2];
                     softwareVer = values[3];
                     string textDevice;
                     // The device name is only recognised when the series code matches and the set
                     // type is 10. Every other combination is labelled as unrecognised, but the
                     // version text is still appended.
-                    if (deviceCode == MT10NOECDataModel.MODULEINFO_PRODUCT_SERIES)
+                    if (productSeries == MT10NOECDataModel.MODULEINFO_PRODUCT_SERIES)
                     {
-                        switch ((ushort)deviceSetType)
+                        switch ((ushort)productNumber)
                         {
                             case MT10NOECDataModel.MODULEINFO_PRODUCT_NUMBER:
                                 textDevice = Constant.CONST_DEVICE_MT10NOEC;

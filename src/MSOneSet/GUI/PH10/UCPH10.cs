@@ -284,15 +284,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.PH10
                             DataUnion du = result[i1];
                             firmwareversion[i1] = du.SHORT16_0;
                         }
-                        short m = firmwareversion[0];
-                        short u = firmwareversion[1];
+                        short productSeries = firmwareversion[0];
+                        short productNumber = firmwareversion[1];
                         short v = firmwareversion[2];
                         short w = firmwareversion[3];
                         string text = "";
-                        if (m == PH10DataModel.MODULEINFO_PRODUCT_SERIES)
+                        if (productSeries == PH10DataModel.MODULEINFO_PRODUCT_SERIES)
                         {
-                            ushort uu = (ushort)u;
-                            switch (uu)
+                            switch ((ushort)productNumber)
                             {
                                 case PH10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                     text = Constant.CONST_DEVICE_PH10;

@@ -738,16 +738,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                             datas[i] = u.SHORT16_0;
                         }
 
-                        short func0 = datas[0];
-                        short func1 = datas[1];
+                        short productSeries = datas[0];
+                        short productNumber = datas[1];
                         short func2 = datas[2];
                         short func3 = datas[3];
                         String deviceInfo;
                         // The name is only known when word 0 equals MODULEINFO_PRODUCT_SERIES and
                         // word 1 is 20; any other pair shows the unknown-device text.
-                        if (func0 == DAISY20DataModel.MODULEINFO_PRODUCT_SERIES)
+                        if (productSeries == DAISY20DataModel.MODULEINFO_PRODUCT_SERIES)
                         {
-                            switch ((ushort)func1)
+                            switch ((ushort)productNumber)
                             {
                                 case DAISY20DataModel.MODULEINFO_PRODUCT_NUMBER:
                                     deviceInfo = Constant.CONST_DEVICE_DAISY20;

@@ -618,17 +618,17 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
                                 array_short16[i] = o.SHORT16_0;
                             }
 
-                            short deviceCode = array_short16[0];
-                            short project = array_short16[1];
+                            short productSeries = array_short16[0];
+                            short productNumber = array_short16[1];
                             short hwversion = array_short16[2];
                             short swversion = array_short16[3];
                             string name;
-                            // Only a matching device code with project 10 gets the
-                            // CONST_DEVICE_DIGIGASCD name. Any other code or project shows the
+                            // Only a matching product series with product number 10 gets the
+                            // CONST_DEVICE_DIGIGASCD name. Any other series or number shows the
                             // unknown-device text, but the versions are still appended.
-                            if (deviceCode == DigiGasCDDataModel.MODULEINFO_PRODUCT_SERIES)
+                            if (productSeries == DigiGasCDDataModel.MODULEINFO_PRODUCT_SERIES)
                             {
-                                switch ((ushort)project)
+                                switch ((ushort)productNumber)
                                 {
                                     case DigiGasCDDataModel.MODULEINFO_PRODUCT_NUMBER:
                                         name = Constant.CONST_DEVICE_DIGIGASCD;

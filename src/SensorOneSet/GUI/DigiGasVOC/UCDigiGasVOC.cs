@@ -338,16 +338,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVOC
                         {
                             value[j] = ud.SHORT16_0; j++;
                         }
-                        short sdata = value[0];
-                        short sdata1 = value[1];
+                        short productSeries = value[0];
+                        short productNumber = value[1];
 
                         string result;
                         // Only the known product series with model code 10 is named. Any other
                         // series or code is reported as an unknown device, and both version words
                         // are appended either way.
-                        if (sdata == DigiGasVOCDataModel.MODULEINFO_PRODUCT_SERIES)
+                        if (productSeries == DigiGasVOCDataModel.MODULEINFO_PRODUCT_SERIES)
                         {
-                            switch ((UInt16)(sdata1))
+                            switch ((UInt16)(productNumber))
                             {
                                 case DigiGasVOCDataModel.MODULEINFO_PRODUCT_NUMBER:
                                     result = Constant.CONST_DEVICE_DIGIGASVOC;

@@ -1277,16 +1277,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                         string strResult;
                         // The first four registers are device type, model code, software version
                         // and hardware version.
-                        short deviceType = arrayShort16[0];
-                        short deviceRes = arrayShort16[1];
+                        short productSeries = arrayShort16[0];
+                        short productNumber = arrayShort16[1];
                         short devicesSoftwareVer = arrayShort16[2];
                         short devicesHardwareVersion = arrayShort16[3];
 
                         // A name is given only when the type matches the product series and the
                         // model code is 10; anything else is reported as an unknown device.
-                        if (deviceType == MT10RADataModel.MODULEINFO_PRODUCT_SERIES)
+                        if (productSeries == MT10RADataModel.MODULEINFO_PRODUCT_SERIES)
                         {
-                            switch ((UInt16)deviceRes)
+                            switch ((UInt16)productNumber)
                             {
                                 case MT10RADataModel.MODULEINFO_PRODUCT_NUMBER:
                                     strResult = Common.Constant.CONST_DEVICE_MT10RA;

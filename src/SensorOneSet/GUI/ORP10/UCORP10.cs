@@ -600,12 +600,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
                             shortArrayData[i] = dataItem.SHORT16_0;
                         }
 
-                        short manufacturer;
-                        short deviceSeries;
+                        short productSeries;
+                        short productNumber;
                         short hardwareVersion;
                         short softwareVersion;
-                        manufacturer = shortArrayData[0];
-                        deviceSeries = shortArrayData[1];
+                        productSeries = shortArrayData[0];
+                        productNumber = shortArrayData[1];
                         hardwareVersion = shortArrayData[2];
                         softwareVersion = shortArrayData[3];
 
@@ -613,9 +613,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
                         // A model name is shown only when word 0 matches and word 1 is 10. Any
                         // other combination shows the unknown-device text, still followed by both
                         // versions.
-                        if (manufacturer == ORP10DataModel.MODULEINFO_PRODUCT_SERIES)
+                        if (productSeries == ORP10DataModel.MODULEINFO_PRODUCT_SERIES)
                         {
-                            switch ((ushort)deviceSeries)
+                            switch ((ushort)productNumber)
                             {
                                 case ORP10DataModel.MODULEINFO_PRODUCT_NUMBER:
                                     strDeviceInfo = Common.Constant.CONST_DEVICE_ORP10;

@@ -663,22 +663,22 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
                         }
                         //按照 Bin_面积测量_A2202协议第4章，构造 deviceInfo
                         string deviceInfo;
-                        short productModel; //产品型号
-                        short sensorType;   //产品子型号
+                        short productSeries; //产品型号
+                        short productNumber;   //产品子型号
                         short hwVersion;
                         short swVersion;
 
-                        productModel = data[0];
-                        sensorType = data[1];
+                        productSeries = data[0];
+                        productNumber = data[1];
                         hwVersion = data[2];
                         swVersion = data[3];
 
                         // Only a matching product series together with sub-type 10 gives the
                         // CONST_DEVICE_PH10 name. Anything else shows the unknown-device resource
                         // text, and the version numbers are still appended.
-                        if (productModel == (short)PH10DataModel.MODULEINFO_PRODUCT_SERIES)
+                        if (productSeries == (short)PH10DataModel.MODULEINFO_PRODUCT_SERIES)
                         {
-                            switch ((ushort)sensorType)
+                            switch ((ushort)productNumber)
                             {
                                 case PH10DataModel.MODULEINFO_PRODUCT_NUMBER: deviceInfo = Com.DrasaRen.SensorOneSet.Common.Constant.CONST_DEVICE_PH10; break;
                                 default: deviceInfo = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_UNKNOWN_DEVICE"); break;
