@@ -374,8 +374,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_MEASVALUE_FAIL");
-						this.SetCurrentStatus(str + "\t" + commResponse.errorText);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_MEASVALUE_FAIL") + "\t" + commResponse.errorText);
 					}
 					else
 					{
@@ -454,9 +453,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str2 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_SOILTYPE_FAIL");
-						string text = str2 + "\t" + commResponse.errorText;
-						this.SetCurrentStatus(text);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_SOILTYPE_FAIL") + "\t" + commResponse.errorText);
 					}
 					else
 					{
@@ -476,9 +473,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 							this.labelTempUnit.Text = "℉";
 						}
 
-						string str3 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_SOILTYPE_OK");
-						string text2 = str3 + "\t" + commResponse.errorText;
-						this.SetCurrentStatus(text2);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_SOILTYPE_OK") + "\t" + commResponse.errorText);
 					}
 					break;
 				}
@@ -488,15 +483,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str4 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_SOILTYPE_FAIL");
-						string text3 = str4 + "\t" + commResponse.errorText;
+						string text3 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_SOILTYPE_FAIL") + "\t" + commResponse.errorText;
 						MessageBox.Show(text3);
 						this.SetCurrentStatus(text3);
 					}
 					else
 					{
-						string str5 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_SOILTYPE_OK");
-						string text4 = str5 + "\t" + commResponse.errorText;
+						string text4 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_SOILTYPE_OK") + "\t" + commResponse.errorText;
 						MessageBox.Show(text4);
 						this.SetCurrentStatus(text4);
 					}
@@ -508,9 +501,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str6 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_COFFNPK_FAIL");
-						string text5 = str6 + "\t" + commResponse.errorText;
-						this.SetCurrentStatus(text5);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_COFFNPK_FAIL") + "\t" + commResponse.errorText);
 					}
 					else
 					{
@@ -523,9 +514,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 						rawValue = commResponse.data[3].USHORT16_0;
 						this.textBoxCoffSALT.Text = rawValue.ToString();
-						string str7 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_COFFNPK_OK");
-						string text6 = str7 + "\t" + commResponse.errorText;
-						this.SetCurrentStatus(text6);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_COFFNPK_OK") + "\t" + commResponse.errorText);
 					}
 					break;
 				}
@@ -533,15 +522,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str8 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_COFFNPK_FAIL");
-						string text7 = str8 + "\t" + commResponse.errorText;
+						string text7 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_COFFNPK_FAIL") + "\t" + commResponse.errorText;
 						MessageBox.Show(text7);
 						this.SetCurrentStatus(text7);
 					}
 					else
 					{
-						string str9 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_COFFNPK_OK");
-						string text8 = str9 + "\t" + commResponse.errorText;
+						string text8 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_COFFNPK_OK") + "\t" + commResponse.errorText;
 						MessageBox.Show(text8);
 						this.SetCurrentStatus(text8);
 					}
@@ -559,8 +546,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					else
 					{
 						short rawValue = commResponse.data[0].SHORT16_0;
-						float num3 = (float)((float)rawValue / 100d);
-						this.textBoxTempCalib.Text = num3.ToString("0.00");
+						this.textBoxTempCalib.Text = ((float)((float)rawValue / 100d)).ToString("0.00");
 						this.SetCurrentStatus("读取温度校准成功\t" + commResponse.errorText);
 					}
 					break;
@@ -590,15 +576,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str10 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEG_FAIL");
-						string text11 = str10 + "\t" + commResponse.errorText;
-						this.SetCurrentStatus(text11);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEG_FAIL") + "\t" + commResponse.errorText);
 					}
 					else
 					{
-						string str11 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEG_OK");
-						string text12 = str11 + "\t" + commResponse.errorText;
-						this.SetCurrentStatus(text12);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEG_OK") + "\t" + commResponse.errorText);
 						// When "keep coefficients" is checked, the reply is acknowledged in the
 						// status line but the table is left as typed, and a locked-table message
 						// box is shown instead.
@@ -608,8 +590,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 							{
 								ushort rawValue = commResponse.data[i].USHORT16_0;
 								// Boundary values are hundredths: raw 1250 is shown as 12.5.
-								float num4 = (float)((float)rawValue / 100d);
-								this.arrayEpCalibSeg[i].Text = num4.ToString();
+								this.arrayEpCalibSeg[i].Text = ((float)((float)rawValue / 100d)).ToString();
 							}
 						}
 						else
@@ -623,15 +604,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str12 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEG_FAIL");
-						string text13 = str12 + "\t" + commResponse.errorText;
+						string text13 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEG_FAIL") + "\t" + commResponse.errorText;
 						MessageBox.Show(text13);
 						this.SetCurrentStatus(text13);
 					}
 					else
 					{
-						string str13 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEG_OK");
-						string text14 = str13 + "\t" + commResponse.errorText;
+						string text14 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEG_OK") + "\t" + commResponse.errorText;
 						MessageBox.Show(text14);
 						this.SetCurrentStatus(text14);
 					}
@@ -647,15 +626,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str14 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEGCOFF_FAIL");
-						string text15 = str14 + "\t" + commResponse.errorText;
-						this.SetCurrentStatus(text15);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEGCOFF_FAIL") + "\t" + commResponse.errorText);
 					}
 					else
 					{
-						string str15 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEGCOFF_OK");
-						string text16 = str15 + "\t" + commResponse.errorText;
-						this.SetCurrentStatus(text16);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEGCOFF_OK") + "\t" + commResponse.errorText);
 						if (!this.checkBoxKeepCoffs.Checked)
 						{
 							for (int j = 0; j < commResponse.data.Count; j += 2)
@@ -687,15 +662,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str16 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEGCOFF_FAIL");
-						string text17 = str16 + "\t" + commResponse.errorText;
+						string text17 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEGCOFF_FAIL") + "\t" + commResponse.errorText;
 						MessageBox.Show(text17);
 						this.SetCurrentStatus(text17);
 					}
 					else
 					{
-						string str17 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEGCOFF_OK");
-						string text18 = str17 + "\t" + commResponse.errorText;
+						string text18 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEGCOFF_OK") + "\t" + commResponse.errorText;
 						MessageBox.Show(text18);
 						this.SetCurrentStatus(text18);
 					}
@@ -833,8 +806,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					else
 					{
 						this.SetCurrentStatus("读取输出类型成功\t" + commResponse.errorText);
-						int num5 = (int)commResponse.data[0].USHORT16_0;
-						this.comboBoxOutputType.SelectedValue = num5;
+						this.comboBoxOutputType.SelectedValue = (int)commResponse.data[0].USHORT16_0;
 					}
 					break;
 				}
@@ -1189,13 +1161,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text38 = "设置解锁失败\t" + commResponse.errorText;
-						this.SetCurrentStatus(text38);
+						this.SetCurrentStatus("设置解锁失败\t" + commResponse.errorText);
 					}
 					else
 					{
-						string text39 = "设置解锁成功\t" + commResponse.errorText;
-						this.SetCurrentStatus(text39);
+						this.SetCurrentStatus("设置解锁成功\t" + commResponse.errorText);
 					}
 					this.RefreshDeviceParams();
 					break;
@@ -1262,7 +1232,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			// Arguments are positional: address, protocol, port, baud rate, data bits, parity,
 			// stop bits. Their order must match the placeholders in the INFO_DEVICE_COMM_INFO
 			// resource string.
-			string text = string.Format(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_DEVICE_COMM_INFO"), new object[]
+			this.textBoxCommParams.Text = string.Format(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_DEVICE_COMM_INFO"), new object[]
 			{
 				uidDevice,
 				name2,
@@ -1272,7 +1242,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				name4,
 				name5
 			});
-			this.textBoxCommParams.Text = text;
 		}
 
 		/// <summary>
@@ -1499,16 +1468,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				CommRequest commRequest = new CommRequest();
 				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_MODINFO;
 				IList<DataUnion> data = commRequest.data;
-				string text = this.textBoxDeviceManuDate.Text.Trim();
-				string[] array = text.Split(new char[] 
+				string[] array = this.textBoxDeviceManuDate.Text.Trim().Split(new char[] 
 				{
 					'-'
 				});
 				ushort num = ushort.Parse(array[0]);
 				ushort num2 = ushort.Parse(array[1]);
 				ushort num3 = ushort.Parse(array[2]);
-				string text2 = this.textBoxDeviceManuTime.Text.Trim();
-				array = text2.Split(new char[]
+				array = this.textBoxDeviceManuTime.Text.Trim().Split(new char[]
 				{
 					':'
 				});
@@ -1570,9 +1537,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		public bool IsRunning()
 		{
-			bool flag = this.commService != null;
 			bool result;
-			if (flag)
+			if (this.commService != null)
 			{
 				result = true;
 			}
