@@ -390,46 +390,46 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 						// setting shows "1530", and dS/m or mS/cm show 1530 / 1000 = "1.530". The
 						// unit label is rewritten together with the value, so label and number
 						// always match.
-						float num = (float)rawValue;
+						float ecValue = (float)rawValue;
 						if (this.ecUnit == SIS10DataModel.ECUNIT_US_CM)
 						{
-							this.textBoxECTempCalibed.Text = num.ToString("0");
+							this.textBoxECTempCalibed.Text = ecValue.ToString("0");
 							this.labelECUnit.Text = "uS/cm";
 						}
 						if (this.ecUnit == SIS10DataModel.ECUNIT_DS_M)
 						{
-							num /= 1000f;
-							this.textBoxECTempCalibed.Text = num.ToString("0.000");
+							ecValue /= 1000f;
+							this.textBoxECTempCalibed.Text = ecValue.ToString("0.000");
 							this.labelECUnit.Text = "dS/m";
 						}
 						if (this.ecUnit == SIS10DataModel.ECUNIT_MS_CM)
 						{
-							num /= 1000f;
-							this.textBoxECTempCalibed.Text = num.ToString("0.000");
+							ecValue /= 1000f;
+							this.textBoxECTempCalibed.Text = ecValue.ToString("0.000");
 							this.labelECUnit.Text = "mS/cm";
 						}
 						// Salinity follows saltUnit, and the unit label is rewritten together with
 						// the value.
 						rawValue = commResponse.data[3].SHORT16_0;
-						float num2 = (float)rawValue;
+						float saltValue = (float)rawValue;
 
 						if (this.saltUnit == SIS10DataModel.SALTUNIT_MG_L)
 						{
-							this.textBoxSalt.Text = num2.ToString("0");
+							this.textBoxSalt.Text = saltValue.ToString("0");
 							this.labelSaltUnit.Text = "mg/L";
 						}
 						if (this.saltUnit == SIS10DataModel.SALTUNIT_PPM)
 						{
 							// The ppm branch formats the unscaled raw value with three decimals,
 							// so raw 420 appears as "420.000".
-							this.textBoxSalt.Text = num2.ToString("0.000");
+							this.textBoxSalt.Text = saltValue.ToString("0.000");
 							this.labelSaltUnit.Text = "ppm";
 						}
 						if (this.saltUnit == SIS10DataModel.SALTUNIT_PPT)
 						{
 							// The ppt branch divides by 1000, so raw 420 appears as "0.420".
-							num2 /= 1000f;
-							this.textBoxSalt.Text = num2.ToString("0.000");
+							saltValue /= 1000f;
+							this.textBoxSalt.Text = saltValue.ToString("0.000");
 							this.labelSaltUnit.Text = "ppt";
 						}
 						// N, P and K are shown as raw integers with no scaling.
@@ -483,15 +483,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text3 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_SOILTYPE_FAIL") + "\t" + commResponse.errorText;
-						MessageBox.Show(text3);
-						this.SetCurrentStatus(text3);
+						string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_SOILTYPE_FAIL") + "\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text4 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_SOILTYPE_OK") + "\t" + commResponse.errorText;
-						MessageBox.Show(text4);
-						this.SetCurrentStatus(text4);
+						string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_SOILTYPE_OK") + "\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetSoilType();
 					break;
@@ -522,15 +522,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text7 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_COFFNPK_FAIL") + "\t" + commResponse.errorText;
-						MessageBox.Show(text7);
-						this.SetCurrentStatus(text7);
+						string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_COFFNPK_FAIL") + "\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text8 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_COFFNPK_OK") + "\t" + commResponse.errorText;
-						MessageBox.Show(text8);
-						this.SetCurrentStatus(text8);
+						string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_COFFNPK_OK") + "\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetCoffNPK();
 					break;
@@ -555,15 +555,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text9 = "设置温度校准失败\t" + commResponse.errorText;
-						MessageBox.Show(text9);
-						this.SetCurrentStatus(text9);
+						string message = "设置温度校准失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text10 = "设置温度校准成功\t" + commResponse.errorText;
-						MessageBox.Show(text10);
-						this.SetCurrentStatus(text10);
+						string message = "设置温度校准成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					// The calibration is re-read after every write attempt, so the box reflects
 					// the device and not the typed value.
@@ -604,15 +604,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text13 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEG_FAIL") + "\t" + commResponse.errorText;
-						MessageBox.Show(text13);
-						this.SetCurrentStatus(text13);
+						string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEG_FAIL") + "\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text14 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEG_OK") + "\t" + commResponse.errorText;
-						MessageBox.Show(text14);
-						this.SetCurrentStatus(text14);
+						string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEG_OK") + "\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					// A segment write triggers reads of both boundaries and coefficients, because
 					// the two tables are shown and edited together.
@@ -662,15 +662,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text17 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEGCOFF_FAIL") + "\t" + commResponse.errorText;
-						MessageBox.Show(text17);
-						this.SetCurrentStatus(text17);
+						string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEGCOFF_FAIL") + "\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text18 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEGCOFF_OK") + "\t" + commResponse.errorText;
-						MessageBox.Show(text18);
-						this.SetCurrentStatus(text18);
+						string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEGCOFF_OK") + "\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					// Same follow-up as the segment write: both tables are re-read.
 					this.GetEpsilonCalibSeg();
@@ -706,15 +706,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text19 = "设置空气标定失败\t" + commResponse.errorText;
-						MessageBox.Show(text19);
-						this.SetCurrentStatus(text19);
+						string message = "设置空气标定失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text20 = "设置空气标定成功\t" + commResponse.errorText;
-						MessageBox.Show(text20);
-						this.SetCurrentStatus(text20);
+						string message = "设置空气标定成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					// Runs after both the fixed-value and the typed-value air writes, since they
 					// share one command code.
@@ -749,15 +749,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text21 = "设置纯水标定失败\t" + commResponse.errorText;
-						MessageBox.Show(text21);
-						this.SetCurrentStatus(text21);
+						string message = "设置纯水标定失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text22 = "设置纯水标定成功\t" + commResponse.errorText;
-						MessageBox.Show(text22);
-						this.SetCurrentStatus(text22);
+						string message = "设置纯水标定成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetCalibWater();
 					break;
@@ -783,15 +783,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text23 = "设置传感器类型失败\t" + commResponse.errorText;
-						MessageBox.Show(text23);
-						this.SetCurrentStatus(text23);
+						string message = "设置传感器类型失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text24 = "设置传感器类型成功\t" + commResponse.errorText;
-						MessageBox.Show(text24);
-						this.SetCurrentStatus(text24);
+						string message = "设置传感器类型成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetSensorType();
 					break;
@@ -814,15 +814,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text25 = "设置输出类型失败\t" + commResponse.errorText;
-						MessageBox.Show(text25);
-						this.SetCurrentStatus(text25);
+						string message = "设置输出类型失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text26 = "设置输出类型成功\t" + commResponse.errorText;
-						MessageBox.Show(text26);
-						this.SetCurrentStatus(text26);
+						string message = "设置输出类型成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetOutputType();
 					break;
@@ -847,15 +847,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text27 = "设置最大含水量失败\t" + commResponse.errorText;
-						MessageBox.Show(text27);
-						this.SetCurrentStatus(text27);
+						string message = "设置最大含水量失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text28 = "设置最大含水量成功\t" + commResponse.errorText;
-						MessageBox.Show(text28);
-						this.SetCurrentStatus(text28);
+						string message = "设置最大含水量成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					break;
 				}
@@ -878,15 +878,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text29 = "设置最大电导率失败\t" + commResponse.errorText;
-						MessageBox.Show(text29);
-						this.SetCurrentStatus(text29);
+						string message = "设置最大电导率失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text30 = "设置最大电导率成功\t" + commResponse.errorText;
-						MessageBox.Show(text30);
-						this.SetCurrentStatus(text30);
+						string message = "设置最大电导率成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetECUpperRange();
 					break;
@@ -910,15 +910,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text31 = "设置水分电导率补偿失败\t" + commResponse.errorText;
-						MessageBox.Show(text31);
-						this.SetCurrentStatus(text31);
+						string message = "设置水分电导率补偿失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text32 = "设置水分电导率补偿成功\t" + commResponse.errorText;
-						MessageBox.Show(text32);
-						this.SetCurrentStatus(text32);
+						string message = "设置水分电导率补偿成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetVwcEcCompensate();
 					break;
@@ -943,15 +943,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text33 = "设置温度传感器选择失败\t" + commResponse.errorText;
-						MessageBox.Show(text33);
-						this.SetCurrentStatus(text33);
+						string message = "设置温度传感器选择失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text34 = "设置温度传感器选择成功\t" + commResponse.errorText;
-						MessageBox.Show(text34);
-						this.SetCurrentStatus(text34);
+						string message = "设置温度传感器选择成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetTempSensorSel();
 					break;
@@ -982,15 +982,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text35 = "设置EC标定失败\t" + commResponse.errorText;
-						MessageBox.Show(text35);
-						this.SetCurrentStatus(text35);
+						string message = "设置EC标定失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text36 = "设置EC标定成功\t" + commResponse.errorText;
-						MessageBox.Show(text36);
-						this.SetCurrentStatus(text36);
+						string message = "设置EC标定成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetECCalib();
 					break;
@@ -1027,36 +1027,36 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_DEVICE_NAMEVERSION_OK") + "\t" + commResponse.errorText);
 						// The buffer is sized by MBR_DEVICE_NAMEVERSION_NUM, so the reply must
 						// hold at most that many units and at least four.
-						short[] array = new short[(int)SIS10DataModel.MBR_DEVICE_NAMEVERSION_NUM];
+						short[] nameVersionUnits = new short[(int)SIS10DataModel.MBR_DEVICE_NAMEVERSION_NUM];
 						IList<DataUnion> data = commResponse.data;
 						for (int j = 0; j < data.Count; j++)
 						{
 							DataUnion dataUnion = data[j];
-							array[j] = dataUnion.SHORT16_0;
+							nameVersionUnits[j] = dataUnion.SHORT16_0;
 						}
-						short num = array[0];
-						short num2 = array[1];
-						short num3 = array[2];
-						short num4 = array[3];
-						string text37;
-						if (num == SIS10DataModel.MODULEINFO_PRODUCT_SERIES && (ushort)num2 == 10)
+						short productSeries = nameVersionUnits[0];
+						short productNumber = nameVersionUnits[1];
+						short hwVersion = nameVersionUnits[2];
+						short swVersion = nameVersionUnits[3];
+						string deviceInfo;
+						if (productSeries == SIS10DataModel.MODULEINFO_PRODUCT_SERIES && (ushort)productNumber == 10)
 						{
-							text37 = Constant.CONST_DEVICE_SIS10;
+							deviceInfo = Constant.CONST_DEVICE_SIS10;
 						}
 						else
 						{
-							text37 = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_UNKNOWN_DEVICE");
+							deviceInfo = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_UNKNOWN_DEVICE");
 						}
-						text37 += " ";
-						text37 += "Ver";
+						deviceInfo += " ";
+						deviceInfo += "Ver";
 						// Each version word is split into high and low byte; raw 259 (0x0103)
 						// gives 259 / 256 = 1 and 259 % 256 = 3, which prints as "1.3".
-						string text2 = string.Format("{0}.{1}", array[2] / 256, array[2] % 256);
-						text37 += text2;
-						text37 += " ";
-						text2 = string.Format("{0}.{1}", array[3] / 256, array[3] % 256);
-						text37 += text2;
-						this.textBoxDeviceInfo.Text = text37;
+						string version = string.Format("{0}.{1}", nameVersionUnits[2] / 256, nameVersionUnits[2] % 256);
+						deviceInfo += version;
+						deviceInfo += " ";
+						version = string.Format("{0}.{1}", nameVersionUnits[3] / 256, nameVersionUnits[3] % 256);
+						deviceInfo += version;
+						this.textBoxDeviceInfo.Text = deviceInfo;
 					}
 					break;
 				}
@@ -1072,21 +1072,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					else
 					{
 						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_MODINFO_OK") + "\t" + commResponse.errorText);
-						short[] array2 = new short[SIS10DataModel.MBR_D_MODINFO_NUM + 1];
-						IList<DataUnion> data2 = commResponse.data;
-						for (int j = 0; j < data2.Count; j++)
+						short[] modInfoUnits = new short[SIS10DataModel.MBR_D_MODINFO_NUM + 1];
+						IList<DataUnion> data = commResponse.data;
+						for (int j = 0; j < data.Count; j++)
 						{
-							DataUnion dataUnion2 = data2[j];
-							array2[j] = dataUnion2.SHORT16_0;
+							DataUnion dataUnion = data[j];
+							modInfoUnits[j] = dataUnion.SHORT16_0;
 						}
 						// For example unit 1 = 783 gives 783 / 256 = 3 and 783 % 256 = 15, which
 						// prints as month 3, day 15; unit 2 = 3589 prints as "14:5" with no zero
 						// padding.
-						string text4 = string.Format("{0}-{1}-{2}", array2[0], array2[1] / 256, array2[1] % 256);
-						this.textBoxDeviceManuDate.Text = text4;
-						text4 = string.Format("{0}:{1}", array2[2] / 256, array2[2] % 256);
-						this.textBoxDeviceManuTime.Text = text4;
-						ushort serNo = (ushort)array2[3];
+						string manuText = string.Format("{0}-{1}-{2}", modInfoUnits[0], modInfoUnits[1] / 256, modInfoUnits[1] % 256);
+						this.textBoxDeviceManuDate.Text = manuText;
+						manuText = string.Format("{0}:{1}", modInfoUnits[2] / 256, modInfoUnits[2] % 256);
+						this.textBoxDeviceManuTime.Text = manuText;
+						ushort serNo = (ushort)modInfoUnits[3];
 						// The serial number is shown unsigned, so values above 32767 print as they
 						// are.
 						this.textBoxDeviceSerNo.Text = serNo.ToString();
@@ -1120,23 +1120,23 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					else
 					{
 						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_USART_OK") + "\t" + commResponse.errorText);
-						short[] array3 = new short[SIS10DataModel.MBR_USART_NUM + 1];
-						IList<DataUnion> data3 = commResponse.data;
-						for (int j = 0; j < data3.Count; j++)
+						short[] usartUnits = new short[SIS10DataModel.MBR_USART_NUM + 1];
+						IList<DataUnion> data = commResponse.data;
+						for (int j = 0; j < data.Count; j++)
 						{
-							DataUnion dataUnion3 = data3[j];
-							array3[j] = dataUnion3.SHORT16_0;
+							DataUnion dataUnion = data[j];
+							usartUnits[j] = dataUnion.SHORT16_0;
 						}
-						this.textBoxUsartAddress.Text = array3[0].ToString();
+						this.textBoxUsartAddress.Text = usartUnits[0].ToString();
 						// Combo boxes are set by value with the unit widened to int, because their
 						// Value members are compared as ints.
-						this.comboBoxUsartBaudrate.SelectedValue = (int)array3[1];
-						this.comboBoxUsartProtocol.SelectedValue = (int)array3[2];
-						this.comboBoxUsartParity.SelectedValue = (int)array3[3];
-						this.comboBoxUsartDataBits.SelectedValue = (int)array3[4];
-						this.comboBoxUsartStopBits.SelectedValue = (int)array3[5];
-						this.textBoxUsartResponseDelay.Text = array3[6].ToString();
-						this.textBoxUsartActiveOutputInterval.Text = array3[7].ToString();
+						this.comboBoxUsartBaudrate.SelectedValue = (int)usartUnits[1];
+						this.comboBoxUsartProtocol.SelectedValue = (int)usartUnits[2];
+						this.comboBoxUsartParity.SelectedValue = (int)usartUnits[3];
+						this.comboBoxUsartDataBits.SelectedValue = (int)usartUnits[4];
+						this.comboBoxUsartStopBits.SelectedValue = (int)usartUnits[5];
+						this.textBoxUsartResponseDelay.Text = usartUnits[6].ToString();
+						this.textBoxUsartActiveOutputInterval.Text = usartUnits[7].ToString();
 					}
 					break;
 				}
