@@ -1192,7 +1192,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					break;
 				}
 			}
-			string name = dataItem.name;
+			string baudrateName = dataItem.name;
 			for (int j = 0; j < Constant.commProtocol.Count; j++)
 			{
 				dataItem = (DataItem)Constant.commProtocol[j];
@@ -1201,7 +1201,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					break;
 				}
 			}
-			string name2 = dataItem.name;
+			string protocolName = dataItem.name;
 			for (int k = 0; k < Constant.commDatabits.Count; k++)
 			{
 				dataItem = (DataItem)Constant.commDatabits[k];
@@ -1210,7 +1210,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					break;
 				}
 			}
-			string name3 = dataItem.name;
+			string databitsName = dataItem.name;
 			for (int l = 0; l < Constant.commParity.Count; l++)
 			{
 				dataItem = (DataItem)Constant.commParity[l];
@@ -1219,7 +1219,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					break;
 				}
 			}
-			string name4 = dataItem.name;
+			string parityName = dataItem.name;
 			for (int m = 0; m < Constant.commStopbits.Count; m++)
 			{
 				dataItem = (DataItem)Constant.commStopbits[m];
@@ -1228,19 +1228,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					break;
 				}
 			}
-			string name5 = dataItem.name;
+			string stopbitsName = dataItem.name;
 			// Arguments are positional: address, protocol, port, baud rate, data bits, parity,
 			// stop bits. Their order must match the placeholders in the INFO_DEVICE_COMM_INFO
 			// resource string.
 			this.textBoxCommParams.Text = string.Format(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_DEVICE_COMM_INFO"), new object[]
 			{
 				uidDevice,
-				name2,
+				protocolName,
 				commPort,
-				name,
-				name3,
-				name4,
-				name5
+				baudrateName,
+				databitsName,
+				parityName,
+				stopbitsName
 			});
 		}
 
@@ -1325,12 +1325,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				CommRequest commRequest = new CommRequest();
 				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_USART;
 				IList<DataUnion> data = commRequest.data;
-				ushort num;
+				ushort unitValue;
 				try
 				{
 					// ushort.Parse accepts 0 to 65535 only; anything else, including empty text or
 					// a negative number, shows the input-error message.
-					num = ushort.Parse(this.textBoxUsartAddress.Text.Trim());
+					unitValue = ushort.Parse(this.textBoxUsartAddress.Text.Trim());
 				}
 				catch (Exception ex)
 				{
@@ -1338,41 +1338,41 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					return;
 				}
 				DataUnion dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
 				// Each combo box must have a selection for the int unboxing casts; the boxes that
 				// Load leaves blank are checked first and show the input-error message.
-				num = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
+				unitValue = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
 				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
-				num = (ushort)(int)this.comboBoxUsartProtocol.SelectedValue;
+				unitValue = (ushort)(int)this.comboBoxUsartProtocol.SelectedValue;
 				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
 				if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
 				{
 					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
 					return;
 				}
-				num = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
+				unitValue = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
 				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
-				num = (ushort)(int)this.comboBoxUsartDataBits.SelectedValue;
+				unitValue = (ushort)(int)this.comboBoxUsartDataBits.SelectedValue;
 				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
-				num = (ushort)(int)this.comboBoxUsartStopBits.SelectedValue;
+				unitValue = (ushort)(int)this.comboBoxUsartStopBits.SelectedValue;
 				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
 				try
 				{
-					num = ushort.Parse(this.textBoxUsartResponseDelay.Text.Trim());
+					unitValue = ushort.Parse(this.textBoxUsartResponseDelay.Text.Trim());
 					// Response delay is limited to 0..250; 251 shows the range message and nothing
 					// is sent.
-					if (num > 250)
+					if (unitValue > 250)
 					{
 						MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("VALIDATE_RESPONSEDELAY"));
 						return;
@@ -1384,13 +1384,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					return;
 				}
 				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
 				try
 				{
-					num = ushort.Parse(this.textBoxUsartActiveOutputInterval.Text.Trim());
+					unitValue = ushort.Parse(this.textBoxUsartActiveOutputInterval.Text.Trim());
 					// Active-output interval uses the same 0..250 limit.
-					if (num > 250)
+					if (unitValue > 250)
 					{
 						MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("VALIDATE_ACTIVEOUTPUTINTERVAL"));
 						return;
@@ -1402,7 +1402,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					return;
 				}
 				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
 			}
@@ -1421,29 +1421,29 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			DateTime now = DateTime.Now;
 			this.textBoxDeviceManuDate.Text = string.Format("{0}-{1}-{2}", now.Year, now.Month, now.Day);
 			this.textBoxDeviceManuTime.Text = string.Format("{0}:{1}", now.Hour, now.Minute);
-			string text = this.textBoxDeviceSerNo.Text.Trim();
+			string serNoText = this.textBoxDeviceSerNo.Text.Trim();
 			// An empty serial box falls back to the literal "1068", which is then incremented like
 			// any other value, giving 1069.
-			if (text.Equals(""))
+			if (serNoText.Equals(""))
 			{
-				string text2;
-				this.textBoxDeviceSerNo.Text = text2 = "1068";
-				text = text2;
+				string defaultSerNo;
+				this.textBoxDeviceSerNo.Text = defaultSerNo = "1068";
+				serNoText = defaultSerNo;
 			}
 			try
 			{
 				// The value is parsed as ushort but incremented as int, so "1068" becomes 1069 and
 				// "65535" becomes 65536, which SetModInfo's ushort.Parse later rejects.
-				int num = ushort.Parse(text);
-				num += 1;
-				this.textBoxDeviceSerNo.Text = num.ToString();
+				int serNo = ushort.Parse(serNoText);
+				serNo += 1;
+				this.textBoxDeviceSerNo.Text = serNo.ToString();
 			}
 			catch (Exception ex)
 			{
-				string text2;
+				string defaultSerNo;
 				// Text that does not parse is replaced by "1068" without incrementing.
-				this.textBoxDeviceSerNo.Text = text2 = "1068";
-				text = text2;
+				this.textBoxDeviceSerNo.Text = defaultSerNo = "1068";
+				serNoText = defaultSerNo;
 			}
 		}
 
@@ -1468,34 +1468,34 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				CommRequest commRequest = new CommRequest();
 				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_MODINFO;
 				IList<DataUnion> data = commRequest.data;
-				string[] array = this.textBoxDeviceManuDate.Text.Trim().Split(new char[] 
+				string[] parts = this.textBoxDeviceManuDate.Text.Trim().Split(new char[] 
 				{
 					'-'
 				});
-				ushort num = ushort.Parse(array[0]);
-				ushort num2 = ushort.Parse(array[1]);
-				ushort num3 = ushort.Parse(array[2]);
-				array = this.textBoxDeviceManuTime.Text.Trim().Split(new char[]
+				ushort year = ushort.Parse(parts[0]);
+				ushort month = ushort.Parse(parts[1]);
+				ushort day = ushort.Parse(parts[2]);
+				parts = this.textBoxDeviceManuTime.Text.Trim().Split(new char[]
 				{
 					':'
 				});
-				ushort num4 = ushort.Parse(array[0]);
-				ushort num5 = ushort.Parse(array[1]);
-				ushort num6 = ushort.Parse(this.textBoxDeviceSerNo.Text.Trim());
+				ushort hour = ushort.Parse(parts[0]);
+				ushort minute = ushort.Parse(parts[1]);
+				ushort serNo = ushort.Parse(this.textBoxDeviceSerNo.Text.Trim());
 				DataUnion dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = year;
 				data.Add(dataUnion);
 				dataUnion = default(DataUnion);
 				// Month and day share one unit as month * 256 + day; month 3, day 15 gives 783.
 				// Values above 255 in the low part would spill into the high byte.
-				dataUnion.USHORT16_0 = (ushort)(num2 * 256 + num3);
+				dataUnion.USHORT16_0 = (ushort)(month * 256 + day);
 				data.Add(dataUnion);
 				dataUnion = default(DataUnion);
 				// Hour and minute are packed the same way; 14:05 gives 14 * 256 + 5 = 3589.
-				dataUnion.USHORT16_0 = (ushort)(num4 * 256 + num5);
+				dataUnion.USHORT16_0 = (ushort)(hour * 256 + minute);
 				data.Add(dataUnion);
 				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num6;
+				dataUnion.USHORT16_0 = serNo;
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
 			}
@@ -1537,16 +1537,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		public bool IsRunning()
 		{
-			bool result;
+			bool running;
 			if (this.commService != null)
 			{
-				result = true;
+				running = true;
 			}
 			else
 			{
-				result = false;
+				running = false;
 			}
-			return result;
+			return running;
 		}
 
 		/// <summary>
@@ -1555,13 +1555,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private Control GetFocusedControl()
 		{
-			Control result = null;
+			Control focusedControl = null;
 			IntPtr focus = UCSIS10.GetFocus();
 			if (focus != IntPtr.Zero)
 			{
-				result = Control.FromHandle(focus);
+				focusedControl = Control.FromHandle(focus);
 			}
-			return result;
+			return focusedControl;
 		}
 
 		/// <summary>
@@ -2179,11 +2179,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			}
 			else
 			{
-				float num;
+				float tempCalib;
 				try
 				{
-					num = float.Parse(this.textBoxTempCalib.Text.Trim());
-					num *= 100f;
+					tempCalib = float.Parse(this.textBoxTempCalib.Text.Trim());
+					tempCalib *= 100f;
 				}
 				catch (Exception ex)
 				{
@@ -2194,7 +2194,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_TEMPCALIB;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = (ushort)(short)Math.Round(num);
+				dataUnion.USHORT16_0 = (ushort)(short)Math.Round(tempCalib);
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
 			}
@@ -2328,31 +2328,31 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					IList<DataUnion> data = commRequest.data;
 					// Starts below any allowed value, so the first boundary only has to be at
 					// least 0.
-					float num = -1f;
+					float previousBoundary = -1f;
 					for (int i = 0; i < this.arrayEpCalibSeg.Length; i++)
 					{
-						float num2 = float.Parse(this.arrayEpCalibSeg[i].Text.Trim());
-						if (num2 < 0f)
+						float boundary = float.Parse(this.arrayEpCalibSeg[i].Text.Trim());
+						if (boundary < 0f)
 						{
 							throw new Exception(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_SEGMENT_GT_0Pt88"));
 						}
 						// The upper limit is 81.88; a boundary equal to it is accepted.
-						if (num2 > 81.88)
+						if (boundary > 81.88)
 						{
 							throw new Exception(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_SEGMENT_LT_81Pt88"));
 						}
 						// Boundaries must strictly increase: 5, 10, 10 fails at the third value
 						// with the disorder message.
-						if (num2 > num)
+						if (boundary > previousBoundary)
 						{
-							num = num2;
+							previousBoundary = boundary;
 						}
 						else
 						{
 							throw new Exception(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_SEGMENT_DISORDER"));
 						}
 						// Sent as hundredths and rounded, so 12.5 becomes 1250.
-						ushort segValue = (ushort)Math.Round(num2 * 100d);
+						ushort segValue = (ushort)Math.Round(boundary * 100d);
 						DataUnion dataUnion = default(DataUnion);
 						dataUnion.USHORT16_0 = segValue;
 						data.Add(dataUnion);
@@ -2385,9 +2385,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					{
 						// Each box must hold a float; one bad entry aborts the whole request
 						// before anything is queued.
-						float num = float.Parse(this.arrayEpCalibSegCoff[i][j].Text.Trim());
+						float coff = float.Parse(this.arrayEpCalibSegCoff[i][j].Text.Trim());
 						DataUnion dataUnion = default(DataUnion);
-						dataUnion.Float0 = num;
+						dataUnion.Float0 = coff;
 						// Splits the float's four bytes across two units: bytes 0 and 1 go into
 						// the first unit and bytes 2 and 3 into the second, the order the
 						// coefficient reply handler reassembles.
