@@ -374,8 +374,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_MEASVALUE_FAIL");
-						this.SetCurrentStatus(str + "\t" + commResponse.errorText);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_MEASVALUE_FAIL") + "\t" + commResponse.errorText);
 					}
 					else
 					{
@@ -391,46 +390,46 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 						// setting shows "1530", and dS/m or mS/cm show 1530 / 1000 = "1.530". The
 						// unit label is rewritten together with the value, so label and number
 						// always match.
-						float num = (float)rawValue;
+						float ecValue = (float)rawValue;
 						if (this.ecUnit == SIS10DataModel.ECUNIT_US_CM)
 						{
-							this.textBoxECTempCalibed.Text = num.ToString("0");
+							this.textBoxECTempCalibed.Text = ecValue.ToString("0");
 							this.labelECUnit.Text = "uS/cm";
 						}
 						if (this.ecUnit == SIS10DataModel.ECUNIT_DS_M)
 						{
-							num /= 1000f;
-							this.textBoxECTempCalibed.Text = num.ToString("0.000");
+							ecValue /= 1000f;
+							this.textBoxECTempCalibed.Text = ecValue.ToString("0.000");
 							this.labelECUnit.Text = "dS/m";
 						}
 						if (this.ecUnit == SIS10DataModel.ECUNIT_MS_CM)
 						{
-							num /= 1000f;
-							this.textBoxECTempCalibed.Text = num.ToString("0.000");
+							ecValue /= 1000f;
+							this.textBoxECTempCalibed.Text = ecValue.ToString("0.000");
 							this.labelECUnit.Text = "mS/cm";
 						}
 						// Salinity follows saltUnit, and the unit label is rewritten together with
 						// the value.
 						rawValue = commResponse.data[3].SHORT16_0;
-						float num2 = (float)rawValue;
+						float saltValue = (float)rawValue;
 
 						if (this.saltUnit == SIS10DataModel.SALTUNIT_MG_L)
 						{
-							this.textBoxSalt.Text = num2.ToString("0");
+							this.textBoxSalt.Text = saltValue.ToString("0");
 							this.labelSaltUnit.Text = "mg/L";
 						}
 						if (this.saltUnit == SIS10DataModel.SALTUNIT_PPM)
 						{
 							// The ppm branch formats the unscaled raw value with three decimals,
 							// so raw 420 appears as "420.000".
-							this.textBoxSalt.Text = num2.ToString("0.000");
+							this.textBoxSalt.Text = saltValue.ToString("0.000");
 							this.labelSaltUnit.Text = "ppm";
 						}
 						if (this.saltUnit == SIS10DataModel.SALTUNIT_PPT)
 						{
 							// The ppt branch divides by 1000, so raw 420 appears as "0.420".
-							num2 /= 1000f;
-							this.textBoxSalt.Text = num2.ToString("0.000");
+							saltValue /= 1000f;
+							this.textBoxSalt.Text = saltValue.ToString("0.000");
 							this.labelSaltUnit.Text = "ppt";
 						}
 						// N, P and K are shown as raw integers with no scaling.
@@ -454,9 +453,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str2 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_SOILTYPE_FAIL");
-						string text = str2 + "\t" + commResponse.errorText;
-						this.SetCurrentStatus(text);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_SOILTYPE_FAIL") + "\t" + commResponse.errorText);
 					}
 					else
 					{
@@ -476,9 +473,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 							this.labelTempUnit.Text = "℉";
 						}
 
-						string str3 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_SOILTYPE_OK");
-						string text2 = str3 + "\t" + commResponse.errorText;
-						this.SetCurrentStatus(text2);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_SOILTYPE_OK") + "\t" + commResponse.errorText);
 					}
 					break;
 				}
@@ -488,17 +483,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str4 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_SOILTYPE_FAIL");
-						string text3 = str4 + "\t" + commResponse.errorText;
-						MessageBox.Show(text3);
-						this.SetCurrentStatus(text3);
+						string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_SOILTYPE_FAIL") + "\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string str5 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_SOILTYPE_OK");
-						string text4 = str5 + "\t" + commResponse.errorText;
-						MessageBox.Show(text4);
-						this.SetCurrentStatus(text4);
+						string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_SOILTYPE_OK") + "\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetSoilType();
 					break;
@@ -508,9 +501,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str6 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_COFFNPK_FAIL");
-						string text5 = str6 + "\t" + commResponse.errorText;
-						this.SetCurrentStatus(text5);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_COFFNPK_FAIL") + "\t" + commResponse.errorText);
 					}
 					else
 					{
@@ -523,9 +514,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 
 						rawValue = commResponse.data[3].USHORT16_0;
 						this.textBoxCoffSALT.Text = rawValue.ToString();
-						string str7 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_COFFNPK_OK");
-						string text6 = str7 + "\t" + commResponse.errorText;
-						this.SetCurrentStatus(text6);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_COFFNPK_OK") + "\t" + commResponse.errorText);
 					}
 					break;
 				}
@@ -533,17 +522,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str8 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_COFFNPK_FAIL");
-						string text7 = str8 + "\t" + commResponse.errorText;
-						MessageBox.Show(text7);
-						this.SetCurrentStatus(text7);
+						string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_COFFNPK_FAIL") + "\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string str9 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_COFFNPK_OK");
-						string text8 = str9 + "\t" + commResponse.errorText;
-						MessageBox.Show(text8);
-						this.SetCurrentStatus(text8);
+						string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_COFFNPK_OK") + "\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetCoffNPK();
 					break;
@@ -559,8 +546,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					else
 					{
 						short rawValue = commResponse.data[0].SHORT16_0;
-						float num3 = (float)((float)rawValue / 100d);
-						this.textBoxTempCalib.Text = num3.ToString("0.00");
+						this.textBoxTempCalib.Text = ((float)((float)rawValue / 100d)).ToString("0.00");
 						this.SetCurrentStatus("读取温度校准成功\t" + commResponse.errorText);
 					}
 					break;
@@ -569,15 +555,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text9 = "设置温度校准失败\t" + commResponse.errorText;
-						MessageBox.Show(text9);
-						this.SetCurrentStatus(text9);
+						string message = "设置温度校准失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text10 = "设置温度校准成功\t" + commResponse.errorText;
-						MessageBox.Show(text10);
-						this.SetCurrentStatus(text10);
+						string message = "设置温度校准成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					// The calibration is re-read after every write attempt, so the box reflects
 					// the device and not the typed value.
@@ -590,15 +576,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str10 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEG_FAIL");
-						string text11 = str10 + "\t" + commResponse.errorText;
-						this.SetCurrentStatus(text11);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEG_FAIL") + "\t" + commResponse.errorText);
 					}
 					else
 					{
-						string str11 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEG_OK");
-						string text12 = str11 + "\t" + commResponse.errorText;
-						this.SetCurrentStatus(text12);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEG_OK") + "\t" + commResponse.errorText);
 						// When "keep coefficients" is checked, the reply is acknowledged in the
 						// status line but the table is left as typed, and a locked-table message
 						// box is shown instead.
@@ -608,8 +590,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 							{
 								ushort rawValue = commResponse.data[i].USHORT16_0;
 								// Boundary values are hundredths: raw 1250 is shown as 12.5.
-								float num4 = (float)((float)rawValue / 100d);
-								this.arrayEpCalibSeg[i].Text = num4.ToString();
+								this.arrayEpCalibSeg[i].Text = ((float)((float)rawValue / 100d)).ToString();
 							}
 						}
 						else
@@ -623,17 +604,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str12 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEG_FAIL");
-						string text13 = str12 + "\t" + commResponse.errorText;
-						MessageBox.Show(text13);
-						this.SetCurrentStatus(text13);
+						string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEG_FAIL") + "\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string str13 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEG_OK");
-						string text14 = str13 + "\t" + commResponse.errorText;
-						MessageBox.Show(text14);
-						this.SetCurrentStatus(text14);
+						string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEG_OK") + "\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					// A segment write triggers reads of both boundaries and coefficients, because
 					// the two tables are shown and edited together.
@@ -647,15 +626,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str14 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEGCOFF_FAIL");
-						string text15 = str14 + "\t" + commResponse.errorText;
-						this.SetCurrentStatus(text15);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEGCOFF_FAIL") + "\t" + commResponse.errorText);
 					}
 					else
 					{
-						string str15 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEGCOFF_OK");
-						string text16 = str15 + "\t" + commResponse.errorText;
-						this.SetCurrentStatus(text16);
+						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("GET_EPCALIBSEGCOFF_OK") + "\t" + commResponse.errorText);
 						if (!this.checkBoxKeepCoffs.Checked)
 						{
 							for (int j = 0; j < commResponse.data.Count; j += 2)
@@ -687,17 +662,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string str16 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEGCOFF_FAIL");
-						string text17 = str16 + "\t" + commResponse.errorText;
-						MessageBox.Show(text17);
-						this.SetCurrentStatus(text17);
+						string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEGCOFF_FAIL") + "\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string str17 = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEGCOFF_OK");
-						string text18 = str17 + "\t" + commResponse.errorText;
-						MessageBox.Show(text18);
-						this.SetCurrentStatus(text18);
+						string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("SET_EPCALIBSEGCOFF_OK") + "\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					// Same follow-up as the segment write: both tables are re-read.
 					this.GetEpsilonCalibSeg();
@@ -733,15 +706,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text19 = "设置空气标定失败\t" + commResponse.errorText;
-						MessageBox.Show(text19);
-						this.SetCurrentStatus(text19);
+						string message = "设置空气标定失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text20 = "设置空气标定成功\t" + commResponse.errorText;
-						MessageBox.Show(text20);
-						this.SetCurrentStatus(text20);
+						string message = "设置空气标定成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					// Runs after both the fixed-value and the typed-value air writes, since they
 					// share one command code.
@@ -776,15 +749,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text21 = "设置纯水标定失败\t" + commResponse.errorText;
-						MessageBox.Show(text21);
-						this.SetCurrentStatus(text21);
+						string message = "设置纯水标定失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text22 = "设置纯水标定成功\t" + commResponse.errorText;
-						MessageBox.Show(text22);
-						this.SetCurrentStatus(text22);
+						string message = "设置纯水标定成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetCalibWater();
 					break;
@@ -810,15 +783,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text23 = "设置传感器类型失败\t" + commResponse.errorText;
-						MessageBox.Show(text23);
-						this.SetCurrentStatus(text23);
+						string message = "设置传感器类型失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text24 = "设置传感器类型成功\t" + commResponse.errorText;
-						MessageBox.Show(text24);
-						this.SetCurrentStatus(text24);
+						string message = "设置传感器类型成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetSensorType();
 					break;
@@ -833,8 +806,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					else
 					{
 						this.SetCurrentStatus("读取输出类型成功\t" + commResponse.errorText);
-						int num5 = (int)commResponse.data[0].USHORT16_0;
-						this.comboBoxOutputType.SelectedValue = num5;
+						this.comboBoxOutputType.SelectedValue = (int)commResponse.data[0].USHORT16_0;
 					}
 					break;
 				}
@@ -842,15 +814,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text25 = "设置输出类型失败\t" + commResponse.errorText;
-						MessageBox.Show(text25);
-						this.SetCurrentStatus(text25);
+						string message = "设置输出类型失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text26 = "设置输出类型成功\t" + commResponse.errorText;
-						MessageBox.Show(text26);
-						this.SetCurrentStatus(text26);
+						string message = "设置输出类型成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetOutputType();
 					break;
@@ -875,15 +847,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text27 = "设置最大含水量失败\t" + commResponse.errorText;
-						MessageBox.Show(text27);
-						this.SetCurrentStatus(text27);
+						string message = "设置最大含水量失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text28 = "设置最大含水量成功\t" + commResponse.errorText;
-						MessageBox.Show(text28);
-						this.SetCurrentStatus(text28);
+						string message = "设置最大含水量成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					break;
 				}
@@ -906,15 +878,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text29 = "设置最大电导率失败\t" + commResponse.errorText;
-						MessageBox.Show(text29);
-						this.SetCurrentStatus(text29);
+						string message = "设置最大电导率失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text30 = "设置最大电导率成功\t" + commResponse.errorText;
-						MessageBox.Show(text30);
-						this.SetCurrentStatus(text30);
+						string message = "设置最大电导率成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetECUpperRange();
 					break;
@@ -938,15 +910,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text31 = "设置水分电导率补偿失败\t" + commResponse.errorText;
-						MessageBox.Show(text31);
-						this.SetCurrentStatus(text31);
+						string message = "设置水分电导率补偿失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text32 = "设置水分电导率补偿成功\t" + commResponse.errorText;
-						MessageBox.Show(text32);
-						this.SetCurrentStatus(text32);
+						string message = "设置水分电导率补偿成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetVwcEcCompensate();
 					break;
@@ -971,15 +943,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text33 = "设置温度传感器选择失败\t" + commResponse.errorText;
-						MessageBox.Show(text33);
-						this.SetCurrentStatus(text33);
+						string message = "设置温度传感器选择失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text34 = "设置温度传感器选择成功\t" + commResponse.errorText;
-						MessageBox.Show(text34);
-						this.SetCurrentStatus(text34);
+						string message = "设置温度传感器选择成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetTempSensorSel();
 					break;
@@ -1010,15 +982,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text35 = "设置EC标定失败\t" + commResponse.errorText;
-						MessageBox.Show(text35);
-						this.SetCurrentStatus(text35);
+						string message = "设置EC标定失败\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					else
 					{
-						string text36 = "设置EC标定成功\t" + commResponse.errorText;
-						MessageBox.Show(text36);
-						this.SetCurrentStatus(text36);
+						string message = "设置EC标定成功\t" + commResponse.errorText;
+						MessageBox.Show(message);
+						this.SetCurrentStatus(message);
 					}
 					this.GetECCalib();
 					break;
@@ -1055,36 +1027,36 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_DEVICE_NAMEVERSION_OK") + "\t" + commResponse.errorText);
 						// The buffer is sized by MBR_DEVICE_NAMEVERSION_NUM, so the reply must
 						// hold at most that many units and at least four.
-						short[] array = new short[(int)SIS10DataModel.MBR_DEVICE_NAMEVERSION_NUM];
+						short[] nameVersionUnits = new short[(int)SIS10DataModel.MBR_DEVICE_NAMEVERSION_NUM];
 						IList<DataUnion> data = commResponse.data;
 						for (int j = 0; j < data.Count; j++)
 						{
 							DataUnion dataUnion = data[j];
-							array[j] = dataUnion.SHORT16_0;
+							nameVersionUnits[j] = dataUnion.SHORT16_0;
 						}
-						short num = array[0];
-						short num2 = array[1];
-						short num3 = array[2];
-						short num4 = array[3];
-						string text37;
-						if (num == SIS10DataModel.MODULEINFO_PRODUCT_SERIES && (ushort)num2 == 10)
+						short productSeries = nameVersionUnits[0];
+						short productNumber = nameVersionUnits[1];
+						short hwVersion = nameVersionUnits[2];
+						short swVersion = nameVersionUnits[3];
+						string deviceInfo;
+						if (productSeries == SIS10DataModel.MODULEINFO_PRODUCT_SERIES && (ushort)productNumber == 10)
 						{
-							text37 = Constant.CONST_DEVICE_SIS10;
+							deviceInfo = Constant.CONST_DEVICE_SIS10;
 						}
 						else
 						{
-							text37 = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_UNKNOWN_DEVICE");
+							deviceInfo = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_UNKNOWN_DEVICE");
 						}
-						text37 += " ";
-						text37 += "Ver";
+						deviceInfo += " ";
+						deviceInfo += "Ver";
 						// Each version word is split into high and low byte; raw 259 (0x0103)
 						// gives 259 / 256 = 1 and 259 % 256 = 3, which prints as "1.3".
-						string text2 = string.Format("{0}.{1}", array[2] / 256, array[2] % 256);
-						text37 += text2;
-						text37 += " ";
-						text2 = string.Format("{0}.{1}", array[3] / 256, array[3] % 256);
-						text37 += text2;
-						this.textBoxDeviceInfo.Text = text37;
+						string version = string.Format("{0}.{1}", nameVersionUnits[2] / 256, nameVersionUnits[2] % 256);
+						deviceInfo += version;
+						deviceInfo += " ";
+						version = string.Format("{0}.{1}", nameVersionUnits[3] / 256, nameVersionUnits[3] % 256);
+						deviceInfo += version;
+						this.textBoxDeviceInfo.Text = deviceInfo;
 					}
 					break;
 				}
@@ -1100,21 +1072,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					else
 					{
 						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_MODINFO_OK") + "\t" + commResponse.errorText);
-						short[] array2 = new short[SIS10DataModel.MBR_D_MODINFO_NUM + 1];
-						IList<DataUnion> data2 = commResponse.data;
-						for (int j = 0; j < data2.Count; j++)
+						short[] modInfoUnits = new short[SIS10DataModel.MBR_D_MODINFO_NUM + 1];
+						IList<DataUnion> data = commResponse.data;
+						for (int j = 0; j < data.Count; j++)
 						{
-							DataUnion dataUnion2 = data2[j];
-							array2[j] = dataUnion2.SHORT16_0;
+							DataUnion dataUnion = data[j];
+							modInfoUnits[j] = dataUnion.SHORT16_0;
 						}
 						// For example unit 1 = 783 gives 783 / 256 = 3 and 783 % 256 = 15, which
 						// prints as month 3, day 15; unit 2 = 3589 prints as "14:5" with no zero
 						// padding.
-						string text4 = string.Format("{0}-{1}-{2}", array2[0], array2[1] / 256, array2[1] % 256);
-						this.textBoxDeviceManuDate.Text = text4;
-						text4 = string.Format("{0}:{1}", array2[2] / 256, array2[2] % 256);
-						this.textBoxDeviceManuTime.Text = text4;
-						ushort serNo = (ushort)array2[3];
+						string manuText = string.Format("{0}-{1}-{2}", modInfoUnits[0], modInfoUnits[1] / 256, modInfoUnits[1] % 256);
+						this.textBoxDeviceManuDate.Text = manuText;
+						manuText = string.Format("{0}:{1}", modInfoUnits[2] / 256, modInfoUnits[2] % 256);
+						this.textBoxDeviceManuTime.Text = manuText;
+						ushort serNo = (ushort)modInfoUnits[3];
 						// The serial number is shown unsigned, so values above 32767 print as they
 						// are.
 						this.textBoxDeviceSerNo.Text = serNo.ToString();
@@ -1148,23 +1120,23 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					else
 					{
 						this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_USART_OK") + "\t" + commResponse.errorText);
-						short[] array3 = new short[SIS10DataModel.MBR_USART_NUM + 1];
-						IList<DataUnion> data3 = commResponse.data;
-						for (int j = 0; j < data3.Count; j++)
+						short[] usartUnits = new short[SIS10DataModel.MBR_USART_NUM + 1];
+						IList<DataUnion> data = commResponse.data;
+						for (int j = 0; j < data.Count; j++)
 						{
-							DataUnion dataUnion3 = data3[j];
-							array3[j] = dataUnion3.SHORT16_0;
+							DataUnion dataUnion = data[j];
+							usartUnits[j] = dataUnion.SHORT16_0;
 						}
-						this.textBoxUsartAddress.Text = array3[0].ToString();
+						this.textBoxUsartAddress.Text = usartUnits[0].ToString();
 						// Combo boxes are set by value with the unit widened to int, because their
 						// Value members are compared as ints.
-						this.comboBoxUsartBaudrate.SelectedValue = (int)array3[1];
-						this.comboBoxUsartProtocol.SelectedValue = (int)array3[2];
-						this.comboBoxUsartParity.SelectedValue = (int)array3[3];
-						this.comboBoxUsartDataBits.SelectedValue = (int)array3[4];
-						this.comboBoxUsartStopBits.SelectedValue = (int)array3[5];
-						this.textBoxUsartResponseDelay.Text = array3[6].ToString();
-						this.textBoxUsartActiveOutputInterval.Text = array3[7].ToString();
+						this.comboBoxUsartBaudrate.SelectedValue = (int)usartUnits[1];
+						this.comboBoxUsartProtocol.SelectedValue = (int)usartUnits[2];
+						this.comboBoxUsartParity.SelectedValue = (int)usartUnits[3];
+						this.comboBoxUsartDataBits.SelectedValue = (int)usartUnits[4];
+						this.comboBoxUsartStopBits.SelectedValue = (int)usartUnits[5];
+						this.textBoxUsartResponseDelay.Text = usartUnits[6].ToString();
+						this.textBoxUsartActiveOutputInterval.Text = usartUnits[7].ToString();
 					}
 					break;
 				}
@@ -1189,13 +1161,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				{
 					if (commResponse.errorCode != 0)
 					{
-						string text38 = "设置解锁失败\t" + commResponse.errorText;
-						this.SetCurrentStatus(text38);
+						this.SetCurrentStatus("设置解锁失败\t" + commResponse.errorText);
 					}
 					else
 					{
-						string text39 = "设置解锁成功\t" + commResponse.errorText;
-						this.SetCurrentStatus(text39);
+						this.SetCurrentStatus("设置解锁成功\t" + commResponse.errorText);
 					}
 					this.RefreshDeviceParams();
 					break;
@@ -1222,7 +1192,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					break;
 				}
 			}
-			string name = dataItem.name;
+			string baudrateName = dataItem.name;
 			for (int j = 0; j < Constant.commProtocol.Count; j++)
 			{
 				dataItem = (DataItem)Constant.commProtocol[j];
@@ -1231,7 +1201,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					break;
 				}
 			}
-			string name2 = dataItem.name;
+			string protocolName = dataItem.name;
 			for (int k = 0; k < Constant.commDatabits.Count; k++)
 			{
 				dataItem = (DataItem)Constant.commDatabits[k];
@@ -1240,7 +1210,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					break;
 				}
 			}
-			string name3 = dataItem.name;
+			string databitsName = dataItem.name;
 			for (int l = 0; l < Constant.commParity.Count; l++)
 			{
 				dataItem = (DataItem)Constant.commParity[l];
@@ -1249,7 +1219,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					break;
 				}
 			}
-			string name4 = dataItem.name;
+			string parityName = dataItem.name;
 			for (int m = 0; m < Constant.commStopbits.Count; m++)
 			{
 				dataItem = (DataItem)Constant.commStopbits[m];
@@ -1258,21 +1228,20 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					break;
 				}
 			}
-			string name5 = dataItem.name;
+			string stopbitsName = dataItem.name;
 			// Arguments are positional: address, protocol, port, baud rate, data bits, parity,
 			// stop bits. Their order must match the placeholders in the INFO_DEVICE_COMM_INFO
 			// resource string.
-			string text = string.Format(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_DEVICE_COMM_INFO"), new object[]
+			this.textBoxCommParams.Text = string.Format(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_DEVICE_COMM_INFO"), new object[]
 			{
 				uidDevice,
-				name2,
+				protocolName,
 				commPort,
-				name,
-				name3,
-				name4,
-				name5
+				baudrateName,
+				databitsName,
+				parityName,
+				stopbitsName
 			});
-			this.textBoxCommParams.Text = text;
 		}
 
 		/// <summary>
@@ -1356,12 +1325,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				CommRequest commRequest = new CommRequest();
 				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_USART;
 				IList<DataUnion> data = commRequest.data;
-				ushort num;
+				ushort unitValue;
 				try
 				{
 					// ushort.Parse accepts 0 to 65535 only; anything else, including empty text or
 					// a negative number, shows the input-error message.
-					num = ushort.Parse(this.textBoxUsartAddress.Text.Trim());
+					unitValue = ushort.Parse(this.textBoxUsartAddress.Text.Trim());
 				}
 				catch (Exception ex)
 				{
@@ -1369,41 +1338,41 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					return;
 				}
 				DataUnion dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
 				// Each combo box must have a selection for the int unboxing casts; the boxes that
 				// Load leaves blank are checked first and show the input-error message.
-				num = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
+				unitValue = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
 				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
-				num = (ushort)(int)this.comboBoxUsartProtocol.SelectedValue;
+				unitValue = (ushort)(int)this.comboBoxUsartProtocol.SelectedValue;
 				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
 				if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
 				{
 					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
 					return;
 				}
-				num = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
+				unitValue = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
 				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
-				num = (ushort)(int)this.comboBoxUsartDataBits.SelectedValue;
+				unitValue = (ushort)(int)this.comboBoxUsartDataBits.SelectedValue;
 				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
-				num = (ushort)(int)this.comboBoxUsartStopBits.SelectedValue;
+				unitValue = (ushort)(int)this.comboBoxUsartStopBits.SelectedValue;
 				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
 				try
 				{
-					num = ushort.Parse(this.textBoxUsartResponseDelay.Text.Trim());
+					unitValue = ushort.Parse(this.textBoxUsartResponseDelay.Text.Trim());
 					// Response delay is limited to 0..250; 251 shows the range message and nothing
 					// is sent.
-					if (num > 250)
+					if (unitValue > 250)
 					{
 						MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("VALIDATE_RESPONSEDELAY"));
 						return;
@@ -1415,13 +1384,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					return;
 				}
 				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
 				try
 				{
-					num = ushort.Parse(this.textBoxUsartActiveOutputInterval.Text.Trim());
+					unitValue = ushort.Parse(this.textBoxUsartActiveOutputInterval.Text.Trim());
 					// Active-output interval uses the same 0..250 limit.
-					if (num > 250)
+					if (unitValue > 250)
 					{
 						MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("VALIDATE_ACTIVEOUTPUTINTERVAL"));
 						return;
@@ -1433,7 +1402,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					return;
 				}
 				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
 			}
@@ -1452,29 +1421,29 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			DateTime now = DateTime.Now;
 			this.textBoxDeviceManuDate.Text = string.Format("{0}-{1}-{2}", now.Year, now.Month, now.Day);
 			this.textBoxDeviceManuTime.Text = string.Format("{0}:{1}", now.Hour, now.Minute);
-			string text = this.textBoxDeviceSerNo.Text.Trim();
+			string serNoText = this.textBoxDeviceSerNo.Text.Trim();
 			// An empty serial box falls back to the literal "1068", which is then incremented like
 			// any other value, giving 1069.
-			if (text.Equals(""))
+			if (serNoText.Equals(""))
 			{
-				string text2;
-				this.textBoxDeviceSerNo.Text = text2 = "1068";
-				text = text2;
+				string defaultSerNo;
+				this.textBoxDeviceSerNo.Text = defaultSerNo = "1068";
+				serNoText = defaultSerNo;
 			}
 			try
 			{
 				// The value is parsed as ushort but incremented as int, so "1068" becomes 1069 and
 				// "65535" becomes 65536, which SetModInfo's ushort.Parse later rejects.
-				int num = ushort.Parse(text);
-				num += 1;
-				this.textBoxDeviceSerNo.Text = num.ToString();
+				int serNo = ushort.Parse(serNoText);
+				serNo += 1;
+				this.textBoxDeviceSerNo.Text = serNo.ToString();
 			}
 			catch (Exception ex)
 			{
-				string text2;
+				string defaultSerNo;
 				// Text that does not parse is replaced by "1068" without incrementing.
-				this.textBoxDeviceSerNo.Text = text2 = "1068";
-				text = text2;
+				this.textBoxDeviceSerNo.Text = defaultSerNo = "1068";
+				serNoText = defaultSerNo;
 			}
 		}
 
@@ -1499,36 +1468,34 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				CommRequest commRequest = new CommRequest();
 				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_MODINFO;
 				IList<DataUnion> data = commRequest.data;
-				string text = this.textBoxDeviceManuDate.Text.Trim();
-				string[] array = text.Split(new char[] 
+				string[] parts = this.textBoxDeviceManuDate.Text.Trim().Split(new char[] 
 				{
 					'-'
 				});
-				ushort num = ushort.Parse(array[0]);
-				ushort num2 = ushort.Parse(array[1]);
-				ushort num3 = ushort.Parse(array[2]);
-				string text2 = this.textBoxDeviceManuTime.Text.Trim();
-				array = text2.Split(new char[]
+				ushort year = ushort.Parse(parts[0]);
+				ushort month = ushort.Parse(parts[1]);
+				ushort day = ushort.Parse(parts[2]);
+				parts = this.textBoxDeviceManuTime.Text.Trim().Split(new char[]
 				{
 					':'
 				});
-				ushort num4 = ushort.Parse(array[0]);
-				ushort num5 = ushort.Parse(array[1]);
-				ushort num6 = ushort.Parse(this.textBoxDeviceSerNo.Text.Trim());
+				ushort hour = ushort.Parse(parts[0]);
+				ushort minute = ushort.Parse(parts[1]);
+				ushort serNo = ushort.Parse(this.textBoxDeviceSerNo.Text.Trim());
 				DataUnion dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num;
+				dataUnion.USHORT16_0 = year;
 				data.Add(dataUnion);
 				dataUnion = default(DataUnion);
 				// Month and day share one unit as month * 256 + day; month 3, day 15 gives 783.
 				// Values above 255 in the low part would spill into the high byte.
-				dataUnion.USHORT16_0 = (ushort)(num2 * 256 + num3);
+				dataUnion.USHORT16_0 = (ushort)(month * 256 + day);
 				data.Add(dataUnion);
 				dataUnion = default(DataUnion);
 				// Hour and minute are packed the same way; 14:05 gives 14 * 256 + 5 = 3589.
-				dataUnion.USHORT16_0 = (ushort)(num4 * 256 + num5);
+				dataUnion.USHORT16_0 = (ushort)(hour * 256 + minute);
 				data.Add(dataUnion);
 				dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = num6;
+				dataUnion.USHORT16_0 = serNo;
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
 			}
@@ -1570,17 +1537,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		public bool IsRunning()
 		{
-			bool flag = this.commService != null;
-			bool result;
-			if (flag)
+			bool running;
+			if (this.commService != null)
 			{
-				result = true;
+				running = true;
 			}
 			else
 			{
-				result = false;
+				running = false;
 			}
-			return result;
+			return running;
 		}
 
 		/// <summary>
@@ -1589,13 +1555,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 		/// </summary>
 		private Control GetFocusedControl()
 		{
-			Control result = null;
+			Control focusedControl = null;
 			IntPtr focus = UCSIS10.GetFocus();
 			if (focus != IntPtr.Zero)
 			{
-				result = Control.FromHandle(focus);
+				focusedControl = Control.FromHandle(focus);
 			}
-			return result;
+			return focusedControl;
 		}
 
 		/// <summary>
@@ -2213,11 +2179,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 			}
 			else
 			{
-				float num;
+				float tempCalib;
 				try
 				{
-					num = float.Parse(this.textBoxTempCalib.Text.Trim());
-					num *= 100f;
+					tempCalib = float.Parse(this.textBoxTempCalib.Text.Trim());
+					tempCalib *= 100f;
 				}
 				catch (Exception ex)
 				{
@@ -2228,7 +2194,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_TEMPCALIB;
 				IList<DataUnion> data = commRequest.data;
 				DataUnion dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = (ushort)(short)Math.Round(num);
+				dataUnion.USHORT16_0 = (ushort)(short)Math.Round(tempCalib);
 				data.Add(dataUnion);
 				this.commService.AddUserRequest(commRequest);
 			}
@@ -2362,31 +2328,31 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					IList<DataUnion> data = commRequest.data;
 					// Starts below any allowed value, so the first boundary only has to be at
 					// least 0.
-					float num = -1f;
+					float previousBoundary = -1f;
 					for (int i = 0; i < this.arrayEpCalibSeg.Length; i++)
 					{
-						float num2 = float.Parse(this.arrayEpCalibSeg[i].Text.Trim());
-						if (num2 < 0f)
+						float boundary = float.Parse(this.arrayEpCalibSeg[i].Text.Trim());
+						if (boundary < 0f)
 						{
 							throw new Exception(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_SEGMENT_GT_0Pt88"));
 						}
 						// The upper limit is 81.88; a boundary equal to it is accepted.
-						if (num2 > 81.88)
+						if (boundary > 81.88)
 						{
 							throw new Exception(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_SEGMENT_LT_81Pt88"));
 						}
 						// Boundaries must strictly increase: 5, 10, 10 fails at the third value
 						// with the disorder message.
-						if (num2 > num)
+						if (boundary > previousBoundary)
 						{
-							num = num2;
+							previousBoundary = boundary;
 						}
 						else
 						{
 							throw new Exception(Com.DrasaRen.SensorOneSet.Properties.ResourcesSIS10.ResourceManager.GetString("VALIDATE_SEGMENT_DISORDER"));
 						}
 						// Sent as hundredths and rounded, so 12.5 becomes 1250.
-						ushort segValue = (ushort)Math.Round(num2 * 100d);
+						ushort segValue = (ushort)Math.Round(boundary * 100d);
 						DataUnion dataUnion = default(DataUnion);
 						dataUnion.USHORT16_0 = segValue;
 						data.Add(dataUnion);
@@ -2419,9 +2385,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 					{
 						// Each box must hold a float; one bad entry aborts the whole request
 						// before anything is queued.
-						float num = float.Parse(this.arrayEpCalibSegCoff[i][j].Text.Trim());
+						float coff = float.Parse(this.arrayEpCalibSegCoff[i][j].Text.Trim());
 						DataUnion dataUnion = default(DataUnion);
-						dataUnion.Float0 = num;
+						dataUnion.Float0 = coff;
 						// Splits the float's four bytes across two units: bytes 0 and 1 go into
 						// the first unit and bytes 2 and 3 into the second, the order the
 						// coefficient reply handler reassembles.
