@@ -111,9 +111,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             // The worker thread's UI culture follows the saved language index: 0 selects zh-CN and
             // any other value en-US. Culture-dependent resource lookups made on that thread
             // therefore follow the user's language choice.
-            int num = Com.DrasaRen.SensorOneSet.Properties.Settings.Default.LANGUAGE_IDX;            
+            int languageIdx = Com.DrasaRen.SensorOneSet.Properties.Settings.Default.LANGUAGE_IDX;            
             
-            if (num == 0)
+            if (languageIdx == 0)
             {
                 thread.CurrentUICulture = new CultureInfo("zh-CN");
             }
@@ -408,14 +408,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     ushort wpLow = (ushort)commRespose.data[2].SHORT16_0;
                     // Both words are taken as unsigned before combining. For example, high 1 and
                     // low 34464 give 65536 + 34464 = 100000, which shows as 10000.
-                    int num = (int)(wpHigh << 16 | wpLow);
-                    this.textBoxMsvWp.Text = ((float)num / 10.0).ToString();
+                    int wpValue = (int)(wpHigh << 16 | wpLow);
+                    this.textBoxMsvWp.Text = ((float)wpValue / 10.0).ToString();
                     short rawHigh = commRespose.data[3].SHORT16_0;
                     ushort rawLow = commRespose.data[4].USHORT16_0;
                     // The raw AD pair is also combined high word first; high 0 and low 1234
                     // display 1234.
-                    int num2 = (int)(rawHigh << 16 | rawLow);
-                    this.textBoxMsvWpRawAd.Text = num2.ToString();
+                    int rawAd = (int)(rawHigh << 16 | rawLow);
+                    this.textBoxMsvWpRawAd.Text = rawAd.ToString();
                     this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_MEASVALUE_OK") + "\t" + commRespose.errorText);
                     break;
                 }
@@ -466,16 +466,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 if (commRespose.errorCode != 0)
                 {
                     string text = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_SOILTYPE_FAIL");
-                    string text2 = text + "\t" + commRespose.errorText;
-                    MessageBox.Show(text2);
-                    this.SetCurrentStatus(text2);
+                    string message = text + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 else
                 {
                     string text3 = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_SOILTYPE_OK");
-                    string text4 = text3 + "\t" + commRespose.errorText;
-                    MessageBox.Show(text4);
-                    this.SetCurrentStatus(text4);
+                    string message = text3 + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 this.GetUserConfig();
                 break;
@@ -518,16 +518,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 if (commRespose.errorCode != 0)
                 {
                     string text = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_VWCUDFCALIBDIVEPSILON_FAIL");
-                    string text2 = text + "\t" + commRespose.errorText;
-                    MessageBox.Show(text2);
-                    this.SetCurrentStatus(text2);
+                    string message = text + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 else
                 {
                     string text3 = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_VWCUDFCALIBDIVEPSILON_OK");
-                    string text4 = text3 + "\t" + commRespose.errorText;
-                    MessageBox.Show(text4);
-                    this.SetCurrentStatus(text4);
+                    string message = text3 + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 this.GetVwcUdfCalibDivEpsilon();
                 this.GetVwcUdfCalibCoff();
@@ -573,16 +573,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 if (commRespose.errorCode != 0)
                 {
                     string text = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_VWCUDFCALIBCOFF_FAIL");
-                    string text2 = text + "\t" + commRespose.errorText;
-                    MessageBox.Show(text2);
-                    this.SetCurrentStatus(text2);
+                    string message = text + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 else
                 {
                     string text3 = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_VWCUDFCALIBCOFF_OK");
-                    string text4 = text3 + "\t" + commRespose.errorText;
-                    MessageBox.Show(text4);
-                    this.SetCurrentStatus(text4);
+                    string message = text3 + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 this.GetVwcUdfCalibDivEpsilon();
                 this.GetVwcUdfCalibCoff();
@@ -621,16 +621,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 if (commRespose.errorCode != 0)
                 {
                     string text = "设置Ep标定RawAD失败";
-                    string text2 = text + "\t" + commRespose.errorText;
-                    MessageBox.Show(text2);
-                    this.SetCurrentStatus(text2);
+                    string message = text + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 else
                 {
                     string text3 = "设置Ep标定RawAD成功";
-                    string text4 = text3 + "\t" + commRespose.errorText;
-                    MessageBox.Show(text4);
-                    this.SetCurrentStatus(text4);
+                    string message = text3 + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 // As with the VWC table, either half's write re-reads both halves.
                 this.GetEpUdfCalibDivRawAD();
@@ -674,16 +674,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 if (commRespose.errorCode != 0)
                 {
                     string text = "设置Ep标定Coff失败";
-                    string text2 = text + "\t" + commRespose.errorText;
-                    MessageBox.Show(text2);
-                    this.SetCurrentStatus(text2);
+                    string message = text + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 else
                 {
                     string text3 = "设置Ep标定Coff成功";
-                    string text4 = text3 + "\t" + commRespose.errorText;
-                    MessageBox.Show(text4);
-                    this.SetCurrentStatus(text4);
+                    string message = text3 + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 this.GetEpUdfCalibDivRawAD();
                 this.GetEpUdfCalibCoff();
@@ -715,15 +715,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.SET_ENGCALIBAIR:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = "设置空气标定失败" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text);
-                    this.SetCurrentStatus(text);
+                    string message = "设置空气标定失败" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 else
                 {
-                    string text3 = "设置空气标定成功" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text3);
-                    this.SetCurrentStatus(text3);
+                    string message = "设置空气标定成功" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 this.GetCalibAir();
                 break;
@@ -751,15 +751,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.SET_ENGCALIBWATER:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = "设置纯水标定失败" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text);
-                    this.SetCurrentStatus(text);
+                    string message = "设置纯水标定失败" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 else
                 {
-                    string text3 = "设置纯水标定成功" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text3);
-                    this.SetCurrentStatus(text3);
+                    string message = "设置纯水标定成功" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 this.GetCalibWater();
                 break;
@@ -780,15 +780,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.SET_SENSORTYPE:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = "设置传感器类型失败" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text);
-                    this.SetCurrentStatus(text);
+                    string message = "设置传感器类型失败" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 else
                 {
-                    string text3 = "设置传感器类型成功" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text3);
-                    this.SetCurrentStatus(text3);
+                    string message = "设置传感器类型成功" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 // Each single-setting write case re-reads its own setting, so the combo box shows
                 // the stored value rather than the user's pick.
@@ -809,15 +809,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.SET_OUTPUTTYPE:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = "设置输出类型失败" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text);
-                    this.SetCurrentStatus(text);
+                    string message = "设置输出类型失败" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 else
                 {
-                    string text3 = "设置输出类型成功" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text3);
-                    this.SetCurrentStatus(text3);
+                    string message = "设置输出类型成功" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 this.GetOutputType();
                 break;
@@ -836,15 +836,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.SET_MSUPPERRANGE:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = "设置最大含水量失败" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text);
-                    this.SetCurrentStatus(text);
+                    string message = "设置最大含水量失败" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 else
                 {
-                    string text3 = "设置最大含水量成功" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text3);
-                    this.SetCurrentStatus(text3);
+                    string message = "设置最大含水量成功" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 break;
             case ENUM_COMMAND_WPS21.GET_ECUPPERRANGE:
@@ -862,15 +862,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.SET_ECUPPERRANGE:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = "设置最大电导率失败" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text);
-                    this.SetCurrentStatus(text);
+                    string message = "设置最大电导率失败" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 else
                 {
-                    string text3 = "设置最大电导率成功" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text3);
-                    this.SetCurrentStatus(text3);
+                    string message = "设置最大电导率成功" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 this.GetECUpperRange();
                 break;
@@ -889,15 +889,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.SET_VWCECCOMPENSATE:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = "设置水分电导率补偿失败" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text);
-                    this.SetCurrentStatus(text);
+                    string message = "设置水分电导率补偿失败" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 else
                 {
-                    string text3 = "设置水分电导率补偿成功" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text3);
-                    this.SetCurrentStatus(text3);
+                    string message = "设置水分电导率补偿成功" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 this.GetVwcEcCompensate();
                 break;
@@ -916,15 +916,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.SET_TEMPSENSORSEL:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = "设置温度传感器选择失败" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text);
-                    this.SetCurrentStatus(text);
+                    string message = "设置温度传感器选择失败" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 else
                 {
-                    string text3 = "设置温度传感器选择成功" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text3);
-                    this.SetCurrentStatus(text3);
+                    string message = "设置温度传感器选择成功" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 this.GetTempSensorSel();
                 break;
@@ -943,15 +943,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.SET_EPUDFCALIBMETHOD:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = "设置介电常数标定方法失败" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text);
-                    this.SetCurrentStatus(text);
+                    string message = "设置介电常数标定方法失败" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 else
                 {
-                    string text3 = "设置介电常数标定方法成功" + "\t" + commRespose.errorText;
-                    MessageBox.Show(text3);
-                    this.SetCurrentStatus(text3);
+                    string message = "设置介电常数标定方法成功" + "\t" + commRespose.errorText;
+                    MessageBox.Show(message);
+                    this.SetCurrentStatus(message);
                 }
                 this.GetEpUdfCalibMethod();
                 break;
@@ -984,37 +984,37 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_DEVICE_NAMEVERSION_OK") + "\t" + commRespose.errorText);
                     // The buffer is sized from MBR_DEVICE_NAMEVERSION_NUM and filled from the
                     // response, and indices 0 to 3 are read afterwards.
-                    short[] array4 = new short[(int)WPS21DataModel.MBR_DEVICE_NAMEVERSION_NUM];
+                    short[] nameVersion = new short[(int)WPS21DataModel.MBR_DEVICE_NAMEVERSION_NUM];
                     IList<DataUnion> dataList = commRespose.data;
                     for (int m = 0; m < dataList.Count; m++)
                     {
                         DataUnion dataUnion2 = dataList[m];
-                        array4[m] = dataUnion2.SHORT16_0;
+                        nameVersion[m] = dataUnion2.SHORT16_0;
                     }
-                    short num6 = array4[0];
-                    short num7 = array4[1];
-                    short num8 = array4[2];
-                    short num9 = array4[3];
-                    string text;
+                    short productSeries = nameVersion[0];
+                    short productNumber = nameVersion[1];
+                    short num8 = nameVersion[2];
+                    short num9 = nameVersion[3];
+                    string deviceInfo;
                     // The WPS21 name is shown only when register 0 equals
                     // MODULEINFO_PRODUCT_SERIES and register 1 equals 0x15. Any other pair shows
                     // the unknown-device text, but both versions are appended either way.
-                    if (num6 == WPS21DataModel.MODULEINFO_PRODUCT_SERIES && num7 == 0x15)
+                    if (productSeries == WPS21DataModel.MODULEINFO_PRODUCT_SERIES && productNumber == 0x15)
                     {
-                        text = Constant.CONST_DEVICE_WPS21;
+                        deviceInfo = Constant.CONST_DEVICE_WPS21;
                     }
                     else
                     {
-                        text = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_UNKNOWN_DEVICE");
+                        deviceInfo = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_UNKNOWN_DEVICE");
                     }
-                    text += " ";
-                    text += "Ver";
-                    string text4 = string.Format("{0}.{1}", array4[2] / 256, array4[2] % 256);
-                    text += text4;
-                    text += " ";
-                    text4 = string.Format("{0}.{1}", array4[3] / 256, array4[3] % 256);
-                    text += text4;
-                    this.textBoxDeviceInfo.Text = text;
+                    deviceInfo += " ";
+                    deviceInfo += "Ver";
+                    string text4 = string.Format("{0}.{1}", nameVersion[2] / 256, nameVersion[2] % 256);
+                    deviceInfo += text4;
+                    deviceInfo += " ";
+                    text4 = string.Format("{0}.{1}", nameVersion[3] / 256, nameVersion[3] % 256);
+                    deviceInfo += text4;
+                    this.textBoxDeviceInfo.Text = deviceInfo;
                 }
                 break;
             // Module info registers: [0] year, [1] month·256 + day, [2] hour·256 + minute, [3]
@@ -1030,19 +1030,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_MODINFO_OK") + "\t" + commRespose.errorText);
                     // The buffer has one slot beyond MBR_D_MODINFO_NUM; only the first four are
                     // read.
-                    short[] array2 = new short[(int)(WPS21DataModel.MBR_D_MODINFO_NUM + 1)];
+                    short[] modInfo = new short[(int)(WPS21DataModel.MBR_D_MODINFO_NUM + 1)];
                     IList<DataUnion> dataList = commRespose.data;
                     for (int n = 0; n < dataList.Count; n++)
                     {
                         DataUnion dataUnion3 = dataList[n];
-                        array2[n] = dataUnion3.SHORT16_0;
+                        modInfo[n] = dataUnion3.SHORT16_0;
                     }
-                    string text = string.Format("{0}-{1}-{2}", array2[0], array2[1] / 256, array2[1] % 256);
+                    string text = string.Format("{0}-{1}-{2}", modInfo[0], modInfo[1] / 256, modInfo[1] % 256);
                     this.textBoxDeviceManuDate.Text = text;
-                    text = string.Format("{0}:{1}", array2[2] / 256, array2[2] % 256);
+                    text = string.Format("{0}:{1}", modInfo[2] / 256, modInfo[2] % 256);
                     this.textBoxDeviceManuTime.Text = text;
-                    ushort num = (ushort)array2[3];
-                    this.textBoxDeviceSerNo.Text = num.ToString();
+                    ushort serialNumber = (ushort)modInfo[3];
+                    this.textBoxDeviceSerNo.Text = serialNumber.ToString();
                 }
                 break;
             case ENUM_COMMAND_WPS21.SET_MODINFO:
@@ -1068,21 +1068,21 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     // Serial settings registers [0] to [7]: address, baud rate, protocol, parity,
                     // data bits, stop bits, response delay, active output interval.
                     // buttonSetUsart_Click writes them in exactly this order.
-                    short[] array = new short[(int)(WPS21DataModel.MBR_USART_NUM + 1)];
+                    short[] usartSettings = new short[(int)(WPS21DataModel.MBR_USART_NUM + 1)];
                     IList<DataUnion> dataList = commRespose.data;
-                    for (int num2 = 0; num2 < dataList.Count; num2++)
+                    for (int i = 0; i < dataList.Count; i++)
                     {
-                        DataUnion dataUnion = dataList[num2];
-                        array[num2] = dataUnion.SHORT16_0;
+                        DataUnion dataUnion = dataList[i];
+                        usartSettings[i] = dataUnion.SHORT16_0;
                     }
-                    this.textBoxUsartAddress.Text = array[0].ToString();
-                    this.comboBoxUsartBaudrate.SelectedValue = (int)array[1];
-                    this.comboBoxUsartProtocol.SelectedValue = (int)array[2];
-                    this.comboBoxUsartParity.SelectedValue = (int)array[3];
-                    this.comboBoxUsartDataBits.SelectedValue = (int)array[4];
-                    this.comboBoxUsartStopBits.SelectedValue = (int)array[5];
-                    this.textBoxUsartResponseDelay.Text = array[6].ToString();
-                    this.textBoxUsartActiveOutputInterval.Text = array[7].ToString();
+                    this.textBoxUsartAddress.Text = usartSettings[0].ToString();
+                    this.comboBoxUsartBaudrate.SelectedValue = (int)usartSettings[1];
+                    this.comboBoxUsartProtocol.SelectedValue = (int)usartSettings[2];
+                    this.comboBoxUsartParity.SelectedValue = (int)usartSettings[3];
+                    this.comboBoxUsartDataBits.SelectedValue = (int)usartSettings[4];
+                    this.comboBoxUsartStopBits.SelectedValue = (int)usartSettings[5];
+                    this.textBoxUsartResponseDelay.Text = usartSettings[6].ToString();
+                    this.textBoxUsartActiveOutputInterval.Text = usartSettings[7].ToString();
                 }
                 break;
             case ENUM_COMMAND_WPS21.SET_USART:
@@ -1107,26 +1107,26 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     // Four registers hold eight tag characters, two per register, high byte first.
                     // For example, register 16706 (0x4142) yields 'A' and then 'B'. Each byte
                     // becomes one char, which matches how SetSN packs the tag.
-                    ushort[] array5 = new ushort[(int)(WPS21DataModel.MBR_USERTAG_NUM + 1)];
+                    ushort[] tagWords = new ushort[(int)(WPS21DataModel.MBR_USERTAG_NUM + 1)];
                     IList<DataUnion> dataList = commRespose.data;
-                    for (int num10 = 0; num10 < dataList.Count; num10++)
+                    for (int i = 0; i < dataList.Count; i++)
                     {
-                        DataUnion dataUnion5 = dataList[num10];
-                        array5[num10] = (ushort)dataUnion5.SHORT16_0;
+                        DataUnion dataUnion5 = dataList[i];
+                        tagWords[i] = (ushort)dataUnion5.SHORT16_0;
                     }
-                    char[] array6 = new char[]
+                    char[] tagChars = new char[]
                     {
-                        (char)(array5[0] / 256),
-                        (char)(array5[0] % 256),
-                        (char)(array5[1] / 256),
-                        (char)(array5[1] % 256),
-                        (char)(array5[2] / 256),
-                        (char)(array5[2] % 256),
-                        (char)(array5[3] / 256),
-                        (char)(array5[3] % 256)
+                        (char)(tagWords[0] / 256),
+                        (char)(tagWords[0] % 256),
+                        (char)(tagWords[1] / 256),
+                        (char)(tagWords[1] % 256),
+                        (char)(tagWords[2] / 256),
+                        (char)(tagWords[2] % 256),
+                        (char)(tagWords[3] / 256),
+                        (char)(tagWords[3] % 256)
                     };
                     StringBuilder stringBuilder = new StringBuilder();
-                    stringBuilder.Append(array6);
+                    stringBuilder.Append(tagChars);
                     string text = stringBuilder.ToString();
                     this.textBoxSN.Text = text;
                 }
@@ -1168,7 +1168,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         private void setCommParams()
         {
             // The address is cast to byte, so only its low 8 bits appear in the summary.
-            byte b = (byte)this.deviceCommParams.modbusAddress;
+            byte address = (byte)this.deviceCommParams.modbusAddress;
             string commPort = this.deviceCommParams.commPort;
 
             DataItem dataItem = null;
@@ -1180,7 +1180,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     break;
                 }
             }
-            string text = dataItem.name;
+            string baudrateName = dataItem.name;
             for (int i = 0; i < Constant.commProtocol.Count; i++)
             {
                 dataItem = (DataItem)Constant.commProtocol[i];
@@ -1189,7 +1189,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     break;
                 }
             }
-            string text2 = dataItem.name;
+            string protocolName = dataItem.name;
             for (int i = 0; i < Constant.commDatabits.Count; i++)
             {
                 dataItem = (DataItem)Constant.commDatabits[i];
@@ -1198,7 +1198,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     break;
                 }
             }
-            string text3 = dataItem.name;
+            string databitsName = dataItem.name;
             for (int i = 0; i < Constant.commParity.Count; i++)
             {
                 dataItem = (DataItem)Constant.commParity[i];
@@ -1207,7 +1207,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     break;
                 }
             }
-            string text4 = dataItem.name;
+            string parityName = dataItem.name;
             for (int i = 0; i < Constant.commStopbits.Count; i++)
             {
                 dataItem = (DataItem)Constant.commStopbits[i];
@@ -1216,18 +1216,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     break;
                 }
             }
-            string text5 = dataItem.name;
+            string stopbitsName = dataItem.name;
             // The INFO_DEVICE_COMM_INFO template receives, in order: address, protocol, port, baud
             // rate, data bits, parity, stop bits. Its placeholders must follow that order.
             string text6 = string.Format(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_DEVICE_COMM_INFO"), new object[]
             {
-                b,
-                text2,
+                address,
+                protocolName,
                 commPort,
-                text,
-                text3,
-                text4,
-                text5
+                baudrateName,
+                databitsName,
+                parityName,
+                stopbitsName
             });
             this.textBoxCommParams.Text = text6;
         }
@@ -1308,13 +1308,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 commRequest.command = (int)ENUM_COMMAND_WPS21.SET_USART;
                 IList<DataUnion> data = commRequest.data;
 
-                ushort num;
+                ushort registerValue;
                 DataUnion item;
                 try
                 {
                     // The address must parse as 0 to 65535 after trimming; otherwise a fixed
                     // message is shown.
-                    num = ushort.Parse(this.textBoxUsartAddress.Text.Trim());
+                    registerValue = ushort.Parse(this.textBoxUsartAddress.Text.Trim());
                 }
                 catch (Exception)
                 {
@@ -1322,18 +1322,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     return;
                 }
                 item = default(DataUnion);
-                item.USHORT16_0 = num;
+                item.USHORT16_0 = registerValue;
                 data.Add(item);
 
                 // Combo values are stored as int and narrowed to ushort register values.
-                num = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
+                registerValue = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
                 item = default(DataUnion);
-                item.USHORT16_0 = num;
+                item.USHORT16_0 = registerValue;
                 data.Add(item);
 
-                num = (ushort)(int)this.comboBoxUsartProtocol.SelectedValue;
+                registerValue = (ushort)(int)this.comboBoxUsartProtocol.SelectedValue;
                 item = default(DataUnion);
-                item.USHORT16_0 = num;
+                item.USHORT16_0 = registerValue;
                 data.Add(item);
 
                 if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
@@ -1342,19 +1342,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     return;
                 }
 
-                num = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
+                registerValue = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
                 item = default(DataUnion);
-                item.USHORT16_0 = num;
+                item.USHORT16_0 = registerValue;
                 data.Add(item);
 
-                num = (ushort)(int)this.comboBoxUsartDataBits.SelectedValue;
+                registerValue = (ushort)(int)this.comboBoxUsartDataBits.SelectedValue;
                 item = default(DataUnion);
-                item.USHORT16_0 = num;
+                item.USHORT16_0 = registerValue;
                 data.Add(item);
 
-                num = (ushort)(int)this.comboBoxUsartStopBits.SelectedValue;
+                registerValue = (ushort)(int)this.comboBoxUsartStopBits.SelectedValue;
                 item = default(DataUnion);
-                item.USHORT16_0 = num;
+                item.USHORT16_0 = registerValue;
                 data.Add(item);
 
                 // Response delay and active output interval each accept 0 to 250. Above 250 the
@@ -1362,8 +1362,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 // INFO_INPUT_ERROR.
                 try
                 {
-                    num = ushort.Parse(this.textBoxUsartResponseDelay.Text.Trim());
-                    if (num > 250)
+                    registerValue = ushort.Parse(this.textBoxUsartResponseDelay.Text.Trim());
+                    if (registerValue > 250)
                     {
                         MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("VALIDATE_RESPONSEDELAY"));
                         return;
@@ -1375,13 +1375,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     return;
                 }
                 item = default(DataUnion);
-                item.USHORT16_0 = num;
+                item.USHORT16_0 = registerValue;
                 data.Add(item);
 
                 try
                 {
-                    num = ushort.Parse(this.textBoxUsartActiveOutputInterval.Text.Trim());
-                    if (num > 250)
+                    registerValue = ushort.Parse(this.textBoxUsartActiveOutputInterval.Text.Trim());
+                    if (registerValue > 250)
                     {
                         MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("VALIDATE_ACTIVEOUTPUTINTERVAL"));
                         return;
@@ -1393,7 +1393,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     return;
                 }
                 item = default(DataUnion);
-                item.USHORT16_0 = num;
+                item.USHORT16_0 = registerValue;
                 data.Add(item);
 
                 this.commService.AddUserRequest(commRequest);
@@ -1416,16 +1416,16 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             DateTime now = DateTime.Now;
             this.textBoxDeviceManuDate.Text = string.Format("{0}-{1}-{2}", now.Year, now.Month, now.Day);
             this.textBoxDeviceManuTime.Text = string.Format("{0}:{1}", now.Hour, now.Minute);
-            string text = this.textBoxDeviceSerNo.Text.Trim();
-            if (text.Equals(""))
+            string serialText = this.textBoxDeviceSerNo.Text.Trim();
+            if (serialText.Equals(""))
             {
-                this.textBoxDeviceSerNo.Text = text = "1068";
+                this.textBoxDeviceSerNo.Text = serialText = "1068";
             }
             try
             {
-                int num = (int)ushort.Parse(text);
-                num++;
-                this.textBoxDeviceSerNo.Text = num.ToString();
+                int serialNumber = (int)ushort.Parse(serialText);
+                serialNumber++;
+                this.textBoxDeviceSerNo.Text = serialNumber.ToString();
             }
             catch (Exception)
             {
@@ -1456,26 +1456,26 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 IList<DataUnion> data = commRequest.data;
                 string text = this.textBoxDeviceManuDate.Text.Trim();
                 string[] parts = text.Split(new char[] { '-' });
-                ushort num3 = ushort.Parse(parts[0]);
-                ushort num4 = ushort.Parse(parts[1]);
-                ushort num5 = ushort.Parse(parts[2]);
+                ushort year = ushort.Parse(parts[0]);
+                ushort month = ushort.Parse(parts[1]);
+                ushort day = ushort.Parse(parts[2]);
                 text = this.textBoxDeviceManuTime.Text.Trim();
                 parts = text.Split(new char[] { ':' });
-                ushort num6 = ushort.Parse(parts[0]);
-                ushort num7 = ushort.Parse(parts[1]);
-                ushort num8 = ushort.Parse(this.textBoxDeviceSerNo.Text.Trim());
+                ushort hour = ushort.Parse(parts[0]);
+                ushort minute = ushort.Parse(parts[1]);
+                ushort serialNumber = ushort.Parse(this.textBoxDeviceSerNo.Text.Trim());
                 DataUnion item;
                 item = default(DataUnion);
-                item.USHORT16_0 = num3;
+                item.USHORT16_0 = year;
                 data.Add(item);
                 item = default(DataUnion);
-                item.USHORT16_0 = (ushort)((int)num4 * 256 + (int)num5);
+                item.USHORT16_0 = (ushort)((int)month * 256 + (int)day);
                 data.Add(item);
                 item = default(DataUnion);
-                item.USHORT16_0 = (ushort)((int)num6 * 256 + (int)num7);
+                item.USHORT16_0 = (ushort)((int)hour * 256 + (int)minute);
                 data.Add(item);
                 item = default(DataUnion);
-                item.USHORT16_0 = num8;
+                item.USHORT16_0 = serialNumber;
                 data.Add(item);
                 this.commService.AddUserRequest(commRequest);
             }
@@ -1543,13 +1543,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         /// </summary>
         private System.Windows.Forms.Control GetFocusedControl()
         {
-            System.Windows.Forms.Control result = null;
+            System.Windows.Forms.Control focusedControl = null;
             System.IntPtr focus = UCWPS21.GetFocus();
             if (focus != System.IntPtr.Zero)
             {
-                result = System.Windows.Forms.Control.FromHandle(focus);
+                focusedControl = System.Windows.Forms.Control.FromHandle(focus);
             }
-            return result;
+            return focusedControl;
         }
 
         /// <summary>
@@ -1885,10 +1885,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             }
             else
             {
-                ushort num;
+                ushort airValue;
                 try
                 {
-                    num = ushort.Parse(this.textBoxCalibAir.Text.Trim());
+                    airValue = ushort.Parse(this.textBoxCalibAir.Text.Trim());
                 }
                 catch (Exception)
                 {
@@ -1901,7 +1901,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
                 item = default(DataUnion);
-                item.USHORT16_0 = num;
+                item.USHORT16_0 = airValue;
                 data.Add(item);
                 this.commService.AddUserRequest(commRequest);
             }
@@ -1924,10 +1924,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             }
             else
             {
-                ushort num;
+                ushort waterValue;
                 try
                 {
-                    num = ushort.Parse(this.textBoxCalibWater.Text.Trim());
+                    waterValue = ushort.Parse(this.textBoxCalibWater.Text.Trim());
                 }
                 catch (Exception)
                 {
@@ -1940,7 +1940,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 IList<DataUnion> data = commRequest.data;
                 DataUnion item;
                 item = default(DataUnion);
-                item.USHORT16_0 = num;
+                item.USHORT16_0 = waterValue;
                 data.Add(item);
                 this.commService.AddUserRequest(commRequest);
             }
@@ -2020,18 +2020,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             }
             else
             {
-                float num;
+                float tempOffset;
                 try
                 {
                     // The temperature offset must lie in -10 to 10 and is scaled to hundredths,
                     // e.g. 1.5 becomes 150.
-                    num = float.Parse(this.textBoxTOffset.Text.Trim());
-                    if (num < -10f || num > 10f)
+                    tempOffset = float.Parse(this.textBoxTOffset.Text.Trim());
+                    if (tempOffset < -10f || tempOffset > 10f)
                     {
                         MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("VALIDATE_ECTCOMP_RANGE"));
                         return;
                     }
-                    num *= 100f;
+                    tempOffset *= 100f;
                 }
                 catch (Exception)
                 {
@@ -2039,18 +2039,18 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     return;
                 }
 
-                float num2;
+                float wpOffset;
                 try
                 {
                     // The water-potential offset must lie in -1000 to 1000 and is scaled to
                     // tenths, e.g. 25 becomes 250.
-                    num2 = float.Parse(this.textBoxWpOffset.Text.Trim());
-                    if (num2 < -1000f || num2 > 1000f)
+                    wpOffset = float.Parse(this.textBoxWpOffset.Text.Trim());
+                    if (wpOffset < -1000f || wpOffset > 1000f)
                     {
                         MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("VALIDATE_ECTCOMP_RANGE"));
                         return;
                     }
-                    num2 *= 10f;
+                    wpOffset *= 10f;
                 }
                 catch (Exception)
                 {
@@ -2073,10 +2073,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 item = default(DataUnion);
                 // The scaled float is rounded and cast through short, so a negative offset is
                 // sent in two's complement.
-                item.USHORT16_0 = (ushort)(short)Math.Round(num);
+                item.USHORT16_0 = (ushort)(short)Math.Round(tempOffset);
                 data.Add(item);
                 item = default(DataUnion);
-                item.USHORT16_0 = (ushort)(short)Math.Round(num2);
+                item.USHORT16_0 = (ushort)(short)Math.Round(wpOffset);
                 data.Add(item);
                 item = default(DataUnion);
                 item.USHORT16_0 = (ushort)(int)this.comboBoxMeasMethod.SelectedValue;
@@ -2144,30 +2144,30 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     IList<DataUnion> data = commRequest.data;
                     // Starts below the smallest allowed value, so the first breakpoint always
                     // passes the order check.
-                    float num = -1f;
+                    float lastEpsilon = -1f;
                     for (int i = 0; i < this.arrayVwcUdfCalibDivEpsilon.Length; i++)
                     {
-                        float num2 = float.Parse(this.arrayVwcUdfCalibDivEpsilon[i].Text.Trim());
-                        if (num2 < 0f)
+                        float epsilon = float.Parse(this.arrayVwcUdfCalibDivEpsilon[i].Text.Trim());
+                        if (epsilon < 0f)
                         {
                             throw new Exception(Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("VALIDATE_VWCUDFCALIBDIVEPSILON_GT_0Pt88"));
                         }
-                        if (num2 > 300f)
+                        if (epsilon > 300f)
                         {
                             throw new Exception(Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("VALIDATE_VWCUDFCALIBDIVEPSILON_LT_81Pt88"));
                         }
-                        if (num2 > num)
+                        if (epsilon > lastEpsilon)
                         {
-                            num = num2;
+                            lastEpsilon = epsilon;
                         }
                         else
                         {
                             throw new Exception(Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("VALIDATE_VWCUDFCALIBDIVEPSILON_DISORDER"));
                         }
-                        ushort num3 = (ushort)Math.Round(num2 * 100.0);
+                        ushort registerValue = (ushort)Math.Round(epsilon * 100.0);
                         DataUnion item;
                         item = default(DataUnion);
-                        item.USHORT16_0 = num3;
+                        item.USHORT16_0 = registerValue;
                         data.Add(item);
                     }
                     this.commService.AddUserRequest(commRequest);
@@ -2196,10 +2196,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 {
                     for (int j = 0; j < 4; j++)
                     {
-                        float num = float.Parse(this.arrayVwcUdfCalibCoff[i][j].Text.Trim());
+                        float coff = float.Parse(this.arrayVwcUdfCalibCoff[i][j].Text.Trim());
                         DataUnion dataUnion;
                         dataUnion = default(DataUnion);
-                        dataUnion.Float0 = num;
+                        dataUnion.Float0 = coff;
                         byte byte0 = dataUnion.UBYTE8_0;
                         byte byte1 = dataUnion.UBYTE8_1;
                         byte byte2 = dataUnion.UBYTE8_2;
@@ -2392,30 +2392,30 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     CommRequest commRequest = new CommRequest();
                     commRequest.command = (int)ENUM_COMMAND_WPS21.SET_EPUDFCALIBDIVRAWAD;
                     IList<DataUnion> data = commRequest.data;
-                    float num = -1f;
+                    float lastRawAd = -1f;
                     for (int i = 0; i < this.arrayEpUdfCalibDivRawAD.Length; i++)
                     {
-                        float num2 = float.Parse(this.arrayEpUdfCalibDivRawAD[i].Text.Trim());
-                        if (num2 < 0f)
+                        float rawAd = float.Parse(this.arrayEpUdfCalibDivRawAD[i].Text.Trim());
+                        if (rawAd < 0f)
                         {
                             throw new Exception("RawAD数值应大于0");
                         }
-                        if (num2 > 4095f)
+                        if (rawAd > 4095f)
                         {
                             throw new Exception("RawAD数值应小于4096");
                         }
-                        if (num2 > num)
+                        if (rawAd > lastRawAd)
                         {
-                            num = num2;
+                            lastRawAd = rawAd;
                         }
                         else
                         {
                             throw new Exception("RawAD顺序不正确");
                         }
-                        ushort num3 = (ushort)num2;
+                        ushort registerValue = (ushort)rawAd;
                         DataUnion item;
                         item = default(DataUnion);
-                        item.USHORT16_0 = num3;
+                        item.USHORT16_0 = registerValue;
                         data.Add(item);
                     }
                     this.commService.AddUserRequest(commRequest);
@@ -2441,10 +2441,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 {
                     for (int j = 0; j < 4; j++)
                     {
-                        float num = float.Parse(this.arrayEpUdfCalibCoff[i][j].Text.Trim());
+                        float coff = float.Parse(this.arrayEpUdfCalibCoff[i][j].Text.Trim());
                         DataUnion dataUnion;
                         dataUnion = default(DataUnion);
-                        dataUnion.Float0 = num;
+                        dataUnion.Float0 = coff;
                         byte byte0 = dataUnion.UBYTE8_0;
                         byte byte1 = dataUnion.UBYTE8_1;
                         byte byte2 = dataUnion.UBYTE8_2;
@@ -2503,19 +2503,19 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             }
             else
             {
-                short[] array = new short[4];
-                string text = this.textBoxSN.Text;
-                if (text.Length != 8)
+                short[] tagWords = new short[4];
+                string tag = this.textBoxSN.Text;
+                if (tag.Length != 8)
                 {
                     MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("VALIDATE_USERTAG_FAIL"));
                 }
                 else
                 {
-                    char[] array2 = text.ToCharArray();
-                    array[0] = (short)((byte)array2[0] * 256 + (byte)array2[1]);
-                    array[1] = (short)((byte)array2[2] * 256 + (byte)array2[3]);
-                    array[2] = (short)((byte)array2[4] * 256 + (byte)array2[5]);
-                    array[3] = (short)((byte)array2[6] * 256 + (byte)array2[7]);
+                    char[] tagChars = tag.ToCharArray();
+                    tagWords[0] = (short)((byte)tagChars[0] * 256 + (byte)tagChars[1]);
+                    tagWords[1] = (short)((byte)tagChars[2] * 256 + (byte)tagChars[3]);
+                    tagWords[2] = (short)((byte)tagChars[4] * 256 + (byte)tagChars[5]);
+                    tagWords[3] = (short)((byte)tagChars[6] * 256 + (byte)tagChars[7]);
 
                     CommRequest commRequest = new CommRequest();
                     commRequest.command = (int)ENUM_COMMAND_WPS21.SET_USERTAG;
@@ -2524,7 +2524,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     for (int i = 0; i < 4; i++)
                     {
                         item = default(DataUnion);
-                        item.USHORT16_0 = (ushort)array[i];
+                        item.USHORT16_0 = (ushort)tagWords[i];
                         data.Add(item);
                     }
 
