@@ -338,8 +338,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
         {
             try
             {
-                UCWPS21.MessageHandler method = new UCWPS21.MessageHandler(this.Message);
-                base.Invoke(method, new object[]
+                base.Invoke(new UCWPS21.MessageHandler(this.Message), new object[]
                 {
                     e
                 });
@@ -395,8 +394,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     // screen.
                     if (commRespose.errorCode != 0)
                     {
-                        string text = Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_MEASVALUE_FAIL");
-                        this.SetCurrentStatus(text + "\t" + commRespose.errorText);
+                        this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_GET_MEASVALUE_FAIL") + "\t" + commRespose.errorText);
                         break;
                     }
                     // Measurement registers: [0] is temperature in signed hundredths, e.g. 2345
@@ -423,9 +421,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 {
                     if (commRespose.errorCode != 0)
                     {
-                        string text = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("GET_SOILTYPE_FAIL");
-                        string text2 = text + "\t" + commRespose.errorText;
-                        this.SetCurrentStatus(text2);
+                        this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("GET_SOILTYPE_FAIL") + "\t" + commRespose.errorText);
                     }
                     else
                     {
@@ -454,9 +450,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                         this.textBoxWpOffset.Text = ((double)value / 10.0).ToString();
                         value = (short)commRespose.data[3].USHORT16_0;
                         this.comboBoxMeasMethod.SelectedValue = (int)value;
-                        string text3 = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("GET_SOILTYPE_OK");
-                        string text4 = text3 + "\t" + commRespose.errorText;
-                        this.SetCurrentStatus(text4);
+                        this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("GET_SOILTYPE_OK") + "\t" + commRespose.errorText);
                     }
                     break;
                 }
@@ -465,15 +459,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.SET_USERCONFIG:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_SOILTYPE_FAIL");
-                    string message = text + "\t" + commRespose.errorText;
+                    string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_SOILTYPE_FAIL") + "\t" + commRespose.errorText;
                     MessageBox.Show(message);
                     this.SetCurrentStatus(message);
                 }
                 else
                 {
-                    string text3 = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_SOILTYPE_OK");
-                    string message = text3 + "\t" + commRespose.errorText;
+                    string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_SOILTYPE_OK") + "\t" + commRespose.errorText;
                     MessageBox.Show(message);
                     this.SetCurrentStatus(message);
                 }
@@ -482,15 +474,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.GET_VWCUDFCALIBDIVEPSILON:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("GET_VWCUDFCALIBDIVEPSILON_FAIL");
-                    string text2 = text + "\t" + commRespose.errorText;
-                    this.SetCurrentStatus(text2);
+                    this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("GET_VWCUDFCALIBDIVEPSILON_FAIL") + "\t" + commRespose.errorText);
                 }
                 else
                 {
-                    string text3 = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("GET_VWCUDFCALIBDIVEPSILON_OK");
-                    string text4 = text3 + "\t" + commRespose.errorText;
-                    this.SetCurrentStatus(text4);
+                    this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("GET_VWCUDFCALIBDIVEPSILON_OK") + "\t" + commRespose.errorText);
                     // When the lock box is checked, the status still reports success, but the
                     // table keeps the user's edits and a notice explains why. This lets a prepared
                     // table survive the read-back that every table write queues.
@@ -517,15 +505,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.SET_VWCUDFCALIBDIVEPSILON:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_VWCUDFCALIBDIVEPSILON_FAIL");
-                    string message = text + "\t" + commRespose.errorText;
+                    string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_VWCUDFCALIBDIVEPSILON_FAIL") + "\t" + commRespose.errorText;
                     MessageBox.Show(message);
                     this.SetCurrentStatus(message);
                 }
                 else
                 {
-                    string text3 = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_VWCUDFCALIBDIVEPSILON_OK");
-                    string message = text3 + "\t" + commRespose.errorText;
+                    string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_VWCUDFCALIBDIVEPSILON_OK") + "\t" + commRespose.errorText;
                     MessageBox.Show(message);
                     this.SetCurrentStatus(message);
                 }
@@ -535,15 +521,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.GET_VWCUDFCALIBCOFF:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("GET_VWCUDFCALIBCOFF_FAIL");
-                    string text2 = text + "\t" + commRespose.errorText;
-                    this.SetCurrentStatus(text2);
+                    this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("GET_VWCUDFCALIBCOFF_FAIL") + "\t" + commRespose.errorText);
                 }
                 else
                 {
-                    string text3 = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("GET_VWCUDFCALIBCOFF_OK");
-                    string text4 = text3 + "\t" + commRespose.errorText;
-                    this.SetCurrentStatus(text4);
+                    this.SetCurrentStatus(Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("GET_VWCUDFCALIBCOFF_OK") + "\t" + commRespose.errorText);
                     if (!this.checkBoxLockVwcUdfCalibTable.Checked)
                     {
                         // Registers come in pairs, one pair per float. Bytes 0 and 1 of register j
@@ -572,15 +554,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.SET_VWCUDFCALIBCOFF:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_VWCUDFCALIBCOFF_FAIL");
-                    string message = text + "\t" + commRespose.errorText;
+                    string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_VWCUDFCALIBCOFF_FAIL") + "\t" + commRespose.errorText;
                     MessageBox.Show(message);
                     this.SetCurrentStatus(message);
                 }
                 else
                 {
-                    string text3 = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_VWCUDFCALIBCOFF_OK");
-                    string message = text3 + "\t" + commRespose.errorText;
+                    string message = Com.DrasaRen.SensorOneSet.Properties.ResourcesWPS21.ResourceManager.GetString("SET_VWCUDFCALIBCOFF_OK") + "\t" + commRespose.errorText;
                     MessageBox.Show(message);
                     this.SetCurrentStatus(message);
                 }
@@ -593,15 +573,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.GET_EPUDFCALIBDIVRAWAD:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = "读取Ep标定RawAD失败";
-                    string text2 = text + "\t" + commRespose.errorText;
-                    this.SetCurrentStatus(text2);
+                    this.SetCurrentStatus("读取Ep标定RawAD失败" + "\t" + commRespose.errorText);
                 }
                 else
                 {
-                    string text3 = "读取Ep标定RawAD成功";
-                    string text4 = text3 + "\t" + commRespose.errorText;
-                    this.SetCurrentStatus(text4);
+                    this.SetCurrentStatus("读取Ep标定RawAD成功" + "\t" + commRespose.errorText);
                     if (!this.checkBoxLockEpUdfCalibTable.Checked)
                     {
                         // Ep breakpoints are plain integers, one register each, with no scaling.
@@ -620,15 +596,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.SET_EPUDFCALIBDIVRAWAD:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = "设置Ep标定RawAD失败";
-                    string message = text + "\t" + commRespose.errorText;
+                    string message = "设置Ep标定RawAD失败" + "\t" + commRespose.errorText;
                     MessageBox.Show(message);
                     this.SetCurrentStatus(message);
                 }
                 else
                 {
-                    string text3 = "设置Ep标定RawAD成功";
-                    string message = text3 + "\t" + commRespose.errorText;
+                    string message = "设置Ep标定RawAD成功" + "\t" + commRespose.errorText;
                     MessageBox.Show(message);
                     this.SetCurrentStatus(message);
                 }
@@ -639,15 +613,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.GET_EPUDFCALIBCOFF:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = "读取Ep标定Coff失败";
-                    string text2 = text + "\t" + commRespose.errorText;
-                    this.SetCurrentStatus(text2);
+                    this.SetCurrentStatus("读取Ep标定Coff失败" + "\t" + commRespose.errorText);
                 }
                 else
                 {
-                    string text3 = "读取Ep标定Coff成功";
-                    string text4 = text3 + "\t" + commRespose.errorText;
-                    this.SetCurrentStatus(text4);
+                    this.SetCurrentStatus("读取Ep标定Coff成功" + "\t" + commRespose.errorText);
                     if (!this.checkBoxLockEpUdfCalibTable.Checked)
                     {
                         // Same pairwise byte assembly and 8r + 2c cell mapping as the VWC
@@ -673,15 +643,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.SET_EPUDFCALIBCOFF:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = "设置Ep标定Coff失败";
-                    string message = text + "\t" + commRespose.errorText;
+                    string message = "设置Ep标定Coff失败" + "\t" + commRespose.errorText;
                     MessageBox.Show(message);
                     this.SetCurrentStatus(message);
                 }
                 else
                 {
-                    string text3 = "设置Ep标定Coff成功";
-                    string message = text3 + "\t" + commRespose.errorText;
+                    string message = "设置Ep标定Coff成功" + "\t" + commRespose.errorText;
                     MessageBox.Show(message);
                     this.SetCurrentStatus(message);
                 }
@@ -802,8 +770,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 else
                 {
                     this.SetCurrentStatus("读取输出类型成功" + "\t" + commRespose.errorText);
-                    int num3 = (int)commRespose.data[0].USHORT16_0;
-                    this.comboBoxOutputType.SelectedValue = num3;
+                    this.comboBoxOutputType.SelectedValue = (int)commRespose.data[0].USHORT16_0;
                 }
                 break;
             case ENUM_COMMAND_WPS21.SET_OUTPUTTYPE:
@@ -1009,11 +976,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     }
                     deviceInfo += " ";
                     deviceInfo += "Ver";
-                    string text4 = string.Format("{0}.{1}", nameVersion[2] / 256, nameVersion[2] % 256);
-                    deviceInfo += text4;
+                    deviceInfo += string.Format("{0}.{1}", nameVersion[2] / 256, nameVersion[2] % 256);
                     deviceInfo += " ";
-                    text4 = string.Format("{0}.{1}", nameVersion[3] / 256, nameVersion[3] % 256);
-                    deviceInfo += text4;
+                    deviceInfo += string.Format("{0}.{1}", nameVersion[3] / 256, nameVersion[3] % 256);
                     this.textBoxDeviceInfo.Text = deviceInfo;
                 }
                 break;
@@ -1037,10 +1002,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                         DataUnion dataUnion3 = dataList[n];
                         modInfo[n] = dataUnion3.SHORT16_0;
                     }
-                    string text = string.Format("{0}-{1}-{2}", modInfo[0], modInfo[1] / 256, modInfo[1] % 256);
-                    this.textBoxDeviceManuDate.Text = text;
-                    text = string.Format("{0}:{1}", modInfo[2] / 256, modInfo[2] % 256);
-                    this.textBoxDeviceManuTime.Text = text;
+                    this.textBoxDeviceManuDate.Text = string.Format("{0}-{1}-{2}", modInfo[0], modInfo[1] / 256, modInfo[1] % 256);
+                    this.textBoxDeviceManuTime.Text = string.Format("{0}:{1}", modInfo[2] / 256, modInfo[2] % 256);
                     ushort serialNumber = (ushort)modInfo[3];
                     this.textBoxDeviceSerNo.Text = serialNumber.ToString();
                 }
@@ -1127,8 +1090,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     };
                     StringBuilder stringBuilder = new StringBuilder();
                     stringBuilder.Append(tagChars);
-                    string text = stringBuilder.ToString();
-                    this.textBoxSN.Text = text;
+                    this.textBoxSN.Text = stringBuilder.ToString();
                 }
                 break;
             case ENUM_COMMAND_WPS21.SET_USERTAG:
@@ -1147,13 +1109,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             case ENUM_COMMAND_WPS21.SET_DEBUGENABLE_PASSWORD:
                 if (commRespose.errorCode != 0)
                 {
-                    string text = "设置解锁失败" + "\t" + commRespose.errorText;
-                    this.SetCurrentStatus(text);
+                    this.SetCurrentStatus("设置解锁失败" + "\t" + commRespose.errorText);
                 }
                 else
                 {
-                    string text = "设置解锁成功" + "\t" + commRespose.errorText;
-                    this.SetCurrentStatus(text);
+                    this.SetCurrentStatus("设置解锁成功" + "\t" + commRespose.errorText);
                 }
                 this.RefreshDeviceParams();
                 break;
@@ -1219,7 +1179,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
             string stopbitsName = dataItem.name;
             // The INFO_DEVICE_COMM_INFO template receives, in order: address, protocol, port, baud
             // rate, data bits, parity, stop bits. Its placeholders must follow that order.
-            string text6 = string.Format(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_DEVICE_COMM_INFO"), new object[]
+            this.textBoxCommParams.Text = string.Format(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_DEVICE_COMM_INFO"), new object[]
             {
                 address,
                 protocolName,
@@ -1229,7 +1189,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 parityName,
                 stopbitsName
             });
-            this.textBoxCommParams.Text = text6;
         }
 
         /// <summary>
@@ -1454,13 +1413,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 CommRequest commRequest = new CommRequest();
                 commRequest.command = (int)ENUM_COMMAND_WPS21.SET_MODINFO;
                 IList<DataUnion> data = commRequest.data;
-                string text = this.textBoxDeviceManuDate.Text.Trim();
-                string[] parts = text.Split(new char[] { '-' });
+                string[] parts = this.textBoxDeviceManuDate.Text.Trim().Split(new char[] { '-' });
                 ushort year = ushort.Parse(parts[0]);
                 ushort month = ushort.Parse(parts[1]);
                 ushort day = ushort.Parse(parts[2]);
-                text = this.textBoxDeviceManuTime.Text.Trim();
-                parts = text.Split(new char[] { ':' });
+                parts = this.textBoxDeviceManuTime.Text.Trim().Split(new char[] { ':' });
                 ushort hour = ushort.Parse(parts[0]);
                 ushort minute = ushort.Parse(parts[1]);
                 ushort serialNumber = ushort.Parse(this.textBoxDeviceSerNo.Text.Trim());
