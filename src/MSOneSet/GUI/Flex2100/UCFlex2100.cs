@@ -223,9 +223,9 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                             // example, DataH = 1 and DataL = 500 give (1 << 16) | 500 = 66036. The
                             // raw count is shown as it is; the resolution label next to it gives
                             // the scale.
-                            uint data = (uint)DataH << 16 | DataL;
+                            uint measValue = (uint)DataH << 16 | DataL;
 
-                            textBoxMSVLux.Text = ((float)data ).ToString();
+                            textBoxMSVLux.Text = ((float)measValue ).ToString();
 
                             short MSStatus = commResponse.data[2].SHORT16_0;
 
@@ -610,23 +610,23 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                             // The array size comes from a constant, but the loop runs over the
                             // reply's item count. The reply must not carry more items than the
                             // array holds, and indexes 0 to 3 must be present.
-                            short[] array = new short[(int)Flex2100DataModel.MBR_DEVICE_NAMEVERSION_NUM];
+                            short[] nameVersion = new short[(int)Flex2100DataModel.MBR_DEVICE_NAMEVERSION_NUM];
 
 
                             IList<DataUnion> dataList = commResponse.data;
                             for (int i = 0; i < dataList.Count; i++)
                             {
                                 DataUnion o = dataList[i];
-                                array[i] = o.SHORT16_0;
+                                nameVersion[i] = o.SHORT16_0;
                             }
 
                             short deviceCom, deviceSN, hwVer, swVer;
                             
 
-                            deviceCom = array[0];
-                            deviceSN = array[1];
-                            hwVer = array[2];
-                            swVer = array[3];
+                            deviceCom = nameVersion[0];
+                            deviceSN = nameVersion[1];
+                            hwVer = nameVersion[2];
+                            swVer = nameVersion[3];
 
                             string srtDevice;
                             // The device name is shown only when both the product series and the
@@ -670,14 +670,14 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                             SetCurrentStatus("读取系统信息成功");
                             // The array has one spare slot beyond the register count. Indexes 0 to
                             // 3 are decoded below.
-                            short[] array = new short[(int)Flex2100DataModel.MBR_D_MODINFO_NUM + 1];
+                            short[] modInfo = new short[(int)Flex2100DataModel.MBR_D_MODINFO_NUM + 1];
 
 
                             IList<DataUnion> dataList = commResponse.data;
                             for (int i = 0; i < dataList.Count; i++)
                             {
                                 DataUnion o = dataList[i];
-                                array[i] = o.SHORT16_0;
+                                modInfo[i] = o.SHORT16_0;
                             }
 
                             // Word 1 packs the month in the high byte and the day in the low byte;
@@ -685,11 +685,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                             // (0x0C1F) is shown as "12-31", and 3614 (0x0E1E) as "14:30".
                             // SetModInfo packs these words the same way, so the two must stay in
                             // step.
-                            string data = string.Format("{0}-{1}-{2}", array[0], array[1] / 256, array[1] % 256);
+                            string data = string.Format("{0}-{1}-{2}", modInfo[0], modInfo[1] / 256, modInfo[1] % 256);
                             textBoxDeviceManuDate.Text = data;
-                            data = string.Format("{0}:{1}", array[2] / 256, array[2] % 256);
+                            data = string.Format("{0}:{1}", modInfo[2] / 256, modInfo[2] % 256);
                             textBoxDeviceManuTime.Text = data;
-                            UInt16 word = (UInt16)array[3];
+                            UInt16 word = (UInt16)modInfo[3];
                             textBoxDeviceSerNo.Text = word.ToString();
                         }
                         else
@@ -725,28 +725,28 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                             SetCurrentStatus("读取通信配置成功");
                             // Indexes 0 to 7 follow the GET_USART layout, which
                             // buttonSetUsart_Click writes back in the same order.
-                            short[] array = new short[(int)Flex2100DataModel.MBR_USART_NUM + 1];
+                            short[] usartParams = new short[(int)Flex2100DataModel.MBR_USART_NUM + 1];
 
 
                             IList<DataUnion> dataList = commResponse.data;
                             for (int i = 0; i < dataList.Count; i++)
                             {
                                 DataUnion o = dataList[i];
-                                array[i] = o.SHORT16_0;
+                                usartParams[i] = o.SHORT16_0;
                             }
 
-                            textBoxUsartAddress.Text = array[0].ToString();
+                            textBoxUsartAddress.Text = usartParams[0].ToString();
 
                             // SelectedValue finds the item with a matching Value. A value not in
                             // the list leaves that combo box without a valid selection.
-                            comboBoxUsartBaudrate.SelectedValue = (int)array[1];
-                            comboBoxUsartProtocol.SelectedValue = (int)array[2];
-                            comboBoxUsartParity.SelectedValue = (int)array[3];
-                            comboBoxUsartDataBits.SelectedValue = (int)array[4];
-                            comboBoxUsartStopBits.SelectedValue = (int)array[5];
+                            comboBoxUsartBaudrate.SelectedValue = (int)usartParams[1];
+                            comboBoxUsartProtocol.SelectedValue = (int)usartParams[2];
+                            comboBoxUsartParity.SelectedValue = (int)usartParams[3];
+                            comboBoxUsartDataBits.SelectedValue = (int)usartParams[4];
+                            comboBoxUsartStopBits.SelectedValue = (int)usartParams[5];
 
-                            textBoxUsartResponseDelay.Text = array[6].ToString();
-                            textBoxUsartActiveOutputInterval.Text = array[7].ToString();
+                            textBoxUsartResponseDelay.Text = usartParams[6].ToString();
+                            textBoxUsartActiveOutputInterval.Text = usartParams[7].ToString();
                         }
                         else
                         {
@@ -784,17 +784,17 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                             SetCurrentStatus("读取拨码开关地址成功");
                             // Exactly one word is expected. A reply with more items would overrun
                             // this array.
-                            short[] array = new short[1];
+                            short[] addressSwitch = new short[1];
 
 
                             IList<DataUnion> dataList = commResponse.data;
                             for (int i = 0; i < dataList.Count; i++)
                             {
                                 DataUnion o = dataList[i];
-                                array[i] = o.SHORT16_0;
+                                addressSwitch[i] = o.SHORT16_0;
                             }
 
-                            textBoxUsartAddressSwitch.Text = array[0].ToString();
+                            textBoxUsartAddressSwitch.Text = addressSwitch[0].ToString();
                         }
                         else
                         {
@@ -853,16 +853,16 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                         {
                             SetCurrentStatus("读取DAC输出模式成功" + "\t" + commResponse.errorText);
                             IList<DataUnion> dataList = commResponse.data;
-                            ushort dataItem = dataList[0].USHORT16_0;
+                            ushort dacMode = dataList[0].USHORT16_0;
                             // Only the mode whose value matches is highlighted green. Any value
                             // other than MAX or MIN is shown as Normal.
-                            if (dataItem == Flex2100DataModel.CONST_DACMODE_MAX)
+                            if (dacMode == Flex2100DataModel.CONST_DACMODE_MAX)
                             {
                                 buttonDacModeMax.BackColor = System.Drawing.Color.Green;
                                 buttonDacModeMin.BackColor = System.Drawing.Color.Gray;
                                 buttonDacModeNormal.BackColor = System.Drawing.Color.Gray;
                             }
-                            else if (dataItem == Flex2100DataModel.CONST_DACMODE_MIN)
+                            else if (dacMode == Flex2100DataModel.CONST_DACMODE_MIN)
                             {
                                 buttonDacModeMax.BackColor = System.Drawing.Color.Gray;
                                 buttonDacModeMin.BackColor = System.Drawing.Color.Green;
