@@ -555,14 +555,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DAISY20
                             if (sign)
                             {
                                 // 符号整数
-                                Int16 num = response.data[j].SHORT16_0;
-                                dataViewGridDatas[j].Value = ((float)num / divider).ToString();
+                                Int16 rawValue = response.data[j].SHORT16_0;
+                                dataViewGridDatas[j].Value = ((float)rawValue / divider).ToString();
                             }
                             else
                             {
                                 // 无符号整数
-                                ushort num = response.data[j].USHORT16_0;
-                                dataViewGridDatas[j].Value = ((float)num / divider).ToString();
+                                ushort rawValue = response.data[j].USHORT16_0;
+                                dataViewGridDatas[j].Value = ((float)rawValue / divider).ToString();
                             }
                         }
                         dataGridView.Refresh();

@@ -738,11 +738,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                         {
                             for (int i = 0; i < commResponse.data.Count; i++)
                             {
-                                ushort num = commResponse.data[i].USHORT16_0;
+                                ushort rawSeg = commResponse.data[i].USHORT16_0;
                                 // Each boundary is an unsigned register ×100; 1250 shows as 12.5.
                                 // Register i fills boundary box i, so the response must carry no
                                 // more than five registers.
-                                float seg = (float)(num / 100.0);
+                                float seg = (float)(rawSeg / 100.0);
                                 arrayEpCalibSeg[i].Text = "" + seg.ToString();
                             }
                         }
@@ -3159,11 +3159,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                         }
 
                         // Stored ×100 and rounded: 10.2 becomes 1020.
-                        ushort num = (ushort)Math.Round(seg * 100.0);
+                        ushort rawSeg = (ushort)Math.Round(seg * 100.0);
 
                         DataUnion du;
                         du = new DataUnion();
-                        du.USHORT16_0 = num;
+                        du.USHORT16_0 = rawSeg;
                         list.Add(du);
                     }
 
