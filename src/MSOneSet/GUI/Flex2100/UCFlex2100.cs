@@ -616,8 +616,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                             IList<DataUnion> dataList = commResponse.data;
                             for (int i = 0; i < dataList.Count; i++)
                             {
-                                DataUnion o = dataList[i];
-                                nameVersion[i] = o.SHORT16_0;
+                                nameVersion[i] = dataList[i].SHORT16_0;
                             }
 
                             short deviceCom, deviceSN, hwVer, swVer;
@@ -634,8 +633,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                             // used, but the versions are still appended.
                             if(deviceCom == Flex2100DataModel.MODULEINFO_PRODUCT_SERIES)
                             {
-                                UInt16 SN = (UInt16)deviceSN;
-                				if(SN == 2100)
+                				if((UInt16)deviceSN == 2100)
                                     srtDevice = Com.DrasaRen.MSOneSet.Common.Constant.CONST_DEVICE_ALS10;
                                 else
                                     srtDevice = "不可识别的设备";
@@ -676,8 +674,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                             IList<DataUnion> dataList = commResponse.data;
                             for (int i = 0; i < dataList.Count; i++)
                             {
-                                DataUnion o = dataList[i];
-                                modInfo[i] = o.SHORT16_0;
+                                modInfo[i] = dataList[i].SHORT16_0;
                             }
 
                             // Word 1 packs the month in the high byte and the day in the low byte;
@@ -685,12 +682,9 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                             // (0x0C1F) is shown as "12-31", and 3614 (0x0E1E) as "14:30".
                             // SetModInfo packs these words the same way, so the two must stay in
                             // step.
-                            string data = string.Format("{0}-{1}-{2}", modInfo[0], modInfo[1] / 256, modInfo[1] % 256);
-                            textBoxDeviceManuDate.Text = data;
-                            data = string.Format("{0}:{1}", modInfo[2] / 256, modInfo[2] % 256);
-                            textBoxDeviceManuTime.Text = data;
-                            UInt16 word = (UInt16)modInfo[3];
-                            textBoxDeviceSerNo.Text = word.ToString();
+                            textBoxDeviceManuDate.Text = string.Format("{0}-{1}-{2}", modInfo[0], modInfo[1] / 256, modInfo[1] % 256);
+                            textBoxDeviceManuTime.Text = string.Format("{0}:{1}", modInfo[2] / 256, modInfo[2] % 256);
+                            textBoxDeviceSerNo.Text = ((UInt16)modInfo[3]).ToString();
                         }
                         else
                         {
@@ -731,8 +725,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                             IList<DataUnion> dataList = commResponse.data;
                             for (int i = 0; i < dataList.Count; i++)
                             {
-                                DataUnion o = dataList[i];
-                                usartParams[i] = o.SHORT16_0;
+                                usartParams[i] = dataList[i].SHORT16_0;
                             }
 
                             textBoxUsartAddress.Text = usartParams[0].ToString();
@@ -790,8 +783,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                             IList<DataUnion> dataList = commResponse.data;
                             for (int i = 0; i < dataList.Count; i++)
                             {
-                                DataUnion o = dataList[i];
-                                addressSwitch[i] = o.SHORT16_0;
+                                addressSwitch[i] = dataList[i].SHORT16_0;
                             }
 
                             textBoxUsartAddressSwitch.Text = addressSwitch[0].ToString();
@@ -814,11 +806,10 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                             IList<DataUnion> dataList = commResponse.data;
                             for (int i = 0; i < dataList.Count; i++)
                             {
-                                DataUnion o = dataList[i];
                                 // Setting Value from code raises ValueChanged whenever the value
                                 // differs. Each changed value read from the device is therefore
                                 // queued again as a SET_DACCALIB write.
-                                arrayNudDacCalib[i].Value = (decimal)o.USHORT16_0;
+                                arrayNudDacCalib[i].Value = (decimal)dataList[i].USHORT16_0;
                             }
 
                         }
