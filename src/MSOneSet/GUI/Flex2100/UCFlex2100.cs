@@ -171,9 +171,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
         {
             try
             {
-                MessageHandler d =
-                          new MessageHandler(Message);
-                this.Invoke(d, new Object[] { e });
+                this.Invoke(new MessageHandler(Message), new Object[] { e });
             }
             catch (Exception)
             {
@@ -985,9 +983,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                 }
             }
             string sStopbits = commNodeStr.name;
-            String commParma = String.Format("设备地址:{0} 协议:{1} {2},{3},{4}数据位,{5},{6}停止位", swAddress, sProtocol, serialPort, sBaudrate, sDatabits, sParity, sStopbits);
-
-            textBoxCommParams.Text = commParma;
+            textBoxCommParams.Text = String.Format("设备地址:{0} 协议:{1} {2},{3},{4}数据位,{5},{6}停止位", swAddress, sProtocol, serialPort, sBaudrate, sDatabits, sParity, sStopbits);
         }
 
         
@@ -1726,66 +1722,42 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
         /// </summary>
         private void nudVLOT_ValueChanged(object sender, EventArgs e)
         {
-            ushort value;
-
-            value = (ushort)nudVLOT.Value;
-            SetDacCalib(Flex2100DataModel.MBR_DACCALIBIDX_VLOT, value);
+            SetDacCalib(Flex2100DataModel.MBR_DACCALIBIDX_VLOT, (ushort)nudVLOT.Value);
         }
 
         private void nudVHIT_ValueChanged(object sender, EventArgs e)
         {
-            ushort value;
-
-            value = (ushort)nudVHIT.Value;
-            SetDacCalib(Flex2100DataModel.MBR_DACCALIBIDX_VHIT, value);
+            SetDacCalib(Flex2100DataModel.MBR_DACCALIBIDX_VHIT, (ushort)nudVHIT.Value);
         }
 
         private void nudVLOM_ValueChanged(object sender, EventArgs e)
         {
-            ushort value;
-
-            value = (ushort)nudVLOM.Value;
-            SetDacCalib(Flex2100DataModel.MBR_DACCALIBIDX_VLOM, value);
+            SetDacCalib(Flex2100DataModel.MBR_DACCALIBIDX_VLOM, (ushort)nudVLOM.Value);
         }
 
         private void nudVHIM_ValueChanged(object sender, EventArgs e)
         {
-            ushort value;
-
-            value = (ushort)nudVHIM.Value;
-            SetDacCalib(Flex2100DataModel.MBR_DACCALIBIDX_VHIM, value);
+            SetDacCalib(Flex2100DataModel.MBR_DACCALIBIDX_VHIM, (ushort)nudVHIM.Value);
         }
 
         private void nudILOT_ValueChanged(object sender, EventArgs e)
         {
-            ushort value;
-
-            value = (ushort)nudILOT.Value;
-            SetDacCalib(Flex2100DataModel.MBR_DACCALIBIDX_ILOT, value);
+            SetDacCalib(Flex2100DataModel.MBR_DACCALIBIDX_ILOT, (ushort)nudILOT.Value);
         }
 
         private void nudIHIT_ValueChanged(object sender, EventArgs e)
         {
-            ushort value;
-
-            value = (ushort)nudIHIT.Value;
-            SetDacCalib(Flex2100DataModel.MBR_DACCALIBIDX_IHIT, value);
+            SetDacCalib(Flex2100DataModel.MBR_DACCALIBIDX_IHIT, (ushort)nudIHIT.Value);
         }
 
         private void nudILOM_ValueChanged(object sender, EventArgs e)
         {
-            ushort value;
-
-            value = (ushort)nudILOM.Value;
-            SetDacCalib(Flex2100DataModel.MBR_DACCALIBIDX_ILOM, value);
+            SetDacCalib(Flex2100DataModel.MBR_DACCALIBIDX_ILOM, (ushort)nudILOM.Value);
         }
 
         private void nudIHIM_ValueChanged(object sender, EventArgs e)
         {
-            ushort value;
-
-            value = (ushort)nudIHIM.Value;
-            SetDacCalib(Flex2100DataModel.MBR_DACCALIBIDX_IHIM, value);
+            SetDacCalib(Flex2100DataModel.MBR_DACCALIBIDX_IHIM, (ushort)nudIHIM.Value);
         }
 
         private void SetDacCalib(ushort dacCalibRegister,ushort value)
