@@ -617,11 +617,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                                 nameVersion[i] = dataList[i].SHORT16_0;
                             }
 
-                            short deviceCom, deviceSN, hwVer, swVer;
+                            short productSeries, productNumber, hwVer, swVer;
                             
 
-                            deviceCom = nameVersion[0];
-                            deviceSN = nameVersion[1];
+                            productSeries = nameVersion[0];
+                            productNumber = nameVersion[1];
                             hwVer = nameVersion[2];
                             swVer = nameVersion[3];
 
@@ -629,9 +629,9 @@ namespace Com.DrasaRen.MSOneSet.GUI.Flex2100
                             // The device name is shown only when both the product series and the
                             // device number 2100 match. Otherwise a fixed "unrecognised" text is
                             // used, but the versions are still appended.
-                            if(deviceCom == Flex2100DataModel.MODULEINFO_PRODUCT_SERIES)
+                            if(productSeries == Flex2100DataModel.MODULEINFO_PRODUCT_SERIES)
                             {
-                				if((UInt16)deviceSN == 2100)
+                				if((UInt16)productNumber == Flex2100DataModel.MODULEINFO_PRODUCT_NUMBER)
                                     srtDevice = Com.DrasaRen.MSOneSet.Common.Constant.CONST_DEVICE_ALS10;
                                 else
                                     srtDevice = "不可识别的设备";

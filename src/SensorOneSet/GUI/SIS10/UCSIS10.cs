@@ -1039,7 +1039,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 						short hwVersion = nameVersionUnits[2];
 						short swVersion = nameVersionUnits[3];
 						string deviceInfo;
-						if (productSeries == SIS10DataModel.MODULEINFO_PRODUCT_SERIES && (ushort)productNumber == 10)
+						if (productSeries == SIS10DataModel.MODULEINFO_PRODUCT_SERIES && (ushort)productNumber == SIS10DataModel.MODULEINFO_PRODUCT_NUMBER)
 						{
 							deviceInfo = Constant.CONST_DEVICE_SIS10;
 						}

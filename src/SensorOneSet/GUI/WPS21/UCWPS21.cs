@@ -966,7 +966,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     // The WPS21 name is shown only when register 0 equals
                     // MODULEINFO_PRODUCT_SERIES and register 1 equals 0x15. Any other pair shows
                     // the unknown-device text, but both versions are appended either way.
-                    if (productSeries == WPS21DataModel.MODULEINFO_PRODUCT_SERIES && productNumber == 0x15)
+                    if (productSeries == WPS21DataModel.MODULEINFO_PRODUCT_SERIES && productNumber == WPS21DataModel.MODULEINFO_PRODUCT_NUMBER)
                     {
                         deviceInfo = Constant.CONST_DEVICE_WPS21;
                     }
