@@ -1051,10 +1051,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 						deviceInfo += "Ver";
 						// Each version word is split into high and low byte; raw 259 (0x0103)
 						// gives 259 / 256 = 1 and 259 % 256 = 3, which prints as "1.3".
-						string version = string.Format("{0}.{1}", nameVersionUnits[2] / 256, nameVersionUnits[2] % 256);
+						string version = string.Format("{0}.{1}", hwVersion / 256, hwVersion % 256);
 						deviceInfo += version;
 						deviceInfo += " ";
-						version = string.Format("{0}.{1}", nameVersionUnits[3] / 256, nameVersionUnits[3] % 256);
+						version = string.Format("{0}.{1}", swVersion / 256, swVersion % 256);
 						deviceInfo += version;
 						this.textBoxDeviceInfo.Text = deviceInfo;
 					}

@@ -960,11 +960,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     }
                     short productSeries = nameVersion[0];
                     short productNumber = nameVersion[1];
-                    short num8 = nameVersion[2];
-                    short num9 = nameVersion[3];
+                    short hwVersion = nameVersion[2];
+                    short swVersion = nameVersion[3];
                     string deviceInfo;
                     // The WPS21 name is shown only when register 0 equals
-                    // MODULEINFO_PRODUCT_SERIES and register 1 equals 0x15. Any other pair shows
+                    // MODULEINFO_PRODUCT_SERIES and register 1 MODULEINFO_PRODUCT_NUMBER (0x15). Any other pair shows
                     // the unknown-device text, but both versions are appended either way.
                     if (productSeries == WPS21DataModel.MODULEINFO_PRODUCT_SERIES && productNumber == WPS21DataModel.MODULEINFO_PRODUCT_NUMBER)
                     {
@@ -976,9 +976,9 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                     }
                     deviceInfo += " ";
                     deviceInfo += "Ver";
-                    deviceInfo += string.Format("{0}.{1}", nameVersion[2] / 256, nameVersion[2] % 256);
+                    deviceInfo += string.Format("{0}.{1}", hwVersion / 256, hwVersion % 256);
                     deviceInfo += " ";
-                    deviceInfo += string.Format("{0}.{1}", nameVersion[3] / 256, nameVersion[3] % 256);
+                    deviceInfo += string.Format("{0}.{1}", swVersion / 256, swVersion % 256);
                     this.textBoxDeviceInfo.Text = deviceInfo;
                 }
                 break;
