@@ -762,7 +762,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             resources.ApplyResources(this.buttonGetDeviceInfo, "buttonGetDeviceInfo");
             this.buttonGetDeviceInfo.Name = "buttonGetDeviceInfo";
             this.buttonGetDeviceInfo.UseVisualStyleBackColor = true;
-            this.buttonGetDeviceInfo.Click += new System.EventHandler(this.buttonGetModInfo_Click);
+            this.buttonGetDeviceInfo.Click += new System.EventHandler(this.buttonGetDeviceInfo_Click);
             // 
             // textBoxDeviceInfo
             // 
@@ -775,7 +775,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             resources.ApplyResources(this.buttonGetModInfo, "buttonGetModInfo");
             this.buttonGetModInfo.Name = "buttonGetModInfo";
             this.buttonGetModInfo.UseVisualStyleBackColor = true;
-            this.buttonGetModInfo.Click += new System.EventHandler(this.buttonGetDeviceInfo_Click);
+            this.buttonGetModInfo.Click += new System.EventHandler(this.buttonGetModInfo_Click);
             // 
             // textBoxDeviceManuDate
             // 
