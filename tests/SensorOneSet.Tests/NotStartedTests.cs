@@ -52,7 +52,7 @@ namespace SensorOneSet.Tests
                 + "ButtonGetTempSensor_Click buttonGetUserConfig_Click ButtonGetZeroAutoCut_Click "
                 + "ButtonZeroTrim_Click ButtonZeroTrimReset_Click"),
             Tuple.Create(typeof(UCDigiLTN), "buttonGetSensorFactoryConfig_Click"),
-            Tuple.Create(typeof(UCDigiPH), "ButtonGetORPTCompCoef_Click"),
+            Tuple.Create(typeof(UCDigiPH), "ButtonGetORPTCompCoef_Click buttonSetAll1_Click"),
             Tuple.Create(typeof(UCDigiTHP),
                 "buttonDacModeMax_Click buttonDacModeMin_Click buttonDacModeNormal_Click "
                 + "buttonGetAqParamType0_Click buttonGetAqParamType1_Click buttonGetDacCalib "

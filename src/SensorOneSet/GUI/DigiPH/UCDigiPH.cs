@@ -1573,6 +1573,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 		/// </summary>
 		private void buttonSetAll1_Click(object sender, EventArgs e)
 		{
+			if (!IsRunning())
+			{
+				MessageBox.Show(global::Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_COMM_NOT_STARTED);
+				return;
+			}
 			SetSensorType();
 			SetTempSensor();
 		}
