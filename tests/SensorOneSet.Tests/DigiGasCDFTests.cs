@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 using Com.DrasaRen.SensorOneSet.Common;
 using Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF;
@@ -158,6 +159,10 @@ namespace SensorOneSet.Tests
                 Assert.Equal(2, SelectedValue(panel, "comboBoxFilterType"));
                 Assert.True(Ui.PumpUntil(() => Text(panel, "labelAsyncOpResultForceCalib") != Text(panel, "labelAsyncOpResultAutoCalib")));
 
+                // The button comes back on the UI thread.
+                Button setAutoCalib = Ui.Field<Button>(panel, "buttonSetAutoCalib");
+                int uiThread = Thread.CurrentThread.ManagedThreadId, enabledOn = 0;
+                setAutoCalib.EnabledChanged += (s, e) => { if (setAutoCalib.Enabled) enabledOn = Thread.CurrentThread.ManagedThreadId; };
                 Ui.Field<ComboBox>(panel, "comboBoxAutoCalib").SelectedValue = 1;
                 Write(panel, "ButtonSetAutoCalib_Click", standIn, 48, 1);
                 Set(panel, "textBoxForceCalib", "2.35");
@@ -166,6 +171,8 @@ namespace SensorOneSet.Tests
                 Write(panel, "ButtonSetGasType_Click", standIn, 50, 1);
                 Ui.Field<ComboBox>(panel, "comboBoxFilterType").SelectedValue = 1;
                 Write(panel, "ButtonSetFilterType_Click", standIn, 51, 1);
+                Assert.True(Ui.PumpUntil(() => enabledOn != 0));
+                Assert.Equal(uiThread, enabledOn);
             });
         }
 

@@ -1773,6 +1773,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                 // operation exists at a time. The async result is read delayedRequestTime (2000
                 // ms) after the request is queued.
                 timerDelayedRequestAutoCalib = new System.Timers.Timer(delayedRequestTime);//实例化Timer类，设置间隔时间
+                // Elapsed is raised on the UI thread, where the button and the request queue belong.
+                timerDelayedRequestAutoCalib.SynchronizingObject = this;
                 timerDelayedRequestAutoCalib.Elapsed += new ElapsedEventHandler(DelayedRequestAutoCalib);//到达时间的时候执行事件
                 timerDelayedRequestAutoCalib.Enabled = true;//是否执行System.Timers.Timer.Elapsed事件
                 buttonSetAutoCalib.Enabled = false;
@@ -1792,7 +1794,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
             timerDelayedRequestAutoCalib = null;
             buttonSetAutoCalib.Enabled = true;
 
-            GetAsyncOpResult();
+            if (IsRunning())
+                GetAsyncOpResult();
         }
 
         private void GetAsyncOpResult()
@@ -1866,6 +1869,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
             commService.AddUserRequest(commRequest);
 
             timerDelayedRequestForceCalib = new System.Timers.Timer(delayedRequestTime);//实例化Timer类，设置间隔时间
+            timerDelayedRequestForceCalib.SynchronizingObject = this;
             timerDelayedRequestForceCalib.Elapsed += new ElapsedEventHandler(DelayedRequestForceCalib);//到达时间的时候执行事件
             timerDelayedRequestForceCalib.Enabled = true;//是否执行System.Timers.Timer.Elapsed事件
             buttonSetForceCalib.Enabled = false;
@@ -1883,10 +1887,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
             buttonSetForceCalib.Enabled = true;
             buttonResetForceCalib.Enabled = true;
 
-            GetAsyncOpResult();
-            // Unlike the other delayed reads, force calibration also re-reads the calibration
-            // point, so the text box shows the device's value rather than what was typed.
-            GetForceCalib();
+            if (IsRunning())
+            {
+                GetAsyncOpResult();
+                // Unlike the other delayed reads, force calibration also re-reads the calibration
+                // point, so the text box shows the device's value rather than what was typed.
+                GetForceCalib();
+            }
         }
         private void ButtonGetForceCalib_Click(object sender, EventArgs e)
         {
@@ -1961,6 +1968,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                 commService.AddUserRequest(commRequest);
 
                 timerDelayedRequestSetGasType = new System.Timers.Timer(delayedRequestTime);//实例化Timer类，设置间隔时间
+                timerDelayedRequestSetGasType.SynchronizingObject = this;
                 timerDelayedRequestSetGasType.Elapsed += new ElapsedEventHandler(DelayedRequestSetGasType);//到达时间的时候执行事件
                 timerDelayedRequestSetGasType.Enabled = true;//是否执行System.Timers.Timer.Elapsed事件
                 buttonSetGasType.Enabled = false;
@@ -1976,7 +1984,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
             timerDelayedRequestSetGasType = null;
             buttonSetGasType.Enabled = true;
 
-            GetAsyncOpResult();
+            if (IsRunning())
+                GetAsyncOpResult();
         }
 
         private void ButtonSetFilterType_Click(object sender, EventArgs e)
@@ -2002,6 +2011,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                 commService.AddUserRequest(commRequest);
 
                 timerDelayedRequestSetFilterType = new System.Timers.Timer(delayedRequestTime);//实例化Timer类，设置间隔时间
+                timerDelayedRequestSetFilterType.SynchronizingObject = this;
                 timerDelayedRequestSetFilterType.Elapsed += new ElapsedEventHandler(DelayedRequestSetFilterType);//到达时间的时候执行事件
                 timerDelayedRequestSetFilterType.Enabled = true;//是否执行System.Timers.Timer.Elapsed事件
                 buttonSetFilterType.Enabled = false;
@@ -2017,7 +2027,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
             timerDelayedRequestSetFilterType = null;
             buttonSetFilterType.Enabled = true;
 
-            GetAsyncOpResult();
+            if (IsRunning())
+                GetAsyncOpResult();
         }
 
         private void ButtonGetAsyncOpSelfTestResult_Click(object sender, EventArgs e)
@@ -2062,6 +2073,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                 commService.AddUserRequest(commRequest);
 
                 timerDelayedRequestSelfTest = new System.Timers.Timer(delayedRequestTime);//实例化Timer类，设置间隔时间
+                timerDelayedRequestSelfTest.SynchronizingObject = this;
                 timerDelayedRequestSelfTest.Elapsed += new ElapsedEventHandler(DelayedRequestSelfTest);//到达时间的时候执行事件
                 timerDelayedRequestSelfTest.Enabled = true;//是否执行System.Timers.Timer.Elapsed事件
                 buttonSetAsyncOpSelfTest.Enabled = false;
@@ -2080,7 +2092,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
 
             // The self-test callback reads the self-test status, not GET_ASYNCOP_RESULT, which
             // holds only the four other operations.
-            GetAsyncOpSelfTest();
+            if (IsRunning())
+                GetAsyncOpSelfTest();
         }
 
         #endregion
