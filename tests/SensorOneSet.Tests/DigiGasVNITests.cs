@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 using Com.DrasaRen.SensorOneSet.Common;
 using Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI;
@@ -93,6 +94,22 @@ namespace SensorOneSet.Tests
                 Assert.Equal(Constant.CONST_DEVICE_DIGIGASVNI + " Ver1.2 2.3", Text(panel, "textBoxDeviceInfo"));
                 Assert.Equal("2024-12-31", Text(panel, "textBoxDeviceManuDate"));
                 Assert.Equal("14:5", Text(panel, "textBoxDeviceManuTime"));
+            });
+        }
+
+        [Fact]
+        public void SelfTestPollingGivesTheButtonBackOnTheUiThreadAfterStop()
+        {
+            WithPanel((panel, standIn) =>
+            {
+                Button start = Ui.Field<Button>(panel, "buttonSetAsyncOpSelfTest");
+                int uiThread = Thread.CurrentThread.ManagedThreadId, enabledOn = 0;
+                start.EnabledChanged += (s, e) => { if (start.Enabled) enabledOn = Thread.CurrentThread.ManagedThreadId; };
+                Dialogs.AnswerAll(() => Ui.Click(panel, "ButtonSetAsyncOpSelfTest_Click"));
+                Assert.False(start.Enabled);
+                Ui.Click(panel, "buttonStopComm_Click");
+                Assert.True(Ui.PumpUntil(() => enabledOn != 0, 15000));
+                Assert.Equal(uiThread, enabledOn);
             });
         }
 

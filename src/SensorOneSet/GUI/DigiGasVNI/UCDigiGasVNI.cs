@@ -1611,6 +1611,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
 
             // 设定延时请求状态定时器
             timerDelayedRequest = new System.Timers.Timer(1000);
+            // Elapsed is raised on the UI thread, where the button and the request queue belong.
+            timerDelayedRequest.SynchronizingObject = this;
             // 定时器溢出委托方法注册
             timerDelayedRequest.Elapsed += new ElapsedEventHandler(DelayedRequest);
             // 定时器打开
@@ -1624,9 +1626,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
         }
 
         /// <summary>
-        /// No SynchronizingObject is set on the System.Timers.Timer, so Elapsed runs on a
-        /// thread-pool thread, not the UI thread. This method therefore queues the request and
-        /// changes the button from that thread.
+        /// Runs on the UI thread (the timer's SynchronizingObject) once a second; after a Stop it
+        /// only counts on and gives the button back, as there is no worker to ask.
         /// </summary>
         private void DelayedRequest(object source, ElapsedEventArgs e)
         {
@@ -1644,7 +1645,8 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
             }
 
             // 查询自检状态
-            GetAsyncOpSelfTest();
+            if (IsRunning())
+                GetAsyncOpSelfTest();
         }
     }
 }
