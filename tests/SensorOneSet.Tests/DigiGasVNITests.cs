@@ -19,7 +19,7 @@ namespace SensorOneSet.Tests
             "--hr", "32=0,50,0xFFEC,1",
             "--hr", "512=1,3,0,0,1,0,10,5",
             "--hr", "544=0x4142,0x4344,0x4546,0x4748",
-            "--hr", "61440=2024,0x0C1F,0x0E05,1234",
+            "--hr", "61440=2024,0x0C1F,0x0E05,40000",
         };
 
         static void WithPanel(Action<UCDigiGasVNI, StandIn> body)
@@ -90,7 +90,7 @@ namespace SensorOneSet.Tests
             {
                 Ui.Click(panel, "buttonGetDeviceInfo_Click");
                 Ui.Click(panel, "buttonGetModInfo_Click");
-                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxDeviceSerNo") == "1234"));
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxDeviceSerNo") == "40000"));
                 Assert.Equal(Constant.CONST_DEVICE_DIGIGASVNI + " Ver1.2 2.3", Text(panel, "textBoxDeviceInfo"));
                 Assert.Equal("2024-12-31", Text(panel, "textBoxDeviceManuDate"));
                 Assert.Equal("14:5", Text(panel, "textBoxDeviceManuTime"));

@@ -712,7 +712,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI
                             );
                         textBoxDeviceManuTime.Text = s;
                         // 序号
-                        s = str[3].ToString();
+                        s = ((ushort)str[3]).ToString();
                         textBoxDeviceSerNo.Text = s;
                     }
                     break;
