@@ -128,6 +128,12 @@ namespace SensorOneSet.Tests
                 Assert.Equal(1, Ui.Field<ComboBox>(panel, "comboBoxECMeasMethod").SelectedValue);
                 Assert.Equal(new[] { "2.5", "0.5" }, Texts(panel, "textBoxECTempCoff", "textBoxSaltCoff"));
 
+                // A refused temperature coefficient writes neither the soil settings nor the offset.
+                Ui.Field<TextBox>(panel, "textBoxECTempCoff").Text = "12";
+                Dialogs.AnswerAll(() => Ui.Click(panel, "buttonSetSoilType_Click"));
+                Ui.Pump(500);
+                Assert.Empty(standIn.Holding());
+
                 Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedValue = 2;
                 Ui.Field<TextBox>(panel, "textBoxECTempCoff").Text = "2.37";
                 Ui.Field<TextBox>(panel, "textBoxSaltCoff").Text = "0.59";

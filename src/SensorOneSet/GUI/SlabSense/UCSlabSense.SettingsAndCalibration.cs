@@ -935,26 +935,26 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             commService.AddUserRequest(request);
         }
         /// <summary>
-        /// SetEpsilonOffset is called even when SetSoilType returns early on bad input, so the
-        /// second write does not depend on the first.
+        /// SetEpsilonOffset runs only once SetSoilType has queued its write, so input that
+        /// SetSoilType refuses writes nothing and no success is reported.
         /// </summary>
         private void buttonSetSoilType_Click(object sender, EventArgs e)
         {
-            SetSoilType();
+            if (!SetSoilType()) return;
             SetEpsilonOffset();
         }
 
         /// <summary>
         /// Fields are validated in this order: temperature coefficient, salinity, TDS. The first
-        /// field that fails shows its own message and returns before a request is built. When all
-        /// three pass, six words are sent.
+        /// field that fails shows its own message and returns false before a request is built, so
+        /// the permittivity offset is not written either. When all three pass, six words are sent.
         /// </summary>
-        private void SetSoilType()
+        private bool SetSoilType()
         {
             if (!IsRunning())
             {
                 MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
-                return;
+                return false;
             }
 
             float salinity, tds, tempcoff;
@@ -969,14 +969,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                 if (tempcoff < 0 || tempcoff > 10)
                 {
                     MessageBox.Show(ResourcesSlabSense.ResourceManager.GetString("VALIDATE_ECTCOMP_RANGE"));
-                    return;
+                    return false;
                 }
                 tempcoff *= 10;
             }
             catch (Exception)
             {
                 MessageBox.Show(ResourcesSlabSense.ResourceManager.GetString("VALIDATE_ECTCOMP_ERROR"));
-                return;
+                return false;
             }
             try
             {
@@ -986,14 +986,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                 if (salinity < 0 || salinity > 1)
                 {
                     MessageBox.Show(ResourcesSlabSense.ResourceManager.GetString("VALIDATE_SALINITY_RANGE"));
-                    return;
+                    return false;
                 }
                 salinity *= 100;
             }
             catch (Exception)
             {
                 MessageBox.Show(ResourcesSlabSense.ResourceManager.GetString("VALIDATE_SALINITY_ERROR"));
-                return;
+                return false;
             }
             try
             {
@@ -1002,14 +1002,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
                 if (tds < 0 || tds > 1)
                 {
                     MessageBox.Show(ResourcesSlabSense.ResourceManager.GetString("VALIDATE_TDS_RANGE"));
-                    return;
+                    return false;
                 }
                 tds *= 100;
             }
             catch (Exception)
             {
                 MessageBox.Show(ResourcesSlabSense.ResourceManager.GetString("VALIDATE_TDS_ERROR"));
-                return;
+                return false;
             }
             // The word order is soil type, temperature unit, temperature coefficient times 10,
             // salinity times 100, TDS times 100, and EC measuring method.
@@ -1023,7 +1023,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             if (comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
             {
                 MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
-                return;
+                return false;
             }
             du = new DataUnion();
             du.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
@@ -1041,6 +1041,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             du.USHORT16_0 = (ushort)(int)comboBoxECMeasMethod.SelectedValue;
             values.Add(du);
             commService.AddUserRequest(request);
+            return true;
         }
     }
 }
