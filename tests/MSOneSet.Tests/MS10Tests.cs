@@ -136,6 +136,10 @@ namespace MSOneSet.Tests
             {
                 ComboBox soilType = Ui.Field<ComboBox>(panel, "comboBoxSoilType");
                 Assert.True(Ui.PumpUntil(() => soilType.SelectedValue is int && (int)soilType.SelectedValue == 2));
+                // Nothing selected (on a bound box the first -1 only moves to the first entry).
+                soilType.SelectedIndex = -1;
+                soilType.SelectedIndex = -1;
+                Assert.Contains("输入错误!", Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetSoilType_Click")));
                 soilType.SelectedValue = 1;
                 using (Ui.Dialogs dialogs = new Ui.Dialogs())
                 {

@@ -475,6 +475,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
                 return;
             }
 
+            if (comboBoxSoilType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
+
             CommRequest userCommand = new CommRequest();
             userCommand.command = 0x0031;
 
