@@ -127,9 +127,9 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             try
             {
                 tempCalib = float.Parse(textBoxTempCalib.Text.Trim());
-                // There is no range check. The value is sent in hundredths as a signed word, so
-                // for example -0.5 becomes -50.
-                tempCalib = tempCalib * 100;
+                // The value is sent in hundredths as a signed word, so for example -0.5 becomes
+                // -50; one that does not fit (beyond ±327.67) is refused as an input error.
+                tempCalib = checked((short)Math.Round(tempCalib * 100));
             }
             catch (Exception ex)
             {
@@ -140,8 +140,7 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC20
             CommRequest request = new CommRequest();
             request.command = (int)ENUM_COMMAND_MEC20.SET_TEMPCALIB;
             IList<DataUnion> data = request.data;
-            // A float-to-ushort cast truncates toward zero; for example, 1.239 becomes 123.9 and
-            // is sent as 123.
+            // Already rounded to whole hundredths above; for example, 1.239 is sent as 124.
             data.Add(new DataUnion() { USHORT16_0 = (ushort)(short)tempCalib });
             commService.AddUserRequest(request);
         }

@@ -135,9 +135,9 @@ namespace Com.DrasaRen.MSOneSet.GUI.MT10
 			try
 			{
 				tempCalibData = float.Parse(textBoxTempCalib.Text.Trim());
-				// The offset is sent in hundredths as a signed word, so 1.25 becomes 125. No range
-				// is checked.
-				tempCalibData *= 100; // -- 注意比例
+				// The offset is sent in hundredths as a signed word, so 1.25 becomes 125; one that
+				// does not fit (beyond ±327.67) is refused as an input error.
+				tempCalibData = checked((short)Math.Round(tempCalibData * 100)); // -- 注意比例
 			}
 			catch (Exception ee)
 			{
