@@ -1104,6 +1104,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 			du = new DataUnion();
 			du.USHORT16_0 = data;
 			rData.Add(du);
+			if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+			{
+				MessageBox.Show(global::Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			// The double cast unboxes the int that the combo value holds, so each combo must have
 			// a selection at this point.
 			data = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
@@ -1114,11 +1119,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiPH
 			du = new DataUnion();
 			du.USHORT16_0 = data;
 			rData.Add(du);
-			if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
-			{
-				MessageBox.Show(global::Com.DrasaRen.SensorOneSet.Properties.Resources.INFO_INPUT_ERROR);
-				return;
-			}
 			data = (ushort)(int)comboBoxUsartParity.SelectedValue;
 			du = new DataUnion();
 			du.USHORT16_0 = data;

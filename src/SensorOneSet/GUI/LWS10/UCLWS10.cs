@@ -1004,6 +1004,10 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			dataUnion.USHORT16_0 = value;
 			data.Add(dataUnion);
 
+			if(comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null){
+				MessageBox.Show(Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			value = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
 			dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = value;
@@ -1013,11 +1017,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 			dataUnion = new DataUnion();
 			dataUnion.USHORT16_0 = value;
 			data.Add(dataUnion);
-
-			if(comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null){
-				MessageBox.Show(Resources.INFO_INPUT_ERROR);
-				return;
-			}
 
 			value = (ushort)(int)comboBoxUsartParity.SelectedValue;
 			dataUnion = new DataUnion();

@@ -1098,6 +1098,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
             d.USHORT16_0 = val;
             data.Add(d);
 
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             // SelectedValue holds a boxed int, so it is unboxed to int before narrowing to ushort.
             // Unboxing it straight to ushort would throw.
             val = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
@@ -1111,11 +1116,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PH10
             data.Add(d);
 
             
-            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
-            {
-                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
-                return;
-            }
             // Parity comes before data bits here, matching words 3 and 4 on the read side.
             val = (ushort)(int)comboBoxUsartParity.SelectedValue;
             d = new DataUnion();

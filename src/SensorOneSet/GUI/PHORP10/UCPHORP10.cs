@@ -2527,6 +2527,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 			union.USHORT16_0 = value;
 			unionList.Add(union);
 
+			if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null || this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+				return;
+			}
 			// The (int) unboxing needs a selected item. Load sets SelectedIndex to -1 on most of
 			// these boxes until a GET_USART response fills them.
 			value = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
@@ -2538,12 +2543,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 			union = new DataUnion();
 			union.USHORT16_0 = value;
 			unionList.Add(union);
-
-			if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
-			{
-				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
-				return;
-			}
 
 			value = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
 			union = new DataUnion();
