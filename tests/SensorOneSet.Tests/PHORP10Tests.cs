@@ -9,13 +9,13 @@ namespace SensorOneSet.Tests
     public class PHORP10Tests
     {
         // Identity (series 0x0351, type 10, hw 1.2, sw 2.2: ORP calibration, byte order and resets
-        // shown), module info (2026-12-18 10:30, SN 1234), RS-485 (address 1, 9600, RTU, no parity,
+        // shown), module info (2026-12-18 10:30, SN 40000), RS-485 (address 1, 9600, RTU, no parity,
         // 8 bits, 1 stop bit, delay 10, interval 5), readings (25.34 C, pH 7.12, ORP -235.0 mV),
         // compensation 2, analog output 1 (ORP), byte order 3, pH points -220, 0, 220,
         // ORP temperature coefficient 0.50, standard 220 mV, measured 215 mV.
         static readonly string[] Seeds =
         {
-            "--hr", "0x0210=0x0351,10,0x0102,0x0202", "--hr", "0xF000=2026,0x0C12,0x0A1E,1234",
+            "--hr", "0x0210=0x0351,10,0x0102,0x0202", "--hr", "0xF000=2026,0x0C12,0x0A1E,40000",
             "--hr", "0x0200=1,3,0,0,1,0,10,5", "--ir", "0=2534,712,63186", "--hr", "0x0020=2,1,3",
             "--hr", "0x0030=65316,0,220", "--hr", "0x0040=50,220,215",
         };
@@ -93,7 +93,7 @@ namespace SensorOneSet.Tests
                 Assert.Equal("PHORP10 Ver1.2 2.2", Text(panel, "textBoxDeviceInfo"));
                 Assert.Equal("2026-12-18", Text(panel, "textBoxDeviceManuDate"));
                 Assert.Equal("10:30", Text(panel, "textBoxDeviceManuTime"));
-                Assert.Equal("1234", Text(panel, "textBoxDeviceSerNo"));
+                Assert.Equal("40000", Text(panel, "textBoxDeviceSerNo"));
             });
         }
 

@@ -2113,7 +2113,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 					value = string.Format("{0}:{1}", values[PHORP10DataModel.MBR_MODINFO_TIME_HOUR_MINUTE_IDX] / 256, values[PHORP10DataModel.MBR_MODINFO_TIME_HOUR_MINUTE_IDX] % 256);
 					this.textBoxDeviceManuTime.Text = value;
 					//1068	设备-序列号
-					value = (values[PHORP10DataModel.MBR_MODINFO_SERIAL_NUMBER_IDX]).ToString();
+					value = ((ushort)values[PHORP10DataModel.MBR_MODINFO_SERIAL_NUMBER_IDX]).ToString();
 					this.textBoxDeviceSerNo.Text = value;
 				}
 				break;
