@@ -1480,6 +1480,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
             du1.USHORT16_0 = usartValue;
             commData.Add(du1);
 
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             //波特率          baud rate
             usartValue = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
             du1 = new DataUnion();
@@ -1492,11 +1497,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLL
             du1.USHORT16_0 = usartValue;
             commData.Add(du1);
 
-            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
-            {
-                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
-                return;
-            }
 
             //检验方式        Check mode
             usartValue = (ushort)(int)comboBoxUsartParity.SelectedValue;

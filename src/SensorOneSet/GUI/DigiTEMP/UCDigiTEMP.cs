@@ -801,6 +801,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
             tempdataunion.USHORT16_0 = usTemp;
             wsTCPData.Add(tempdataunion);
 
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             // comboBoxUsartBaudrate的输入校验
             usTemp = (UInt16)(int)comboBoxUsartBaudrate.SelectedValue;
             tempdataunion = new DataUnion();
@@ -814,11 +819,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTEMP
             wsTCPData.Add(tempdataunion);
 
 
-            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
-            {
-                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
-                return;
-            }
             // comboBoxUsartParity的输入校验
             usTemp = (UInt16)(int)comboBoxUsartParity.SelectedValue;
             tempdataunion = new DataUnion();

@@ -1056,6 +1056,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
             mbRegValue.USHORT16_0 = value;
             regValues.Add(mbRegValue);
 
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             // SelectedValue is unboxed as int and narrowed to ushort, so each serial combo box
             // must have a selection.
             value = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
@@ -1068,11 +1073,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHP
             mbRegValue.USHORT16_0 = value;
             regValues.Add(mbRegValue);
 
-            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
-            {
-                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
-                return;
-            }
 
             value = (ushort)(int)comboBoxUsartParity.SelectedValue;
             mbRegValue = new DataUnion();

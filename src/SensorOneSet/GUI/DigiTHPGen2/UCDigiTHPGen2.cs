@@ -845,6 +845,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                 d = new DataUnion();
                 d.USHORT16_0 = value;
                 param.Add(d);
+                if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+                {
+                    MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                    return;
+                }
                 // The combo box stores int codes from the data model, so SelectedValue is unboxed
                 // as int and then narrowed to a register.
                 value = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
@@ -855,11 +860,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiTHPGen2
                 d = new DataUnion();
                 d.USHORT16_0 = value;
                 param.Add(d);
-                if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
-                {
-                    MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
-                    return;
-                }
                 value = (ushort)(int)comboBoxUsartParity.SelectedValue;
                 d = new DataUnion();
                 d.USHORT16_0 = value;

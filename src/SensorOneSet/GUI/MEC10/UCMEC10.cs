@@ -1729,6 +1729,11 @@ nudIHIC.Enabled = false;
             dataList.Add(dataItem);
 
 
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             // SelectedValue holds a boxed int from the bound list's Value member, hence the two
             // casts.
             value = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
@@ -1745,11 +1750,6 @@ nudIHIC.Enabled = false;
             dataList.Add(dataItem);
 
 
-            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
-            {
-                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
-                return;
-            }
 
             value = (ushort)(int)comboBoxUsartParity.SelectedValue;
 

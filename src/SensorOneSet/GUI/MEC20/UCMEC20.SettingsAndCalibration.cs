@@ -201,6 +201,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             d1.USHORT16_0 = (uartAddress);
             data.Add(d1);
 
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             //波特率
             UInt16 baudrate = (UInt16)(int)comboBoxUsartBaudrate.SelectedValue;
             DataUnion d2 = new DataUnion();
@@ -213,11 +218,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             d3.USHORT16_0 = (protocol);
             data.Add(d3);
 
-            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
-            {
-                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
-                return;
-            }
 
             //奇偶性
             UInt16 parity = (UInt16)(int)comboBoxUsartParity.SelectedValue;

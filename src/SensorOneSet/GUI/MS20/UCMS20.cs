@@ -1448,6 +1448,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             element.USHORT16_0 = usRegValue;
             dataList.Add(element);
 
+            if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null || this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             // Each combo must have a selection, because SelectedValue is unboxed as int before
             // being narrowed to the register value.
             usRegValue = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
@@ -1460,11 +1465,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MS20
             element.USHORT16_0 = usRegValue;
             dataList.Add(element);
 
-            if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
-            {
-                MessageBox.Show("输入错误!");
-                return;
-            }
 
             usRegValue = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
             element = new DataUnion();

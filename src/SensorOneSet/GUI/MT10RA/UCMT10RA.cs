@@ -1768,6 +1768,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 du.USHORT16_0 = (ushort)shortValue;
                 list.Add(du);
 
+                if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+                {
+                    MessageBox.Show(
+                        Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 // Each combo contributes its bound integer value; the casts expect a selection,
                 // since SelectedValue is null when nothing is chosen.
                 shortValue = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
@@ -1780,12 +1786,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 du.USHORT16_0 = (ushort)shortValue;
                 list.Add(du);
 
-                if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
-                {
-                    MessageBox.Show(
-                        Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
-                    return;
-                }
 
                 shortValue = (ushort)(int)comboBoxUsartParity.SelectedValue;
                 du = new DataUnion();

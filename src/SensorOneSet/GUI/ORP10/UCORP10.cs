@@ -1025,6 +1025,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
             data.USHORT16_0 = value;
             dataUnions.Add(data);
 
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             // The combo values are boxed ints, so each double cast requires an entry to be
             // selected.
             value = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
@@ -1035,11 +1040,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ORP10
             data = new DataUnion();
             data.USHORT16_0 = value;
             dataUnions.Add(data);
-            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
-            {
-                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
-                return;
-            }
             value = (ushort)(int)comboBoxUsartParity.SelectedValue;
             data = new DataUnion();
             data.USHORT16_0 = value;

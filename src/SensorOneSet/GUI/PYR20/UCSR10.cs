@@ -933,6 +933,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
             du.USHORT16_0 = uv;
             data.Add(du);
 
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
+                return;
+            }
             // Each combo box must have a selected item, because SelectedValue is unboxed straight
             // to int and then narrowed to 16 bits.
             uv = (UInt16)(int)comboBoxUsartBaudrate.SelectedValue;
@@ -943,11 +948,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PYR20
             du = new DataUnion();
             du.USHORT16_0 = uv;
             data.Add(du);
-            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
-            {
-                MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
-                return;
-            }
             uv = (UInt16)(int)comboBoxUsartParity.SelectedValue;
             du = new DataUnion();
             du.USHORT16_0 = uv;

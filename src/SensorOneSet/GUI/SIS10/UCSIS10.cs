@@ -1340,6 +1340,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				DataUnion dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
+				if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null || this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+				{
+					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+					return;
+				}
 				// Each combo box must have a selection for the int unboxing casts; the boxes that
 				// Load leaves blank are checked first and show the input-error message.
 				unitValue = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
@@ -1350,11 +1355,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = unitValue;
 				data.Add(dataUnion);
-				if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
-				{
-					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
-					return;
-				}
 				unitValue = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
 				dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = unitValue;

@@ -183,6 +183,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             values.Add(du);
 
             ushort value;
+            if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null || this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             // SelectedValue is unboxed as int and then narrowed to ushort, so each of these combo
             // boxes must be bound to int values. A value boxed as any other type would throw
             // InvalidCastException here.
@@ -196,11 +201,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             du.USHORT16_0 = value;
             values.Add(du);
 
-            if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
-            {
-                MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
-                return;
-            }
 
             value = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
             du = new DataUnion();

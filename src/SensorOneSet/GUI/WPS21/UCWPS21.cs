@@ -1284,6 +1284,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 item.USHORT16_0 = registerValue;
                 data.Add(item);
 
+                if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null || this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+                {
+                    MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 // Combo values are stored as int and narrowed to ushort register values.
                 registerValue = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
                 item = default(DataUnion);
@@ -1295,11 +1300,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.WPS21
                 item.USHORT16_0 = registerValue;
                 data.Add(item);
 
-                if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
-                {
-                    MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
-                    return;
-                }
 
                 registerValue = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
                 item = default(DataUnion);
