@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 using Com.DrasaRen.SensorOneSet.Common;
 using Com.DrasaRen.SensorOneSet.GUI.DigiGasVNI;
@@ -18,7 +19,7 @@ namespace SensorOneSet.Tests
             "--hr", "32=0,50,0xFFEC,1",
             "--hr", "512=1,3,0,0,1,0,10,5",
             "--hr", "544=0x4142,0x4344,0x4546,0x4748",
-            "--hr", "61440=2024,0x0C1F,0x0E05,1234",
+            "--hr", "61440=2024,0x0C1F,0x0E05,40000",
         };
 
         static void WithPanel(Action<UCDigiGasVNI, StandIn> body)
@@ -89,10 +90,26 @@ namespace SensorOneSet.Tests
             {
                 Ui.Click(panel, "buttonGetDeviceInfo_Click");
                 Ui.Click(panel, "buttonGetModInfo_Click");
-                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxDeviceSerNo") == "1234"));
+                Assert.True(Ui.PumpUntil(() => Text(panel, "textBoxDeviceSerNo") == "40000"));
                 Assert.Equal(Constant.CONST_DEVICE_DIGIGASVNI + " Ver1.2 2.3", Text(panel, "textBoxDeviceInfo"));
                 Assert.Equal("2024-12-31", Text(panel, "textBoxDeviceManuDate"));
                 Assert.Equal("14:5", Text(panel, "textBoxDeviceManuTime"));
+            });
+        }
+
+        [Fact]
+        public void SelfTestPollingGivesTheButtonBackOnTheUiThreadAfterStop()
+        {
+            WithPanel((panel, standIn) =>
+            {
+                Button start = Ui.Field<Button>(panel, "buttonSetAsyncOpSelfTest");
+                int uiThread = Thread.CurrentThread.ManagedThreadId, enabledOn = 0;
+                start.EnabledChanged += (s, e) => { if (start.Enabled) enabledOn = Thread.CurrentThread.ManagedThreadId; };
+                Dialogs.AnswerAll(() => Ui.Click(panel, "ButtonSetAsyncOpSelfTest_Click"));
+                Assert.False(start.Enabled);
+                Ui.Click(panel, "buttonStopComm_Click");
+                Assert.True(Ui.PumpUntil(() => enabledOn != 0, 15000));
+                Assert.Equal(uiThread, enabledOn);
             });
         }
 

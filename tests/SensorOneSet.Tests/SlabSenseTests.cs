@@ -86,6 +86,12 @@ namespace SensorOneSet.Tests
                     Assert.True(standIn.WaitHolding(0x0206, 30));
                 });
                 Assert.Equal(4, standIn.Holding()[0x0201]);
+                // A blank baud rate (as a code the list lacks, 57600 bps, leaves it) is refused; on a
+                // bound box the first -1 only moves to the first entry.
+                Ui.Field<ComboBox>(panel, "comboBoxUsartBaudrate").SelectedIndex = -1;
+                Ui.Field<ComboBox>(panel, "comboBoxUsartBaudrate").SelectedIndex = -1;
+                Assert.Contains(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"),
+                    Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetUsart_Click")));
             });
         }
 
@@ -127,6 +133,12 @@ namespace SensorOneSet.Tests
                 Assert.Equal(1, Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedValue);
                 Assert.Equal(1, Ui.Field<ComboBox>(panel, "comboBoxECMeasMethod").SelectedValue);
                 Assert.Equal(new[] { "2.5", "0.5" }, Texts(panel, "textBoxECTempCoff", "textBoxSaltCoff"));
+
+                // A refused temperature coefficient writes neither the soil settings nor the offset.
+                Ui.Field<TextBox>(panel, "textBoxECTempCoff").Text = "12";
+                Dialogs.AnswerAll(() => Ui.Click(panel, "buttonSetSoilType_Click"));
+                Ui.Pump(500);
+                Assert.Empty(standIn.Holding());
 
                 Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedValue = 2;
                 Ui.Field<TextBox>(panel, "textBoxECTempCoff").Text = "2.37";

@@ -2113,7 +2113,7 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 					value = string.Format("{0}:{1}", values[PHORP10DataModel.MBR_MODINFO_TIME_HOUR_MINUTE_IDX] / 256, values[PHORP10DataModel.MBR_MODINFO_TIME_HOUR_MINUTE_IDX] % 256);
 					this.textBoxDeviceManuTime.Text = value;
 					//1068	设备-序列号
-					value = (values[PHORP10DataModel.MBR_MODINFO_SERIAL_NUMBER_IDX]).ToString();
+					value = ((ushort)values[PHORP10DataModel.MBR_MODINFO_SERIAL_NUMBER_IDX]).ToString();
 					this.textBoxDeviceSerNo.Text = value;
 				}
 				break;
@@ -2527,6 +2527,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 			union.USHORT16_0 = value;
 			unionList.Add(union);
 
+			if (this.comboBoxUsartBaudrate.SelectedValue == null || this.comboBoxUsartProtocol.SelectedValue == null || this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
+			{
+				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+				return;
+			}
 			// The (int) unboxing needs a selected item. Load sets SelectedIndex to -1 on most of
 			// these boxes until a GET_USART response fills them.
 			value = (ushort)(int)this.comboBoxUsartBaudrate.SelectedValue;
@@ -2538,12 +2543,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.PHORP10
 			union = new DataUnion();
 			union.USHORT16_0 = value;
 			unionList.Add(union);
-
-			if (this.comboBoxUsartParity.SelectedValue == null || this.comboBoxUsartDataBits.SelectedValue == null || this.comboBoxUsartStopBits.SelectedValue == null)
-			{
-				MessageBox.Show(Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
-				return;
-			}
 
 			value = (ushort)(int)this.comboBoxUsartParity.SelectedValue;
 			union = new DataUnion();
