@@ -137,6 +137,11 @@ namespace SensorOneSet.Tests
                 Assert.Equal(24, standIn.Holding()[34]);
                 Assert.Equal(59, standIn.Holding()[35]);
                 Assert.Equal(53, standIn.Holding()[36]);
+                // A blank box (as Enter in it leaves it under Mono) is refused; on a bound box the
+                // first -1 only moves to the first entry.
+                Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedIndex = -1;
+                Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedIndex = -1;
+                Assert.Contains(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"), Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetSoilType_Click")));
             });
         }
 

@@ -123,6 +123,11 @@ namespace SensorOneSet.Tests
                 });
                 Assert.Equal(24, standIn.Holding()[0x0022]);
                 Assert.Equal(53, standIn.Holding()[0x0023]);
+                // A blank box (as Enter in it leaves it under Mono) is refused; on a bound box the
+                // first -1 only moves to the first entry.
+                Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedIndex = -1;
+                Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedIndex = -1;
+                Assert.Contains(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"), Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetSoilType_Click")));
             });
         }
 

@@ -152,6 +152,11 @@ namespace SensorOneSet.Tests
                     Assert.True(standIn.WaitHolding(0x26, 26));
                 });
                 Assert.Equal(new[] { 24, 59, 53 }, new[] { standIn.Holding()[0x22], standIn.Holding()[0x23], standIn.Holding()[0x24] });
+                // A blank box (as Enter in it leaves it under Mono) is refused; on a bound box the
+                // first -1 only moves to the first entry.
+                Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedIndex = -1;
+                Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedIndex = -1;
+                Assert.Contains(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"), Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetSoilType_Click")));
             });
         }
 

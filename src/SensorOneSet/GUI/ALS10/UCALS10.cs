@@ -1219,6 +1219,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             du.USHORT16_0 = val;
             req.Add(du);
 
+            if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
+            {
+                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                return;
+            }
             // The enumerated settings come from the bound combo boxes as boxed ints and are
             // narrowed to ushort.
             val = (ushort)((int)comboBoxUsartBaudrate.SelectedValue);
@@ -1230,12 +1235,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.ALS10
             du = new DataUnion();
             du.USHORT16_0 = val;
             req.Add(du);
-
-            if (comboBoxUsartParity.SelectedValue == null || comboBoxUsartDataBits.SelectedValue == null || comboBoxUsartStopBits.SelectedValue == null)
-            {
-                MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
-                return;
-            }
 
             val = (ushort)((int)comboBoxUsartParity.SelectedValue);
             du = new DataUnion();

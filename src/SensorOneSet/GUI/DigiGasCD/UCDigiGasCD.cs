@@ -1631,9 +1631,12 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCD
                 DataUnion autocalib;
 
                 // AutoCalib
+                if (comboBoxAutoCalib.SelectedValue == null)
+                {
+                    System.Windows.Forms.MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 autocalib = new DataUnion();
-                // Needs a selection. Load sets index 0, so one exists as long as the list is not
-                // empty.
                 autocalib.USHORT16_0 = (ushort)((int)comboBoxAutoCalib.SelectedValue);
                 data.Add(autocalib);
 

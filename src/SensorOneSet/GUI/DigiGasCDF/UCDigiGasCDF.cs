@@ -1763,6 +1763,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                 CommRequest commRequest = new CommRequest();
                 commRequest.command = (int)ENUM_COMMAND_DigiGasCDF.SET_AUTOCALIB;
                 IList<DataUnion> dataList = commRequest.data;
+                if (comboBoxAutoCalib.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 DataUnion commData;
                 commData = new DataUnion();
                 commData.USHORT16_0 = (ushort)(int)comboBoxAutoCalib.SelectedValue;
@@ -1961,6 +1966,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                 CommRequest commRequest = new CommRequest();
                 commRequest.command = (int)ENUM_COMMAND_DigiGasCDF.SET_GASTYPE;
                 IList<DataUnion> dataList = commRequest.data;
+                if (comboBoxGasType.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 DataUnion commData;
                 commData = new DataUnion();
                 commData.USHORT16_0 = (ushort)(int)comboBoxGasType.SelectedValue;
@@ -2004,6 +2014,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiGasCDF
                 CommRequest commRequest = new CommRequest();
                 commRequest.command = (int)ENUM_COMMAND_DigiGasCDF.SET_FILTERTYPE;
                 IList<DataUnion> dataList = commRequest.data;
+                if (comboBoxFilterType.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 DataUnion commData;
                 commData = new DataUnion();
                 commData.USHORT16_0 = (ushort)(int)comboBoxFilterType.SelectedValue;

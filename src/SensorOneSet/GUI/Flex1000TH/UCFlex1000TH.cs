@@ -879,6 +879,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 			du.USHORT16_0 = baudRate;
 			datas.Add(du);
 			
+			if (comboBoxUsartBaudrate.SelectedValue == null || comboBoxUsartProtocol.SelectedValue == null || comboBoxUsartParity.SelectedValue == null)
+			{
+				MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+				return;
+			}
 			baudRate = (ushort)(int)comboBoxUsartBaudrate.SelectedValue;
 			du = new DataUnion();
 			du.USHORT16_0 = baudRate;
@@ -889,11 +894,6 @@ namespace Com.DrasaRen.SensorOneSet.GUI.Flex1000TH
 			du.USHORT16_0 = baudRate;
 			datas.Add(du);
 			
-			if (comboBoxUsartParity.SelectedValue == null)
-			{
-				MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
-				return;
-			}
 			baudRate = (ushort)(int)comboBoxUsartParity.SelectedValue;
 			du = new DataUnion();
 			du.USHORT16_0 = baudRate;

@@ -2866,14 +2866,14 @@ nudIHIC.Enabled = false;
             CommRequest commRequest = new CommRequest();
             commRequest.command = (int)ENUM_COMMAND_MEC10.SET_SOILTYPE;
             IList<DataUnion> dataList = commRequest.data;
-            DataUnion dataUnion = new DataUnion();
-            dataUnion.USHORT16_0 = (ushort)(int)comboBoxSoilType.SelectedValue;
-            dataList.Add(dataUnion);
-            if (comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
+            if (comboBoxSoilType.SelectedValue == null || comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
             {
                 MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
                 return;
             }
+            DataUnion dataUnion = new DataUnion();
+            dataUnion.USHORT16_0 = (ushort)(int)comboBoxSoilType.SelectedValue;
+            dataList.Add(dataUnion);
             dataUnion = new DataUnion();
             dataUnion.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
             dataList.Add(dataUnion);

@@ -164,15 +164,15 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MEC20
             IList<DataUnion> dataBytes = cmd.data;
             DataUnion du;
 
-            du = new DataUnion();
-            du.USHORT16_0 = ((UInt16)(int)comboBoxSoilType.SelectedValue);
-            dataBytes.Add(du);
-
-            if (comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
+            if (comboBoxSoilType.SelectedValue == null || comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
             {
                 MessageBox.Show(Properties.Resources.INFO_INPUT_ERROR);
                 return;
             }
+            du = new DataUnion();
+            du.USHORT16_0 = ((UInt16)(int)comboBoxSoilType.SelectedValue);
+            dataBytes.Add(du);
+
             du = new DataUnion();
             du.USHORT16_0 = ((UInt16)(int)comboBoxTempUnit.SelectedValue);
             dataBytes.Add(du);

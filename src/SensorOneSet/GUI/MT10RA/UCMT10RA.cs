@@ -2926,17 +2926,17 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
                 IList<DataUnion> list = commRequest.data;
 
                 DataUnion du;
+                if (comboBoxSoilType.SelectedValue == null || comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
+                {
+                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
+                    return;
+                }
                 du = new DataUnion();
                 // The six registers follow the order the GET_SOILTYPE handler decodes; reordering
                 // one side without the other mixes up the fields.
                 du.USHORT16_0 = (ushort)(int)comboBoxSoilType.SelectedValue;
                 list.Add(du);
 
-                if (comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
-                {
-                    MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
-                    return;
-                }
                 du = new DataUnion();
                 du.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
                 list.Add(du);

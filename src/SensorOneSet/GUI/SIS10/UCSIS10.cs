@@ -2129,14 +2129,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SIS10
 				CommRequest commRequest = new CommRequest();
 				commRequest.command = (int)ENUM_COMMAND_SIS10.SET_SOILTYPE;
 				IList<DataUnion> data = commRequest.data;
-				DataUnion dataUnion = default(DataUnion);
-				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxSoilType.SelectedValue;
-				data.Add(dataUnion);
-				if (this.comboBoxTempUnit.SelectedValue == null)
+				if (this.comboBoxSoilType.SelectedValue == null || this.comboBoxTempUnit.SelectedValue == null)
 				{
 					MessageBox.Show(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
 					return;
 				}
+				DataUnion dataUnion = default(DataUnion);
+				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxSoilType.SelectedValue;
+				data.Add(dataUnion);
 				dataUnion = default(DataUnion);
 				dataUnion.USHORT16_0 = (ushort)(int)this.comboBoxTempUnit.SelectedValue;
 				data.Add(dataUnion);

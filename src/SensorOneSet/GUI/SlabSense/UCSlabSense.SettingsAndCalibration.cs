@@ -1017,14 +1017,14 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
             request.command = 0x31;
             IList<DataUnion> values = request.data;
             DataUnion du;
-            du = new DataUnion();
-            du.USHORT16_0 = (ushort)(int)comboBoxSoilType.SelectedValue;
-            values.Add(du);
-            if (comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
+            if (comboBoxSoilType.SelectedValue == null || comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
             {
                 MessageBox.Show(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"));
                 return false;
             }
+            du = new DataUnion();
+            du.USHORT16_0 = (ushort)(int)comboBoxSoilType.SelectedValue;
+            values.Add(du);
             du = new DataUnion();
             du.USHORT16_0 = (ushort)(int)comboBoxTempUnit.SelectedValue;
             values.Add(du);
