@@ -148,6 +148,10 @@ namespace MSOneSet.Tests
                     Assert.Contains("设置土壤类型成功", dialogs.Last);
                 }
                 Assert.Equal(1, standIn.Holding()[0x0020]);
+                // The same holds for the sensor type.
+                Ui.Field<ComboBox>(panel, "comboBoxSensorType").SelectedIndex = -1;
+                Ui.Field<ComboBox>(panel, "comboBoxSensorType").SelectedIndex = -1;
+                Assert.Contains("输入错误!", Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetSensorType_Click")));
             });
         }
 

@@ -467,6 +467,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 				MessageBox.Show("尚未启动通信");
 				return;
 			}
+			if (this.comboBoxSensorType.SelectedValue == null)
+			{
+				MessageBox.Show("输入错误!");
+				return;
+			}
 			CommRequest commReq = new CommRequest();
 			commReq.command = (int)ENUM_COMMAND_MEC10.SET_SENSORTYPE;
 			IList<DataUnion> param = commReq.data;
@@ -503,6 +508,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 			if (!this.IsRunning())
 			{
 				MessageBox.Show("尚未启动通信");
+				return;
+			}
+			if (this.comboBoxOutputType.SelectedValue == null)
+			{
+				MessageBox.Show("输入错误!");
 				return;
 			}
 			CommRequest commReq = new CommRequest();
@@ -560,6 +570,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 				MessageBox.Show("尚未启动通信");
 				return;
 			}
+			if (this.comboBoxMSUpperRange.SelectedValue == null)
+			{
+				MessageBox.Show("输入错误!");
+				return;
+			}
 			CommRequest commReq = new CommRequest();
 			commReq.command = (int)ENUM_COMMAND_MEC10.SET_MSUPPERRANGE;
 			IList<DataUnion> param = commReq.data;
@@ -579,6 +594,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 			if (!this.IsRunning())
 			{
 				MessageBox.Show("尚未启动通信");
+				return;
+			}
+			if (this.comboBoxECUpperRange.SelectedValue == null)
+			{
+				MessageBox.Show("输入错误!");
 				return;
 			}
 			CommRequest commReq = new CommRequest();
@@ -1057,6 +1077,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
 			if (!this.IsRunning())
 			{
 				MessageBox.Show("尚未启动通信");
+				return;
+			}
+			if (this.comboBoxAQParam0.SelectedValue == null || this.comboBoxAQParam1.SelectedValue == null)
+			{
+				MessageBox.Show("输入错误!");
 				return;
 			}
 			CommRequest commReq = new CommRequest();

@@ -91,6 +91,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
                 return;
             }
 
+            if (comboBoxSoilType.SelectedValue == null || comboBoxTempUnit.SelectedValue == null || comboBoxECMeasMethod.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             // The six words are added in a fixed order: soil type, temperature unit, conductivity
             // temperature coefficient, salinity coefficient, TDS coefficient, conductivity
             // measurement method.
@@ -364,6 +369,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
                 return;
             }
 
+            if (comboBoxVwcEcCompensate.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             CommRequest request = new CommRequest();
             request.command = (int)ENUM_COMMAND_MEC10.SET_VWCECCOMPENSATE;
             IList<DataUnion> temp = request.data;
@@ -408,6 +418,11 @@ namespace Com.DrasaRen.MSOneSet.GUI.MEC10
                 return;
             }
 
+            if (comboBoxTempSensorSel.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
             CommRequest request = new CommRequest();
             request.command = (int)ENUM_COMMAND_MEC10.SET_TEMPSENSORSEL;
             IList<DataUnion> temp = request.data;

@@ -688,6 +688,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
                 return;
             }
 
+            if (comboBoxSensorType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
+
             CommRequest userCommand = new CommRequest();
             userCommand.command = 0x00e8;
 
@@ -743,6 +749,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
                 return;
             }
 
+            if (comboBoxOutputType.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
+
             CommRequest userCommand = new CommRequest();
             userCommand.command = 0x00ea;
 
@@ -795,6 +807,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
             if (commService == null)
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+
+            if (comboBoxMSUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
 
@@ -1263,6 +1281,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
                 return;
             }
 
+            if (comboBoxAQParam0.SelectedValue == null || comboBoxAQParam1.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
+
             CommRequest userCommand = new CommRequest();
             userCommand.command = 0x0033;
 
@@ -1325,6 +1349,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
                 return;
             }
 
+            if (comboBoxECUpperRange.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
+                return;
+            }
+
             CommRequest userCommand = new CommRequest();
             userCommand.command = 0x00f6;
 
@@ -1366,6 +1396,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
             if (commService == null)
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+
+            if (comboBoxVwcEcCompensate.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
 
@@ -1424,6 +1460,12 @@ namespace Com.DrasaRen.MSOneSet.GUI.MS10
             if (commService == null)
             {
                 MessageBox.Show("尚未启动通信");
+                return;
+            }
+
+            if (comboBoxTempSensorSel.SelectedValue == null)
+            {
+                MessageBox.Show("输入错误!");
                 return;
             }
 
