@@ -125,13 +125,10 @@ namespace MSOneSet.Tests
                 Assert.Equal(24, standIn.Holding()[0x0022]);
                 Assert.Equal(59, standIn.Holding()[0x0023]);
                 Assert.Equal(53, standIn.Holding()[0x0024]);
-                // A blank box (as Enter in it leaves it under Mono) is refused; on a bound box the
-                // first -1 only moves to the first entry.
-                Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedIndex = -1;
-                Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedIndex = -1;
+                // A blank box (as Enter in it leaves it under Mono) is refused.
+                Ui.ClearSelection(panel, "comboBoxSoilType");
                 Assert.Contains("输入错误!", Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetSoilType_Click")));
-                Ui.Field<ComboBox>(panel, "comboBoxSensorType").SelectedIndex = -1;
-                Ui.Field<ComboBox>(panel, "comboBoxSensorType").SelectedIndex = -1;
+                Ui.ClearSelection(panel, "comboBoxSensorType");
                 Assert.Contains("输入错误!", Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetSensorType_Click")));
             });
         }

@@ -136,9 +136,7 @@ namespace MSOneSet.Tests
             {
                 ComboBox soilType = Ui.Field<ComboBox>(panel, "comboBoxSoilType");
                 Assert.True(Ui.PumpUntil(() => soilType.SelectedValue is int && (int)soilType.SelectedValue == 2));
-                // Nothing selected (on a bound box the first -1 only moves to the first entry).
-                soilType.SelectedIndex = -1;
-                soilType.SelectedIndex = -1;
+                Ui.ClearSelection(panel, "comboBoxSoilType");
                 Assert.Contains("输入错误!", Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetSoilType_Click")));
                 soilType.SelectedValue = 1;
                 using (Ui.Dialogs dialogs = new Ui.Dialogs())
@@ -149,8 +147,7 @@ namespace MSOneSet.Tests
                 }
                 Assert.Equal(1, standIn.Holding()[0x0020]);
                 // The same holds for the sensor type.
-                Ui.Field<ComboBox>(panel, "comboBoxSensorType").SelectedIndex = -1;
-                Ui.Field<ComboBox>(panel, "comboBoxSensorType").SelectedIndex = -1;
+                Ui.ClearSelection(panel, "comboBoxSensorType");
                 Assert.Contains("输入错误!", Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetSensorType_Click")));
             });
         }

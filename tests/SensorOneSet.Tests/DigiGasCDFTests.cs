@@ -159,12 +159,10 @@ namespace SensorOneSet.Tests
                 Assert.Equal(2, SelectedValue(panel, "comboBoxFilterType"));
                 Assert.True(Ui.PumpUntil(() => Text(panel, "labelAsyncOpResultForceCalib") != Text(panel, "labelAsyncOpResultAutoCalib")));
 
-                // A blank box (as Enter in it leaves it under Mono) is refused; on a bound box the
-                // first -1 only moves to the first entry.
+                // A blank box (as Enter in it leaves it under Mono) is refused.
                 foreach (string box in new[] { "AutoCalib", "GasType", "FilterType" })
                 {
-                    Ui.Field<ComboBox>(panel, "comboBox" + box).SelectedIndex = -1;
-                    Ui.Field<ComboBox>(panel, "comboBox" + box).SelectedIndex = -1;
+                    Ui.ClearSelection(panel, "comboBox" + box);
                     Assert.Contains(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"),
                         Ui.AnswerDialog(() => Ui.Click(panel, "ButtonSet" + box + "_Click")));
                 }

@@ -158,10 +158,8 @@ namespace SensorOneSet.Tests
                     Ui.Click(panel, "ButtonSetResetCalib_Click");
                     Assert.True(standIn.WaitHolding(0x0032, 0xFFFF));
                 });
-                // A blank box (as Enter in it leaves it under Mono) is refused; on a bound box the
-                // first -1 only moves to the first entry.
-                Ui.Field<ComboBox>(panel, "comboBoxAutoCalib").SelectedIndex = -1;
-                Ui.Field<ComboBox>(panel, "comboBoxAutoCalib").SelectedIndex = -1;
+                // A blank box (as Enter in it leaves it under Mono) is refused.
+                Ui.ClearSelection(panel, "comboBoxAutoCalib");
                 Assert.Contains(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"), Ui.AnswerDialog(() => Ui.Click(panel, "ButtonSetAutoCalib_Click")));
             });
         }

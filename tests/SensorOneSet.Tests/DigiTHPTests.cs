@@ -75,10 +75,8 @@ namespace SensorOneSet.Tests
                     Assert.True(standIn.WaitHolding(0x0207, 60));
                 });
                 Assert.Equal(1, standIn.Holding()[0x0203]);
-                // A blank baud rate (as a code the list lacks, 57600 bps, leaves it) is refused; on a
-                // bound box the first -1 only moves to the first entry.
-                Ui.Field<ComboBox>(panel, "comboBoxUsartBaudrate").SelectedIndex = -1;
-                Ui.Field<ComboBox>(panel, "comboBoxUsartBaudrate").SelectedIndex = -1;
+                // A blank baud rate (as a code the list lacks, 57600 bps, leaves it) is refused.
+                Ui.ClearSelection(panel, "comboBoxUsartBaudrate");
                 Assert.Contains(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"),
                     Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetUsart_Click")));
             });

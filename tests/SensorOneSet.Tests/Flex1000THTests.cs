@@ -80,10 +80,8 @@ namespace SensorOneSet.Tests
                     Assert.True(standIn.WaitHolding(0x0200, 7));
                 });
                 Assert.Equal(4, standIn.Holding()[0x0201]);
-                // A blank box (as Enter in it leaves it under Mono) is refused; on a bound box the
-                // first -1 only moves to the first entry.
-                Ui.Field<ComboBox>(panel, "comboBoxUsartBaudrate").SelectedIndex = -1;
-                Ui.Field<ComboBox>(panel, "comboBoxUsartBaudrate").SelectedIndex = -1;
+                // A blank box (as Enter in it leaves it under Mono) is refused.
+                Ui.ClearSelection(panel, "comboBoxUsartBaudrate");
                 Assert.Contains(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"), Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetUsart_Click")));
             });
         }

@@ -82,10 +82,8 @@ namespace SensorOneSet.Tests
                 Ui.AnswerDialog(() => { Ui.Click(panel, "buttonSetUsart_Click"); standIn.WaitHolding(519, 7); });
                 Assert.Equal(20, standIn.Holding()[518]);
                 Assert.Equal(3, standIn.Holding()[513]);
-                // A blank baud rate (as a code the list lacks, 57600 bps, leaves it) is refused; on a
-                // bound box the first -1 only moves to the first entry.
-                Ui.Field<ComboBox>(panel, "comboBoxUsartBaudrate").SelectedIndex = -1;
-                Ui.Field<ComboBox>(panel, "comboBoxUsartBaudrate").SelectedIndex = -1;
+                // A blank baud rate (as a code the list lacks, 57600 bps, leaves it) is refused.
+                Ui.ClearSelection(panel, "comboBoxUsartBaudrate");
                 Assert.Contains(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"),
                     Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetUsart_Click")));
             });

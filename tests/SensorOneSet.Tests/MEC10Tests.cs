@@ -89,10 +89,8 @@ namespace SensorOneSet.Tests
                 Ui.AnswerDialog(() => { Ui.Click(panel, "buttonSetUsart_Click"); standIn.WaitHolding(519, 7); });
                 Assert.Equal(20, standIn.Holding()[518]);
                 Assert.Equal(3, standIn.Holding()[513]);
-                // A blank baud rate (as a code the list lacks, 57600 bps, leaves it) is refused; on a
-                // bound box the first -1 only moves to the first entry.
-                Ui.Field<ComboBox>(panel, "comboBoxUsartBaudrate").SelectedIndex = -1;
-                Ui.Field<ComboBox>(panel, "comboBoxUsartBaudrate").SelectedIndex = -1;
+                // A blank baud rate (as a code the list lacks, 57600 bps, leaves it) is refused.
+                Ui.ClearSelection(panel, "comboBoxUsartBaudrate");
                 Assert.Contains(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"),
                     Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetUsart_Click")));
             });
@@ -137,10 +135,8 @@ namespace SensorOneSet.Tests
                 Assert.Equal(24, standIn.Holding()[34]);
                 Assert.Equal(59, standIn.Holding()[35]);
                 Assert.Equal(53, standIn.Holding()[36]);
-                // A blank box (as Enter in it leaves it under Mono) is refused; on a bound box the
-                // first -1 only moves to the first entry.
-                Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedIndex = -1;
-                Ui.Field<ComboBox>(panel, "comboBoxSoilType").SelectedIndex = -1;
+                // A blank box (as Enter in it leaves it under Mono) is refused.
+                Ui.ClearSelection(panel, "comboBoxSoilType");
                 Assert.Contains(Resources.ResourceManager.GetString("INFO_INPUT_ERROR"), Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetSoilType_Click")));
             });
         }

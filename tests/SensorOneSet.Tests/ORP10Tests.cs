@@ -72,10 +72,8 @@ namespace SensorOneSet.Tests
                     Assert.True(standIn.WaitHolding(0x0206, 30));
                 });
                 Assert.Equal(4, standIn.Holding()[0x0201]);
-                // A blank baud rate (as a code the list lacks, 57600 bps, leaves it) is refused; on a
-                // bound box the first -1 only moves to the first entry.
-                Ui.Field<ComboBox>(panel, "comboBoxUsartBaudrate").SelectedIndex = -1;
-                Ui.Field<ComboBox>(panel, "comboBoxUsartBaudrate").SelectedIndex = -1;
+                // A blank baud rate (as a code the list lacks, 57600 bps, leaves it) is refused.
+                Ui.ClearSelection(panel, "comboBoxUsartBaudrate");
                 Assert.Contains(Com.DrasaRen.SensorOneSet.Properties.Resources.ResourceManager.GetString("INFO_INPUT_ERROR"),
                     Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetUsart_Click")));
             });

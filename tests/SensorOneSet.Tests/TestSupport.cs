@@ -176,6 +176,17 @@ namespace SensorOneSet.Tests
             return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
 
+        /// <summary>
+        /// Leaves the named combo box of o with no entry selected, as Enter in an editable box does
+        /// under Mono; on a bound box the first -1 only moves to the first entry.
+        /// </summary>
+        public static void ClearSelection(object o, string name)
+        {
+            ComboBox box = Field<ComboBox>(o, name);
+            box.SelectedIndex = -1;
+            box.SelectedIndex = -1;
+        }
+
         /// <summary>Calls the named event handler of o, as a click would.</summary>
         public static void Click(object o, string handler)
         {
