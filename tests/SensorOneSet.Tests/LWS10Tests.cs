@@ -128,13 +128,18 @@ namespace SensorOneSet.Tests
         }
 
         [Fact]
-        public void CorrectionThatIsNoNumberIsRefused()
+        public void CorrectionOrCalibrationThatIsNoNumberIsRefused()
         {
             WithPanel((panel, standIn) =>
             {
                 Ui.Field<TextBox>(panel, "textBoxTempUserCalib").Text = "1.5-2.5";
                 string message = Ui.AnswerDialog(() => Ui.Click(panel, "buttonSetSoilType_Click"));
                 Assert.Contains(ResourcesLWS10.VALIDATE_TEMPCORRECTION_INPUT, message);
+                // The direct air and water calibration writes send the typed number.
+                Ui.Field<TextBox>(panel, "textBoxCalibAir").Text = "abc";
+                Ui.Field<TextBox>(panel, "textBoxCalibWater").Text = "70000";
+                Assert.Contains(Resources.INFO_INPUT_ERROR, Ui.AnswerDialog(() => Ui.Click(panel, "ButtonSetCalibDirectAir_Click")));
+                Assert.Contains(Resources.INFO_INPUT_ERROR, Ui.AnswerDialog(() => Ui.Click(panel, "ButtonSetCalibDirectWater_Click")));
                 Ui.Pump(300);
                 Assert.Empty(standIn.Holding());
             });

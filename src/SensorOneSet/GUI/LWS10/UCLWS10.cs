@@ -1770,7 +1770,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 				MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
 				return;
 			}
-			ushort value = ushort.Parse(this.textBoxCalibAir.Text.Trim());
+			ushort value;
+			try {
+				value = ushort.Parse(this.textBoxCalibAir.Text.Trim());
+			} catch (Exception) {
+				MessageBox.Show(Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			this.SetCalibAir(value);
 		}
 
@@ -1783,7 +1789,13 @@ namespace Com.DrasaRen.SensorOneSet.GUI.LWS10
 				MessageBox.Show(Resources.INFO_COMM_NOT_STARTED);
 				return;
 			}
-			ushort value = ushort.Parse(this.textBoxCalibWater.Text.Trim());
+			ushort value;
+			try {
+				value = ushort.Parse(this.textBoxCalibWater.Text.Trim());
+			} catch (Exception) {
+				MessageBox.Show(Resources.INFO_INPUT_ERROR);
+				return;
+			}
 			this.SetCalibWater(value);
 		}
 	}
