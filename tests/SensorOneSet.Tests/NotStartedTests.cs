@@ -51,7 +51,7 @@ namespace SensorOneSet.Tests
                 + "ButtonGetSensorConfig_Click ButtonGetSensorType_Click ButtonGetSN_Click "
                 + "ButtonGetTempSensor_Click buttonGetUserConfig_Click ButtonGetZeroAutoCut_Click "
                 + "ButtonZeroTrim_Click ButtonZeroTrimReset_Click"),
-            Tuple.Create(typeof(UCDigiLTN), "buttonGetSensorFactoryConfig_Click"),
+            Tuple.Create(typeof(UCDigiLTN), "ButtonGetDeviceStatus_Click buttonGetSensorFactoryConfig_Click"),
             Tuple.Create(typeof(UCDigiPH), "ButtonGetORPTCompCoef_Click buttonSetAll1_Click"),
             Tuple.Create(typeof(UCDigiTHP),
                 "buttonDacModeMax_Click buttonDacModeMin_Click buttonDacModeNormal_Click "
@@ -84,7 +84,8 @@ namespace SensorOneSet.Tests
                 + "buttonGetVWCUDF_Click buttonSetVWCUDF_Click"),
             Tuple.Create(typeof(UCMT10RA),
                 "buttonDacModeMax_Click buttonDacModeMin_Click buttonDacModeNormal_Click "
-                + "buttonGetAQParamType_Click buttonGetDacCalib buttonGetECCalib_Click "
+                + "buttonGetAQParamType_Click buttonGetCalibAir_Click buttonGetCalibWater_Click "
+                + "buttonGetDacCalib buttonGetECCalib_Click "
                 + "buttonGetECUpperRange_Click buttonGetMSUpperRange_Click buttonGetOutputType_Click "
                 + "buttonGetSensorType_Click buttonGetSoilType_Click buttonGetTempCalib_Click "
                 + "buttonGetTempSensorSel_Click buttonGetVWCCalib_Click buttonGetVwcEcCompensate_Click "
@@ -115,7 +116,7 @@ namespace SensorOneSet.Tests
                 + "buttonGetTempCalib_Click buttonGetTempSensorSel_Click buttonGetVWCCalib_Click "
                 + "buttonGetVwcEcCompensate_Click buttonSetVWCUDF_Click"),
             Tuple.Create(typeof(UCSlabSense),
-                "buttonGetECCalib_Click buttonGetECUpperRange_Click ButtonGetEcVwcComp_Click "
+                "buttonGetCalibAir_Click buttonGetCalibWater_Click buttonGetECCalib_Click buttonGetECUpperRange_Click ButtonGetEcVwcComp_Click "
                 + "ButtonGetEpUdfCalib_Click ButtonGetEpUdfCalibMethod_Click "
                 + "buttonGetMSUpperRange_Click buttonGetOutputType_Click buttonGetSensorType_Click "
                 + "ButtonGetSN_Click buttonGetSoilType_Click buttonGetTempCalib_Click "

@@ -1394,6 +1394,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.DigiLTN
 
         private void ButtonGetDeviceStatus_Click(object sender, EventArgs e)
         {
+            if (IsRunning() == false)
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetDeviceStatus();
         }
 

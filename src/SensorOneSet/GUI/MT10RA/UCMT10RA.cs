@@ -2609,6 +2609,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void buttonGetCalibAir_Click(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibAir();
         }
 
@@ -2730,6 +2735,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.MT10RA
 
         private void buttonGetCalibWater_Click(object sender, EventArgs e)
         {
+            if (false == this.IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibWater();
         }
 

@@ -768,6 +768,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
         private void buttonGetCalibAir_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibAir();
         }
 
@@ -875,6 +880,11 @@ namespace Com.DrasaRen.SensorOneSet.GUI.SlabSense
 
         private void buttonGetCalibWater_Click(object sender, EventArgs e)
         {
+            if (!IsRunning())
+            {
+                MessageBox.Show(Resources.ResourceManager.GetString("INFO_COMM_NOT_STARTED"));
+                return;
+            }
             GetCalibWater();
         }
 
