@@ -116,7 +116,8 @@ namespace SensorOneSet.Tests
                 + "buttonGetTempCalib_Click buttonGetTempSensorSel_Click buttonGetVWCCalib_Click "
                 + "buttonGetVwcEcCompensate_Click buttonSetVWCUDF_Click"),
             Tuple.Create(typeof(UCSlabSense),
-                "buttonGetCalibAir_Click buttonGetCalibWater_Click buttonGetECCalib_Click buttonGetECUpperRange_Click ButtonGetEcVwcComp_Click "
+                "buttonGetCalibAir_Click buttonGetCalibWater_Click buttonGetECCalib_Click "
+                + "buttonGetECUpperRange_Click ButtonGetEcVwcComp_Click "
                 + "ButtonGetEpUdfCalib_Click ButtonGetEpUdfCalibMethod_Click "
                 + "buttonGetMSUpperRange_Click buttonGetOutputType_Click buttonGetSensorType_Click "
                 + "ButtonGetSN_Click buttonGetSoilType_Click buttonGetTempCalib_Click "
